@@ -1,0 +1,34 @@
+using System.Collections.Generic;
+
+
+namespace ProbeChangerGUI
+{
+    public class CarouselCommand
+    {
+        private CarouselCommandID commandID;
+        private CarouselPosition position = new CarouselPosition();
+
+        public CarouselCommand(CarouselCommandID command_id)
+        {
+            commandID = command_id;
+        }
+        public CarouselCommand(CarouselCommandID command_id, CarouselPosition _position)
+        {
+            commandID = command_id;
+            position = _position.Clone();
+        }
+        public CarouselCommandID CommandID
+        {
+            get { return commandID; }
+        }
+        public CarouselPosition Position
+        {
+            get { return position; }
+        }
+    }
+
+    public class CarouselCommandList : List<CarouselCommand>
+    {
+
+    }
+}

@@ -1,0 +1,12 @@
+namespace Types
+{
+    public enum ProgramState
+    {
+        Default,
+        PlacingProbes,
+        Burning,
+        Measurement,
+        Drop,
+        Test
+    }
+}

@@ -1,0 +1,4 @@
+namespace AutoSampler2D
+{
+    public delegate void MoveToTubeCommandHandler(object sender, MoveToTubeCommandEventArgs e);
+}

@@ -1,0 +1,13 @@
+using System.Windows.Forms;
+
+namespace SparkSamplingGUI.Stuff
+{
+    public enum AtomIcon
+    {
+        OK = 0,
+        Error = 1,
+        Offline = 2,
+        Orange = 3,
+        Gray = 4,
+    };
+}

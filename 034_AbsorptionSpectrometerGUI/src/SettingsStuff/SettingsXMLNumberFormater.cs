@@ -1,0 +1,40 @@
+using System;
+
+namespace SettingsStuff
+{
+    public class SettingsXMLNumberFormater
+    {
+        static SettingsXMLNumberFormater()
+        {
+            m_NumberFormater = new System.Globalization.NumberFormatInfo();
+            m_NumberFormater.NumberDecimalSeparator = ".";
+        }
+
+        public static System.Globalization.NumberFormatInfo m_NumberFormater;
+
+        public static string ToStr(object obj)
+        {
+            if (obj is decimal)
+                return Convert.ToString((decimal)obj, m_NumberFormater);
+            else
+                return obj.ToString();
+        }
+
+        public static bool FromStr(string str, ref object obj)
+        {
+            try
+            {
+                if (obj is decimal)
+                    obj = Convert.ToDecimal(str, m_NumberFormater);
+                else
+                    obj = Convert.ChangeType(str, obj.GetType());
+            }
+            catch (Exception)
+            {
+                return false;
+            }
+
+            return true;
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace AutoSampler2D
+{
+    public class PauseCommandMessage
+    {
+        public PauseCommandMessage()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,4 @@
+namespace AutoSampler2D
+{
+    public delegate void StatusReadHander(object sender, StatusReadEventArgs e);
+}
