@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using AtomPluginNet;
-using BarcodeScannerGUI.Stuff;
+using Stuff;
 
 namespace BarcodeScannerGUI
 {

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using AtomNET;
 using AtomPluginNet;
 using ENUMS_ATOM;
-using BarcodeScannerGUI.Stuff;
+using Stuff;
 
 namespace BarcodeScannerGUI
 {
@@ -153,7 +153,7 @@ namespace BarcodeScannerGUI
 
         public override AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomIconToolbarCategory.AITC_OTHER;
+            return AtomIconToolbarCategory.Device;
         }
 
         public override System.Drawing.Image ATOM_Icon_GetIcon()
@@ -381,7 +381,23 @@ namespace BarcodeScannerGUI
             }
         }
 
+        // Mono raises no DataReceived event: there the port is polled and what arrives goes to the same handler.
+        private System.Threading.Timer _serialPortPoll;
+
+        private void SerialPortPoll(object state) {
+            try {
+                if (serialPortMain.IsOpen && serialPortMain.BytesToRead > 0)
+                    serialPortMain_DataReceived(serialPortMain, null);
+                _serialPortPoll?.Change(20, System.Threading.Timeout.Infinite);
+            }
+            catch {
+                // whatever
+            }
+        }
+
         private void SerialPortClose() {
+            _serialPortPoll?.Dispose();
+            _serialPortPoll = null;
             labelSerialPortError.Visible = false;
             if (serialPortMain.IsOpen) {
                 try {
@@ -398,6 +414,8 @@ namespace BarcodeScannerGUI
             try {
                 if (!serialPortMain.IsOpen) {
                     serialPortMain.Open();
+                    if (Type.GetType("Mono.Runtime") != null)
+                        _serialPortPoll = new System.Threading.Timer(SerialPortPoll, null, 20, System.Threading.Timeout.Infinite);
                 }
             }
             catch {

@@ -1,0 +1,171 @@
+// The host example's window: the list of loaded plug-ins (name, icon, toolbar category), the
+// document's table, and the panel that shows the chosen plug-in.
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.Linq;
+using System.Windows.Forms;
+using AtomNET;
+using AtomPluginNet;
+
+namespace AtomHost
+{
+    public class HostForm : Form, IAtomHost
+    {
+        private const ulong FLAG_PLUGIN_CAN_RESIZE = (ulong)ENUMS_ATOM.ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_CAN_RESIZE;
+
+        public readonly MiddleMan MiddleMan = new MiddleMan();
+        public readonly List<AtomPluginNetBaseClass> Plugins;
+        public readonly List<string> LoadErrors = new List<string>();
+
+        private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
+        private readonly ListView _list = new ListView();
+        private readonly TreeView _table = new TreeView();
+        private readonly Panel _pluginPanel = new Panel();
+        private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel();
+
+        public HostForm()
+        {
+            Text = "Хост модулей (пример)";
+            Size = new Size(1100, 720);
+            MiddleMan.Host = this;
+            System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, "ini"));
+
+            var toolbar = new ToolStrip();
+            toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.MEAS_START_SINGLE_ALL));
+            var statusStrip = new StatusStrip();
+            statusStrip.Items.Add(_status);
+
+            var icons = new ImageList { ImageSize = new Size(32, 32), ColorDepth = ColorDepth.Depth32Bit };
+            _list.View = View.Tile;
+            _list.TileSize = new Size(250, 40);
+            _list.LargeImageList = icons;
+            _list.MultiSelect = false;
+            _list.Dock = DockStyle.Fill;
+            _list.ShowItemToolTips = true;
+            _list.ItemActivate += (s, e) => { if (_list.SelectedItems.Count > 0) ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag); };
+
+            _table.Dock = DockStyle.Fill;
+            var left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
+            left.Panel1.Controls.Add(_list);
+            left.Panel2.Controls.Add(_table);
+            _pluginPanel.Dock = DockStyle.Fill;
+            _pluginPanel.AutoScroll = true;
+            var split = new SplitContainer { Dock = DockStyle.Fill };
+            split.Panel1.Controls.Add(left);
+            split.Panel2.Controls.Add(_pluginPanel);
+            Controls.Add(split);
+            Controls.Add(toolbar);
+            Controls.Add(statusStrip);
+            split.SplitterDistance = 270;
+            left.SplitterDistance = 380;
+
+            Plugins = PluginLoader.LoadAll((file, e) => LoadErrors.Add(file + ": " + e.Message));
+            foreach (var plugin in Plugins)
+            {
+                plugin.ATOM_SetMiddleMan(MiddleMan);
+                var category = plugin.ATOM_Icon_ToolbarCategory();
+                var group = _list.Groups.Cast<ListViewGroup>().FirstOrDefault(g => g.Name == category.ToString())
+                            ?? _list.Groups.Add(category.ToString(), category.ToString());
+                var icon = plugin.ATOM_Icon_GetIcon();
+                if (icon != null) icons.Images.Add(icon);
+                _list.Items.Add(new ListViewItem(plugin.ATOM_Plugin_GetExternalName(), icon != null ? icons.Images.Count - 1 : -1)
+                {
+                    Tag = plugin, Group = group, ToolTipText = plugin.ATOM_Icon_GetTooltip(),
+                });
+            }
+            _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
+            foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
+            RefreshTable();
+        }
+
+        public AtomPluginNetBaseClass Find(string internalName) =>
+            Plugins.FirstOrDefault(p => p.ATOM_Plugin_GetInternalName() == internalName);
+
+        /// <summary>Shows the plug-in in the panel, creating its form on first show.</summary>
+        public void ShowPlugin(AtomPluginNetBaseClass plugin)
+        {
+            foreach (var other in Plugins.Where(p => p != plugin && p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            if (_created.Add(plugin))
+            {
+                plugin.Visible = false;
+                bool resizable = (plugin.ATOM_Plugin_GetWindowPluginFlags() & FLAG_PLUGIN_CAN_RESIZE) != 0;
+                plugin.Dock = resizable && plugin.MaximumSize.IsEmpty ? DockStyle.Fill : DockStyle.None;
+                _pluginPanel.Controls.Add(plugin);
+                plugin.ATOM_FormFirstTimeCreate();
+            }
+            plugin.Visible = true;
+            plugin.ATOM_Plugin_VisibleChanged(true);
+            _status.Text = plugin.ATOM_Plugin_GetExternalName();
+        }
+
+        public void HidePlugin(AtomPluginNetBaseClass plugin)
+        {
+            if (!plugin.Visible) return;
+            plugin.Visible = false;
+            plugin.ATOM_Plugin_VisibleChanged(false);
+        }
+
+        public void RefreshTable()
+        {
+            _table.BeginUpdate();
+            _table.Nodes.Clear();
+            foreach (var probe in MiddleMan.Doc.Probes)
+            {
+                var node = _table.Nodes.Add(probe.Probe.Name);
+                foreach (var parallel in probe.Parallels) node.Nodes.Add(parallel.Probe.Name);
+                node.Expand();
+            }
+            _table.EndUpdate();
+        }
+
+        protected override void OnFormClosing(FormClosingEventArgs e)
+        {
+            if (Plugins.Any(p => !p.ATOM_FormClosing())) { e.Cancel = true; return; }
+            foreach (var plugin in Plugins)
+            {
+                plugin.ATOM_OnDestroy();
+                plugin.ATOM_PluginUnload();
+            }
+            base.OnFormClosing(e);
+        }
+
+        #region IAtomHost
+
+        public IntPtr MainWindowHandle => Handle;
+
+        public void StartPlugin(string internalName)
+        {
+            var plugin = Find(internalName);
+            if (plugin != null) ShowPlugin(plugin);
+        }
+
+        public void StopPlugin(string internalName)
+        {
+            var plugin = Find(internalName);
+            if (plugin != null) HidePlugin(plugin);
+        }
+
+        public void SendSupportEvent(ulong code, IntPtr pv)
+        {
+            foreach (var plugin in Plugins) plugin.ATOM_Event_SupportPlugin(code, pv);
+            RefreshTable();
+        }
+
+        /// <summary>Sends a window event (a command of the host's window) to every loaded plug-in.</summary>
+        public void SendWindowEvent(ulong code, IntPtr pv)
+        {
+            foreach (var plugin in Plugins) plugin.ATOM_Event_Window(code, pv);
+        }
+
+        public void RunLater(int milliseconds, Action action)
+        {
+            var timer = new Timer { Interval = Math.Max(1, milliseconds) };
+            timer.Tick += (s, e) => { timer.Dispose(); action(); };
+            timer.Start();
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,23 @@
+// Stand-in: not part of the host program's API. The link between this AtomNET stand-in and the
+// program that plays the host (host/ in this repo): what the native host did itself when the API
+// asked it to (show a plug-in, forward an event to every loaded plug-in, run a step later on its
+// window thread).
+using System;
+
+namespace AtomNET
+{
+    public interface IAtomHost
+    {
+        /// <summary>The host's main window handle (a real form, so dialogs can be owned by it).</summary>
+        IntPtr MainWindowHandle { get; }
+
+        void StartPlugin(string internalName);
+        void StopPlugin(string internalName);
+
+        /// <summary>Sends a support-plugin event to every loaded plug-in.</summary>
+        void SendSupportEvent(ulong code, IntPtr pv);
+
+        /// <summary>Runs the action on the host's window thread after the given delay.</summary>
+        void RunLater(int milliseconds, Action action);
+    }
+}
