@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Text;
 
-using AtomPluginGUI.Stuff;
+using Stuff;
 
 namespace AtomPluginGUI
 {
@@ -11,7 +11,8 @@ namespace AtomPluginGUI
         public static readonly int FormatVersion_1 = 1;
         public static readonly int FormatVersion_2 = 2;
         public static readonly int FormatVersion_3 = 3;
-        public static readonly int CurrentFormatVersion = FormatVersion_3;
+        public static readonly int FormatVersion_4 = 4;
+        public static readonly int CurrentFormatVersion = FormatVersion_4;
 
         public const int CommentDirSuffix_MaxLength = 40;
         public const string FileOrDirectory_AllowedCharsRegexRange = "-0-9A-Za-zА-Яа-я ,.'\"`_!@#$%^&()~№;";
@@ -25,6 +26,9 @@ namespace AtomPluginGUI
         public Program.SendingMethod SendingMethod;
 
         public string SendToDiskLocation = string.Empty;
+
+        // адрес сервера приёма отчётов (make_report.php)
+        public string ServerUrl = "http://127.0.0.1:8021/make_report.php";
 
         public string SPDFilePath = string.Empty;
 
@@ -64,6 +68,7 @@ namespace AtomPluginGUI
                 w.WriteStartElement("send"); // send
                 w.WriteElementString("method", XMLFormater.IntToString((int)SendingMethod));
                 w.WriteElementString("disk_location", SendToDiskLocation);
+                w.WriteElementString("server_url", ServerUrl);
                 w.WriteEndElement(); // send
 
                 w.WriteElementString("comment", Comment);
@@ -106,6 +111,11 @@ namespace AtomPluginGUI
                 if (version >= FormatVersion_3)
                 {
                     SPDFilePath = XMLFormater.GetString(root, "options/data/spd_filename");
+                }
+
+                if (version >= FormatVersion_4)
+                {
+                    ServerUrl = XMLFormater.GetString(root, "options/send/server_url");
                 }
             }
             catch (Exception) { throw; }

@@ -7,7 +7,7 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Reflection;
-using AtomPluginGUI.Stuff;
+using Stuff;
 using AtomPluginGUI.Program;
 
 namespace AtomPluginGUI
@@ -71,8 +71,8 @@ namespace AtomPluginGUI
         {
             if (DesignMode)
                 return;
-            Application.ThreadException += new ThreadExceptionEventHandler(AtomPluginGUI.Stuff.MyExceptionManager.OnThreadException);
-            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(AtomPluginGUI.Stuff.MyExceptionManager.OnUnhandledException);
+            Application.ThreadException += new ThreadExceptionEventHandler(Stuff.MyExceptionManager.OnThreadException);
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(Stuff.MyExceptionManager.OnUnhandledException);
             
             FillPresents();
 
@@ -395,7 +395,7 @@ namespace AtomPluginGUI
                 var spdFilePath = back.GetSPDFilePath();
                 var spdFileName = string.IsNullOrEmpty(spdFilePath) ? string.Empty : Path.GetFileName(spdFilePath);
                 var processForm = new ProcessingForm(back.Config.SendingMethod, new PackState(packName, packPath, back.Config.Comment, spdFileName), 
-                    back.DataS.Clone(), xmlSystemInfo, spdFilePath, back.Config.SendToDiskLocation);
+                    back.DataS.Clone(), xmlSystemInfo, spdFilePath, back.Config.SendToDiskLocation, back.Config.ServerUrl);
                 processForm.ShowDialog();
                 AtomReportBackend.TryToRemovePackDirectory(packPath);
             }

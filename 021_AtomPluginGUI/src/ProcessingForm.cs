@@ -20,6 +20,7 @@ namespace AtomPluginGUI
 
 		public string outputDiskPackFullPath = string.Empty;
 		public string? sendToDiskLocation;
+		public string? serverUrl;
 
 		public string? xmlSystemInfo;
 
@@ -29,7 +30,7 @@ namespace AtomPluginGUI
 
 		public Program.PackState packState;
 
-		public ProcessingForm(Program.SendingMethod method, Program.PackState pack_state, Program.DataStorage data_storage, string xml_system_info, string spd_file, string location)
+		public ProcessingForm(Program.SendingMethod method, Program.PackState pack_state, Program.DataStorage data_storage, string xml_system_info, string spd_file, string location, string server_url)
 		{
 			this.sendingMethod = method;
 			this.dataStorage = data_storage;
@@ -37,6 +38,7 @@ namespace AtomPluginGUI
 			this.xmlSystemInfo = xml_system_info;
 			this.spdFile = spd_file;
 			this.sendToDiskLocation = location;
+			this.serverUrl = server_url;
 
 			this.InitializeComponent();
 		}
@@ -137,7 +139,7 @@ namespace AtomPluginGUI
 					// Открываем все файлы в хранилище в режиме чтения
 					Program.AtomReportBackend.DataStorageFileReadOpenAll(dataStorage);
 					// Отправляем пакет на сервер
-					Program.AtomReportBackend.SendToServer(worker, packState, dataStorage, UpdateUploadProgressCallback);
+					Program.AtomReportBackend.SendToServer(worker, packState, dataStorage, serverUrl, UpdateUploadProgressCallback);
 				}
 				finally
 				{

@@ -829,9 +829,9 @@ namespace AtomPluginGUI.Program
 		}
 
 		/// <summary>
-		/// Отправляет данные на сервер, результат передаётся в результирующем аргументе.
+		/// Отправляет данные на сервер (url из конфигурации), результат передаётся в результирующем аргументе.
 		/// </summary>
-		public static void SendToServer(BackgroundWorker worker, PackState pack_state, DataStorage data_storage, Action<long, long> update_callback)
+		public static void SendToServer(BackgroundWorker worker, PackState pack_state, DataStorage data_storage, string url, Action<long, long> update_callback)
 		{
 			// Создаём MultipartFormDataContent
 			MultipartFormDataContent mfdc = new MultipartFormDataContent();
@@ -858,7 +858,6 @@ namespace AtomPluginGUI.Program
 			var prog_content = new ProgressableStreamContent(mfdc, 128 * 1024, (sent, total) => update_callback?.Invoke(sent, total));
 
 			// Отправка POST-запроса.
-			string url = "https://reports.example/make_report.php";
 			CancellationTokenSource cts = new CancellationTokenSource();
 			var result_task = new HttpClient { Timeout = TimeSpan.FromSeconds(36000) }.PostAsync(url, prog_content, cts.Token).ConfigureAwait(false);
 			while (true)
