@@ -17,6 +17,8 @@ namespace AtomHost
         public readonly MiddleMan MiddleMan = new MiddleMan();
         public readonly List<AtomPluginNetBaseClass> Plugins;
         public readonly List<string> LoadErrors = new List<string>();
+        /// <summary>The older panels that the host created itself (no plug-in base class).</summary>
+        public readonly List<Control> Panels = new List<Control>();
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
@@ -43,7 +45,12 @@ namespace AtomHost
             _list.MultiSelect = false;
             _list.Dock = DockStyle.Fill;
             _list.ShowItemToolTips = true;
-            _list.ItemActivate += (s, e) => { if (_list.SelectedItems.Count > 0) ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag); };
+            _list.ItemActivate += (s, e) =>
+            {
+                if (_list.SelectedItems.Count == 0) return;
+                if (_list.SelectedItems[0].Tag is AtomPluginNetBaseClass plugin) ShowPlugin(plugin);
+                else ShowPanel((Control)_list.SelectedItems[0].Tag);
+            };
 
             _table.Dock = DockStyle.Fill;
             var left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
@@ -74,6 +81,17 @@ namespace AtomHost
                     Tag = plugin, Group = group, ToolTipText = plugin.ATOM_Icon_GetTooltip(),
                 });
             }
+            // 021's report control (AtomReport): created and shown by the host itself; its wish to
+            // have its height follow its content (AskAutoSizeChange) becomes its docking in the panel.
+            var report = new AtomPluginGUI.MainUserControl { Visible = false };
+            report.AskAutoSizeChange = (horizontal, vertical) =>
+            {
+                report.AutoSize = horizontal || vertical;
+                report.Dock = vertical ? DockStyle.Top : DockStyle.Fill;
+            };
+            Panels.Add(report);
+            _list.Items.Add(new ListViewItem("Отправка данных из Атома") { Tag = report });
+
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
@@ -87,6 +105,7 @@ namespace AtomHost
         {
             foreach (var other in Plugins.Where(p => p != plugin && p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
+            foreach (var other in Panels) other.Visible = false;
             if (_created.Add(plugin))
             {
                 plugin.Visible = false;
@@ -98,6 +117,16 @@ namespace AtomHost
             plugin.Visible = true;
             plugin.ATOM_Plugin_VisibleChanged(true);
             _status.Text = plugin.ATOM_Plugin_GetExternalName();
+        }
+
+        /// <summary>Shows a panel the host created itself; its own Load event does its first-time setup.</summary>
+        public void ShowPanel(Control panel)
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel)) HidePlugin(other);
+            foreach (var other in Panels) other.Visible = false;
+            if (panel.Parent != _pluginPanel) _pluginPanel.Controls.Add(panel);
+            panel.Visible = true;
+            _status.Text = _list.Items.Cast<ListViewItem>().First(i => i.Tag == panel).Text;
         }
 
         public void HidePlugin(AtomPluginNetBaseClass plugin)

@@ -316,7 +316,7 @@ namespace AtomPluginGUI.Program
 		/// </summary>
 		private static FileTreeList MakeIniDirectoryTreeList()
 		{
-			return MakeFileTreeLists(Path.Combine(AtomPathHelper.AtomDir, "Ini"));
+			return MakeFileTreeLists(Path.Combine(AtomPathHelper.AtomDir, "ini"));
 		}
 
 		/// <summary>
@@ -333,7 +333,7 @@ namespace AtomPluginGUI.Program
 				"AlloyBase",
 				"Doc",
 				"HDLL",
-				"Ini",
+				"ini",
 				"Methods",
 				"Plugins",
 				"Templates"
@@ -436,7 +436,7 @@ namespace AtomPluginGUI.Program
 				if (tree_list == null)
 					throw new MyExceptionError("Директория Ini отсутствует. Не удалось сделать копию.");
 				long files_failed;
-				CopyFilesUsingList(tree_list, Path.Combine(base_path, "Ini"), dest_path, overwrite, true, out files_failed);
+				CopyFilesUsingList(tree_list, Path.Combine(base_path, "ini"), dest_path, overwrite, true, out files_failed);
 				if (files_failed > 0)
 					MyMessageBox.ShowWarning(string.Format("Не все файлы были скопированы.\nПропущено файлов: {0}", files_failed));
 				return true;
