@@ -17,6 +17,8 @@ namespace AtomHost
         public readonly MiddleMan MiddleMan = new MiddleMan();
         public readonly List<AtomPluginNetBaseClass> Plugins;
         public readonly List<string> LoadErrors = new List<string>();
+        /// <summary>The older camera panel (029): the host created it itself, as its lost native half did.</summary>
+        public readonly NET_CameraPlugin.MyUserControl Camera = new NET_CameraPlugin.MyUserControl();
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
@@ -43,7 +45,12 @@ namespace AtomHost
             _list.MultiSelect = false;
             _list.Dock = DockStyle.Fill;
             _list.ShowItemToolTips = true;
-            _list.ItemActivate += (s, e) => { if (_list.SelectedItems.Count > 0) ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag); };
+            _list.ItemActivate += (s, e) =>
+            {
+                if (_list.SelectedItems.Count == 0) return;
+                if (_list.SelectedItems[0].Tag == Camera) ShowCamera();
+                else ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag);
+            };
 
             _table.Dock = DockStyle.Fill;
             var left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
@@ -74,6 +81,12 @@ namespace AtomHost
                     Tag = plugin, Group = group, ToolTipText = plugin.ATOM_Icon_GetTooltip(),
                 });
             }
+            Camera.m_pMiddleMan = MiddleMan;
+            var device = AtomIconToolbarCategory.Device.ToString();
+            _list.Items.Add(new ListViewItem("Камера", -1)
+            {
+                Tag = Camera, Group = _list.Groups.Cast<ListViewGroup>().FirstOrDefault(g => g.Name == device) ?? _list.Groups.Add(device, device),
+            });
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
@@ -87,6 +100,7 @@ namespace AtomHost
         {
             foreach (var other in Plugins.Where(p => p != plugin && p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
+            Camera.Visible = false;
             if (_created.Add(plugin))
             {
                 plugin.Visible = false;
@@ -98,6 +112,22 @@ namespace AtomHost
             plugin.Visible = true;
             plugin.ATOM_Plugin_VisibleChanged(true);
             _status.Text = plugin.ATOM_Plugin_GetExternalName();
+        }
+
+        /// <summary>Shows the camera panel; on first show ATOM_FormFirstTimeCreate runs before its Load.</summary>
+        public void ShowCamera()
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            if (Camera.Parent == null)
+            {
+                Camera.Visible = false;
+                Camera.Dock = DockStyle.Fill;
+                _pluginPanel.Controls.Add(Camera);
+                Camera.ATOM_FormFirstTimeCreate();
+            }
+            Camera.Visible = true;
+            _status.Text = "Камера";
         }
 
         public void HidePlugin(AtomPluginNetBaseClass plugin)
@@ -122,11 +152,17 @@ namespace AtomHost
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (Plugins.Any(p => !p.ATOM_FormClosing())) { e.Cancel = true; return; }
+            bool camera = Camera.Parent != null;
+            if (Plugins.Any(p => !p.ATOM_FormClosing()) || (camera && !Camera.ATOM_FormClosing())) { e.Cancel = true; return; }
             foreach (var plugin in Plugins)
             {
                 plugin.ATOM_OnDestroy();
                 plugin.ATOM_PluginUnload();
+            }
+            if (camera)
+            {
+                Camera.ATOM_OnDestroy();
+                Camera.ATOM_PluginUnload();
             }
             base.OnFormClosing(e);
         }
@@ -150,6 +186,9 @@ namespace AtomHost
         public void SendSupportEvent(ulong code, IntPtr pv)
         {
             foreach (var plugin in Plugins) plugin.ATOM_Event_SupportPlugin(code, pv);
+            // The camera panel's native half started and stopped its timed snapshots.
+            if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_START_EXPOSITION) Camera.OnMeasureProgressStart();
+            if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD) Camera.OnMeasureProgressFinish();
             RefreshTable();
         }
 

@@ -10,17 +10,20 @@
  */
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
+using System.Drawing.Imaging;
 using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using System.Globalization;
-using System.Runtime.InteropServices;
 using AtomNET;
+using AtomPluginNet;
 using Camera_NET;
+using CameraGUI;
 
 namespace NET_CameraPlugin
 {
-	public partial class MyUserControl : UserControl
+	public partial class MyUserControl : UserControl, ICameraPictureNet
 	{
         public MiddleMan m_pMiddleMan = null;
 
@@ -29,7 +32,7 @@ namespace NET_CameraPlugin
 
 		public string sExePath = "";
 
-		protected OptionsForm		m_pOptionsForm = null;
+		protected Settings		m_pOptionsForm = null;
 		protected Config			m_pConfig = null;
         /// <summary>
         /// Replaced in OnStartConfigLoad by the path under the host executable's ini folder; the
@@ -42,10 +45,15 @@ namespace NET_CameraPlugin
         protected CameraChoice  m_pCameraChoice = null; // контрол, отображающий список видеоустройств
 		#endregion
 
+		/// <summary>
+		/// Takes the timed snapshots during a measurement on its own thread.
+		/// </summary>
+		protected FrameRequester m_FrameRequester = new FrameRequester();
+
 		protected bool m_bMeasureInProgress = false;
 		protected DateTime	m_MeasureStart_Time;    // время начала измерения		
 		/// <summary>
-		/// Taken from the config's m_bShowWindowWhileSaving, and only when the config file loads
+		/// Taken from the config's ShowWindowWhileSaving, and only when the config file loads
 		/// without error.
 		/// </summary>
 		public bool m_bPluginShouldBeOpenWhileMeasure = true;
@@ -57,8 +65,13 @@ namespace NET_CameraPlugin
 		#endregion
 
 
-        [DllImport("kernel32.dll", CharSet = CharSet.Unicode)]
-        private static extern UInt32 GetModuleFileNameW(IntPtr hModule, StringBuilder lpFilename, UInt32 nSize);
+        public MyUserControl()
+        {
+            InitializeComponent();
+            m_pCameraChoice = new CameraChoice();
+            m_FrameRequester.OnSnapshotRequired += SnapCameraImageWithOptions;
+            m_FrameRequester.OnSnapshotDone += FrameRequester_OnSnapshotDone;
+        }
 
 
         #region Public interface (ATOM table)
@@ -128,6 +141,7 @@ namespace NET_CameraPlugin
             {
                 try
                 {                                        
+                    textBoxImagesTitle.ValueText = m_pConfig.ImageTitle;
                     // Looks the saved camera up by name and duplicate index. A null result with a
                     // non-empty saved name means that camera is no longer present.
                     DirectShowLib.DsDevice cam = Camera_FromConfig();
@@ -136,20 +150,20 @@ namespace NET_CameraPlugin
                         var config = m_pConfig;
                         // Zoom flag and selection are captured before Camera_SetCurrentCamera,
                         // because that call detaches the old camera and UnzoomCamera clears
-                        // m_bZoomed.
-                        bool was_zoomed = config.m_bZoomed;
-                        DirectShowLib.NormalizedRect mouse_selection_rect = config.m_MouseSelectionRect;
-                        Camera_SetCurrentCamera(cam, config.m_pCameraResolution, config.m_VideoInput, config.m_TVMode);
+                        // IsZoomed.
+                        bool was_zoomed = config.IsZoomed;
+                        DirectShowLib.NormalizedRect mouse_selection_rect = config.MouseSelectionRect;
+                        Camera_SetCurrentCamera(cam, config.CameraResolution, config.VideoInput, config.TVMode);
                         // Zoom is restored only if the new camera started with a resolution and
                         // the saved selection is still valid and at least a tenth of the frame on
                         // each side.
                         if (m_Camera != null && was_zoomed && m_Camera.Resolution != null && IsMouseSelectionRectCorrectAndGood(mouse_selection_rect))
                         {
-                            m_pConfig.m_MouseSelectionRect = mouse_selection_rect;
+                            m_pConfig.MouseSelectionRect = mouse_selection_rect;
                             ZoomToNormalizedMouseRect();
                         }
                     }
-                    else if (!string.IsNullOrEmpty(m_pConfig.m_sCameraName))
+                    else if (!string.IsNullOrEmpty(m_pConfig.CameraName))
                     {
                         // Clears the saved camera so the warning below is not shown again on the
                         // next start.
@@ -168,17 +182,9 @@ namespace NET_CameraPlugin
         protected void InitExePath()
         {
             #region get current exe path           
-            // 260 characters is the buffer size handed to GetModuleFileNameW. A zero return means
-            // failure and raises an exception that ATOM_FormFirstTimeCreate shows.
-            StringBuilder p = new StringBuilder(260);
-
-            // A null module handle makes the Win32 call return the path of the executable of the
-            // current process, which is the host, not this plugin.
-            UInt32 iPathLenght = GetModuleFileNameW(IntPtr.Zero, p, 260);
-            if (iPathLenght == 0)
-                throw new Exception( "Не удалось получить ссылку на модуль" );                
-
-            string sp = System.IO.Path.GetDirectoryName(p.ToString());                
+            // The folder of the executable of the current process, which is the host, not this
+            // plugin (on Windows and under Mono alike).
+            string sp = Application.StartupPath;
             sExePath = sp;				
             // The trailing backslash lets OnStartConfigLoad append "ini\\NET_CameraPlugin.xml"
             // directly.
@@ -199,7 +205,7 @@ namespace NET_CameraPlugin
                 try
                 {
                     m_pConfig.LoadFromFile(m_sConfigFilename);
-					m_bPluginShouldBeOpenWhileMeasure = m_pConfig.m_bShowWindowWhileSaving;                    
+					m_bPluginShouldBeOpenWhileMeasure = m_pConfig.ShowWindowWhileSaving;                    
                 }
                 catch (System.Exception ex)
                 {
@@ -243,17 +249,32 @@ namespace NET_CameraPlugin
             // query can be found.
             m_pCameraChoice.UpdateDeviceList();
             var config = m_pConfig;
-            return m_pCameraChoice.GetCameraByName(config.m_sCameraName, config.m_iCameraIndexInSameNames);
+            return m_pCameraChoice.GetCameraByName(config.CameraName, config.CameraIndexInSameNames);
         }
 
+
+        /// <summary>
+        /// Stores the camera by name and its index among devices of the same name, as
+        /// Camera_FromConfig looks it up.
+        /// </summary>
+        public void Camera_ToConfig(DirectShowLib.DsDevice cam)
+        {
+            string name;
+            int index_in_same_names;
+            if (m_pCameraChoice.GetNameByCamera(cam, out name, out index_in_same_names))
+            {
+                m_pConfig.CameraName = name;
+                m_pConfig.CameraIndexInSameNames = index_in_same_names;
+            }
+        }
 
         public void Camera_SetToNone()
         {
             if (m_pConfig != null)
             {
-                m_pConfig.m_sCameraName = string.Empty;
-                m_pConfig.m_iCameraIndexInSameNames = 0;
-                m_pConfig.m_VideoInput = VideoInput.Default;
+                m_pConfig.CameraName = string.Empty;
+                m_pConfig.CameraIndexInSameNames = 0;
+                m_pConfig.VideoInput = VideoInput.Default;
                 Camera_DetachCurrentCamera();
             }
         }
@@ -292,10 +313,10 @@ namespace NET_CameraPlugin
                         m_Camera.SetTVMode(tv_mode);
                     }
 
-                    m_pConfig.m_pCameraResolution = m_Camera.Resolution;
+                    m_pConfig.CameraResolution = m_Camera.Resolution;
                     // A null video input is kept as null. Otherwise the config gets a Clone of the
                     // camera's input.
-                    m_pConfig.m_VideoInput = m_Camera.VideoInput == null ? null : m_Camera.VideoInput.Clone();
+                    m_pConfig.VideoInput = m_Camera.VideoInput == null ? null : m_Camera.VideoInput.Clone();
                 }
             }
             catch (System.Runtime.InteropServices.COMException e)
@@ -322,11 +343,39 @@ namespace NET_CameraPlugin
 
         /// <summary>
         /// Called after every change to the selection or zoom state, so the overlay shown on the
-        /// video matches m_MouseSelectionRect and m_bDrawMouseSelection.
+        /// video matches MouseSelectionRect and m_bDrawMouseSelection.
         /// </summary>
         protected void UpdateCameraBitmap()
         {
             m_Camera.OverlayBitmap = GenerateColorKeyBitmap(false);
+        }
+
+        /// <summary>
+        /// The overlay of the video's output size: the camera's colour key everywhere (shown as
+        /// transparent), with the rectangle the mouse is drawing while m_bDrawMouseSelection. With
+        /// antialiasing the background is transparent instead, as a key colour would blend at edges.
+        /// </summary>
+        protected Bitmap GenerateColorKeyBitmap(bool useAntiAlias)
+        {
+            Size size = m_Camera.OutputVideoSize;
+            Bitmap bmp = new Bitmap(Math.Max(1, size.Width), Math.Max(1, size.Height), useAntiAlias ? PixelFormat.Format32bppArgb : PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(bmp))
+            {
+                g.SmoothingMode = useAntiAlias ? SmoothingMode.AntiAlias : SmoothingMode.None;
+                g.Clear(useAntiAlias ? Color.Transparent : m_Camera.GDIColorKey);
+                if (m_bDrawMouseSelection)
+                {
+                    // The selection is normalized to the whole frame, which fills the output while
+                    // not zoomed; a drag up or left still draws.
+                    DirectShowLib.NormalizedRect rect = m_pConfig.MouseSelectionRect;
+                    using (Pen pen = new Pen(Color.Yellow, 2))
+                    {
+                        g.DrawRectangle(pen, Math.Min(rect.left, rect.right) * size.Width, Math.Min(rect.top, rect.bottom) * size.Height,
+                            Math.Abs(rect.right - rect.left) * size.Width, Math.Abs(rect.bottom - rect.top) * size.Height);
+                    }
+                }
+            }
+            return bmp;
         }
 
         /// <summary>
@@ -364,7 +413,7 @@ namespace NET_CameraPlugin
 
         protected void UpdateUnzoomButton()
         {
-            if (m_pConfig.m_bZoomed && isZoomAllowed())
+            if (m_pConfig.IsZoomed && isZoomAllowed())
             {
                 // Places the button 4 px right and 40 px down from the top-left of the video,
                 // which is centered in the picture box. Example: client 800x600 with 640x480 video
@@ -436,7 +485,7 @@ namespace NET_CameraPlugin
 			Config config = m_pConfig;
 			// Cropping happens only when zoomed and the config asks to save just the zoomed area;
 			// otherwise the full source frame is returned.
-			if (config.m_bZoomed && config.m_bSaveOnlyZoomedArea)
+			if (config.IsZoomed && config.SaveOnlyZoomedArea)
 			{
 				int resultImageWidth = m_Camera.Resolution.Width;
 				int resultImageHeight = m_Camera.Resolution.Height;
@@ -494,6 +543,65 @@ namespace NET_CameraPlugin
 			return true;
 		}
 
+		///<summary>
+		///Сохранить снимок камеры (данный, или снятый сейчас с настройками масштабирования) вместе с текущим спектром; внизу снимка - заголовок из настроек.
+		///</summary>
+		///<returns>true - если снимок сохранён.</returns>
+		protected bool SavePicturesToSpectrumSPD(Bitmap bitmap = null)
+		{
+			if (bitmap == null)
+			{
+				bitmap = SnapCameraImageWithOptions();
+			}
+			if (bitmap == null || m_pMiddleMan == null)
+			{
+				return false;
+			}
+
+			string title = m_pConfig.ImageTitle;
+			if (!string.IsNullOrEmpty(title))
+			{
+				using (Graphics g = Graphics.FromImage(bitmap))
+				using (Font font = new Font(FontFamily.GenericSansSerif, Math.Max(8, bitmap.Height / 24), GraphicsUnit.Pixel))
+				{
+					int strip = font.Height + 4;
+					g.FillRectangle(Brushes.Black, 0, bitmap.Height - strip, bitmap.Width, strip);
+					g.DrawString(title, font, Brushes.White, 4, bitmap.Height - strip + 2);
+				}
+			}
+			return m_pMiddleMan.STORAGE_AddItem_ToCurrentStorage(PictureForStorage(bitmap, true), PictureForStorage_Net.Tag_Picture, 0);
+		}
+
+		protected PictureForStorage_Net PictureForStorage(Bitmap bitmap, bool image_jpeg_compression)
+		{
+			PictureForStorage_Net pic = new PictureForStorage_Net();
+			pic.Name = "Camera.Snapshot";
+			pic.Title = "Снимок камеры";
+			pic.SourceInternalName = "NET_CameraPlugin";
+			pic.SourceTitle = "Камера";
+			pic.DateAndTime = DateTime.Now;
+			pic.Format = image_jpeg_compression ? PictureForStorage_Net.ImageFormat.JPEG : PictureForStorage_Net.ImageFormat.PNG;
+			pic.SetBitmap(bitmap);
+			return pic;
+		}
+
+		///<summary>
+		///Кадр камеры для других модулей (через хост): весь кадр, или с настройками масштабирования. null, если камеры нет.
+		///</summary>
+		public Bitmap GetPicture(bool full_frame)
+		{
+			Camera_NET.Camera cam = m_Camera;
+			if (cam == null)
+				return null;
+			return full_frame ? cam.SnapshotSourceImage() : SnapCameraImageWithOptions();
+		}
+
+		public PictureForStorage_Net GetPictureForStorage(bool image_jpeg_compression, bool full_frame)
+		{
+			Bitmap bitmap = GetPicture(full_frame);
+			return bitmap == null ? null : PictureForStorage(bitmap, image_jpeg_compression);
+		}
+
 		private void buttonSnapshot_Click(object sender, EventArgs e)
 		{
 			SavePicturesToSpectrumSPD();
@@ -514,11 +622,11 @@ namespace NET_CameraPlugin
                 // 2.5 becomes an Interval of 2500.
                 const double Second = 1000;
                 const double timerDefaultDelay = 0;
-                var intervalsecond = m_pConfig.m_iSaveImages_Interval * (decimal)Second;
-				timerSnapShotMaker.Interval = Convert.ToInt32(intervalsecond);
+                var intervalsecond = m_pConfig.SaveImages_Interval * (decimal)Second;
+				m_FrameRequester.timeInterval = TimeSpan.FromMilliseconds(Convert.ToInt32(intervalsecond));
 				// A positive start delay hands control to timerSnapShotStarter, which polls every
 				// 50 ms. With no delay, snapshots start at once.
-				if (m_pConfig.m_iSaveImages_Start > (decimal)timerDefaultDelay)
+				if (m_pConfig.SaveImages_Start > (decimal)timerDefaultDelay)
 				{
 					timerSnapShotStarter.Enabled = true;
 				}
@@ -572,10 +680,8 @@ namespace NET_CameraPlugin
 		///</summary>
 		protected void StartSnapShotMaker()
 		{
-			timerSnapShotMaker.Enabled = true;            
-            // Fires the first snapshot right away, since the timer's first Tick only comes one
-            // interval later.
-            timerSnapShotMaker_Tick(null, null);
+			// The requester takes the first snapshot right away, then one every interval.
+			m_FrameRequester.Start();
 		}
 
 		///<summary>
@@ -583,7 +689,21 @@ namespace NET_CameraPlugin
 		///</summary>
 		protected void StopSnapShotMaker()
 		{
-			timerSnapShotMaker.Enabled = false;
+			m_FrameRequester.FinishAskAndGo();
+		}
+
+		///<summary>
+		///Снимок, сделанный FrameRequester в его потоке, сохраняется из потока окна.
+		///</summary>
+		private void FrameRequester_OnSnapshotDone(Bitmap snapshot)
+		{
+			BeginInvoke(new Action(() =>
+			{
+				if (snapshot != null && m_bMeasureInProgress)
+				{
+					SavePicturesToSpectrumSPD(snapshot);
+				}
+			}));
 		}
 
 		///<summary>
@@ -595,7 +715,7 @@ namespace NET_CameraPlugin
 			// Compares the time since OnMeasureProgressStart with the start delay. Example: a
 			// delay of 3 means the tick after 3 s, at most about 50 ms late, starts the snapshot
 			// timer.
-			if (timespan.TotalSeconds >= Convert.ToDouble(m_pConfig.m_iSaveImages_Start))
+			if (timespan.TotalSeconds >= Convert.ToDouble(m_pConfig.SaveImages_Start))
 			{
 				timerSnapShotStarter.Enabled = false;
 				StartSnapShotMaker();
@@ -618,7 +738,7 @@ namespace NET_CameraPlugin
 				Rectangle zoomLess = new Rectangle(0, 0, m_Camera.Resolution.Width, m_Camera.Resolution.Height); //Эквивалент - (0, 0, 100%, 100%)
 				m_Camera.ZoomToRect(zoomLess);
 			}
-			m_pConfig.m_bZoomed = false;
+			m_pConfig.IsZoomed = false;
 			m_fZoomValue = 1.0;     
 			UpdateUnzoomButton();
 			m_bDrawMouseSelection = false;
@@ -633,7 +753,7 @@ namespace NET_CameraPlugin
 		{
 			// A new selection starts only with the left button, when no zoom is active, and when
 			// zooming is allowed.
-			if (isZoomAllowed() && e.Button == MouseButtons.Left && m_Camera != null && !m_pConfig.m_bZoomed)
+			if (isZoomAllowed() && e.Button == MouseButtons.Left && m_Camera != null && !m_pConfig.IsZoomed)
 			{
 				DirectShowLib.NormalizedRect new_mouse_selection = new DirectShowLib.NormalizedRect();
 				PointF pt = new PointF(e.X, e.Y);
@@ -647,7 +767,7 @@ namespace NET_CameraPlugin
 				new_mouse_selection.right = new_mouse_selection.left;
 				new_mouse_selection.bottom = new_mouse_selection.top;
 
-				m_pConfig.m_MouseSelectionRect = new_mouse_selection;
+				m_pConfig.MouseSelectionRect = new_mouse_selection;
 				m_bDrawMouseSelection = true;
 				UpdateCameraBitmap();
 			}
@@ -659,10 +779,10 @@ namespace NET_CameraPlugin
 				return;
 
 			var config = m_pConfig;
-			if (config.m_bZoomed || !m_bDrawMouseSelection)
+			if (config.IsZoomed || !m_bDrawMouseSelection)
 				return;
 
-			var mouse_selection_rect = config.m_MouseSelectionRect;
+			var mouse_selection_rect = config.MouseSelectionRect;
 
 			// Selections that are too small or inverted are dropped and the overlay is redrawn
 			// without them; valid ones zoom at once.
@@ -692,7 +812,7 @@ namespace NET_CameraPlugin
 			Rectangle desired_rect = new Rectangle((int)(resultImageWidth * rect.left), (int)(resultImageHeight * rect.top), (int)((rect.right - rect.left) * resultImageWidth), (int)((rect.bottom - rect.top) * resultImageHeight));
 
 			m_Camera.ZoomToRect(desired_rect);
-			m_pConfig.m_bZoomed = true;
+			m_pConfig.IsZoomed = true;
 			m_bDrawMouseSelection = false;
 			UpdateCameraBitmap();
 			UpdateUnzoomButton();
@@ -707,13 +827,13 @@ namespace NET_CameraPlugin
 		/// </summary>
 		protected DirectShowLib.NormalizedRect GetMouseSelectionRectWithCorrectAspect()
 		{
-			DirectShowLib.NormalizedRect adjusted = m_pConfig.m_MouseSelectionRect;
+			DirectShowLib.NormalizedRect adjusted = m_pConfig.MouseSelectionRect;
 
 			float width = m_Camera.Resolution.Width;
 			float height = m_Camera.Resolution.Height;
 			double full_aspect_ratio = (double)width / height;
-			double selection_width = ((double)m_pConfig.m_MouseSelectionRect.right - m_pConfig.m_MouseSelectionRect.left) * width;
-			double selection_height = ((double)m_pConfig.m_MouseSelectionRect.bottom - m_pConfig.m_MouseSelectionRect.top) * height;
+			double selection_width = ((double)m_pConfig.MouseSelectionRect.right - m_pConfig.MouseSelectionRect.left) * width;
+			double selection_height = ((double)m_pConfig.MouseSelectionRect.bottom - m_pConfig.MouseSelectionRect.top) * height;
 			double selection_aspect_ratio = selection_width / selection_height;
 			if (full_aspect_ratio >= selection_aspect_ratio)
 			{
@@ -741,13 +861,13 @@ namespace NET_CameraPlugin
 		{
 			// Extends the selection only while the drag started by MouseDown is active and the
 			// left button is still pressed.
-			if (e.Button == MouseButtons.Left && isZoomAllowed() && m_Camera != null && !m_pConfig.m_bZoomed && m_bDrawMouseSelection)
+			if (e.Button == MouseButtons.Left && isZoomAllowed() && m_Camera != null && !m_pConfig.IsZoomed && m_bDrawMouseSelection)
 			{
 				PointF pt = new PointF(e.X, e.Y);
 				PointF npt = m_Camera.ConvertWinToNorm(pt);
 
-				m_pConfig.m_MouseSelectionRect.right = npt.X;
-				m_pConfig.m_MouseSelectionRect.bottom = npt.Y;
+				m_pConfig.MouseSelectionRect.right = npt.X;
+				m_pConfig.MouseSelectionRect.bottom = npt.Y;
 
 				UpdateCameraBitmap();
 			}
@@ -760,7 +880,38 @@ namespace NET_CameraPlugin
 			{
 				return false;
 			}
-			return !m_pConfig.m_bForbidZooming;
+			return !m_pConfig.ForbidZooming;
+		}
+
+		///<summary>
+		///Окно настроек правит копию настроек; по "OK" она становится текущей, выбранная камера или разрешение включаются, и настройки записываются в файл.
+		///</summary>
+		private void buttonOptions_Click(object sender, EventArgs e)
+		{
+			m_pOptionsForm = new Settings(m_pConfig.Clone(), m_pCameraChoice, m_Camera);
+			try
+			{
+				m_pOptionsForm.ShowDialog(this);
+				if (!m_pOptionsForm.Apply)
+					return;
+
+				m_pConfig = m_pOptionsForm.Config;
+				m_bPluginShouldBeOpenWhileMeasure = m_pConfig.ShowWindowWhileSaving;
+				if (m_pOptionsForm.newCamera != null)
+				{
+					Camera_SetCurrentCamera(m_pOptionsForm.newCamera, m_pConfig.CameraResolution, VideoInput.Default, m_pConfig.TVMode);
+				}
+				else if (m_pOptionsForm.newResolution != null)
+				{
+					Camera_SetCurrentCamera(Camera_FromConfig(), m_pOptionsForm.newResolution, m_pConfig.VideoInput, m_pConfig.TVMode);
+				}
+				SaveConfig();
+			}
+			finally
+			{
+				m_pOptionsForm.Dispose();
+				m_pOptionsForm = null;
+			}
 		}
 
 		private void buttonClipboard_Click(object sender, EventArgs e)
@@ -772,7 +923,7 @@ namespace NET_CameraPlugin
 		{
 			// The title is stored in the config and written to the XML file with the other
 			// settings on SaveConfig.
-			m_pConfig.m_sImageTitle = textBoxImagesTitle.ValueText;
+			m_pConfig.ImageTitle = textBoxImagesTitle.ValueText;
 		}
 	}
 }

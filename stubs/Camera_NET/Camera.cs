@@ -32,10 +32,24 @@ namespace Camera_NET
         public event EventHandler OutputVideoSizeChanged;
 
         private Bitmap _overlay;
+        /// <summary>The overlay as 32-bit ARGB: libgdiplus applies a colour key only to such a bitmap.</summary>
+        private Bitmap _overlayArgb;
         public Bitmap OverlayBitmap
         {
             get { return _overlay; }
-            set { _overlay = value; _host?.Invalidate(); }
+            set
+            {
+                _overlay = value;
+                Bitmap argb = null;
+                if (value != null)
+                {
+                    argb = new Bitmap(value.Width, value.Height, PixelFormat.Format32bppArgb);
+                    using (Graphics g = Graphics.FromImage(argb)) g.DrawImageUnscaled(value, 0, 0);
+                }
+                _overlayArgb?.Dispose();
+                _overlayArgb = argb;
+                _host?.Invalidate();
+            }
         }
 
         public static IMoniker GetDeviceMoniker(int index) { return new CameraMoniker(index, FakeCameras.Name(index)); }
@@ -140,7 +154,7 @@ namespace Camera_NET
             Rectangle video = VideoRectangle();
             using (Bitmap frame = SnapshotSourceImage())
                 e.Graphics.DrawImage(frame, video, Shown(), GraphicsUnit.Pixel);
-            Bitmap overlay = _overlay;
+            Bitmap overlay = _overlayArgb;
             if (!MixerEnabled || overlay == null) return;
             using (var transparent = new ImageAttributes())
             {

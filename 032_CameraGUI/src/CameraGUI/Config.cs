@@ -7,6 +7,7 @@ using System.Globalization; //<- для CultureInfo
 
 using Camera_NET;
 using DirectShowLib;
+using Stuff;
 
 namespace CameraGUI
 {
@@ -43,7 +44,7 @@ namespace CameraGUI
         {
             try {
 
-                var xml = new Atom.Net.XMLAdvancedNet ();
+                var xml = new XMLAdvanced_Net.XMLAdvancedNet ();
 
                 xml.SetRaw ("version",                                   CurrentFormatVersion);
 
@@ -83,7 +84,7 @@ namespace CameraGUI
 
                 string main = File.ReadAllText (filepath);
 
-                var xml = new Atom.Net.XMLAdvancedNet ();
+                var xml = new XMLAdvanced_Net.XMLAdvancedNet ();
                 xml.LoadFromStringUnrooted (main, string.Empty);
 
                 string version_str = xml.GetString ("version");
@@ -165,7 +166,7 @@ namespace CameraGUI
 
         #region Небольшой код чтения, чтобы не дублировать в одном методе
 
-        protected static double ReadDoubleAllowingComma (Atom.Net.XMLAdvancedNet xml, string path )
+        protected static double ReadDoubleAllowingComma (XMLAdvanced_Net.XMLAdvancedNet xml, string path )
         {
             string text = xml.GetString (path);
             text = text.Replace (',', '.');
@@ -177,7 +178,7 @@ namespace CameraGUI
             return value;
         }
 
-        protected static bool ReadOldFormatBool (Atom.Net.XMLAdvancedNet xml, string path)
+        protected static bool ReadOldFormatBool (XMLAdvanced_Net.XMLAdvancedNet xml, string path)
         {
             try {
                 return Convert.ToBoolean (xml.GetString (path));
