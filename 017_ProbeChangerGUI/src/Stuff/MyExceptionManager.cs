@@ -22,6 +22,20 @@ namespace Stuff
         }
 
 
+        // The same handlers for callers that hand them over without an instance
+        // (Application.ThreadException += MyExceptionManager.OnThreadException).
+        public static void OnThreadException(object sender, EventArgs e)
+        {
+            ExceptionShowInternalError(((ThreadExceptionEventArgs)e).Exception);
+        }
+
+
+        public static void OnUnhandledException(object sender, EventArgs e)
+        {
+            ExceptionShowInternalError((Exception)((UnhandledExceptionEventArgs)e).ExceptionObject);
+        }
+
+
         public static void ExceptionShowInternalError(Exception ex)
         {
             MessageBox.Show("Произошла внутренняя ошибка!\n\n" +

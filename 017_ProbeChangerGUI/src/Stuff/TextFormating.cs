@@ -1,10 +1,10 @@
 namespace Stuff
 {
-    public class TextFormating
+    public static class TextFormating
     {
-        public static string CardinalNumeral(int val, string one, string two, string five)
+        public static string CardinalNumeral(this int val, string one, string two, string five)
         {
-            if ((val > 10) && (val < 20))
+            if ((val % 100 > 10) && (val % 100 < 20))
             {
                 return five;
             }
@@ -25,6 +25,25 @@ namespace Stuff
                     return five;
                 }
             }
+        }
+
+
+        // A file size for a table cell: "512 байт", "1.5 КБ", "20.3 МБ"...; empty when unknown.
+        public static string FormatSizeToHuman(long? size)
+        {
+            if (!size.HasValue)
+            {
+                return string.Empty;
+            }
+            string[] units = { "байт", "КБ", "МБ", "ГБ" };
+            double value = size.Value;
+            int unit = 0;
+            while ((value >= 1024) && (unit < units.Length - 1))
+            {
+                value /= 1024;
+                unit++;
+            }
+            return (unit == 0 ? size.Value.ToString() : value.ToString("0.#", System.Globalization.CultureInfo.InvariantCulture)) + " " + units[unit];
         }
     }
 }

@@ -4,11 +4,11 @@
  */
 using System;
 
-namespace AtomPluginGUI
+namespace Stuff
 {
-    public class NumbersHelper
+    public static class NumbersHelper
     {
-        public static System.Globalization.NumberFormatInfo numberFormater = new System.Globalization.NumberFormatInfo();
+        public static System.Globalization.NumberFormatInfo NumberFormaterWithDecimalPoint = new System.Globalization.NumberFormatInfo();
    
         /// <summary>
         /// Runs once before the shared format object is first used, so every conversion below sees
@@ -16,24 +16,24 @@ namespace AtomPluginGUI
         /// </summary>
         static NumbersHelper()
         {
-            numberFormater.NumberDecimalSeparator = ".";
+            NumberFormaterWithDecimalPoint.NumberDecimalSeparator = ".";
         }
         public static string DecimalToString(object obj)
         {
             // Anything but a boxed decimal, including null or a boxed int, yields an empty string.
             if (obj is decimal)
-                return Convert.ToString((decimal)obj, numberFormater);
+                return Convert.ToString((decimal)obj, NumberFormaterWithDecimalPoint);
             return string.Empty;
         }
         public static string DecimalToString(decimal val)
         {
-            return Convert.ToString(val, numberFormater);
+            return Convert.ToString(val, NumberFormaterWithDecimalPoint);
         }
-        public static bool StringToDecimal(string str, out decimal val)
+        public static bool StringToDecimal(this string str, out decimal val)
         {
             try
             {
-                val = Convert.ToDecimal(str, numberFormater);
+                val = Convert.ToDecimal(str, NumberFormaterWithDecimalPoint);
             }
             catch (System.Exception ex)
             {
@@ -45,11 +45,11 @@ namespace AtomPluginGUI
             return true;
         }
 
-        public static bool StringToDouble(string str, out double val)
+        public static bool StringToDouble(this string str, out double val)
         {
             try
             {
-                val = Convert.ToDouble(str, numberFormater);
+                val = Convert.ToDouble(str, NumberFormaterWithDecimalPoint);
             }
             catch (System.Exception ex)
             {
@@ -60,7 +60,7 @@ namespace AtomPluginGUI
         }
         public static string IntToString(int val)
         {
-            return Convert.ToString(val, numberFormater);
+            return Convert.ToString(val, NumberFormaterWithDecimalPoint);
         }
         public static bool StringToInt(string str, out int val)
         {
@@ -68,7 +68,7 @@ namespace AtomPluginGUI
             {
                 // Text such as "3.5" fails here, because integer parsing accepts no decimal
                 // separator.
-                val = Convert.ToInt32(str, numberFormater);
+                val = Convert.ToInt32(str, NumberFormaterWithDecimalPoint);
             }
             catch (System.Exception ex)
             {
@@ -81,7 +81,27 @@ namespace AtomPluginGUI
         public static string DoubleToString(double val, string format)
         {
             // For example, 1.5 with format "0.00" gives "1.50".
-            return val.ToString(format, numberFormater);
+            return val.ToString(format, NumberFormaterWithDecimalPoint);
+        }
+
+        public static int IntRound(this decimal val)
+        {
+            return (int)Math.Round(val, MidpointRounding.AwayFromZero);
+        }
+
+        public static decimal RoundToDecimals(this decimal val, int decimals)
+        {
+            return Math.Round(val, decimals, MidpointRounding.AwayFromZero);
+        }
+
+        public static decimal Sqr(decimal val)
+        {
+            return val * val;
+        }
+
+        public static decimal Sqrt(decimal val)
+        {
+            return (decimal)Math.Sqrt((double)val);
         }
     }
 }

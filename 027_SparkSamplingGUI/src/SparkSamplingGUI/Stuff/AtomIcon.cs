@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace SparkSamplingGUI.Stuff
+namespace Stuff
 {
     public enum AtomIcon
     {
