@@ -33,6 +33,7 @@ namespace RichControlLibrary
             showingPrompt = value.Length == 0 && !focused && !string.IsNullOrEmpty(prompt);
             ForeColor = showingPrompt ? SystemColors.GrayText : SystemColors.WindowText;
             Text = showingPrompt ? prompt : value;
+            CheckValueChanged();
         }
 
         protected override void OnEnter(EventArgs e)
@@ -56,10 +57,15 @@ namespace RichControlLibrary
         protected override void OnTextChanged(EventArgs e)
         {
             base.OnTextChanged(e);
+            CheckValueChanged();
+        }
+
+        private void CheckValueChanged()
+        {
             if (ValueText != lastValue)
             {
                 lastValue = ValueText;
-                ValueTextChanged?.Invoke(this, e);
+                ValueTextChanged?.Invoke(this, EventArgs.Empty);
             }
         }
     }
