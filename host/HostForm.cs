@@ -21,6 +21,9 @@ namespace AtomHost
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
         private readonly TreeView _table = new TreeView();
+        private readonly ToolStripComboBox _documents = new ToolStripComboBox();
+        private List<IMeasurementEventReceiverNet> _receivers = new List<IMeasurementEventReceiverNet>();
+        private bool _refreshing;
         private readonly Panel _pluginPanel = new Panel();
         private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel();
 
@@ -32,7 +35,14 @@ namespace AtomHost
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, "ini"));
 
             var toolbar = new ToolStrip();
-            toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.MEAS_START_SINGLE_ALL));
+            toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
+            toolbar.Items.Add("Новый документ", null, (s, e) => MiddleMan.NewDocument());
+            _documents.DropDownStyle = ComboBoxStyle.DropDownList;
+            _documents.SelectedIndexChanged += (s, e) =>
+            {
+                if (!_refreshing) MiddleMan.MAIN_SetCurrentDocument(MiddleMan.MAIN_GetOpenedDocuments()[_documents.SelectedIndex]);
+            };
+            toolbar.Items.Add(_documents);
             var statusStrip = new StatusStrip();
             statusStrip.Items.Add(_status);
 
@@ -46,6 +56,8 @@ namespace AtomHost
             _list.ItemActivate += (s, e) => { if (_list.SelectedItems.Count > 0) ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag); };
 
             _table.Dock = DockStyle.Fill;
+            _table.HideSelection = false;
+            _table.AfterSelect += (s, e) => { if (!_refreshing) MiddleMan.Select((int)e.Node.Tag); };
             var left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
             left.Panel1.Controls.Add(_list);
             left.Panel2.Controls.Add(_table);
@@ -107,17 +119,31 @@ namespace AtomHost
             plugin.ATOM_Plugin_VisibleChanged(false);
         }
 
+        /// <summary>Shows the current document: its probes and parallels, the selected item, the opened documents.</summary>
         public void RefreshTable()
         {
+            _refreshing = true;
+            var doc = MiddleMan.Doc;
             _table.BeginUpdate();
             _table.Nodes.Clear();
-            foreach (var probe in MiddleMan.Doc.Probes)
+            foreach (var probe in doc.Probes)
             {
                 var node = _table.Nodes.Add(probe.Probe.Name);
-                foreach (var parallel in probe.Parallels) node.Nodes.Add(parallel.Probe.Name);
+                node.Tag = probe.Probe.ID;
+                foreach (var parallel in probe.Parallels)
+                {
+                    var child = node.Nodes.Add(parallel.Probe.Name);
+                    child.Tag = parallel.Probe.ID;
+                    if (doc.Selection.Contains(parallel.Probe.ID)) _table.SelectedNode = child;
+                }
+                if (doc.Selection.Contains(probe.Probe.ID)) _table.SelectedNode = node;
                 node.Expand();
             }
             _table.EndUpdate();
+            _documents.Items.Clear();
+            foreach (var opened in MiddleMan.MAIN_GetOpenedDocuments()) _documents.Items.Add(opened.FilePath);
+            _documents.SelectedIndex = MiddleMan.MAIN_GetOpenedDocuments().IndexOf(doc);
+            _refreshing = false;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
@@ -147,6 +173,8 @@ namespace AtomHost
             if (plugin != null) HidePlugin(plugin);
         }
 
+        public void RefreshGUI() => RefreshTable();
+
         public void SendSupportEvent(ulong code, IntPtr pv)
         {
             foreach (var plugin in Plugins) plugin.ATOM_Event_SupportPlugin(code, pv);
@@ -157,6 +185,22 @@ namespace AtomHost
         public void SendWindowEvent(ulong code, IntPtr pv)
         {
             foreach (var plugin in Plugins) plugin.ATOM_Event_Window(code, pv);
+        }
+
+        public void MeasurementBegin(int measurementType, IntPtr storage)
+        {
+            _receivers = Plugins.OfType<IMeasurementEventReceiverNet>().Where(r => r.Used(measurementType, 0)).ToList();
+            foreach (var receiver in _receivers) receiver.Begin(storage);
+        }
+
+        public void MeasurementReceive(MeasurementEventNet measurementEvent, uint timer, uint exposure)
+        {
+            foreach (var receiver in _receivers) receiver.Receive(measurementEvent, timer, exposure);
+        }
+
+        public void MeasurementEnd(IntPtr storage, int error)
+        {
+            foreach (var receiver in _receivers) receiver.End(storage, error);
         }
 
         public void RunLater(int milliseconds, Action action)

@@ -270,7 +270,7 @@ namespace BarcodeScannerGUI
         protected bool StartMeasurementInternal()
         {
             bool ok = m_pMiddleMan.MAIN_StartMeasurement(
-                MeasurementStartType.MEAS_START_SINGLE_ALL);
+                MeasurementStartType.Normal);
 
             if (!ok)
             {

@@ -1,77 +1,86 @@
 // Stand-in for the host program's managed API object that plug-ins get through ATOM_SetMiddleMan.
-// Every MiddleMan works on the one host state (the program has one set of documents); the host
-// example (host/) links itself in through Host.
+// Every MiddleMan works on the one host state (the program has one set of opened documents, one
+// spectrometer and its wavelength calibration); the host example (host/) links itself in through
+// Host. This file: plug-ins, documents, measurement, the device and helpers; MiddleMan.Table.cs:
+// the table; MiddleMan.Spectra.cs: spectra, their storage, calibration, lines and elements.
 using System;
 using System.Collections.Generic;
+using System.Collections.ObjectModel;
+using System.Drawing;
+using System.Linq;
 using System.Runtime.InteropServices;
 using ENUMS_ATOM;
 
 namespace AtomNET
 {
-    public class MiddleMan
+    public partial class MiddleMan
     {
         /// <summary>The program playing the host; set by it at start.</summary>
         public static IAtomHost Host;
 
         internal static readonly List<AtomDocument> Documents = new List<AtomDocument> { new AtomDocument() };
-        internal static AtomDocument Doc => Documents[0];
+        /// <summary>The current document.</summary>
+        internal static AtomDocument Doc = Documents[0];
+        /// <summary>The spectrometer's wavelength calibration: 4 crystals of 512 pixels, 190–436 nm.</summary>
+        internal static TWL_Net Calibration = TWL_Net.Default(4, 512, 190.0, 0.12);
 
         /// <summary>Simulated exposure time of one measurement.</summary>
         internal const int ExpositionMilliseconds = 300;
+        /// <summary>Single spectra (kinetics frames) read in one measurement.</summary>
+        internal const int FramesPerMeasurement = 4;
 
-        private static bool _measuring;
+        public const int IncorrectProbeID = -1;
+        public const int IncorrectDataItemID = -1;
 
-        #region Plug-ins
+        private static bool _measuring, _measurementMode;
+
+        #region Plug-ins and documents
 
         public void MAIN_StartPlugin(string internalName) { Host?.StartPlugin(internalName); }
         public void MAIN_StopPlugin(string internalName) { Host?.StopPlugin(internalName); }
+        public void MAIN_RefreshGUI() { Host?.RefreshGUI(); }
 
-        #endregion
+        public AtomDocument MAIN_GetCurrentDocument() => Doc;
+        public ReadOnlyCollection<AtomDocument> MAIN_GetOpenedDocuments() => Documents.AsReadOnly();
+        public string MAIN_GetCurrentFilePath() => Doc.FilePath;
+        public void MAIN_DocumentSetModifiedFlag(bool modified) { Doc.Modified = modified; }
 
-        #region Table
-
-        public int TABLE_Add_Probe(string name)
+        /// <summary>Makes an opened document current and tells the plug-ins.</summary>
+        public bool MAIN_SetCurrentDocument(AtomDocument document)
         {
-            var row = Doc.AddProbe(name);
-            Doc.CurrentProbeID = row.Probe.ID;
-            return row.Probe.ID;
+            if (!Documents.Contains(document)) return false;
+            Doc = document;
+            Send(ATOM_CODE_SP.SP_CODE_DOCUMENT_CHANGED, IntPtr.Zero);
+            return true;
         }
 
-        public TProbe DATAITEM_GetFirstProbeByName(string name, bool probesOnly)
+        /// <summary>The host's "new document" command: opens an empty document and makes it current.</summary>
+        internal static void NewDocument()
         {
-            foreach (var p in Doc.Probes)
-            {
-                if (p.Probe.Name == name) return p.Probe;
-                if (!probesOnly)
-                    foreach (var par in p.Parallels)
-                        if (par.Probe.Name == name) return par.Probe;
-            }
-            return null;
+            Documents.Add(new AtomDocument());
+            new MiddleMan().MAIN_SetCurrentDocument(Documents[Documents.Count - 1]);
         }
-
-        public TProbe DATAITEM_GetProbeByID(int id) { return Doc.Find(id)?.Probe; }
-
-        /// <summary>Stores the last measured spectrum as a new parallel of the probe; returns its ID, or -1.</summary>
-        public int TABLE_AddCurrentSpectr(int probeId, string comment)
-        {
-            var probe = Doc.Find(probeId);
-            if (probe == null || probe.Parallels == null || Doc.CurrentSpectrum == null) return -1;
-            if (probe.Probe.ParentID != probe.Probe.ID) probe = Doc.Find(probe.Probe.ParentID);
-            return Doc.AddParallel(probe, Doc.CurrentSpectrum.Copy()).Probe.ID;
-        }
-
-        public int TABLE_Automation_Get() { return Doc.AutomationMode; }
-        public void TABLE_Automation_Set(int mode) { Doc.AutomationMode = mode; }
-        public void TABLE_Automation_TurnOff() { Doc.AutomationMode = 0; }
 
         #endregion
 
         #region Measurement
 
+        public int APPLICATION_BeginMeasurementMode_MultipleMeasurements()
+        {
+            if (_measurementMode) return -1;
+            _measurementMode = true;
+            return 0;
+        }
+
+        public void APPLICATION_EndMeasurementMode() { _measurementMode = false; }
+        public bool? APPLICATION_IsMeasurementMode() => _measurementMode;
+
         /// <summary>
-        /// Runs a simulated measurement: 76 (a plug-in may veto it: then 80 and false), 81, and after
-        /// the exposition 98 and 92. The spectrum becomes the current spectrum; with table automation
-        /// on it is stored under the current probe, as the host's table does.
+        /// Runs a simulated measurement: 76 (a plug-in may veto it: then 80 and false); the measurement
+        /// receivers' Begin; 81; the exposures (Receive); after the exposition End, 98 and 92. The spectrum
+        /// becomes the current spectrum; with table automation on it is stored under the current probe
+        /// (a new probe once that holds the automation's number of parallels), as the host's table does.
+        /// Every start type is measured the same way.
         /// </summary>
         public bool MAIN_StartMeasurement(MeasurementStartType type)
         {
@@ -90,48 +99,125 @@ namespace AtomNET
             finally { Marshal.FreeHGlobal(veto); }
 
             _measuring = true;
+            var spe = new TSPE_Net(Calibration.Crystals, Calibration.PixelsPerCrystal, Calibration) { Exposition = ExpositionMilliseconds };
+            var handle = GCHandle.Alloc(spe);
+            IntPtr storage = GCHandle.ToIntPtr(handle);
             DateTime started = DateTime.Now;
+            Host?.MeasurementBegin((int)type, storage);
             Send(ATOM_CODE_SP.SP_CODE_START_EXPOSITION, IntPtr.Zero);
+            Host?.MeasurementReceive(MeasurementEventNet.mesFlash, 0, 0);
             Action finish = () =>
             {
-                Doc.CurrentSpectrum = Measure(started);
+                Read(spe, started);
+                Host?.MeasurementEnd(storage, 0);
+                handle.Free();
+                Doc.CurrentSpectrum = spe;
                 Send(ATOM_CODE_SP.SP_CODE_FINISHING_EXPOSITION, IntPtr.Zero);
                 if (Doc.AutomationMode != 0)
                 {
-                    var probe = Doc.Find(Doc.CurrentProbeID) ?? Doc.AddProbe("Проба " + (Doc.Probes.Count + 1));
-                    Doc.CurrentProbeID = probe.Probe.ID;
-                    TABLE_AddCurrentSpectr(probe.Probe.ID, string.Empty);
+                    var probe = Doc.ProbeOf(Doc.CurrentProbeID);
+                    if (probe == null || probe.Parallels.Count >= Doc.ParallelsInAutomation)
+                        probe = Doc.AddProbe("Проба " + (Doc.Probes.Count + 1));
+                    TABLE_AddCurrentSpectr(probe.Probe.ID, null);
                 }
                 _measuring = false;
                 Send(ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD, IntPtr.Zero);
             };
-            if (Host != null) Host.RunLater(ExpositionMilliseconds, finish);
-            else finish();
+            if (Host == null) finish();
+            else Host.RunLater(ExpositionMilliseconds / 2, () =>
+            {
+                Host.MeasurementReceive(MeasurementEventNet.mesFollowUp, ExpositionMilliseconds / 2, 1);
+                Host.RunLater(ExpositionMilliseconds / 2, finish);
+            });
             return true;
         }
 
-        /// <summary>A spectrum of three emission lines over a sloping background, its level set by the exposition's length.</summary>
-        private static TSPE_Net Measure(DateTime started)
+        /// <summary>
+        /// Reads the spectrum: the database lines of the elements over a sloping background, each frame
+        /// with its own spark-to-spark scatter, the level set by the exposition's length; the detector
+        /// saturates at SPDMax.
+        /// </summary>
+        private static void Read(TSPE_Net spe, DateTime started)
         {
-            const int pixels = 2048;
-            double seconds = Math.Max(0.001, (DateTime.Now - started).TotalSeconds);
-            var spe = new TSPE_Net { Wavelengths = new double[pixels], Intensities = new double[pixels] };
-            double[] lines = { 324.754, 327.396, 396.152 };
-            for (int i = 0; i < pixels; i++)
+            double scale = Math.Max(0.001, (DateTime.Now - started).TotalSeconds) / (ExpositionMilliseconds / 1000.0);
+            var random = new Random();
+            var lines = Lines.All.ToList();
+            for (int f = 0; f < FramesPerMeasurement; f++)
             {
-                double wl = 190.0 + i * 0.12;
-                double signal = 50 + 0.02 * i;
-                foreach (double line in lines)
-                    signal += 4000 * Math.Exp(-Math.Pow((wl - line) / 0.05, 2));
-                spe.Wavelengths[i] = wl;
-                spe.Intensities[i] = signal * seconds / (ExpositionMilliseconds / 1000.0);
+                var frame = new double[spe.Intensities.Length];
+                double scatter = 1 + 0.1 * (random.NextDouble() - 0.5);
+                for (int i = 0; i < frame.Length; i++)
+                {
+                    double wl = spe.GetWavelength(i), signal = 0;
+                    foreach (var line in lines.Where(l => Math.Abs(l.WL - wl) < 2))
+                        signal += 70 * line.I * Voigt(0.3, 0.5, line.WL, wl);
+                    frame[i] = Math.Min(spe.SPDMax, scale * (50 + 0.02 * i + signal * scatter) + random.NextDouble() * 5);
+                }
+                spe.Frames.Add(frame);
             }
-            return spe;
+            for (int i = 0; i < spe.Intensities.Length; i++)
+            {
+                spe.Intensities[i] = spe.Frames.Average(frame => frame[i]);
+                spe.Overflow[i] = spe.Frames.Any(frame => frame[i] >= spe.SPDMax);
+            }
+            spe.RealRead = FramesPerMeasurement;
+            spe.Time = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
         }
 
         private static void Send(ATOM_CODE_SP code, IntPtr pv) { Host?.SendSupportEvent((ulong)code, pv); }
 
         public static void Stuff_FillPointerFromBOOL(IntPtr pv, bool value) { Marshal.WriteInt32(pv, value ? 1 : 0); }
+
+        #endregion
+
+        #region The device
+
+        // The spectrometer device's kept state, until the device stand-in answers for it.
+        private static int _expositionBase = 1000, _regimeIndex;
+        private static readonly Dictionary<int, int> DeviceParams = new Dictionary<int, int>
+        {
+            { 7, 5 }, { 12, 200 }, { 1018, 2000 }, { 1019, 500 }, { 1026, 100 },
+        };
+
+        /// <summary>What the device layer hands out for the device: the one place to point at the device stand-in.</summary>
+        private static readonly IntPtr DeviceHandle = GCHandle.ToIntPtr(GCHandle.Alloc(new object()));
+
+        public IntPtr Helper_GetDeviceIntPtr() => DeviceHandle;
+
+        public int? Device_GetExpositionBase(IntPtr device) => _expositionBase;
+        public int? Device_GetDeviceParam(IntPtr device, int param) => DeviceParams.TryGetValue(param, out int value) ? value : (int?)null;
+        public int? Device_GetRegimeIndex(IntPtr device) => _regimeIndex;
+        public void Device_SetRegimeIndex(IntPtr device, int index) { _regimeIndex = index; }
+
+        /// <summary>The simulated spectrometer measures with the calibration in force: there is nothing to refresh.</summary>
+        public void Device_RefreshCalibrationIfNeeded() { }
+
+        #endregion
+
+        #region Helpers
+
+        /// <summary>Pseudo-Voigt profile of height 1 at delta: k parts Lorentz, 1 - k Gauss, both of full width at half maximum width.</summary>
+        public double Helper_GetVoigt(double width, double k, double delta, double x) => Voigt(width, k, delta, x);
+
+        private static double Voigt(double width, double k, double delta, double x)
+        {
+            double t = (x - delta) / (width / 2);
+            return k / (1 + t * t) + (1 - k) * Math.Exp(-Math.Log(2) * t * t);
+        }
+
+        /// <summary>A frame of the camera: until the camera stand-in joins, a generated picture with the time on it.</summary>
+        public Bitmap OTHER_GetImageFromCamera(bool fullFrame)
+        {
+            var bitmap = fullFrame ? new Bitmap(1280, 960) : new Bitmap(640, 480);
+            using (var g = Graphics.FromImage(bitmap))
+            using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(bitmap.Width, bitmap.Height), Color.DimGray, Color.LightSteelBlue))
+            {
+                g.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
+                g.FillEllipse(Brushes.Silver, bitmap.Width / 3, bitmap.Height / 3, bitmap.Width / 3, bitmap.Height / 3);
+                g.DrawString(DateTime.Now.ToString("G"), SystemFonts.DefaultFont, Brushes.White, 10, 10);
+            }
+            return bitmap;
+        }
 
         #endregion
     }
