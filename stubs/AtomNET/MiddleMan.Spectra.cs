@@ -27,13 +27,16 @@ namespace AtomNET
         /// <summary>1 when the data item's spectrum carries the filter, else 0.</summary>
         public int SPE_Get_Filtered(int id, int parentId, eFilter filter) => ((Doc.Find(id)?.Spectrum?.Filters ?? 0) & filter) != 0 ? 1 : 0;
 
-        /// <summary>Replaces the parallel's spectrum by the filtered one (the measured one is kept as its pure spectrum).</summary>
+        /// <summary>Replaces the parallel's spectrum by the filtered one, with the storage it had (the measured one is kept as its pure spectrum).</summary>
         public void DATAITEM_Save_SPE_Filters_To_DataItem(TSPE_Net spectrum, int id, int parentId)
         {
             var row = Doc.Find(id);
             if (row?.Spectrum == null || spectrum == null) return;
+            var saved = spectrum.Copy();
+            saved.Storage = row.Spectrum.Storage;
+            if (Doc.CurrentSpectrum == row.Spectrum) Doc.CurrentSpectrum = saved;
             row.Raw = row.Raw ?? row.Spectrum;
-            row.Spectrum = spectrum.Copy();
+            row.Spectrum = saved;
             Doc.Modified = true;
         }
 
