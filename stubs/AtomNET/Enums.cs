@@ -32,7 +32,7 @@
 //   8   FLAG_PLUGIN_CONTEXT_HELP          [AtomGUI_PluginWindow_Flag_ShowContextHelp]
 //   16  FLAG_PLUGIN_ALLOW_DROP            [WT_AllowMyropDrop, PLUGIN_FLAG_HIDE_STANDART, ATOM_WPF_PROCESS_MESSAGES]
 // ENUMS_ATOM.ATOM_PROBE_KIND — first argument of DATAITEM_Get_ProbeCollection:
-//   0   PROBE_KIND_ALL, 2 PROBE_KIND_PROBES [DevelopmentStateKind.ATOM_DEV_Done]
+//   2   PROBE_KIND_PROBES [DevelopmentStateKind.ATOM_DEV_Done] (the stand-in gives the table's probes for any kind)
 // ENUMS_ATOM.ATOM_DRAW_FLAGS — second argument of DATAITEM_Get_ProbeCollection:
 //   4   DF_SPECT (only probes holding spectra), 8 DF_DRAWVISIBLE (only visible rows) [TableMessages.*]
 // AtomNET.MeasurementStartType — MAIN_StartMeasurement kinds:
@@ -78,7 +78,6 @@ namespace ENUMS_ATOM
 
     public enum ATOM_PROBE_KIND : uint
     {
-        PROBE_KIND_ALL = 0,
         PROBE_KIND_PROBES = 2,
     }
 

@@ -58,6 +58,7 @@ namespace AtomNET
         }
 
         public bool IsInit() => NumLines * NumDiodesInLine > 0 && Intensities.Length == NumLines * NumDiodesInLine;
+        /// <summary>The simulated detector has one row of pixels per crystal.</summary>
         public bool Is2Row() => false;
         public int GetGroupIndex(int line) => Groups[line];
         public double GetWLShift(int line) => Shifts[line];
