@@ -21,7 +21,7 @@ namespace AuxiliaryStuffNet
         public void StartMeasurementSync()
         {
             GetHandler();
-            new MiddleMan().MAIN_StartMeasurement(MeasurementStartType.MEAS_START_SINGLE_ALL);
+            new MiddleMan().MAIN_StartMeasurement(MeasurementStartType.Normal);
         }
     }
 
