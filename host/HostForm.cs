@@ -142,6 +142,13 @@ namespace AtomHost
             _status.Text = "Камера";
         }
 
+        /// <summary>
+        /// A frame for MiddleMan.OTHER_GetImageFromCamera: from the panel or plug-in that takes camera
+        /// pictures (ICameraPictureNet) and has its camera open; null if none has.
+        /// </summary>
+        public Bitmap GetImageFromCamera(bool fullFrame) =>
+            Plugins.OfType<ICameraPictureNet>().Prepend(Camera).Select(c => c.GetPicture(fullFrame)).FirstOrDefault(b => b != null);
+
         public void HidePlugin(AtomPluginNetBaseClass plugin)
         {
             if (!plugin.Visible) return;

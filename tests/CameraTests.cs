@@ -25,6 +25,13 @@ namespace Tests
             return host.Camera;
         }
 
+        /// <summary>The pictures kept with the current spectrum.</summary>
+        private static AtomNET.PictureForStorage_Net[] Pictures()
+        {
+            var items = new AtomNET.CItemForStorageCollection();
+            return Enumerable.Range(0, items.Count).Select(i => items[i]).ToArray();
+        }
+
         private static Config ConfigOf(MyUserControl panel) => (Config)Ui.Field(panel, "m_pConfig");
         private static Camera_NET.Camera CameraOf(MyUserControl panel) => (Camera_NET.Camera)Ui.Field(panel, "m_Camera");
 
@@ -199,6 +206,48 @@ namespace Tests
                         Assert.InRange(zoomed.Width, 250, 262);
                         Assert.InRange(zoomed.Width * 3.0 / (zoomed.Height * 4.0), 0.98, 1.02);
                     }
+                }
+                finally { host.Close(); }
+            });
+        }
+
+        [Fact]
+        public void TimedSnapshotsOfAMeasurementAreStoredWithItsSpectrumUnderTheTitle()
+        {
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    var panel = ShowCamera(host, "Имитатор камеры 1", c => { c.SaveImages_Interval = 0.1m; c.ImageTitle = "Проба A"; });
+                    Assert.True(host.MiddleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.Normal));
+                    Assert.True(Ui.WaitUntil(() => !(bool)Ui.Field(panel, "m_bMeasureInProgress")));
+                    Ui.Pump(200);
+                    var pictures = Pictures();
+                    Assert.InRange(pictures.Length, 2, 5);
+                    Bitmap first = pictures[0].Bitmap;
+                    Assert.Equal(new Size(640, 480), first.Size);
+                    Assert.True(first.GetPixel(first.Width - 2, first.Height - 2).GetBrightness() < 0.1, "the title strip at the bottom");
+
+                    // Between measurements no snapshot is taken.
+                    Ui.Pump(300);
+                    Assert.Equal(pictures.Length, Pictures().Length);
+                }
+                finally { host.Close(); }
+            });
+        }
+
+        [Fact]
+        public void HostApiGivesOtherPluginsAFrameOfTheOpenCamera()
+        {
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    ShowCamera(host, "Имитатор камеры 2", c => c.CameraResolution = new Camera_NET.Resolution(320, 240));
+                    using (var frame = host.MiddleMan.OTHER_GetImageFromCamera(true))
+                        Assert.Equal(new Size(320, 240), frame.Size);
                 }
                 finally { host.Close(); }
             });
