@@ -240,6 +240,16 @@ namespace HardwareDevices
 			RunDeviceExternalCommandEx(DLLCODES_ABSORB_SET_LAMP, param);
 		}
 
+		public byte[] GetTemperatureArray()
+		{
+			byte[] array = new byte[24];
+			array[0] = 48;
+			array[1] = 128;
+			array[2] = 0;
+			array[3] = 0;
+			return ReadWriteCommand(array, 2000);
+		}
+
 		public void ClearTemperatureLog()
 		{
 			GetTemperatureLog();

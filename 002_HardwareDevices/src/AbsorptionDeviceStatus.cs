@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace HardwareDevices
 {
@@ -20,6 +21,10 @@ namespace HardwareDevices
         public decimal GasFlow2;
         public decimal GasFlow3;
         public ushort LampState; // прибор - Состояние работы лампы
+        public ushort GasCurrent0;
+        public ushort GasCurrent1;
+        public ushort GasCurrent2;
+        public List<byte> RawData;
 
 
         // --------------------
@@ -37,6 +42,10 @@ namespace HardwareDevices
             if (copyblock != null)
             {
                 clone.BlockStatus = copyblock.Clone();
+            }
+            if (this.RawData != null)
+            {
+                clone.RawData = new List<byte>(this.RawData);
             }
             GC.KeepAlive(this);
             return clone;
@@ -59,6 +68,10 @@ namespace HardwareDevices
             GasFlow2 = default(decimal);
             GasFlow3 = default(decimal);
             LampState = 0;
+            GasCurrent0 = 0;
+            GasCurrent1 = 0;
+            GasCurrent2 = 0;
+            RawData = null;
         } // default constructor
     } // class AbsorptionDeviceStatus
 } // namespace HardwareDevices

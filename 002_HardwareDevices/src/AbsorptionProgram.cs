@@ -2,7 +2,7 @@ using System;
 
 namespace HardwareDevices
 {
-    public class AbsorptionProgram
+    public partial class AbsorptionProgram
     {
         public string Title = string.Empty;
         public static ushort MaxStepsCount = 20;
