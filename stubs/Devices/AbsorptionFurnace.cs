@@ -96,7 +96,7 @@ namespace Devices
             if (maxIntegral > 0)
                 integral = Math.Min(integral, maxIntegral);
             for (int i = 0; i < 4; i++)
-                gas[i] += (gasSet[i] - gas[i]) * 0.5;
+                gas[i] += (gasSet[i] - gas[i]) * 0.8;
             if (running)
             {
                 var point = new LogPoint
@@ -124,6 +124,8 @@ namespace Devices
                 case 0x01: LoadProgram(new BinaryReader(new MemoryStream(command, 4, command.Length - 4))); break;
                 case 0x05:
                     running = program.Count > 0;
+                    if (running)
+                        outs = (byte)program[0].Outs;
                     step = 0;
                     runStart = stepStart = now;
                     break;
@@ -188,7 +190,7 @@ namespace Devices
 
         private void WriteArray(BinaryWriter w, int size)
         {
-            int count = Math.Min(array.Count, (size - 2) / 20);
+            int count = Math.Min(array.Count, (size - 2) / 18);
             w.Write((ushort)count);
             for (int i = 0; i < count; i++)
             {
