@@ -242,8 +242,7 @@ namespace HardwareDevices
 
         public int? CountRegime()
         {
-            ushort? count = ReadUInt16(0x52);
-            return count;
+            return ReadUInt16(0x52);
         }
 
         public void LoadRegime(int index)
