@@ -104,11 +104,13 @@ namespace AtomNET
             IntPtr storage = GCHandle.ToIntPtr(handle);
             DateTime started = DateTime.Now;
             Host?.MeasurementBegin((int)type, storage);
+            IDevice.Rack(IDevice.Handle).Exposition(true);
             Send(ATOM_CODE_SP.SP_CODE_START_EXPOSITION, IntPtr.Zero);
             Host?.MeasurementReceive(MeasurementEventNet.mesFlash, 0, 0);
             Action finish = () =>
             {
                 Read(spe, started);
+                IDevice.Rack(IDevice.Handle).Exposition(false);
                 Host?.MeasurementEnd(storage, 0);
                 handle.Free();
                 Doc.CurrentSpectrum = spe;
@@ -172,17 +174,15 @@ namespace AtomNET
 
         #region The device
 
-        // The spectrometer device's kept state, until the device stand-in answers for it.
+        // The spectrometer's own parameters (exposition base, device parameters, regime), kept by the host.
         private static int _expositionBase = 1000, _regimeIndex;
         private static readonly Dictionary<int, int> DeviceParams = new Dictionary<int, int>
         {
             { 7, 5 }, { 12, 200 }, { 1018, 2000 }, { 1019, 500 }, { 1026, 100 },
         };
 
-        /// <summary>What the device layer hands out for the device: the one place to point at the device stand-in.</summary>
-        private static readonly IntPtr DeviceHandle = GCHandle.ToIntPtr(GCHandle.Alloc(new object()));
-
-        public IntPtr Helper_GetDeviceIntPtr() => DeviceHandle;
+        /// <summary>The device stand-in's handle (stubs/Devices): what the host hands out for the device.</summary>
+        public IntPtr Helper_GetDeviceIntPtr() => IDevice.Handle;
 
         public int? Device_GetExpositionBase(IntPtr device) => _expositionBase;
         public int? Device_GetDeviceParam(IntPtr device, int param) => DeviceParams.TryGetValue(param, out int value) ? value : (int?)null;
