@@ -167,7 +167,7 @@ namespace AutoSampler2D
         private short CompileRawStatus()
         {
             short ret_val = 0;
-            ret_val |= PrepareBit(AutoSampler2DStatus.StatusBit.PumpIsNotInProcess, ((State_PumpDirection == PumpDirection.Stop) ? 1 : 0));
+            ret_val |= PrepareBit(AutoSampler2DStatus.StatusBit.PumpStop, ((State_PumpDirection == PumpDirection.Stop) ? 1 : 0));
             ret_val |= PrepareBit(AutoSampler2DStatus.StatusBit.DropperIsDown, ((State_DropperPlace == DropperPlace.Down) ? 1 : 0));
             ret_val |= PrepareBit(AutoSampler2DStatus.StatusBit.DropperIsNotUp, ((State_DropperPlace == DropperPlace.Down) ? 1 : 0));
             return ret_val;
