@@ -113,11 +113,16 @@ namespace EasyModbus
                     (byte)(field1 >> 8), (byte)field1, (byte)(field2 >> 8), (byte)field2 };
                 stream.Write (frame, 0, frame.Length);
 
-                var header = ReadExactly (7);
-                int length = (header[4] << 8) | header[5];
-                if (((header[0] << 8) | header[1]) != id || length < 2)
-                    throw new ModbusException ("invalid reply header");
-                var pdu = ReadExactly (length - 1);
+                byte[] header, pdu;
+                do  // a reply left over from an earlier request that timed out is skipped
+                {
+                    header = ReadExactly (7);
+                    int length = (header[4] << 8) | header[5];
+                    if (length < 2)
+                        throw new ModbusException ("invalid reply header");
+                    pdu = ReadExactly (length - 1);
+                }
+                while (((header[0] << 8) | header[1]) != id);
                 if (pdu[0] == (function | 0x80))
                     throw new ModbusException ("Modbus exception " + pdu[1] + " (function " + function + ")");
                 if (pdu[0] != function)

@@ -1,0 +1,204 @@
+using System;
+using System.IO;
+using System.Threading;
+using AutoSampler2D;
+using Xunit;
+using Server = AutoSampler2DServer.AutoSampler2DServer;
+
+namespace Tests
+{
+    /// <summary>037: AutoSampler2DDevice driven as 022's AutosamplerBackend drives it, against the Modbus stand-in on loopback.</summary>
+    public class AutoSampler2DTests
+    {
+        private static bool Wait(Func<bool> condition, int milliseconds = 8000) => SpinWait.SpinUntil(condition, milliseconds);
+
+        /// <summary>A device on the stand-in's port, connected, polling; Last holds the last status read.</summary>
+        private sealed class Rig : IDisposable
+        {
+            public readonly Server Server = new Server(0);
+            public readonly AutoSampler2DDevice Device = new AutoSampler2DDevice();
+            public volatile AutoSampler2DStatus Last;
+
+            public Rig(bool calibrate = false)
+            {
+                Device.IPAddress = "127.0.0.1";
+                Device.IPPort = Server.Port;
+                Device.StatusRead += (s, e) => Last = e.Status?.Clone();
+                Device.Connect();
+                Device.StartRequester();
+                if (calibrate)
+                {
+                    Device.AddCommand_CalibrationSequence();
+                    Assert.True(Wait(() => Device.IsCommandQueueEmpty && Last != null && Last.IsCalibrated && Last.IsNotMoving));
+                }
+            }
+
+            public bool Idle() => Device.IsCommandQueueEmpty && Wait(() => Last != null && Last.IsNotMoving, 1000);
+
+            public void Dispose()
+            {
+                Device.StopRequester();
+                Device.Disconnect();
+                Server.Dispose();
+            }
+        }
+
+        [Fact]
+        public void ConnectsToTheGivenAddressAndReadsStatus()
+        {
+            using (var rig = new Rig())
+            {
+                Assert.True(rig.Device.IsConnected);
+                Assert.True(rig.Device.CheckIfAvailable(1000));
+                Assert.True(Wait(() => rig.Last != null));
+                var status = rig.Last;
+                Assert.True(status.IsValid && status.IsNotMoving && status.IsDropperInPositionUp);
+                Assert.False(status.IsCalibrated);
+                Assert.Equal(120, status.Position.X);
+                Assert.Equal(70, status.Position.Y);
+                rig.Device.Disconnect();
+                Assert.False(rig.Device.IsConnected);
+            }
+        }
+
+        [Fact]
+        public void NothingListeningGivesAnErrorAndNoStatus()
+        {
+            int port;
+            using (var gone = new Server(0)) port = gone.Port;
+            var device = new AutoSampler2DDevice { IPAddress = "127.0.0.1", IPPort = port };
+            AutoSampler2DStatus status = new AutoSampler2DStatus();
+            int reads = 0;
+            device.StatusRead += (s, e) => { status = e.Status; reads++; };
+            Assert.ThrowsAny<Exception>(() => device.Connect());
+            Assert.False(device.IsConnected);
+            Assert.False(device.CheckIfAvailable(200));
+            device.StartRequester();
+            Assert.True(Wait(() => reads > 0));
+            device.StopRequester();
+            Assert.Null(status);
+        }
+
+        [Fact]
+        public void CalibrationRunsFirstAndMovesToTheBaseCorner()
+        {
+            using (var rig = new Rig())
+            {
+                // As 022's TryToCalibrate: the calibration sequence, then a position.
+                rig.Device.AddCommand_CalibrationSequence();
+                rig.Device.AddCommand_SetPosition(10, 10);
+                Assert.True(Wait(rig.Idle));
+                Assert.True(rig.Last.IsCalibrated);
+                Assert.Equal(10, rig.Last.Position.X);
+                Assert.Equal(10, rig.Last.Position.Y);
+            }
+        }
+
+        [Fact]
+        public void UncalibratedDeviceHoldsOrdinaryCommands()
+        {
+            using (var rig = new Rig())
+            {
+                rig.Device.AddCommand_SetPosition(10, 10);
+                Thread.Sleep(1000);
+                Assert.False(rig.Device.IsCommandQueueEmpty);
+                Assert.Equal(120, rig.Last.Position.X);
+            }
+        }
+
+        [Fact]
+        public void MovesOverTimeToATubeOfARackThenDrops()
+        {
+            using (var rig = new Rig(calibrate: true))
+            {
+                var rack = new Rack { ID = "test", Position = new DecimalPoint(221, 10) };
+                var tube = new Tube { ID = "b_1_1", CenterPosition = new DecimalPoint(50, 50) };
+                rack.Tubes.Add(tube);
+                // As 022's AddCommand_MoveIntoTube: up, to the rack's position plus the tube's centre, down.
+                rig.Device.AddCommand_MoveUp();
+                rig.Device.AddCommand_SetPosition((int)(rack.Position.X + tube.CenterPosition.X), (int)(rack.Position.Y + tube.CenterPosition.Y));
+                rig.Device.AddCommand_MoveDown();
+                Assert.True(Wait(() => rig.Last.IsManipulatorMoving));
+                Assert.True(Wait(rig.Idle));
+                Assert.Equal(271, rig.Last.Position.X);
+                Assert.Equal(60, rig.Last.Position.Y);
+                Assert.True(rig.Last.IsDropperInPositionDown);
+
+                rig.Device.AddCommand_MoveUp();
+                Assert.True(Wait(() => rig.Idle() && rig.Last.IsDropperInPositionUp));
+            }
+        }
+
+        [Fact]
+        public void PumpRunsForwardBackAndStops()
+        {
+            using (var rig = new Rig(calibrate: true))
+            {
+                Func<bool> stopped = () => AutoSampler2DStatus.GetBit(rig.Last.RawStatusRegister.Value, AutoSampler2DStatus.StatusBit.PumpStop);
+                Assert.True(stopped());
+                foreach (var direction in new[] { PumpDirection.Forward, PumpDirection.Back, PumpDirection.Stop })
+                {
+                    rig.Device.AddCommand_SetPump(direction);
+                    Assert.True(Wait(rig.Idle));
+                    Assert.Equal((int)direction, rig.Device.ReadRegister(Registers.PumpCommand));
+                    Assert.True(Wait(() => stopped() == (direction == PumpDirection.Stop), 1000));
+                }
+            }
+        }
+
+        [Fact]
+        public void QueuePausesOnAnExceptionOrAPauseCommandAndResumes()
+        {
+            using (var rig = new Rig(calibrate: true))
+            {
+                Exception error = null;
+                rig.Device.PauseByException += (s, e) => error = e.Exception;
+                rig.Device.AddCommand_SetPosition(400, 10);   // past the field: the device refuses the register
+                rig.Device.AddCommand_SetPosition(20, 30);
+                Assert.True(Wait(() => error != null));
+                Assert.True(rig.Device.IsQueuePaused);
+                Thread.Sleep(500);
+                Assert.False(rig.Device.IsCommandQueueEmpty);
+
+                rig.Device.UnPause();
+                Assert.True(Wait(rig.Idle));
+                Assert.Equal(20, rig.Last.Position.X);
+                Assert.Equal(30, rig.Last.Position.Y);
+
+                rig.Device.AddCommand_PauseExecution(7);
+                rig.Device.AddCommand_SetPosition(40, 40);
+                Assert.True(Wait(() => rig.Device.IsQueuePaused));
+                Assert.Equal(7, rig.Device.PauseCommandID);
+                Thread.Sleep(500);
+                Assert.Equal(20, rig.Last.Position.X);
+                rig.Device.UnPause();
+                Assert.True(Wait(() => rig.Idle() && rig.Last.Position.X == 40));
+            }
+        }
+
+        [Fact]
+        public void StatusBitsAndRegisterWidth()
+        {
+            Func<int, AutoSampler2DStatus> s = raw => new AutoSampler2DStatus((short)raw, null);
+            var none = new AutoSampler2DStatus();
+            Assert.False(none.IsValid || none.IsNotMoving || none.IsCalibrated || none.IsDropperInPositionUp);
+
+            Assert.True(s(0).IsDropperInPositionUp && s(0).IsCalibrated && s(0).IsNotMoving && !s(0).IsStall);
+            Assert.True(s(1 << 9).IsDropperMoving && !s(1 << 9).IsNotMoving);            // not up, not yet down
+            Assert.True(s(3 << 8).IsDropperInPositionDown && !s(3 << 8).IsDropperMoving);  // down
+            Assert.True(s(1 << 8).IsDropperMoving);
+            Assert.False(s(1 << 3).IsCalibrated);
+            Assert.True(s(1 << 5).IsStall);
+            foreach (int bit in new[] { 11, 12, 13 })
+                Assert.True(s(1 << bit).IsManipulatorMoving && !s(1 << bit).IsNotMoving);
+            Assert.True(s(unchecked((short)0x8000)).IsNotMoving);
+
+            using (var rig = new Rig())
+            {
+                rig.Device.WriteRegisterRaw((int)Registers.SetPositionX, 0x10000 + 150);   // only the low 16 bits go out
+                Assert.Equal(150, rig.Device.ReadRegister(Registers.SetPositionX));
+                Assert.Equal(new[] { 300, 200 }, rig.Device.ReadHoldingRegisters((int)Registers.MaxX, 2));
+            }
+        }
+    }
+}
