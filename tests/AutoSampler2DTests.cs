@@ -177,6 +177,48 @@ namespace Tests
         }
 
         [Fact]
+        public void FieldAndRacksAreSavedAndLoaded()
+        {
+            var dir = Path.Combine(Path.GetTempPath(), "autosampler2d-" + Guid.NewGuid().ToString("N"));
+            Directory.CreateDirectory(dir);
+            try
+            {
+                var rack = new Rack { ID = "washing", Name = "Промывочный стакан", Description = "Стакан\nдля промывки", Size = new DecimalSize(50, 50.5m), Color = -1286, IsUsed = false, Position = new DecimalPoint(231, 130) };
+                rack.Tubes.Add(new Tube { ID = "main", CenterPosition = new DecimalPoint(25, 25.25m), Diameter = 40, Volume = 200, IsWashing = true });
+                rack.Tubes.Add(new Tube { ID = "spare", CenterPosition = new DecimalPoint(5, 5), IsSkipped = true });
+                rack.MoveOrders.Add(new MoveOrder { ID = "all", Name = "Все", TubeIDs = { "main", "spare" } });
+                rack.MoveOrders.Add(new MoveOrder { ID = "main", Name = "Основной", TubeIDs = { "main" } });
+                rack.CurrentMoveOrderID = "main";
+                var field = new Field(new DecimalSize(300, 200));
+                field.Racks.Add(rack);
+                var path = Path.Combine(dir, "field.xml");
+                FieldSerializer.SaveToFileWithRacks(field, path, dir);
+                Assert.True(File.Exists(Path.Combine(dir, "rack-washing.xml")));
+
+                var loaded = new Field();
+                FieldSerializer.LoadFromFileWithRacks(loaded, path, dir);
+                Assert.Equal(300, loaded.Size.Width);
+                Assert.Equal(200, loaded.Size.Height);
+                var r = loaded.GetRack("washing");
+                Assert.Equal(new object[] { rack.Name, rack.Description, 50m, 50.5m, -1286, false, 231m, 130m, "main" },
+                    new object[] { r.Name, r.Description, r.Size.Width, r.Size.Height, r.Color, r.IsUsed, r.Position.X, r.Position.Y, r.CurrentMoveOrderID });
+                Assert.Equal(2, r.Tubes.Count);
+                var t = r.Tubes[0];
+                Assert.Equal(new object[] { "main", 25m, 25.25m, 40m, 200m, true, false },
+                    new object[] { t.ID, t.CenterPosition.X, t.CenterPosition.Y, t.Diameter, t.Volume, t.IsWashing, t.IsSkipped });
+                Assert.True(r.Tubes[1].IsSkipped && r.Tubes[1].Diameter == 0);
+                Assert.Equal(new[] { "all", "main" }, r.MoveOrders.ConvertAll(m => m.ID));
+                Assert.Equal(new[] { "main", "spare" }, r.MoveOrders[0].TubeIDs);
+                Assert.Equal("Основной", r.MoveOrders[1].Name);
+
+                var rackPath = Path.Combine(dir, "rack-washing.xml");
+                File.WriteAllText(rackPath, File.ReadAllText(rackPath).Replace(">1</version>", ">2</version>"));
+                Assert.Contains("неподдерживаемую версию", Assert.ThrowsAny<Exception>(() => RackSerializer.LoadFromFile(new Rack(), rackPath)).Message);
+            }
+            finally { Directory.Delete(dir, true); }
+        }
+
+        [Fact]
         public void StatusBitsAndRegisterWidth()
         {
             Func<int, AutoSampler2DStatus> s = raw => new AutoSampler2DStatus((short)raw, null);

@@ -186,6 +186,7 @@ namespace AutoSampler2D
             rack.Size = new DecimalSize(width, height);
 
             rack.Color = x.GetInt("General/Color");
+            rack.IsUsed = x.GetBool("General/IsUsed", true);
 
             rack.Tubes = new TubeList();
             string path_xml_Tubes = "Tubes";
