@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 
-using AuxiliaryStuffNet;
+using Stuff;
 using EasyModbus;
 
 namespace AutoSampler2D

@@ -1,4 +1,5 @@
-using AuxiliaryStuffNet;
+using Stuff;
+using XMLAdvanced_Net;
 using System;
 using System.Linq;
 using System.Text;

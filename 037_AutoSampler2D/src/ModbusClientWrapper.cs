@@ -1,4 +1,4 @@
-using AuxiliaryStuffNet;
+using Stuff;
 using EasyModbus;
 
 namespace AutoSampler2D

@@ -4,7 +4,8 @@ using System.Text;
 using System.Xml.Linq;
 using System.IO;
 
-using AuxiliaryStuffNet;
+using Stuff;
+using XMLAdvanced_Net;
 
 namespace AutoSampler2D
 {

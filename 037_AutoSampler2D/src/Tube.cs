@@ -1,4 +1,4 @@
-using AuxiliaryStuffNet;
+using Stuff;
 using System.Collections.Generic;
 
 namespace AutoSampler2D
