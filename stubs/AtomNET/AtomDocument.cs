@@ -36,6 +36,8 @@ namespace AtomNET
         internal int SelectionCursor;
         /// <summary>The spectrum whose storage is the current storage: the last measured or selected one.</summary>
         internal TSPE_Net CurrentSpectrum;
+        /// <summary>The spectrum being measured (from the exposition start to its end): the current storage meanwhile.</summary>
+        internal TSPE_Net Measuring;
         internal int AutomationMode = 1;
         /// <summary>Parallels the automation measures into one probe before it starts the next.</summary>
         internal int ParallelsInAutomation = 3;

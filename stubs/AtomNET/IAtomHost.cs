@@ -25,6 +25,9 @@ namespace AtomNET
         void MeasurementReceive(MeasurementEventNet measurementEvent, uint timer, uint exposure);
         void MeasurementEnd(IntPtr storage, int error);
 
+        /// <summary>A frame of the camera that a loaded camera plug-in or panel has open; null if none.</summary>
+        System.Drawing.Bitmap GetImageFromCamera(bool fullFrame);
+
         /// <summary>Runs the action on the host's window thread after the given delay.</summary>
         void RunLater(int milliseconds, Action action);
     }

@@ -53,7 +53,7 @@ namespace AtomNET
         }
 
         public bool STORAGE_AddItem_ToCurrentStorage(PictureForStorage_Net item, int tag, int level) =>
-            Store(Doc.CurrentSpectrum?.Storage, item.Stored(level), tag, PictureForStorage_Net.Tag_Picture);
+            Store((Doc.Measuring ?? Doc.CurrentSpectrum)?.Storage, item.Stored(level), tag, PictureForStorage_Net.Tag_Picture);
 
         public bool STORAGE_AddItem_ToCurrentStorage(PlotForStorage_Net item, int tag, int level) =>
             Store(Doc.CurrentSpectrum?.Storage, item.Stored(level), tag, PlotForStorage_Net.Tag_Plot);

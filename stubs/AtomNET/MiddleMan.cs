@@ -105,6 +105,7 @@ namespace AtomNET
             DateTime started = DateTime.Now;
             Host?.MeasurementBegin((int)type, storage);
             IDevice.Rack(IDevice.Handle).Exposition(true);
+            Doc.Measuring = spe;
             Send(ATOM_CODE_SP.SP_CODE_START_EXPOSITION, IntPtr.Zero);
             Host?.MeasurementReceive(MeasurementEventNet.mesFlash, 0, 0);
             Action finish = () =>
@@ -114,6 +115,7 @@ namespace AtomNET
                 Host?.MeasurementEnd(storage, 0);
                 handle.Free();
                 Doc.CurrentSpectrum = spe;
+                Doc.Measuring = null;
                 Send(ATOM_CODE_SP.SP_CODE_FINISHING_EXPOSITION, IntPtr.Zero);
                 if (Doc.AutomationMode != 0)
                 {
@@ -205,19 +207,8 @@ namespace AtomNET
             return k / (1 + t * t) + (1 - k) * Math.Exp(-Math.Log(2) * t * t);
         }
 
-        /// <summary>A frame of the camera: until the camera stand-in joins, a generated picture with the time on it.</summary>
-        public Bitmap OTHER_GetImageFromCamera(bool fullFrame)
-        {
-            var bitmap = fullFrame ? new Bitmap(1280, 960) : new Bitmap(640, 480);
-            using (var g = Graphics.FromImage(bitmap))
-            using (var brush = new System.Drawing.Drawing2D.LinearGradientBrush(new Point(0, 0), new Point(bitmap.Width, bitmap.Height), Color.DimGray, Color.LightSteelBlue))
-            {
-                g.FillRectangle(brush, 0, 0, bitmap.Width, bitmap.Height);
-                g.FillEllipse(Brushes.Silver, bitmap.Width / 3, bitmap.Height / 3, bitmap.Width / 3, bitmap.Height / 3);
-                g.DrawString(DateTime.Now.ToString("G"), SystemFonts.DefaultFont, Brushes.White, 10, 10);
-            }
-            return bitmap;
-        }
+        /// <summary>A frame of the camera open in the host (its camera plug-in or panel); null without one.</summary>
+        public Bitmap OTHER_GetImageFromCamera(bool fullFrame) => Host?.GetImageFromCamera(fullFrame);
 
         #endregion
     }
