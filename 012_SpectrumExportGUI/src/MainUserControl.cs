@@ -5,7 +5,7 @@ using AtomNET;
 using AtomPluginNet;
 using System.Drawing;
 using SpectrumExportGUI.Types;
-using SpectrumExportGUI.Stuff;
+using Stuff;
 using System.Text.RegularExpressions;
 
 namespace SpectrumExportGUI
@@ -81,8 +81,8 @@ namespace SpectrumExportGUI
                 textBoxExportPath.Text = Path.GetFullPath(_path_lib);
             }
 
-            // Установим первую строчку для формата выгрузки
-            if (comboBoxFormat.Items.Count > 0)
+            // Установим первую строчку для формата выгрузки, если формат не выбран
+            if (comboBoxFormat.Items.Count > 0 && comboBoxFormat.SelectedIndex < 0)
             {
                 comboBoxFormat.SelectedIndex = 0;
             }

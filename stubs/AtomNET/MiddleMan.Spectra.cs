@@ -14,11 +14,12 @@ namespace AtomNET
     {
         #region Spectra of the table
 
-        /// <summary>A copy of the data item's spectrum (pure: as measured, before saved filters); an empty one for an item without.</summary>
+        /// <summary>A copy of the data item's spectrum (pure: as measured, before saved filters); an empty one for an item without; null for no item.</summary>
         public TSPE_Net SPE_Get_FromTable(int id, int parentId = -1, bool pure = false)
         {
             var row = Doc.Find(id);
-            var spe = pure ? row?.Raw ?? row?.Spectrum : row?.Spectrum;
+            if (row == null) return null;
+            var spe = pure ? row.Raw ?? row.Spectrum : row.Spectrum;
             return spe?.Copy() ?? new TSPE_Net();
         }
 
