@@ -17,12 +17,17 @@ namespace AtomHost
         public readonly MiddleMan MiddleMan = new MiddleMan();
         public readonly List<AtomPluginNetBaseClass> Plugins;
         public readonly List<string> LoadErrors = new List<string>();
-        /// <summary>The older panels that the host created itself (no plug-in base class).</summary>
-        public readonly List<Control> Panels = new List<Control>();
+        /// <summary>The older camera panel (029): the host created it itself, as its lost native half did.</summary>
+        public readonly NET_CameraPlugin.MyUserControl Camera = new NET_CameraPlugin.MyUserControl();
+        /// <summary>021's report control (AtomReport): the host created it itself (it is no plug-in).</summary>
+        public readonly AtomPluginGUI.MainUserControl Report = new AtomPluginGUI.MainUserControl();
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
         private readonly TreeView _table = new TreeView();
+        private readonly ToolStripComboBox _documents = new ToolStripComboBox();
+        private List<IMeasurementEventReceiverNet> _receivers = new List<IMeasurementEventReceiverNet>();
+        private bool _refreshing;
         private readonly Panel _pluginPanel = new Panel();
         private readonly ToolStripStatusLabel _status = new ToolStripStatusLabel();
 
@@ -34,7 +39,14 @@ namespace AtomHost
             System.IO.Directory.CreateDirectory(System.IO.Path.Combine(Application.StartupPath, "ini"));
 
             var toolbar = new ToolStrip();
-            toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.MEAS_START_SINGLE_ALL));
+            toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
+            toolbar.Items.Add("Новый документ", null, (s, e) => MiddleMan.NewDocument());
+            _documents.DropDownStyle = ComboBoxStyle.DropDownList;
+            _documents.SelectedIndexChanged += (s, e) =>
+            {
+                if (!_refreshing) MiddleMan.MAIN_SetCurrentDocument(MiddleMan.MAIN_GetOpenedDocuments()[_documents.SelectedIndex]);
+            };
+            toolbar.Items.Add(_documents);
             var statusStrip = new StatusStrip();
             statusStrip.Items.Add(_status);
 
@@ -48,11 +60,14 @@ namespace AtomHost
             _list.ItemActivate += (s, e) =>
             {
                 if (_list.SelectedItems.Count == 0) return;
-                if (_list.SelectedItems[0].Tag is AtomPluginNetBaseClass plugin) ShowPlugin(plugin);
-                else ShowPanel((Control)_list.SelectedItems[0].Tag);
+                if (_list.SelectedItems[0].Tag == Camera) ShowCamera();
+                else if (_list.SelectedItems[0].Tag == Report) ShowReport();
+                else ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag);
             };
 
             _table.Dock = DockStyle.Fill;
+            _table.HideSelection = false;
+            _table.AfterSelect += (s, e) => { if (!_refreshing) MiddleMan.Select((int)e.Node.Tag); };
             var left = new SplitContainer { Dock = DockStyle.Fill, Orientation = Orientation.Horizontal };
             left.Panel1.Controls.Add(_list);
             left.Panel2.Controls.Add(_table);
@@ -81,17 +96,19 @@ namespace AtomHost
                     Tag = plugin, Group = group, ToolTipText = plugin.ATOM_Icon_GetTooltip(),
                 });
             }
-            // 021's report control (AtomReport): created and shown by the host itself; its wish to
-            // have its height follow its content (AskAutoSizeChange) becomes its docking in the panel.
-            var report = new AtomPluginGUI.MainUserControl { Visible = false };
-            report.AskAutoSizeChange = (horizontal, vertical) =>
+            Camera.m_pMiddleMan = MiddleMan;
+            var device = AtomIconToolbarCategory.Device.ToString();
+            _list.Items.Add(new ListViewItem("Камера", -1)
             {
-                report.AutoSize = horizontal || vertical;
-                report.Dock = vertical ? DockStyle.Top : DockStyle.Fill;
+                Tag = Camera, Group = _list.Groups.Cast<ListViewGroup>().FirstOrDefault(g => g.Name == device) ?? _list.Groups.Add(device, device),
+            });
+            // Its wish to have its height follow its content (AskAutoSizeChange) becomes its docking.
+            Report.AskAutoSizeChange = (horizontal, vertical) =>
+            {
+                Report.AutoSize = horizontal || vertical;
+                Report.Dock = vertical ? DockStyle.Top : DockStyle.Fill;
             };
-            Panels.Add(report);
-            _list.Items.Add(new ListViewItem("Отправка данных из Атома") { Tag = report });
-
+            _list.Items.Add(new ListViewItem("Отправка данных из Атома", -1) { Tag = Report });
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
@@ -105,7 +122,8 @@ namespace AtomHost
         {
             foreach (var other in Plugins.Where(p => p != plugin && p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
-            foreach (var other in Panels) other.Visible = false;
+            Camera.Visible = false;
+            Report.Visible = false;
             if (_created.Add(plugin))
             {
                 plugin.Visible = false;
@@ -119,15 +137,41 @@ namespace AtomHost
             _status.Text = plugin.ATOM_Plugin_GetExternalName();
         }
 
-        /// <summary>Shows a panel the host created itself; its own Load event does its first-time setup.</summary>
-        public void ShowPanel(Control panel)
+        /// <summary>Shows the camera panel; on first show ATOM_FormFirstTimeCreate runs before its Load.</summary>
+        public void ShowCamera()
         {
-            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel)) HidePlugin(other);
-            foreach (var other in Panels) other.Visible = false;
-            if (panel.Parent != _pluginPanel) _pluginPanel.Controls.Add(panel);
-            panel.Visible = true;
-            _status.Text = _list.Items.Cast<ListViewItem>().First(i => i.Tag == panel).Text;
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            Report.Visible = false;
+            if (Camera.Parent == null)
+            {
+                Camera.Visible = false;
+                Camera.Dock = DockStyle.Fill;
+                _pluginPanel.Controls.Add(Camera);
+                Camera.ATOM_FormFirstTimeCreate();
+            }
+            Camera.Visible = true;
+            _status.Text = "Камера";
         }
+
+        /// <summary>Shows the report control; its own Load event does its first-time setup.</summary>
+        public void ShowReport()
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            Camera.Visible = false;
+            if (Report.Parent == null)
+                _pluginPanel.Controls.Add(Report);
+            Report.Visible = true;
+            _status.Text = "Отправка данных из Атома";
+        }
+
+        /// <summary>
+        /// A frame for MiddleMan.OTHER_GetImageFromCamera: from the panel or plug-in that takes camera
+        /// pictures (ICameraPictureNet) and has its camera open; null if none has.
+        /// </summary>
+        public Bitmap GetImageFromCamera(bool fullFrame) =>
+            Plugins.OfType<ICameraPictureNet>().Prepend(Camera).Select(c => c.GetPicture(fullFrame)).FirstOrDefault(b => b != null);
 
         public void HidePlugin(AtomPluginNetBaseClass plugin)
         {
@@ -136,26 +180,46 @@ namespace AtomHost
             plugin.ATOM_Plugin_VisibleChanged(false);
         }
 
+        /// <summary>Shows the current document: its probes and parallels, the selected item, the opened documents.</summary>
         public void RefreshTable()
         {
+            _refreshing = true;
+            var doc = MiddleMan.Doc;
             _table.BeginUpdate();
             _table.Nodes.Clear();
-            foreach (var probe in MiddleMan.Doc.Probes)
+            foreach (var probe in doc.Probes)
             {
                 var node = _table.Nodes.Add(probe.Probe.Name);
-                foreach (var parallel in probe.Parallels) node.Nodes.Add(parallel.Probe.Name);
+                node.Tag = probe.Probe.ID;
+                foreach (var parallel in probe.Parallels)
+                {
+                    var child = node.Nodes.Add(parallel.Probe.Name);
+                    child.Tag = parallel.Probe.ID;
+                    if (doc.Selection.Contains(parallel.Probe.ID)) _table.SelectedNode = child;
+                }
+                if (doc.Selection.Contains(probe.Probe.ID)) _table.SelectedNode = node;
                 node.Expand();
             }
             _table.EndUpdate();
+            _documents.Items.Clear();
+            foreach (var opened in MiddleMan.MAIN_GetOpenedDocuments()) _documents.Items.Add(opened.FilePath);
+            _documents.SelectedIndex = MiddleMan.MAIN_GetOpenedDocuments().IndexOf(doc);
+            _refreshing = false;
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (Plugins.Any(p => !p.ATOM_FormClosing())) { e.Cancel = true; return; }
+            bool camera = Camera.Parent != null;
+            if (Plugins.Any(p => !p.ATOM_FormClosing()) || (camera && !Camera.ATOM_FormClosing())) { e.Cancel = true; return; }
             foreach (var plugin in Plugins)
             {
                 plugin.ATOM_OnDestroy();
                 plugin.ATOM_PluginUnload();
+            }
+            if (camera)
+            {
+                Camera.ATOM_OnDestroy();
+                Camera.ATOM_PluginUnload();
             }
             base.OnFormClosing(e);
         }
@@ -176,9 +240,14 @@ namespace AtomHost
             if (plugin != null) HidePlugin(plugin);
         }
 
+        public void RefreshGUI() => RefreshTable();
+
         public void SendSupportEvent(ulong code, IntPtr pv)
         {
             foreach (var plugin in Plugins) plugin.ATOM_Event_SupportPlugin(code, pv);
+            // The camera panel's native half started and stopped its timed snapshots.
+            if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_START_EXPOSITION) Camera.OnMeasureProgressStart();
+            if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD) Camera.OnMeasureProgressFinish();
             RefreshTable();
         }
 
@@ -186,6 +255,22 @@ namespace AtomHost
         public void SendWindowEvent(ulong code, IntPtr pv)
         {
             foreach (var plugin in Plugins) plugin.ATOM_Event_Window(code, pv);
+        }
+
+        public void MeasurementBegin(int measurementType, IntPtr storage)
+        {
+            _receivers = Plugins.OfType<IMeasurementEventReceiverNet>().Where(r => r.Used(measurementType, 0)).ToList();
+            foreach (var receiver in _receivers) receiver.Begin(storage);
+        }
+
+        public void MeasurementReceive(MeasurementEventNet measurementEvent, uint timer, uint exposure)
+        {
+            foreach (var receiver in _receivers) receiver.Receive(measurementEvent, timer, exposure);
+        }
+
+        public void MeasurementEnd(IntPtr storage, int error)
+        {
+            foreach (var receiver in _receivers) receiver.End(storage, error);
         }
 
         public void RunLater(int milliseconds, Action action)

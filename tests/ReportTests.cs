@@ -5,7 +5,7 @@ using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
 using AtomHost;
-using Stuff;
+using AuxiliaryStuffNet;
 using Xunit;
 
 namespace Tests
@@ -19,10 +19,9 @@ namespace Tests
         // 021's control as the host creates and shows it.
         private static Control Show(HostForm host)
         {
-            var report = host.Panels.Single(p => p.GetType().FullName == "AtomPluginGUI.MainUserControl");
-            host.ShowPanel(report);
+            host.ShowReport();
             Application.DoEvents();
-            return report;
+            return host.Report;
         }
 
         private static void Choose(Control report, int preset, int method, string comment)

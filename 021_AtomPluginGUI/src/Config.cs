@@ -2,7 +2,7 @@ using System;
 using System.Xml;
 using System.Text;
 
-using Stuff;
+using AuxiliaryStuffNet;
 
 namespace AtomPluginGUI
 {

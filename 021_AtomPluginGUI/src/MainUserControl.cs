@@ -8,6 +8,7 @@ using System.Drawing.Drawing2D;
 using System.IO;
 using System.Reflection;
 using Stuff;
+using AuxiliaryStuffNet;
 using AtomPluginGUI.Program;
 
 namespace AtomPluginGUI
@@ -131,7 +132,7 @@ namespace AtomPluginGUI
             }
             catch (Exception ex)
             {
-                Stuff.MyMessageBox.ShowException(ex);
+                AuxiliaryStuffNet.MyMessageBox.ShowException(ex);
             }
             finally
             {
@@ -401,7 +402,7 @@ namespace AtomPluginGUI
             }
             catch (Exception ex)
             {
-                Stuff.MyMessageBox.ShowException(ex);
+                AuxiliaryStuffNet.MyMessageBox.ShowException(ex);
             }
         }
 
@@ -534,7 +535,7 @@ namespace AtomPluginGUI
         {
             if (IgnoreDataErrors)
                 return;
-            Stuff.MyMessageBox.ShowError("Произошла критическая ошибка работы с таблицей\n" 
+            AuxiliaryStuffNet.MyMessageBox.ShowError("Произошла критическая ошибка работы с таблицей\n" 
                 + "необходимо сохранить данные, закрыть Атом и сообщить подробности разработчику.\n\n" 
                 + "Техническое описание ошибки:\n" + e.Exception.Message);
             IgnoreDataErrors = true;

@@ -4,7 +4,8 @@ using System.Text;
 using System.Xml.Linq;
 using System.IO;
 
-using AuxiliaryStuffNet;
+using Stuff;
+using XMLAdvanced_Net;
 
 namespace AutoSampler2D
 {
@@ -186,6 +187,7 @@ namespace AutoSampler2D
             rack.Size = new DecimalSize(width, height);
 
             rack.Color = x.GetInt("General/Color");
+            rack.IsUsed = x.GetBool("General/IsUsed", true);
 
             rack.Tubes = new TubeList();
             string path_xml_Tubes = "Tubes";

@@ -9,6 +9,7 @@ using System.IO.Compression;
 using System.Threading;
 
 using Stuff;
+using AuxiliaryStuffNet;
 using MAPI;
 
 namespace AtomPluginGUI.Program
