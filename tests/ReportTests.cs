@@ -16,6 +16,9 @@ namespace Tests
         private static string CrashdumpPath => Path.Combine(AtomPathHelper.TempDir, "crashdump.dmp");
         private static string Work => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "report-work");
 
+        // AtomPathHelper's folders are beside Application.StartupPath, which Ui sets up.
+        static ReportTests() => Ui.Run(() => { });
+
         // 021's control as the host creates and shows it.
         private static Control Show(HostForm host)
         {
