@@ -357,10 +357,10 @@ namespace MicrowaveSpectrometerGUI
                         : this.serviceSettings.MagnetronWorkingPower;
 
                     this.microwaveDevice.Vezuvii_SetParams(
-                        burningTime: this.serviceSettings.MagnetronBurningTime,
-                        burningPower: this.serviceSettings.MagnetronBurningPower,
-                        workingPower: this.serviceSettings.MagnetronWorkingPower,
-                        power: workingPower);
+                        burning_time: this.serviceSettings.MagnetronBurningTime,
+                        burning_power: this.serviceSettings.MagnetronBurningPower,
+                        waiting_power: this.serviceSettings.MagnetronWorkingPower,
+                        working_power: workingPower);
                 }
             }
             catch (Exception ex)

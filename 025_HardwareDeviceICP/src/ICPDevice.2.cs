@@ -550,7 +550,7 @@ namespace HardwareDevice_ICP
 		voltage_value = ICP_MAX_VOLTAGE * voltage_value / 4095.0f;
 		status.Voltage = (decimal)voltage_value;
 
-		Vezuvii_GetAdcValues(cmd1, status);
+		Vezuvii_GetAdcValues(result, status);
 
 
 		uint blocking_register = (uint)((result[23]) * 256 + result[22]);
