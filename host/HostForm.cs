@@ -19,6 +19,8 @@ namespace AtomHost
         public readonly List<string> LoadErrors = new List<string>();
         /// <summary>The older camera panel (029): the host created it itself, as its lost native half did.</summary>
         public readonly NET_CameraPlugin.MyUserControl Camera = new NET_CameraPlugin.MyUserControl();
+        /// <summary>021's report control (AtomReport): the host created it itself (it is no plug-in).</summary>
+        public readonly AtomPluginGUI.MainUserControl Report = new AtomPluginGUI.MainUserControl();
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
@@ -59,6 +61,7 @@ namespace AtomHost
             {
                 if (_list.SelectedItems.Count == 0) return;
                 if (_list.SelectedItems[0].Tag == Camera) ShowCamera();
+                else if (_list.SelectedItems[0].Tag == Report) ShowReport();
                 else ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag);
             };
 
@@ -99,6 +102,13 @@ namespace AtomHost
             {
                 Tag = Camera, Group = _list.Groups.Cast<ListViewGroup>().FirstOrDefault(g => g.Name == device) ?? _list.Groups.Add(device, device),
             });
+            // Its wish to have its height follow its content (AskAutoSizeChange) becomes its docking.
+            Report.AskAutoSizeChange = (horizontal, vertical) =>
+            {
+                Report.AutoSize = horizontal || vertical;
+                Report.Dock = vertical ? DockStyle.Top : DockStyle.Fill;
+            };
+            _list.Items.Add(new ListViewItem("Отправка данных из Атома", -1) { Tag = Report });
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
@@ -113,6 +123,7 @@ namespace AtomHost
             foreach (var other in Plugins.Where(p => p != plugin && p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
             Camera.Visible = false;
+            Report.Visible = false;
             if (_created.Add(plugin))
             {
                 plugin.Visible = false;
@@ -131,6 +142,7 @@ namespace AtomHost
         {
             foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
+            Report.Visible = false;
             if (Camera.Parent == null)
             {
                 Camera.Visible = false;
@@ -140,6 +152,18 @@ namespace AtomHost
             }
             Camera.Visible = true;
             _status.Text = "Камера";
+        }
+
+        /// <summary>Shows the report control; its own Load event does its first-time setup.</summary>
+        public void ShowReport()
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            Camera.Visible = false;
+            if (Report.Parent == null)
+                _pluginPanel.Controls.Add(Report);
+            Report.Visible = true;
+            _status.Text = "Отправка данных из Атома";
         }
 
         /// <summary>
