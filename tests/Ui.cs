@@ -25,6 +25,10 @@ namespace Tests
         [DllImport("__Internal")]
         private static extern int mono_runtime_set_main_args(int argc, string[] argv);
 
+        /// <summary>Runs when the test assembly loads, so every test sees the program folder, also those that don't use Ui.</summary>
+        [System.Runtime.CompilerServices.ModuleInitializer]
+        internal static void Start() => System.Runtime.CompilerServices.RuntimeHelpers.RunClassConstructor(typeof(Ui).TypeHandle);
+
         static Ui()
         {
             string folder = AppDomain.CurrentDomain.BaseDirectory;
@@ -117,4 +121,11 @@ namespace Tests
 
         public void Dispose() => _timer.Dispose();
     }
+}
+
+namespace System.Runtime.CompilerServices
+{
+    /// <summary>net48 lacks the attribute; the compiler only needs its name.</summary>
+    [AttributeUsage(AttributeTargets.Method)]
+    internal sealed class ModuleInitializerAttribute : Attribute { }
 }
