@@ -3,6 +3,17 @@ using System.Collections.Generic;
 
 namespace ProbeChangerGUI
 {
+    public enum CarouselCommandID
+    {
+        None,
+        Calibrate,
+        SetPosition,
+        MoveGaugeIn,
+        MoveGaugeOut,
+        DropElectrodeIn,
+        DropElectrodeOut
+    }
+
     public class CarouselCommand
     {
         private CarouselCommandID commandID;

@@ -4,8 +4,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Linq;
 
-using Types = AtomPluginNet.Types;
-
 namespace ProbeChangerGUI
 {
     public partial class CarouselControl : UserControl

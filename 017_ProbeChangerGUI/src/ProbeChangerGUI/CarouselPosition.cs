@@ -3,6 +3,18 @@ using System.Collections.Generic;
 
 namespace ProbeChangerGUI
 {
+    /// <summary>
+    /// Место, от которого отсчитывается позиция штатива: обычное (оно же место обжига),
+    /// место установки электродов, место сброса.
+    /// </summary>
+    public enum PositionOrigin
+    {
+        Default,
+        Put,
+        Burn,
+        Drop
+    }
+
     public class CarouselPosition
     {
         public const int PositionNone = -1;

@@ -390,7 +390,7 @@ namespace ProbeChangerGUI
         }
         public override AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomIconToolbarCategory.TOOLBARCATEGORY_PLUGIN;
+            return AtomIconToolbarCategory.Device;
         }
         public override Image ATOM_Icon_GetIcon()
         {

@@ -1,6 +1,5 @@
 using System;
 using System.Windows.Forms;
-using GeneratorDevice;
 
 namespace ProbeChangerGUI {
 	public partial class Settings : Form {
