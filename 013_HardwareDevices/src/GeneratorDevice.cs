@@ -34,7 +34,7 @@ namespace HardwareDevices
         public bool Error;
         public bool DropIsIn; // сброс электрода
         public bool GaugeIsIn; // калибр
-        public bool DiskRotationEnabled; // вращение с пульта
+        public bool DiskRotationEnabled; // диск вращается с пульта
         public bool DiskAreNotAccurate;
         public bool DiskIsNotCalibratedTop;
         public bool DiskIsNotCalibratedBottom;

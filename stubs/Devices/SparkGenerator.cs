@@ -1,13 +1,14 @@
 // Stand-in: the spark generator and the electrode carousel (12 upper, 36 lower electrodes) behind
 // the generator's control program. The carousel is uncalibrated at power-on; calibration, moves of
 // the disks (one position per 0.1 s, the short way round), the gauge and the electrode drop take
-// time (Working); turning the disks with the gauge or the drop in is an error (code 1) until the
-// next calibration. The generator works while the spectrometer exposes.
+// time (Working); turning the disks with the gauge or the drop in is an error (code 1), and their
+// position lost, until the next calibration. The remote is not simulated: the disks never turn by
+// it. The generator works while the spectrometer exposes.
 // Commands (reply byte 0 = 1 where a command is accepted):
 //   0x31 RX generator status u16 (bit 0 no connection, 1-3 overheating, 4-5 overflow, 6 blocking,
 //        7 no arc, 8 timeout, 9 working)
 //   0x41 RX carousel status u16 (bit 0 no connection, 1 working, 2 error, 3 drop in, 4 gauge in,
-//        5 remote rotation enabled, 6 disks not accurate, 7-8 upper / lower disk not calibrated)
+//        5 a disk turned from the remote, 6 disks not accurate, 7-8 upper / lower disk not calibrated)
 //   0x42 RX position i16 upper, i16 lower (-1 unknown); 0x43 RX last error i32
 //   0x44 calibrate; 0x45 position u16 upper, u16 lower; 0x46 gauge in 1 / out 0; 0x47 drop in / out;
 //   0x48 light on / off; 0x49 remote rotation disabled 1 / enabled 0
@@ -40,7 +41,7 @@ namespace Devices
                 case 0x31: w.Write((ushort)(working ? 1 << 9 : 0)); return;
                 case 0x41:
                     w.Write((ushort)((moving ? 2 : 0) | (error ? 4 : 0) | (dropIn ? 8 : 0) | (gaugeIn ? 16 : 0)
-                        | (remoteRotation ? 32 : 0) | (calibrated ? 0 : 128 | 256)));
+                        | (calibrated ? 0 : 128 | 256)));
                     return;
                 case 0x42:
                     w.Write((short)(calibrated ? Place(top.At(now), Top) : -1));
@@ -63,6 +64,7 @@ namespace Devices
                     if (accepted && (gaugeIn || dropIn))
                     {
                         error = true;
+                        calibrated = false;
                         lastError = 1;
                         accepted = false;
                     }

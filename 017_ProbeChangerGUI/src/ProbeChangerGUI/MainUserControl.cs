@@ -1580,7 +1580,7 @@ namespace ProbeChangerGUI
         private void makeBurningList()
         {
             burningList.Clear();
-            for (int current_bottom = 1; current_bottom < 36; current_bottom++)
+            for (int current_bottom = 1; current_bottom <= 36; current_bottom++)
             {
                 int current_top = positionHelper.GetTopElectrodeForBottom(current_bottom);
 
