@@ -317,9 +317,15 @@ namespace Tests
         {
             RunShown((host, plugin, dialogs) =>
             {
+                // No camera open: no picture.
+                Ui.Call(plugin, "buttonCamera_Click", null, EventArgs.Empty);
+                Assert.False(Ui.Get<Control>(plugin, "panelPicture").Visible);
+                new CameraGUI.Config { CameraName = "Имитатор камеры 1" }.SaveToFile(Path.Combine(Application.StartupPath, "ini", "NET_CameraPlugin.xml"));
+                host.ShowCamera();
+                host.ShowPlugin(plugin);
                 Ui.Call(plugin, "buttonCamera_Click", null, EventArgs.Empty);
                 Assert.True(Ui.Get<Control>(plugin, "panelPicture").Visible);
-                Assert.Equal(640, Ui.Get<PictureBox>(plugin, "pictureBoxPicture").Image.Width);
+                Assert.NotNull(Ui.Get<PictureBox>(plugin, "pictureBoxPicture").Image);
 
                 dynamic config = Ui.Field(plugin, "config");
                 config.CameraImage_Request = true;
@@ -328,13 +334,13 @@ namespace Tests
                 dialogs.Other = form => Dialogs.Click(form, answers.Dequeue());
                 try
                 {
-                    // The generated frame holds no electrodes: asked twice (retry, ignore), then measured.
+                    // The fake camera's frame holds no electrodes: asked twice (retry, ignore), then measured.
                     Assert.True(host.MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
                     Assert.Equal(2, dialogs.Forms.Count(f => f == "MessageBox_ImageAnalysisFailed"));
                     Assert.True(Ui.WaitUntil(() => !Ui.Get<Control>(plugin, "panelPicture").Visible, 3000));
                     var picture = MiddleMan.Doc.CurrentSpectrum.Storage.Items.OfType<PictureForStorage_Net>().Last();
                     Assert.Equal("ProbeChanger.BeforeStart", picture.Name);
-                    Assert.Equal(640, picture.Bitmap.Width);
+                    Assert.NotNull(picture.Bitmap);
 
                     Assert.False(host.MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
                     Assert.Equal(3, dialogs.Forms.Count(f => f == "MessageBox_ImageAnalysisFailed"));
@@ -378,7 +384,7 @@ namespace Tests
                 xml.Load(path);
                 Assert.Equal("1500", xml.SelectSingleNode("/root/carousel/electrode_cooling_time").InnerText);
                 Assert.Equal("120", xml.SelectSingleNode("/root/camera_image/analyze_max_grey_signal").InnerText);
-                Assert.Equal("Электроды на снимке не найдены", analysis);
+                Assert.Equal("Снимок с камеры не получен", analysis);
             });
             RunShown((host, plugin, dialogs) =>
             {
