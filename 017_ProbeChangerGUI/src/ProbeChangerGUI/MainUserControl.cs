@@ -390,7 +390,7 @@ namespace ProbeChangerGUI
         }
         public override AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomIconToolbarCategory.TOOLBARCATEGORY_PLUGIN;
+            return AtomIconToolbarCategory.Device;
         }
         public override Image ATOM_Icon_GetIcon()
         {
@@ -1580,7 +1580,7 @@ namespace ProbeChangerGUI
         private void makeBurningList()
         {
             burningList.Clear();
-            for (int current_bottom = 1; current_bottom < 36; current_bottom++)
+            for (int current_bottom = 1; current_bottom <= 36; current_bottom++)
             {
                 int current_top = positionHelper.GetTopElectrodeForBottom(current_bottom);
 
