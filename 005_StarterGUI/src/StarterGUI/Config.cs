@@ -2,6 +2,7 @@ using System;
 using SettingsStuff;
 using System.IO;
 using System.Xml.Linq;
+using XMLAdvanced_Net;
 
 namespace StarterGUI
 {
@@ -132,7 +133,7 @@ namespace StarterGUI
         {
             try
             {
-                XMLAdvancedNet.XMLAdvancedNet xl = new XMLAdvancedNet.XMLAdvancedNet();
+                XMLAdvancedNet xl = new XMLAdvancedNet();
 
                 xl.SetRaw("version", CurrentFormatVersion);
 
@@ -178,7 +179,7 @@ namespace StarterGUI
             try
             {
                 String text = System.IO.File.ReadAllText(filepath);
-                XMLAdvancedNet.XMLAdvancedNet xl = new XMLAdvancedNet.XMLAdvancedNet();
+                XMLAdvancedNet xl = new XMLAdvancedNet();
 
                 xl.LoadFromStringUnrooted(text, String.Empty);
 

@@ -1,5 +1,6 @@
 using AtomNET;
 using AuxiliaryStuffNet;
+using Stuff;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -104,8 +105,8 @@ namespace StarterGUI
 		public override UInt64 ATOM_Plugin_GetWindowPluginFlags()
 		{
 			return (UInt64)(
-				AtomPluginWindowPluginFlags.ATOM_WPF_CONTROLS_POINTERS |
-				AtomPluginWindowPluginFlags.ATOM_WPF_PROCESS_MESSAGES
+				ENUMS_ATOM.ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_WINDOW_MENU |
+				ENUMS_ATOM.ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_ALLOW_DROP
 			);
 		}
 
@@ -123,7 +124,7 @@ namespace StarterGUI
 		// from ATOM_Event_Window
 		public override bool ATOM_Event_Window(UInt64 code, IntPtr pv)
 		{
-			if (code == (UInt64)AtomPluginWindowMessages.WM_ATOM_SET_COMMAND_DATA)
+			if (code == (UInt64)ENUMS_ATOM.ATOM_CODE_WM.WM_CODE_SET_COMMAND_DATA)
 			{
 				if (pv.ToInt64() == PLUGIN_COMMAND_START_MEASUREMENTS)
 				{
@@ -146,17 +147,16 @@ namespace StarterGUI
 				return true;
 			}
 
-			switch ((AtomPluginSupportMessages)code)
+			switch ((ENUMS_ATOM.ATOM_CODE_SP)code)
 			{
-				case AtomPluginSupportMessages.WP_ATOM_SUPPORT_SetProject:
-				case AtomPluginSupportMessages.WP_ATOM_SUPPORT_MAIN_ActiveDocChanged:
-				case AtomPluginSupportMessages.WP_ATOM_SUPPORT_EXPORT_ChangeData:
+				case ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DOCUMENT_CHANGED:
+				case ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_GLOBAL_UPDATE:
 					{
 						this.GUI_UpdateAll();
 						break;
 					}
 
-				case AtomPluginSupportMessages.WP_ATOM_SUPPORT_EXPOS_PreExpos:
+				case ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_ABOUT_TO_START_EXPOSITION:
 					{
 						if (this.OnExpositionIsAboutStart())
 						{
@@ -168,17 +168,17 @@ namespace StarterGUI
 						}
 						break;
 					}
-				case AtomPluginSupportMessages.WP_ATOM_SUPPORT_EXPOS_CancelAfterPreExpos:
+				case ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_END_EXPOSITION_ABORT:
 					{
 						this.OnExpositionCanceledBeforeStart();
 						break;
 					}
-				case AtomPluginSupportMessages.WP_ATOM_SUPPORT_EXPOS_StartExpos:
+				case ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_START_EXPOSITION:
 					{
 						this.OnExpositionStart();
 						break;
 					}
-				case AtomPluginSupportMessages.WP_ATOM_SUPPORT_EXPOS_PostExpos:
+				case ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD:
 					{
 						bool read_interrupted = ((pv.ToInt64() != 0) ? true : false);
 						this.OnExpositionFinish(read_interrupted);
@@ -209,7 +209,7 @@ namespace StarterGUI
 
 		public override AtomPluginNet.AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
 		{
-			return AtomPluginNet.AtomIconToolbarCategory.ATOM_ICNTOOL_UTILS;
+			return AtomPluginNet.AtomIconToolbarCategory.Instrument;
 		}
 
 		public override Image ATOM_Icon_GetIcon()
@@ -537,7 +537,7 @@ namespace StarterGUI
 
 		protected bool IsAnythingToSaveToDB()
 		{
-			var probe_collection = this.middleMan.DATAITEM_Get_ProbeCollection(0, (uint)(TableMessages.DF_SPECT | TableMessages.DF_DRAWVISIBLE));
+			var probe_collection = this.middleMan.DATAITEM_Get_ProbeCollection(0, (uint)(ENUMS_ATOM.ATOM_DRAW_FLAGS.DF_SPECT | ENUMS_ATOM.ATOM_DRAW_FLAGS.DF_DRAWVISIBLE));
             if (probe_collection == null)
             {
                 return false;
@@ -576,7 +576,7 @@ namespace StarterGUI
 			if (this.config.MoveProbesToDatabase && (this.config.MoveProbesToDatabase_LeaveProbes >= 0))
 			{
 				var probe_collection = this.middleMan.DATAITEM_Get_ProbeCollection(
-					(uint)DevelopmentStateKind.ATOM_DEV_Done, 0
+					(uint)ENUMS_ATOM.ATOM_PROBE_KIND.PROBE_KIND_PROBES, 0
 				);
 				if (probe_collection == null)
 				{
@@ -635,7 +635,7 @@ namespace StarterGUI
 
 		protected void MarkAllProbesSaved()
 		{
-			var probe_collection = this.middleMan.DATAITEM_Get_ProbeCollection(0, (uint)(TableMessages.DF_SPECT | TableMessages.DF_DRAWVISIBLE));
+			var probe_collection = this.middleMan.DATAITEM_Get_ProbeCollection(0, (uint)(ENUMS_ATOM.ATOM_DRAW_FLAGS.DF_SPECT | ENUMS_ATOM.ATOM_DRAW_FLAGS.DF_DRAWVISIBLE));
 			foreach (var probe in probe_collection)
 			{
 				if (this.middleMan.TABLE_IsDataItemOC(probe.ID))
@@ -1008,7 +1008,7 @@ namespace StarterGUI
 			bool fail = false;
 			try
 			{
-				fail = !middleMan.MAIN_StartMeasurement(MeasurementStartType.ATOM_MSRSTART_FullMeasurement);
+				fail = !middleMan.MAIN_StartMeasurement(MeasurementStartType.Full);
 			}
 			catch (Exception)
 			{

@@ -6,6 +6,7 @@ using System.Globalization;
 using System.Windows.Forms;
 using AtomPluginNet;
 using AtomNET;
+using Stuff;
 
 namespace StarterGUI
 {
