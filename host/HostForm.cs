@@ -37,6 +37,8 @@ namespace AtomHost
             var toolbar = new ToolStrip();
             toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
             toolbar.Items.Add("Новый документ", null, (s, e) => MiddleMan.NewDocument());
+            // The host window's command "start measurements" (WM_CODE_SET_COMMAND_DATA, data 1), as the host sends it to the plug-ins.
+            toolbar.Items.Add("Запуск серии измерений", null, (s, e) => SendWindowEvent((ulong)ENUMS_ATOM.ATOM_CODE_WM.WM_CODE_SET_COMMAND_DATA, (IntPtr)1));
             _documents.DropDownStyle = ComboBoxStyle.DropDownList;
             _documents.SelectedIndexChanged += (s, e) =>
             {
