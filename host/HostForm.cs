@@ -183,10 +183,10 @@ namespace AtomHost
             RefreshTable();
         }
 
-        /// <summary>Sends a window event (a command of the host's window) to every loaded plug-in.</summary>
+        /// <summary>Sends a window event (a command of the host's window) to every plug-in whose window was created.</summary>
         public void SendWindowEvent(ulong code, IntPtr pv)
         {
-            foreach (var plugin in Plugins) plugin.ATOM_Event_Window(code, pv);
+            foreach (var plugin in Plugins.Where(_created.Contains)) plugin.ATOM_Event_Window(code, pv);
         }
 
         public void MeasurementBegin(int measurementType, IntPtr storage)
