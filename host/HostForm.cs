@@ -175,7 +175,12 @@ namespace AtomHost
             if (plugin != null) HidePlugin(plugin);
         }
 
-        public void RefreshGUI() => RefreshTable();
+        /// <summary>Repaints the table and the plug-ins' tooltips.</summary>
+        public void RefreshGUI()
+        {
+            RefreshTable();
+            foreach (ListViewItem item in _list.Items) item.ToolTipText = ((AtomPluginNetBaseClass)item.Tag).ATOM_Icon_GetTooltip();
+        }
 
         public void SendSupportEvent(ulong code, IntPtr pv)
         {

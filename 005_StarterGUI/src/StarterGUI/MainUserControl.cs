@@ -219,7 +219,7 @@ namespace StarterGUI
 
 		public override string ATOM_Icon_GetTooltip()
 		{
-			return string.Empty;
+			return this.panelAtomTooltip;
 		}
 
 		
