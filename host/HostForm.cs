@@ -179,7 +179,8 @@ namespace AtomHost
         public void RefreshGUI()
         {
             RefreshTable();
-            foreach (ListViewItem item in _list.Items) item.ToolTipText = ((AtomPluginNetBaseClass)item.Tag).ATOM_Icon_GetTooltip();
+            foreach (ListViewItem item in _list.Items)
+                if (item.Tag is AtomPluginNetBaseClass plugin) item.ToolTipText = plugin.ATOM_Icon_GetTooltip();
         }
 
         public void SendSupportEvent(ulong code, IntPtr pv)
