@@ -7,7 +7,8 @@ using System.Windows.Forms;
 using System.Drawing.Drawing2D;
 using System.IO;
 using System.Reflection;
-using AtomPluginGUI.Stuff;
+using Stuff;
+using AuxiliaryStuffNet;
 using AtomPluginGUI.Program;
 
 namespace AtomPluginGUI
@@ -71,8 +72,8 @@ namespace AtomPluginGUI
         {
             if (DesignMode)
                 return;
-            Application.ThreadException += new ThreadExceptionEventHandler(AtomPluginGUI.Stuff.MyExceptionManager.OnThreadException);
-            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(AtomPluginGUI.Stuff.MyExceptionManager.OnUnhandledException);
+            Application.ThreadException += new ThreadExceptionEventHandler(Stuff.MyExceptionManager.OnThreadException);
+            AppDomain.CurrentDomain.UnhandledException += new UnhandledExceptionEventHandler(Stuff.MyExceptionManager.OnUnhandledException);
             
             FillPresents();
 
@@ -131,7 +132,7 @@ namespace AtomPluginGUI
             }
             catch (Exception ex)
             {
-                Stuff.MyMessageBox.ShowException(ex);
+                AuxiliaryStuffNet.MyMessageBox.ShowException(ex);
             }
             finally
             {
@@ -395,13 +396,13 @@ namespace AtomPluginGUI
                 var spdFilePath = back.GetSPDFilePath();
                 var spdFileName = string.IsNullOrEmpty(spdFilePath) ? string.Empty : Path.GetFileName(spdFilePath);
                 var processForm = new ProcessingForm(back.Config.SendingMethod, new PackState(packName, packPath, back.Config.Comment, spdFileName), 
-                    back.DataS.Clone(), xmlSystemInfo, spdFilePath, back.Config.SendToDiskLocation);
+                    back.DataS.Clone(), xmlSystemInfo, spdFilePath, back.Config.SendToDiskLocation, back.Config.ServerUrl);
                 processForm.ShowDialog();
                 AtomReportBackend.TryToRemovePackDirectory(packPath);
             }
             catch (Exception ex)
             {
-                Stuff.MyMessageBox.ShowException(ex);
+                AuxiliaryStuffNet.MyMessageBox.ShowException(ex);
             }
         }
 
@@ -534,7 +535,7 @@ namespace AtomPluginGUI
         {
             if (IgnoreDataErrors)
                 return;
-            Stuff.MyMessageBox.ShowError("Произошла критическая ошибка работы с таблицей\n" 
+            AuxiliaryStuffNet.MyMessageBox.ShowError("Произошла критическая ошибка работы с таблицей\n" 
                 + "необходимо сохранить данные, закрыть Атом и сообщить подробности разработчику.\n\n" 
                 + "Техническое описание ошибки:\n" + e.Exception.Message);
             IgnoreDataErrors = true;
