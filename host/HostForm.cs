@@ -41,6 +41,8 @@ namespace AtomHost
             var toolbar = new ToolStrip();
             toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
             toolbar.Items.Add("Новый документ", null, (s, e) => MiddleMan.NewDocument());
+            // The host window's command "start measurements" (WM_CODE_SET_COMMAND_DATA, data 1), as the host sends it to the plug-ins.
+            toolbar.Items.Add("Запуск серии измерений", null, (s, e) => SendWindowEvent((ulong)ENUMS_ATOM.ATOM_CODE_WM.WM_CODE_SET_COMMAND_DATA, (IntPtr)1));
             _documents.DropDownStyle = ComboBoxStyle.DropDownList;
             _documents.SelectedIndexChanged += (s, e) =>
             {
@@ -240,7 +242,13 @@ namespace AtomHost
             if (plugin != null) HidePlugin(plugin);
         }
 
-        public void RefreshGUI() => RefreshTable();
+        /// <summary>Repaints the table and the plug-ins' tooltips.</summary>
+        public void RefreshGUI()
+        {
+            RefreshTable();
+            foreach (ListViewItem item in _list.Items)
+                if (item.Tag is AtomPluginNetBaseClass plugin) item.ToolTipText = plugin.ATOM_Icon_GetTooltip();
+        }
 
         public void SendSupportEvent(ulong code, IntPtr pv)
         {
@@ -251,10 +259,10 @@ namespace AtomHost
             RefreshTable();
         }
 
-        /// <summary>Sends a window event (a command of the host's window) to every loaded plug-in.</summary>
+        /// <summary>Sends a window event (a command of the host's window) to every plug-in whose window was created.</summary>
         public void SendWindowEvent(ulong code, IntPtr pv)
         {
-            foreach (var plugin in Plugins) plugin.ATOM_Event_Window(code, pv);
+            foreach (var plugin in Plugins.Where(_created.Contains)) plugin.ATOM_Event_Window(code, pv);
         }
 
         public void MeasurementBegin(int measurementType, IntPtr storage)
