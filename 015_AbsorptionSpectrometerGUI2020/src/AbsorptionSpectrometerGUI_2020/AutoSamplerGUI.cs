@@ -6,6 +6,7 @@ using AtomNET;
 using HardwareDevices;
 using System.Drawing;
 using System.IO;
+using Stuff;
 
 namespace AbsorptionSpectrometerGUI_2020
 {
@@ -1137,7 +1138,7 @@ namespace AbsorptionSpectrometerGUI_2020
                         {
                             this.SetRunState(RunState.MeasurementRequested);
                             this.measurementType = MeasurementType.YellowStart;
-                            AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.OnUserRequest_NoUserAction_WithDarkSignal;
+                            AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.Calibration;
                             this.middleMan.MAIN_StartMeasurement(start_type);
                         }
                         else if (this.runState == RunState.AutoSamplerMovingMeasurement)
@@ -1150,7 +1151,7 @@ namespace AbsorptionSpectrometerGUI_2020
                             {
                                 this.SetRunState(RunState.MeasurementRequested);
                                 this.measurementType = MeasurementType.GreenStart;
-                                AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.OnUserRequest;
+                                AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.Normal;
                                 this.middleMan.MAIN_StartMeasurement(start_type);
                             }
                         }

@@ -3,6 +3,7 @@ using System.IO;
 using System.Security;
 using System.Security.Permissions;
 using System.Xml.Linq;
+using XMLAdvanced_Net;
 
 namespace AbsorptionSpectrometerGUI_2020
 {

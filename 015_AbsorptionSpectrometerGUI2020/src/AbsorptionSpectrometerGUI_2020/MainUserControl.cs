@@ -10,6 +10,8 @@ using AtomPluginNet;
 using Stuff;
 using HardwareDevices;
 using System.Drawing;
+using AuxiliaryStuffNet;
+using XMLAdvanced_Net;
 
 namespace AbsorptionSpectrometerGUI_2020
 {
@@ -442,7 +444,7 @@ namespace AbsorptionSpectrometerGUI_2020
         // Перерисовка иконки самого ATOM.EXE - надо тоже реализовать, иначе Атом упадет
         public override AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomIconToolbarCategory.EN_APPLICATION_MANAGEMENT;
+            return AtomIconToolbarCategory.Device;
         }
 
         // "Сейчас будет рисоваться иконка, выдай ее мне"
@@ -515,7 +517,7 @@ namespace AbsorptionSpectrometerGUI_2020
 
             if (deviceCurrentStatus != null)
             {
-                if (deviceCurrentStatus.WorkStatus != TWorkStatus.Ready)
+                if (deviceCurrentStatus.WorkStatus != TWorkStatus.WaitingForMeasurement)
                 {
                     if (!AskIfIgnoreExpositionProblem("Прибор не готов к измерению."))
                     {
@@ -856,7 +858,7 @@ namespace AbsorptionSpectrometerGUI_2020
             }
             else
             {
-                if (deviceCurrentStatus.WorkStatus == TWorkStatus.Ready)
+                if (deviceCurrentStatus.WorkStatus == TWorkStatus.WaitingForMeasurement)
                 {
                     tooltip = "Прибор готов к измерению";
                 }
@@ -894,6 +896,13 @@ namespace AbsorptionSpectrometerGUI_2020
 
         private void graph_SizeChanged(object sender, EventArgs e)
         {
+        }
+
+        // Tooltip of a point: time and temperature
+        private string graphTemperature_PointValueEvent(ZedGraph.ZedGraphControl sender, ZedGraph.GraphPane pane, ZedGraph.CurveItem curve, int iPt)
+        {
+            ZedGraph.PointPair point = curve[iPt];
+            return string.Format("{0:HH:mm:ss}  {1:0} °C", new ZedGraph.XDate(point.X).DateTime, point.Y);
         }
 
         #endregion
@@ -1048,7 +1057,7 @@ namespace AbsorptionSpectrometerGUI_2020
                 labelStatus.BackColor = Color.FromArgb(71, 71, 71);
                 labelStatus.Text = "Прибор не отвечает";
             }
-            else if (deviceCurrentStatus.WorkStatus == TWorkStatus.Ready)
+            else if (deviceCurrentStatus.WorkStatus == TWorkStatus.WaitingForMeasurement)
             {
                 labelStatus.ForeColor = Color.White;
                 labelStatus.BackColor = Color.FromArgb(12, 126, 0);
@@ -1550,11 +1559,11 @@ namespace AbsorptionSpectrometerGUI_2020
 
             if (this.devicePreviousStatus != null && this.deviceCurrentStatus != null)
             {
-                if (this.devicePreviousStatus.WorkStatus == TWorkStatus.Ready && this.deviceCurrentStatus.WorkStatus == TWorkStatus.Program)
+                if (this.devicePreviousStatus.WorkStatus == TWorkStatus.WaitingForMeasurement && this.deviceCurrentStatus.WorkStatus == TWorkStatus.Program)
                 {
                     this.OnProgramStart();
                 }
-                else if (this.devicePreviousStatus.WorkStatus == TWorkStatus.Program && this.deviceCurrentStatus.WorkStatus == TWorkStatus.Ready)
+                else if (this.devicePreviousStatus.WorkStatus == TWorkStatus.Program && this.deviceCurrentStatus.WorkStatus == TWorkStatus.WaitingForMeasurement)
                 {
                     this.OnProgramFinish();
                 }
@@ -3151,12 +3160,12 @@ namespace AbsorptionSpectrometerGUI_2020
         private void buttonCalibrationMeasurement_Click(object sender, EventArgs e)
         {
             oneTimeCalibrationMeasurement = true;
-            middleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.KomaLaunch);
+            middleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.Calibration);
         }
 
         private void buttonStartMeasurement_Click(object sender, EventArgs e)
         {
-            middleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.Usual);
+            middleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.Normal);
         }
 
         #endregion

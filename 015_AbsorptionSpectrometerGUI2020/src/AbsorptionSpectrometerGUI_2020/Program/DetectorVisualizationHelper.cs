@@ -12,7 +12,7 @@ namespace AbsorptionSpectrometerGUI_2020.Program
 {
     public class DetectorVisualizationHelper
     {
-		public Label LabelPlace;
+		public System.Windows.Forms.Label LabelPlace;
 		public bool ManualScale;
 		public ZedGraphControl Graph;
 		public double YMin;
@@ -160,10 +160,10 @@ namespace AbsorptionSpectrometerGUI_2020.Program
                     foreach (var step in program.Steps)
                     {
                         System.Drawing.Color userColor = System.Drawing.Color.Empty;
-                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.BindUp) userColor = System.Drawing.Color.Yellow;
-                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.BindDown) userColor = System.Drawing.Color.PaleGreen;
-                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.DystopicH) userColor = System.Drawing.Color.Red;
-                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.Incubation) userColor = System.Drawing.Color.BlueViolet;
+                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.Drying) userColor = System.Drawing.Color.Yellow;
+                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.Pyrolysis) userColor = System.Drawing.Color.PaleGreen;
+                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.Atomization) userColor = System.Drawing.Color.Red;
+                        if (step.Regime == HardwareDevices.AbsorptionStep.AbsorptionUserRegime.Cleaning) userColor = System.Drawing.Color.BlueViolet;
 
                         DateTime a_date_time = this.XMin + a;
                         DateTime b_date_time = a_date_time + TimeSpan.FromMilliseconds(step.RealTimeLength);

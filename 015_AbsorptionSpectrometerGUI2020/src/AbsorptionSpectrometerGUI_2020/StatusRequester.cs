@@ -1,0 +1,76 @@
+using System;
+using System.Threading;
+using System.Threading.Tasks;
+using HardwareDevices;
+
+namespace AbsorptionSpectrometerGUI_2020
+{
+    /// <summary>
+    /// Поток, который периодически читает состояние и выходы (OUT) абсорбционного прибора
+    /// </summary>
+    public class StatusRequester
+    {
+        private readonly TimeSpan PERIODIC_REQUESTS_TIME = TimeSpan.FromMilliseconds(200);
+
+        private AbsorptionDevice absorptionDevice;
+        private CancellationTokenSource cancellationTokenSource;
+
+        /// <summary>
+        /// Состояние прочитано: null - прибор не ответил
+        /// </summary>
+        public delegate void OnStatusReadOnSecondThreadDelegate(AbsorptionDeviceStatus status, byte? outs);
+        /// <summary>
+        /// Будет вызван из второго потока
+        /// </summary>
+        public OnStatusReadOnSecondThreadDelegate onStatusReadOnSecondThreadDelegate;
+
+        public StatusRequester(AbsorptionDevice absorption_device)
+        {
+            this.absorptionDevice = absorption_device;
+        }
+
+        /// <summary>
+        /// Запустить опрос
+        /// </summary>
+        public bool Start()
+        {
+            if (this.cancellationTokenSource != null && !this.cancellationTokenSource.IsCancellationRequested)
+                return false;
+            this.cancellationTokenSource = new CancellationTokenSource();
+            CancellationToken token = this.cancellationTokenSource.Token;
+            Task.Factory.StartNew(() => this.DoWork(token), token, TaskCreationOptions.LongRunning, TaskScheduler.Default);
+            return true;
+        }
+
+        /// <summary>
+        /// Отправить сигнал на окончание опроса и не ждать его
+        /// </summary>
+        public void FinishAskAndGo()
+        {
+            if (this.cancellationTokenSource != null)
+                this.cancellationTokenSource.Cancel();
+        }
+
+        private void DoWork(CancellationToken token)
+        {
+            while (!token.IsCancellationRequested)
+            {
+                AbsorptionDeviceStatus status = null;
+                byte? outs = null;
+                try
+                {
+                    status = this.absorptionDevice.GetStatus();
+                    outs = this.absorptionDevice.GetOuts();
+                }
+                catch (Exception)
+                {
+                }
+                if (token.IsCancellationRequested)
+                    return;
+                if (this.onStatusReadOnSecondThreadDelegate != null)
+                    this.onStatusReadOnSecondThreadDelegate(status, outs);
+                token.WaitHandle.WaitOne(PERIODIC_REQUESTS_TIME);
+            }
+        }
+    }
+}
