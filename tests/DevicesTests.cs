@@ -29,10 +29,10 @@ namespace Tests
                 device.Start();
                 var status = device.GetStatus();
                 Assert.Equal(TWorkStatus.Program, status.WorkStatus);
-                Assert.Equal(1, status.StepNumber);
+                Assert.Equal(0, status.StepNumber);
                 Wait(900);
                 status = device.GetStatus();
-                Assert.Equal(2, status.StepNumber);
+                Assert.Equal(1, status.StepNumber);
                 Assert.True(status.Temperature > 120 && status.CurrPWM > 0, status.Temperature.ToString());
                 Wait(600);
                 Assert.Equal(TWorkStatus.WaitingForMeasurement, device.GetStatus().WorkStatus);

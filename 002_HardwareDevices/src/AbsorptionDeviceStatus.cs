@@ -5,8 +5,8 @@ namespace HardwareDevices
 {
     public class AbsorptionDeviceStatus
     {
-        public uint Time; // прибор - Текущее время (сек)
-        public ushort StepNumber; // прибор - Текущий номер шага (с 1)
+        public uint Time; // прибор - Текущее время (мс)
+        public ushort StepNumber; // прибор - Текущий номер шага (с 0)
         public TWorkStatus WorkStatus; // прибор - Текущее рабочее состояние
         public ushort Temperature; // прибор - Текущая температура ^C
         public TBlockStatus BlockStatus; // прибор - Здоровье различных блокировок

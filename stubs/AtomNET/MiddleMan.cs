@@ -104,8 +104,15 @@ namespace AtomNET
             IntPtr storage = GCHandle.ToIntPtr(handle);
             DateTime started = DateTime.Now;
             Host?.MeasurementBegin((int)type, storage);
+            // The reading waits for the delayed start a plug-in sets when the exposition starts (device
+            // command 118, seconds) unless the reading is broken off (1026).
+            var commands = IDevice.Rack(IDevice.Handle).DeviceCommands;
+            lock (commands) { commands.Remove(118); commands.Remove(1026); }
             IDevice.Rack(IDevice.Handle).Exposition(true);
             Send(ATOM_CODE_SP.SP_CODE_START_EXPOSITION, IntPtr.Zero);
+            long delay;
+            lock (commands) commands.TryGetValue(118, out delay);
+            DateTime readAt = DateTime.Now.AddSeconds(delay);
             Host?.MeasurementReceive(MeasurementEventNet.mesFlash, 0, 0);
             Action finish = () =>
             {
@@ -125,12 +132,21 @@ namespace AtomNET
                 _measuring = false;
                 Send(ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD, IntPtr.Zero);
             };
-            if (Host == null) finish();
-            else Host.RunLater(ExpositionMilliseconds / 2, () =>
+            Action read = null;
+            read = () =>
             {
-                Host.MeasurementReceive(MeasurementEventNet.mesFollowUp, ExpositionMilliseconds / 2, 1);
-                Host.RunLater(ExpositionMilliseconds / 2, finish);
-            });
+                bool broken;
+                lock (commands) broken = commands.ContainsKey(1026);
+                if (DateTime.Now < readAt && !broken) { Host.RunLater(100, read); return; }
+                started = DateTime.Now;
+                Host.RunLater(ExpositionMilliseconds / 2, () =>
+                {
+                    Host.MeasurementReceive(MeasurementEventNet.mesFollowUp, ExpositionMilliseconds / 2, 1);
+                    Host.RunLater(ExpositionMilliseconds / 2, finish);
+                });
+            };
+            if (Host == null) finish();
+            else read();
             return true;
         }
 

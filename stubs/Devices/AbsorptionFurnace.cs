@@ -5,8 +5,8 @@
 //        u16 outs, u16 regime (1 cleaning), u32 time ms, u16 temperature, u16 PWM limit, u16 speed,
 //        u32 cleaning period ms, u32 cleaning pulse ms, u16 pulse count, u16 max integral,
 //        u16 frequency divider, 4 x u16 gas flow (ADC)
-//   0x05 start, 0x23 stop, 0x30 temperature switch (u16), 0x81 outs (byte), 0x95 lamp (0xABAB on)
-//   0x31 RX status: u32 time s, u16 step (from 1), u16 work bits (bit 2 program running),
+//   0x05 start (also the spectrometer's exposition start), 0x23 stop, 0x30 temperature switch (u16), 0x81 outs (byte), 0x95 lamp (0xABAB on)
+//   0x31 RX status: u32 time ms, u16 step index (from 0, as the GUIs index the program), u16 work bits (bit 2 program running),
 //        u16 temperature, u16 block bits, u16 PWM, u16 ADC, 4 x u16 gas ADC, u16 lamp state,
 //        3 x u16 gas valve currents (32 bytes)
 //   0x81 RX outs; 0x30 RX temperature array, 0x32 RX temperature log (points not yet read)
@@ -122,13 +122,7 @@ namespace Devices
             switch (command[0])
             {
                 case 0x01: LoadProgram(new BinaryReader(new MemoryStream(command, 4, command.Length - 4))); break;
-                case 0x05:
-                    running = program.Count > 0;
-                    if (running)
-                        outs = (byte)program[0].Outs;
-                    step = 0;
-                    runStart = stepStart = now;
-                    break;
+                case 0x05: Start(now); break;
                 case 0x23: running = false; break;
                 case 0x30:
                     if (read)
@@ -153,6 +147,22 @@ namespace Devices
             }
         }
 
+        private void Start(double now)
+        {
+            running = program.Count > 0;
+            if (running)
+                outs = (byte)program[0].Outs;
+            step = 0;
+            runStart = stepStart = now;
+        }
+
+        // The spectrometer starts the program it was sent when its exposition starts.
+        protected override void OnExposition(bool exposing, double now)
+        {
+            if (exposing)
+                Start(now);
+        }
+
         private void LoadProgram(BinaryReader r)
         {
             r.ReadUInt16();
@@ -174,8 +184,8 @@ namespace Devices
 
         private void WriteStatus(BinaryWriter w, double now)
         {
-            w.Write(running ? (uint)(now - runStart) : 0u);
-            w.Write((ushort)(running ? step + 1 : 0));
+            w.Write(running ? (uint)((now - runStart) * 1000) : 0u);
+            w.Write((ushort)(running ? step : 0));
             w.Write((ushort)(running ? 4 : 0));
             w.Write((ushort)Math.Round(temperature));
             w.Write((ushort)0);
