@@ -1,0 +1,140 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using AtomHost;
+using AtomNET;
+using AtomPluginNet;
+using Devices;
+using HardwareDevices;
+using Xunit;
+using Regime = HardwareDevices.AbsorptionStep.AbsorptionUserRegime;
+
+namespace Tests
+{
+    /// <summary>015 "Абсорбционный спектрометр (2020)" as the host loads it, on the simulated furnace.</summary>
+    public class AbsorptionSpectrometer2020Tests
+    {
+        private const string Name = "AbsorptionSpectrometer";
+
+        private static string Ini(string file) => Path.Combine(Application.StartupPath, "ini", file);
+
+        private static AbsorptionDevice Device() => new AbsorptionDevice(IDevice.Handle);
+
+        private static long? DeviceCommand(int code)
+        {
+            var commands = IDevice.Rack(IDevice.Handle).DeviceCommands;
+            lock (commands) return commands.TryGetValue(code, out long value) ? value : (long?)null;
+        }
+
+        /// <summary>Shows the plug-in with the default program and settings on an idle furnace, once it reads the status.</summary>
+        private static AtomPluginNetBaseClass Open(HostForm host)
+        {
+            using (var device = Device()) { device.Stop(); device.SetOuts(0); }
+            File.Delete(Ini("Absorption-LastProgram.progx"));
+            File.Delete(Ini("AbsorptionSpectrometer.xml"));
+            var plugin = Ui.Show(host, Name);
+            Assert.True(Ui.WaitUntil(() => Status(plugin) == "Прибор готов к измерению"), Status(plugin));
+            return plugin;
+        }
+
+        private static string Status(Control plugin) => Ui.Get<Label>(plugin, "labelStatus").Text;
+
+        private static AbsorptionProgram Program(params (Regime regime, uint ms, ushort temperature)[] steps)
+        {
+            var program = new AbsorptionProgram { Title = "Тест" };
+            foreach (var s in steps)
+                program.Steps.Add(new AbsorptionStep { Regime = s.regime, Time = s.ms, Temperature = s.temperature });
+            return program;
+        }
+
+        private static void Click(Control plugin, string button) => Ui.Call(plugin, button + "_Click", null, EventArgs.Empty);
+
+        private static object Static(Control plugin, string name, params object[] args) =>
+            plugin.GetType().GetMethod(name, System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, args);
+
+        private static AbsorptionProgram Current(Control plugin) => (AbsorptionProgram)Ui.Field(plugin, "absorptionProgram");
+
+        private static void Run(Action<HostForm, AtomPluginNetBaseClass> body)
+        {
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try { body(host, Open(host)); }
+                finally { host.Close(); }
+            });
+        }
+
+        [Fact]
+        public void ProgramEditorEditsValidatesSavesAndLoads()
+        {
+            Run((host, plugin) =>
+            {
+                var grid = Ui.Get<DataGridView>(plugin, "gridSteps");
+                Assert.Equal(new[] { "Сушка", "Пиролиз", "Атомизация", "Чистка", "Охлаждение" },
+                    grid.Rows.Cast<DataGridViewRow>().Select(r => (string)r.Cells["ColumnRegimeShow"].Value));
+                Ui.Get<CheckBox>(plugin, "checkBoxEditSteps").Checked = true;
+
+                // A temperature past the limit is refused with a message; a valid one goes into the step.
+                var cell = grid.Rows[0].Cells["ColumnTemperature"];
+                using (var boxes = new MessageBoxes())
+                {
+                    var validating = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                        System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { cell.ColumnIndex, 0, "5000" }, null);
+                    Ui.Call(plugin, "gridSteps_CellValidating", grid, validating);
+                    Ui.Pump(200);
+                    Assert.True(validating.Cancel);
+                    Assert.Contains(boxes.Texts, t => t.Contains("не может быть больше 3000"));
+                }
+                cell.Value = "150";
+                Assert.Equal(150, Current(plugin).Steps[0].Temperature);
+
+                // Add after the current row, move it up, remove it.
+                grid.CurrentCell = grid.Rows[1].Cells["ColumnTime"];
+                Click(plugin, "buttonStepsAdd");
+                Assert.Equal(6, Current(plugin).Steps.Count);
+                Assert.Equal(Regime.Atomization, Current(plugin).Steps[2].Regime);
+                grid.ClearSelection();
+                grid.Rows[4].Selected = true; // the cleaning step
+                Click(plugin, "buttonStepsMoveUp");
+                Assert.Equal(Regime.Cleaning, Current(plugin).Steps[3].Regime);
+                grid.ClearSelection();
+                grid.Rows[2].Selected = true;
+                Click(plugin, "buttonStepsRemove");
+                Assert.Equal(new[] { Regime.Drying, Regime.Pyrolysis, Regime.Cleaning, Regime.Atomization, Regime.Cooling },
+                    Current(plugin).Steps.Cast<AbsorptionStep>().Select(s => s.Regime).ToArray());
+
+                // Leaving the edit mode keeps the program as the last one; saved files make the program list.
+                Ui.Get<CheckBox>(plugin, "checkBoxEditSteps").Checked = false;
+                Assert.True(File.Exists(Ini("Absorption-LastProgram.progx")));
+                string folder = Path.Combine(Application.StartupPath, "Templates", "AbsorptionPrograms");
+                string saved = Path.Combine(folder, "Медь.progx");
+                Static(plugin, "SaveAbsorptionProgramToFile", Current(plugin), saved);
+                Ui.Call(plugin, "LoadAbsorptionPrograms");
+                var list = (AbsorptionProgramList)Ui.Field(plugin, "absorptionProgramList");
+                var copper = list.Cast<AbsorptionProgram>().Single(p => p.Title == "Медь");
+                Assert.Equal(150, copper.Steps[0].Temperature);
+                Assert.Equal(Regime.Cleaning, copper.Steps[2].Regime);
+
+                // A file written by a newer format is refused.
+                string newer = Path.Combine(folder, "Новее.progx");
+                File.WriteAllText(newer, File.ReadAllText(saved).Replace("<version>3</version>", "<version>4</version>"));
+                var error = Assert.ThrowsAny<Exception>(() => Static(plugin, "LoadAbsorptionProgramFromFile", newer));
+                Assert.Contains("слишком новую версию", error.InnerException.Message);
+                File.Delete(newer);
+                File.Delete(saved);
+            });
+            // The last program comes back at the next start.
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    var plugin = Ui.Show(host, Name);
+                    Assert.Equal(150, Current(plugin).Steps[0].Temperature);
+                }
+                finally { host.Close(); }
+            });
+        }
+    }
+}
