@@ -55,6 +55,21 @@ namespace Tests
 
         private static AbsorptionProgram Current(Control plugin) => (AbsorptionProgram)Ui.Field(plugin, "absorptionProgram");
 
+        private static void SetConfig(Control plugin, string field, object value)
+        {
+            object config = Ui.Field(plugin, "config");
+            config.GetType().GetField(field).SetValue(config, value);
+        }
+
+        private static object GetConfig(Control plugin, string field)
+        {
+            object config = Ui.Field(plugin, "config");
+            return config.GetType().GetField(field).GetValue(config);
+        }
+
+        private static System.Drawing.Color RowColor(Control plugin, int row) =>
+            Ui.Get<DataGridView>(plugin, "gridSteps").Rows[row].Cells["ColumnTime"].Style.BackColor;
+
         private static void Run(Action<HostForm, AtomPluginNetBaseClass> body)
         {
             Ui.Run(() =>
@@ -134,6 +149,73 @@ namespace Tests
                     Assert.Equal(150, Current(plugin).Steps[0].Temperature);
                 }
                 finally { host.Close(); }
+            });
+        }
+        [Fact]
+        public void MeasurementRunsTheProgramWhileTheDeviceIsWatched()
+        {
+            Run((host, plugin) =>
+            {
+                SetConfig(plugin, "AttachTemperatureToSpectrum", true);
+                SetConfig(plugin, "SaveRawDataLogs", true);
+                SetConfig(plugin, "CuvetteCyclesLifetime", 1);
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 1500, 2000)));
+                string logs = Path.Combine(Application.StartupPath, "data", "raw_data");
+                if (Directory.Exists(logs)) Directory.Delete(logs, true);
+                using (var boxes = new MessageBoxes())
+                {
+                    Click(plugin, "buttonStartMeasurement");
+                    Assert.Equal(1, DeviceCommand(118)); // the reading waits for the atomization step
+                    Assert.True(Ui.WaitUntil(() => Status(plugin) == "Идёт процесс измерения"));
+                    Assert.True(Ui.WaitUntil(() => RowColor(plugin, 0) == System.Drawing.Color.Green));
+                    Assert.Equal(System.Drawing.Color.LimeGreen, Ui.Get<Label>(plugin, "labelOut0").BackColor);
+                    Assert.True(Ui.WaitUntil(() => RowColor(plugin, 1) == System.Drawing.Color.Green));
+                    Assert.NotEqual("—", Ui.Get<Label>(plugin, "labelTemperature").Text);
+                    Assert.True(Ui.WaitUntil(() => Status(plugin) == "Прибор готов к измерению" && !(bool)Ui.Field(plugin, "isExpositionInProgress")));
+
+                    // The spectrum keeps the atomization temperature; the cycle is counted and the lifetime is reached.
+                    var plot = MiddleMan.Doc.CurrentSpectrum.Storage.Items.OfType<PlotForStorage_Net>().Single();
+                    Assert.Equal("Absorption.Temperature.Atomization", plot.Name);
+                    Assert.Contains(plot.Points, p => p.Y > 300);
+                    Assert.Equal(1, GetConfig(plugin, "CuvetteCyclesUsed"));
+                    Assert.Contains(boxes.Texts, t => t.Contains("Число циклов нагрева достигло 1"));
+                    Assert.Single(Directory.GetFiles(logs, "Тест (*).txt"));
+                }
+            });
+        }
+
+        [Fact]
+        public void PrematureEndOfTheProgramBreaksTheReading()
+        {
+            Run((host, plugin) =>
+            {
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 4000, 120), (Regime.Atomization, 500, 2000)));
+                using (var boxes = new MessageBoxes())
+                {
+                    Click(plugin, "buttonStartMeasurement");
+                    Assert.True(Ui.WaitUntil(() => Status(plugin) == "Идёт процесс измерения"));
+                    Click(plugin, "buttonStop");
+                    Assert.True(Ui.WaitUntil(() => boxes.Texts.Any(t => t.Contains("программы было прервано"))));
+                    Assert.NotNull(DeviceCommand(1026));
+                    Assert.True(Ui.WaitUntil(() => MiddleMan.Doc.CurrentSpectrum != null && !(bool)Ui.Field(plugin, "isExpositionInProgress"), 1500));
+                }
+            });
+        }
+
+        [Fact]
+        public void StartIsRefusedForAProgramWithoutAtomization()
+        {
+            Run((host, plugin) =>
+            {
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 500, 120)));
+                using (var boxes = new MessageBoxes())
+                {
+                    Click(plugin, "buttonStartMeasurement");
+                    Ui.Pump(300);
+                    Assert.Contains(boxes.Texts, t => t.Contains("отсутствует этап Атомизации"));
+                }
+                Assert.False((bool)Ui.Field(plugin, "isExpositionInProgress"));
+                using (var device = Device()) Assert.Equal(TWorkStatus.WaitingForMeasurement, device.GetStatus().WorkStatus);
             });
         }
     }

@@ -9,7 +9,8 @@
 //   0x31 RX status: u32 time ms, u16 step index (from 0, as the GUIs index the program), u16 work bits (bit 2 program running),
 //        u16 temperature, u16 block bits, u16 PWM, u16 ADC, 4 x u16 gas ADC, u16 lamp state,
 //        3 x u16 gas valve currents (32 bytes)
-//   0x81 RX outs; 0x30 RX temperature array, 0x32 RX temperature log (points not yet read)
+//   0x81 RX outs; 0x30 RX temperature array (of the running program), 0x32 RX temperature log (points
+//   not yet read)
 //   0x92 RX autosampler: 4 packed bytes from byte 4; reply echoes bytes 0-1, data word at 3-4
 using System;
 using System.Collections.Generic;
@@ -154,6 +155,7 @@ namespace Devices
                 outs = (byte)program[0].Outs;
             step = 0;
             runStart = stepStart = now;
+            array.Clear();
         }
 
         // The spectrometer starts the program it was sent when its exposition starts.
