@@ -70,6 +70,22 @@ namespace Tests
         private static System.Drawing.Color RowColor(Control plugin, int row) =>
             Ui.Get<DataGridView>(plugin, "gridSteps").Rows[row].Cells["ColumnTime"].Style.BackColor;
 
+        /// <summary>Once a form of the type is shown (a modal dialog the code opens), does the action on it.</summary>
+        private static void OnDialog(string typeName, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        private static byte Outs() { using (var device = Device()) return device.GetOuts(); }
+
         private static void Run(Action<HostForm, AtomPluginNetBaseClass> body)
         {
             Ui.Run(() =>
@@ -216,6 +232,112 @@ namespace Tests
                 }
                 Assert.False((bool)Ui.Field(plugin, "isExpositionInProgress"));
                 using (var device = Device()) Assert.Equal(TWorkStatus.WaitingForMeasurement, device.GetStatus().WorkStatus);
+            });
+        }
+        [Fact]
+        public void DeviceButtonsHoldCuvetteOpenLampAndRunYellowCalibration()
+        {
+            Run((host, plugin) =>
+            {
+                Click(plugin, "buttonCuvetteHolderHold");
+                Assert.Equal(0x40, Outs() & 0x40);
+                Assert.True(Ui.WaitUntil(() => Ui.Get<Button>(plugin, "buttonCuvetteHolderHold").Text == "Отпустить кювету"));
+                Click(plugin, "buttonCuvetteHolderHold");
+                Assert.Equal(0, Outs() & 0x40);
+                Click(plugin, "buttonLampOpen");
+                Assert.Equal(0x10, Outs() & 0x10);
+                Assert.True(Ui.WaitUntil(() => Ui.Get<Button>(plugin, "buttonLampOpen").Text == "Закрыть лампу"));
+
+                // The yellow-arrow calibration runs the steps up to the atomization without heating and is no heat cycle.
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Pyrolysis, 8000, 600), (Regime.Atomization, 1000, 2000), (Regime.Cleaning, 1000, 2500)));
+                Click(plugin, "buttonCalibrationMeasurement");
+                var sent = (AbsorptionProgram)Ui.Field(plugin, "currentExpositionAbsorptionProgram");
+                Assert.Equal(new[] { Regime.Pyrolysis, Regime.Atomization }, sent.Steps.Cast<AbsorptionStep>().Select(st => st.Regime).ToArray());
+                Assert.Equal(new uint[] { 5000, 1000 }, sent.Steps.Cast<AbsorptionStep>().Select(st => st.Time).ToArray());
+                Assert.All(sent.Steps.Cast<AbsorptionStep>(), st => Assert.Equal(0, st.Temperature));
+                Assert.Equal(5, DeviceCommand(118));
+                Assert.True(Ui.WaitUntil(() => Status(plugin) == "Идёт процесс измерения"));
+                Click(plugin, "buttonStop");
+                using (new MessageBoxes())
+                    Assert.True(Ui.WaitUntil(() => !(bool)Ui.Field(plugin, "isExpositionInProgress") && Status(plugin) == "Прибор готов к измерению"));
+                Assert.Equal(0, GetConfig(plugin, "CuvetteCyclesUsed"));
+            });
+        }
+
+        [Fact]
+        public void SettingsAreSavedAndReadBack()
+        {
+            Run((host, plugin) =>
+            {
+                OnDialog("Settings", form =>
+                {
+                    // The heat-calibration page is taken out of the dialog at load; its fields still carry the values.
+                    ((NumericUpDown)Ui.Field(form, "numMaxIntegral")).Value = 250;
+                    ((NumericUpDown)Ui.Field(form, "numCoefT1")).Value = 2.5m;
+                    ((NumericUpDown)Ui.Field(form, "numSpeedCoeffS0")).Value = 7;
+                    Ui.Get<NumericUpDown>(form, "numCuvetteCyclesLifetime").Value = 500;
+                    Ui.Get<CheckBox>(form, "checkBoxCuvetteCyclesMonitoring").Checked = true;
+                    Ui.Get<CheckBox>(form, "checkBoxHideColumnPWMLimit").Checked = true;
+                    Ui.Call(form, "buttonOK_Click", null, EventArgs.Empty);
+                });
+                Click(plugin, "buttonSettings");
+                Assert.False(Ui.Get<DataGridView>(plugin, "gridSteps").Columns["ColumnPWMLimit"].Visible);
+                // The step's PWM limit follows the new polynomial: 2.5 x 120 °C.
+                Assert.Equal(300, Current(plugin).Steps[0].PWM_Limit);
+            });
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    var plugin = Ui.Show(host, Name);
+                    Assert.Equal(250, GetConfig(plugin, "MaxIntegral"));
+                    Assert.Equal(2.5m, GetConfig(plugin, "PWM_Coeff_T1"));
+                    Assert.Equal(7m, GetConfig(plugin, "SpeedToPWM_Coeff_S0"));
+                    Assert.Equal(500, GetConfig(plugin, "CuvetteCyclesLifetime"));
+                    Assert.Equal(true, GetConfig(plugin, "CuvetteCyclesMonitoring"));
+                    OnDialog("Settings", form =>
+                    {
+                        Assert.Equal(500, Ui.Get<NumericUpDown>(form, "numCuvetteCyclesLifetime").Value);
+                        Ui.Call(form, "buttonCancel_Click", null, EventArgs.Empty);
+                    });
+                    Click(plugin, "buttonSettings");
+                }
+                finally { host.Close(); }
+            });
+        }
+
+        [Fact]
+        public void DebugPanelTalksToTheDevice()
+        {
+            Run((host, plugin) =>
+            {
+                Click(plugin, "buttonDebug");
+                Assert.True(Ui.Get<Control>(plugin, "tableDebugButtons").Visible);
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 3000, 120), (Regime.Atomization, 500, 2000)));
+                using (var boxes = new MessageBoxes())
+                {
+                    Click(plugin, "buttonTestReadStatus");
+                    Assert.Contains(boxes.Texts, t => t.Contains("Raw status data") && t.Contains("0x"));
+                    Click(plugin, "buttonTest");
+                    Assert.Equal(1, Outs());
+                    Click(plugin, "buttonTest");
+                    Assert.Equal(0, Outs());
+                    Click(plugin, "buttonTestSetTimeout");
+                    Assert.Contains(boxes.Texts, t => t.Contains("Set delayed start timeout to 3 seconds"));
+                    Assert.Equal(3, DeviceCommand(118));
+
+                    Click(plugin, "buttonTestSendProgram");
+                    Click(plugin, "buttonTestStart");
+                    using (var device = Device()) Assert.Equal(TWorkStatus.Program, device.GetStatus().WorkStatus);
+                    Click(plugin, "buttonTestStop");
+                    using (var device = Device()) Assert.Equal(TWorkStatus.WaitingForMeasurement, device.GetStatus().WorkStatus);
+                    Click(plugin, "buttonTestApplyAndStart");
+                    using (var device = Device()) Assert.Equal(TWorkStatus.Program, device.GetStatus().WorkStatus);
+                    Assert.True(Ui.WaitUntil(() => Status(plugin) == "Идёт процесс измерения"));
+                    Click(plugin, "buttonTestStop");
+                    Assert.True(Ui.WaitUntil(() => Status(plugin) == "Прибор готов к измерению"));
+                }
             });
         }
     }
