@@ -86,13 +86,63 @@ namespace Tests
 
         private static byte Outs() { using (var device = Device()) return device.GetOuts(); }
 
+        /// <summary>The autosampler's settings: no cleaning, no extra steps or pauses (short runs).</summary>
+        private static void AutoSamplerConfig(int probes, int parallels, int calibrationMode)
+        {
+            File.WriteAllText(Ini("AutoSampler.xml"), "<main><version>5</version><calibration><mode>" + calibrationMode + "</mode></calibration>" +
+                "<cleaning><volume>0</volume><count>0</count></cleaning><measurement><probes>" + probes + "</probes><parallels>" + parallels +
+                "</parallels><probe_volume>5</probe_volume><use_custom_programs>0</use_custom_programs></measurement><settings>" +
+                "<probe_taking_extra_steps>0</probe_taking_extra_steps><sleep_time_in_ms_after_giving_probe_command>0</sleep_time_in_ms_after_giving_probe_command>" +
+                "<show_device_status>0</show_device_status></settings><conversion><dispenser_volume_in_ml_of_one_step>0.126</dispenser_volume_in_ml_of_one_step></conversion></main>");
+        }
+
+        /// <summary>Opens the autosampler window through the mode chooser.</summary>
+        private static Form OpenAutoSampler(Control plugin, string mode)
+        {
+            OnDialog("FormAutoModeChooser", chooser =>
+            {
+                ((RadioButton)Ui.Field(chooser, mode)).Checked = true;
+                ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
+            });
+            Click(plugin, "buttonAutoSampler");
+            var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
+            Ui.Pump(300);
+            return form;
+        }
+
+        /// <summary>Answers the next message box containing the text with its OK button.</summary>
+        private static void AnswerOK(string text)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm" &&
+                    ((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f)).Contains(text));
+                if (box == null) return;
+                timer.Dispose();
+                box.Controls.OfType<Button>().Single(b => b.Text == "OK").PerformClick();
+            };
+            timer.Start();
+        }
+
+        private static int Parallels(string probe)
+        {
+            var found = new MiddleMan().DATAITEM_GetFirstProbeByName(probe, true);
+            return found == null ? 0 : MiddleMan.Doc.Find(found.ID).Parallels.Count;
+        }
+
         private static void Run(Action<HostForm, AtomPluginNetBaseClass> body)
         {
             Ui.Run(() =>
             {
                 var host = Ui.StartHost();
                 try { body(host, Open(host)); }
-                finally { host.Close(); }
+                finally
+                {
+                    host.Close();
+                    foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "AutoSampler").ToList())
+                        form.Dispose();
+                }
             });
         }
 
@@ -338,6 +388,72 @@ namespace Tests
                     Click(plugin, "buttonTestStop");
                     Assert.True(Ui.WaitUntil(() => Status(plugin) == "Прибор готов к измерению"));
                 }
+            });
+        }
+        [Fact]
+        public void AutoSamplerRunsThePlanWithYellowCalibrationAndSavesSpectraToTheTable()
+        {
+            AutoSamplerConfig(1, 2, 2);
+            Run((host, plugin) =>
+            {
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
+                var form = OpenAutoSampler(plugin, "radioAutoSampler");
+                Assert.Equal("Автоматический дозатор", form.Text);
+                Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
+                Assert.Equal("Проба №1", Ui.Get<DataGridView>(form, "gridProbes").Rows[0].Cells["ColumnName"].Value);
+                int automation = host.MiddleMan.TABLE_Automation_Get();
+                using (var boxes = new MessageBoxes())
+                {
+                    Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
+                    Assert.True(host.MiddleMan.APPLICATION_IsMeasurementMode().Value);
+                    Assert.True(Ui.WaitUntil(() => boxes.Texts.Any(t => t.Contains("успешно завершены")), 30000), string.Join("; ", boxes.Texts));
+                }
+                Assert.Equal(2, Parallels("Проба №1"));
+                Assert.Equal(2, GetConfig(plugin, "CuvetteCyclesUsed")); // the yellow runs without heating are no cycles
+                Assert.False(host.MiddleMan.APPLICATION_IsMeasurementMode().Value);
+                Assert.Equal(automation, host.MiddleMan.TABLE_Automation_Get());
+            });
+        }
+
+        [Fact]
+        public void AutoSamplerRunPausesAndStops()
+        {
+            AutoSamplerConfig(3, 1, 0);
+            Run((host, plugin) =>
+            {
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
+                var form = OpenAutoSampler(plugin, "radioAutoSampler");
+                Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
+                Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => Ui.Get<Label>(form, "labelAutoStatus").Text == "Автодозатор работает"));
+                Ui.Call(form, "buttonPause_Click", null, EventArgs.Empty);
+                Assert.Equal("Продолжить", Ui.Get<Button>(form, "buttonStart").Text);
+                Assert.False(host.MiddleMan.APPLICATION_IsMeasurementMode().Value);
+                Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
+                Assert.Equal("Исполняется", Ui.Get<Button>(form, "buttonStart").Text);
+                Ui.Call(form, "buttonStop_Click", null, EventArgs.Empty);
+                Assert.Equal("Запустить", Ui.Get<Button>(form, "buttonStart").Text);
+                Assert.Equal("-", Ui.Get<Label>(form, "labelAutoStatus").Text);
+                Assert.False(host.MiddleMan.APPLICATION_IsMeasurementMode().Value);
+            });
+        }
+
+        [Fact]
+        public void SemiAutomaticModeAsksForEachProbe()
+        {
+            AutoSamplerConfig(1, 1, 0);
+            Run((host, plugin) =>
+            {
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
+                var form = OpenAutoSampler(plugin, "radioSemiAutomatic");
+                Assert.Equal("Полуавтоматические измерения", form.Text);
+                Assert.Equal(2, Ui.Get<TabControl>(form, "tabControlMain").TabPages.Count);
+                Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
+                AnswerOK("Введите в кювету пробу №1");
+                AnswerOK("успешно завершены");
+                Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => Parallels("Проба №1") == 1 && !(bool)Ui.Call(form, "get_IsAutoInProgress"), 15000));
+                Assert.Equal(1, Parallels("Проба №1"));
             });
         }
     }
