@@ -131,6 +131,12 @@ namespace Tests
             return found == null ? 0 : MiddleMan.Doc.Find(found.ID).Parallels.Count;
         }
 
+        private static byte SamplerStatus() { using (var device = Device()) return device.AutoSampler_GetStatus(); }
+
+        private static ushort Needle() { using (var device = Device()) return device.AutoSampler_GetVerticalPosition(); }
+
+        private static bool SamplerIdle() => SamplerStatus() == 0;
+
         private static void Run(Action<HostForm, AtomPluginNetBaseClass> body)
         {
             Ui.Run(() =>
@@ -393,22 +399,23 @@ namespace Tests
         [Fact]
         public void AutoSamplerRunsThePlanWithYellowCalibrationAndSavesSpectraToTheTable()
         {
-            AutoSamplerConfig(1, 2, 2);
             Run((host, plugin) =>
             {
+                AutoSamplerConfig(1, 2, 2);
                 Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
                 var form = OpenAutoSampler(plugin, "radioAutoSampler");
                 Assert.Equal("Автоматический дозатор", form.Text);
                 Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
                 Assert.Equal("Проба №1", Ui.Get<DataGridView>(form, "gridProbes").Rows[0].Cells["ColumnName"].Value);
                 int automation = host.MiddleMan.TABLE_Automation_Get();
+                int before = Parallels("Проба №1");
                 using (var boxes = new MessageBoxes())
                 {
                     Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
                     Assert.True(host.MiddleMan.APPLICATION_IsMeasurementMode().Value);
                     Assert.True(Ui.WaitUntil(() => boxes.Texts.Any(t => t.Contains("успешно завершены")), 30000), string.Join("; ", boxes.Texts));
                 }
-                Assert.Equal(2, Parallels("Проба №1"));
+                Assert.Equal(before + 2, Parallels("Проба №1"));
                 Assert.Equal(2, GetConfig(plugin, "CuvetteCyclesUsed")); // the yellow runs without heating are no cycles
                 Assert.False(host.MiddleMan.APPLICATION_IsMeasurementMode().Value);
                 Assert.Equal(automation, host.MiddleMan.TABLE_Automation_Get());
@@ -418,9 +425,9 @@ namespace Tests
         [Fact]
         public void AutoSamplerRunPausesAndStops()
         {
-            AutoSamplerConfig(3, 1, 0);
             Run((host, plugin) =>
             {
+                AutoSamplerConfig(3, 1, 0);
                 Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
                 var form = OpenAutoSampler(plugin, "radioAutoSampler");
                 Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
@@ -441,19 +448,112 @@ namespace Tests
         [Fact]
         public void SemiAutomaticModeAsksForEachProbe()
         {
-            AutoSamplerConfig(1, 1, 0);
             Run((host, plugin) =>
             {
+                AutoSamplerConfig(1, 1, 0);
                 Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
                 var form = OpenAutoSampler(plugin, "radioSemiAutomatic");
                 Assert.Equal("Полуавтоматические измерения", form.Text);
                 Assert.Equal(2, Ui.Get<TabControl>(form, "tabControlMain").TabPages.Count);
                 Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
+                int before = Parallels("Проба №1");
                 AnswerOK("Введите в кювету пробу №1");
                 AnswerOK("успешно завершены");
                 Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(() => Parallels("Проба №1") == 1 && !(bool)Ui.Call(form, "get_IsAutoInProgress"), 15000));
-                Assert.Equal(1, Parallels("Проба №1"));
+                Assert.True(Ui.WaitUntil(() => Parallels("Проба №1") == before + 1 && !(bool)Ui.Call(form, "get_IsAutoInProgress"), 15000));
+            });
+        }
+
+        [Fact]
+        public void ManualTabMovesTheAutoSampler()
+        {
+            Run((host, plugin) =>
+            {
+                AutoSamplerConfig(1, 1, 0);
+                var form = OpenAutoSampler(plugin, "radioAutoSampler");
+                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Call(form, "buttonMoveDown_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 32); // the manipulator goes down
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Assert.True(Needle() > 0);
+                Ui.Call(form, "buttonMoveUp_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Assert.Equal(0, Needle());
+                Ui.Get<NumericUpDown>(form, "numManualPosition").Value = 5;
+                Ui.Call(form, "buttonManualSetPosition_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 128); // the carousel turns
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Get<NumericUpDown>(form, "numManualProbeTakeVolume").Value = 12.6m;
+                Assert.Equal(100, Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value); // 0.126 мкл a step
+                Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 64); // the dispenser takes
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Get<NumericUpDown>(form, "numManualProbeGiveSteps").Value = 100;
+                Ui.Call(form, "buttonManualProbeGive_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 64);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+            });
+        }
+
+        [Fact]
+        public void CalibrationTabSetsTheNeedleDepthAndShift()
+        {
+            Run((host, plugin) =>
+            {
+                AutoSamplerConfig(1, 1, 0);
+                var form = OpenAutoSampler(plugin, "radioAutoSampler");
+                Ui.Call(form, "buttonCalibrateVerticalPositionBurning_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                var write = Ui.Get<Button>(form, "buttonWriteCalibrationPosition");
+                Assert.False(write.Enabled);
+                Ui.Call(form, "buttonReadVerticalPosition_Click", null, EventArgs.Empty);
+                Assert.Equal(Needle(), Ui.Get<NumericUpDown>(form, "numReadValue").Value);
+                Assert.True(write.Enabled);
+                Ui.Get<NumericUpDown>(form, "numReadValue").Value = 700;
+                Ui.Call(form, "buttonWriteVerticalPosition_Click", null, EventArgs.Empty);
+                Ui.Call(form, "buttonCalibrateCarousel_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Call(form, "buttonCalibrateVerticalPositionCleaning_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Assert.Equal(700, Needle());
+                Ui.Get<NumericUpDown>(form, "numHorizontalShift").Value = 500;
+                Ui.Call(form, "buttonSetShift_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 16); // the carriage moves
+                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                using (var device = Device()) device.AutoSampler_SetVerticalPosition(1000);
+            });
+        }
+
+        [Fact]
+        public void DilutionSeriesRunsAfterTheDiluentPrompt()
+        {
+            Run((host, plugin) =>
+            {
+                AutoSamplerConfig(1, 1, 0);
+                var form = OpenAutoSampler(plugin, "radioAutoSampler");
+                var start = Ui.Get<Button>(form, "buttonDilution_Start");
+                Ui.Get<NumericUpDown>(form, "numDilutionPointsCount").Value = 2;
+                Ui.Get<NumericUpDown>(form, "numDilutionCmin").Value = 0.01m;
+                Ui.Get<NumericUpDown>(form, "numDilutionCmax").Value = 10;
+                Assert.True(Ui.Get<Label>(form, "labelDilutionWarning_FactorQIsTooBig").Visible); // q = 1000
+                Assert.False(start.Enabled);
+                Ui.Get<NumericUpDown>(form, "numDilutionCmin").Value = 1;
+                Ui.Get<NumericUpDown>(form, "numDilutionPointsCount").Value = 3;
+                Assert.True(start.Enabled);
+
+                AnswerOK("Долейте разбавитель");
+                Ui.Call(form, "buttonDilution_Start_Click", null, EventArgs.Empty);
+                Assert.Equal("Прервать приготовление растворов", start.Text);
+                Assert.Equal(3, Ui.Get<NumericUpDown>(form, "numProbesCount").Value);
+                var queue = (System.Collections.ICollection)Ui.Field(Ui.Field(form, "autoSamplerDevice"), "queue");
+                int commands = queue.Count;
+                Assert.True(Ui.WaitUntil(() => queue.Count < commands - 4, 8000)); // past the prompt, moving
+                Ui.Call(form, "buttonDilution_Start_Click", null, EventArgs.Empty); // break off: the needle goes up
+                Assert.True(Ui.WaitUntil(() => start.Text != "Прервать приготовление растворов"));
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Assert.Equal(0, Needle());
             });
         }
     }
