@@ -489,6 +489,7 @@ namespace AbsorptionSpectrometerGUI_2020
                 cell.Style.BackColor = backcolor;
                 cell.Style.ForeColor = forecolor;         
             }        
+            this.gridProbes.InvalidateRow(row.Index); // Mono does not repaint a cell whose style changes
         } //ColorGridRow
 
         private void gridProbes_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)

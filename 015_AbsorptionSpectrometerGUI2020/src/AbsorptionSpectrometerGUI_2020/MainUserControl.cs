@@ -1036,6 +1036,7 @@ namespace AbsorptionSpectrometerGUI_2020
                 cell.Style.BackColor = backcolor;
                 cell.Style.ForeColor = forecolor;
             }
+            gridSteps.InvalidateRow(row.Index); // Mono does not repaint a cell whose style changes
         }
 
         private void GUI_UpdateStatus()
