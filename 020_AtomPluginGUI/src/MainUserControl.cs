@@ -5,6 +5,7 @@ using System.Windows.Forms;
 using System.Threading;
 using System.Diagnostics;
 using Stuff;
+using AuxiliaryStuffNet;
 using AtomPluginNet;
 using System.Drawing;
 using AtomNET;
@@ -215,7 +216,7 @@ namespace AtomPluginGUI
         /// <returns>Категория иконки.</returns>
         public override AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomIconToolbarCategory.ICON_TOOLBAR_CATEGORY_MODULES;
+            return AtomIconToolbarCategory.Instrument;
         }
 
 
