@@ -664,6 +664,7 @@ namespace AtomPluginGUI
 		private string GetAppPath()
 		{
 			string path = textBoxApplicationPath.Text;
+			if (string.IsNullOrWhiteSpace(path)) return path;
 			string result = Path.GetFullPath(path);
 			return result;
 		}
