@@ -477,7 +477,7 @@ namespace AutoWL
             GC.KeepAlive(this);
         }
     }
-    public class CoreUtility
+    public partial class CoreUtility
     {
         public static double GetMinThresholdByMaximumLength(System.Collections.Generic.ICollection<double> values, int maxLength)
         {
