@@ -5,6 +5,8 @@
  * MinPeakIntensity has no storage of its own and goes through PeakSettings.IntensityBound, so
  * PeakSettings must exist before it is used.
  */
+using AtomNET;
+
 namespace AutoWL
 {
     /// <summary>

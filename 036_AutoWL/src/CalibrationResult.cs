@@ -183,7 +183,7 @@ namespace AutoWL
         /// </summary>
         public void UpdateBeforeCalibration(CalibrationMode mode)
         {
-            if (mode == CalibrationMode.CalibrateAll)
+            if (mode == CalibrationMode.Recalibrate)
             {
                 foreach (AwCrystalStateContext crystalStateContext in CrystalContextCollection)
                 {

@@ -17,26 +17,9 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Windows;
-using Privaren2.Services.WindowMessages;
 
 namespace AutoWL
 {
-    /// <summary>
-    /// Receives the whole calibration result; OnUpdateResult raises it when a run starts, when each
-    /// crystal starts on the built-in path, and when the run ends.
-    /// </summary>
-    public delegate void UpdateResultEventHandler(CalibrationResult result);
-
-    public delegate void SaveChart1DEventHandler(string fileName, double[] xArray, double[] yArray);
-
-    /// <summary>
-    /// SetCrystalResult supplies the scan's Maximums grid with its MinimumValue and MaximumValue as
-    /// the bounds.
-    /// </summary>
-    public delegate void SaveChart2DEventHandler(string fileName, double[,] grid, double min, double max);
-
-    public delegate void CrystalProgressChangedEventHandler(object sender, CrystalProgressChangedEventArgs e);
-
     public class Calibrator
     {
         /// <summary>

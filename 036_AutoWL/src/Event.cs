@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+
 namespace AutoWL
 {
 	public delegate void CrystalProgressChangedEventHandler(object sender, CrystalProgressChangedEventArgs e);
@@ -34,7 +37,8 @@ namespace AutoWL
 
 	public enum CrystalPeakFlags
 	{
-		None,FromSecondRow,TwoRowBoth
+		None,FromSecondRow,TwoRowBoth,
+		ColibriLine = 4
 	}
 
 

@@ -1,4 +1,3 @@
-using Atom.Architect.Reflection;
 using System;
 using System.Collections.Generic;
 using System.Linq;

@@ -18,6 +18,14 @@ using AtomNET;
 
 namespace AutoWL.Controls
 {
+    public enum AwComputingWindowState
+    {
+        Initial,
+        AskMode,
+        Processing,
+        Completed,
+    }
+
     /// <summary>
     /// Provides control UI for auto-calibration procedure.
     /// </summary>
@@ -217,7 +225,7 @@ namespace AutoWL.Controls
             else
             {
                 // Auto calibrate if the mode is not asked.
-                this.Calibrate(CalibrationMode.First);
+                this.Calibrate(CalibrationMode.Recalibrate);
             }
 
             // FindResource throws if the storyboard key cannot be found.

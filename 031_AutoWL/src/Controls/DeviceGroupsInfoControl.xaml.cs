@@ -12,6 +12,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
 using AutoWL.Helpers;
+using AutoWL.WorkTypes;
 
 namespace AutoWL.Controls
 {
