@@ -2,9 +2,8 @@
  * Everything one calibration run works on, built as the start window's Run hands it over: the
  * spectrum's qualified peaks from the host, split into the device's crystals (Crystals keeps the
  * strongest peaks per sector, UnfilteredCrystals all), the standard lines thinned per sector (for
- * ordinary and for "Colibri" crystals), the crystal indices of each group, the current WL's crystal
- * information (or an empty one when it does not fit the device), and the result with a state for
- * every crystal. Calibrator reads it and swaps Settings per crystal.
+ * ordinary and for "Colibri" crystals), the crystal indices of each group, the crystal information
+ * of the WL to be built, and the result with a state for every crystal. Calibrator reads it and swaps Settings per crystal.
  */
 using System.IO;
 using System.Linq;
@@ -71,8 +70,9 @@ namespace AutoWL
             ElementLinesForColibri = Utility.FilterSortedLines(lines, colibri.StandardLinesMaxNumberPerSector,
                 colibri.StandardLinesSectorLengthDiodes * pixelInWavelength);
 
-            TWL_Net.WLInfo info = wl == null ? null : wl.GetInfo();
-            WLInfo = CalibrationResult.IsValidWLInfo(info, UnfilteredCrystals) ? info : CalibrationResult.CreateWLInfo(device);
+            // The host's WL gives no access to its crystal information (see README), so every
+            // crystal starts from an empty one.
+            WLInfo = CalibrationResult.CreateWLInfo(device);
 
             Result = new CalibrationResult(this);
         }

@@ -105,5 +105,10 @@ namespace AutoWL
 		/// Получает или устанавливает локальную область сканирования грубой сетки в канале сплайн интерполяции.
 		/// </summary>
 		public FlexScanArea? SplineScanArea;
+
+		/// <summary>
+		/// Получает или устанавливает диапазон сканирования c1.
+		/// </summary>
+		public CountedRange C1Range;
 	}
 }

@@ -1499,7 +1499,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
         /// <summary>
         /// Splits the crystal's pixel range into equal sectors. In each sector it keeps only peaks
         /// at or above minIntensity whose value also exceeds the
-        /// CoreUtility.GetThresholdByMaximumLength threshold for maxPeaksPerSector. Peaks are
+        /// CoreUtility.GetMinThresholdByMaximumLength threshold for maxPeaksPerSector. Peaks are
         /// scanned once with a counter that carries over between sectors, so they must be sorted by
         /// coordinate. All per-peak arrays are filtered together, and the returned crystal keeps
         /// the original's group, indices and StartPixel.
@@ -1560,7 +1560,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
 
                 // The threshold is taken only over this sector's peaks that passed the intensity
                 // floor.
-                var thresh = CoreUtility.GetThresholdByMaximumLength(peaksValues, maxPeaksPerSector);
+                var thresh = CoreUtility.GetMinThresholdByMaximumLength(peaksValues, maxPeaksPerSector);
                 for (var j = 0; j < peaksCoords.Count; ++j)
                 {
                     var tempValue = peaksValues[j];

@@ -7,7 +7,7 @@ using System.Threading;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace Privaren
+namespace Privaren.Windows
 {
     public class Appl : INotifyPropertyChanged
     {

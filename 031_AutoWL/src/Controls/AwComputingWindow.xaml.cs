@@ -457,7 +457,7 @@ namespace AutoWL.Controls
 
         private void RecalibrateButton_Click(object sender, RoutedEventArgs e)
         {
-            Calibrate(CalibrationMode.First);
+            Calibrate(CalibrationMode.Recalibrate);
         }
 
         private void CalibrateUpButton_Click(object sender, RoutedEventArgs e)
