@@ -37,6 +37,7 @@ namespace AtomHost
             var toolbar = new ToolStrip();
             toolbar.Items.Add("Измерение", null, (s, e) => MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
             toolbar.Items.Add("Новый документ", null, (s, e) => MiddleMan.NewDocument());
+            toolbar.Items.Add("AutoWL", null, (s, e) => StartAutoWL());
             _documents.DropDownStyle = ComboBoxStyle.DropDownList;
             _documents.SelectedIndexChanged += (s, e) =>
             {
@@ -89,6 +90,26 @@ namespace AtomHost
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
+        }
+
+        /// <summary>Starts the wavelength-calibration tool (WPF) as the host did; where WPF is absent (Mono) it says so.</summary>
+        public void StartAutoWL()
+        {
+            try { RunAutoWL(); }
+            catch (Exception e)
+            {
+                Console.Error.WriteLine("AutoWL: " + e);
+                _status.Text = "AutoWL не запущен: " + e.Message;
+                MessageBox.Show(this, "AutoWL не запущен (нужен WPF):\n" + e.Message, "AutoWL", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+        private void RunAutoWL()
+        {
+            AutoWL.Controls.StartAwWindow.Instance.PluginSetMiddleMan(MiddleMan);
+            AutoWL.Controls.StartAwWindow.Instance.PluginProcess();
+            AutoWL.Controls.StartAwWindow.Instance.PluginUnload();
         }
 
         public AtomPluginNetBaseClass Find(string internalName) =>

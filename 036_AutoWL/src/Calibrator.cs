@@ -67,11 +67,16 @@ namespace AutoWL
         public event SaveChart1DEventHandler SaveChart1D;
 
         /// <summary>
-        /// Every median and c1 chart in this class goes through this virtual method, which does
-        /// nothing here, so a derived class supplies the writing by overriding it.
+        /// Every median and c1 chart in this class goes through this virtual method, which hands
+        /// it to the SaveChart1D subscribers.
         /// </summary>
         public virtual void OnSaveChart1D(string fileName, double[] xArray, double[] yArray)
         {
+            SaveChart1DEventHandler handler = SaveChart1D;
+            if (handler != null)
+            {
+                handler(fileName, xArray, yArray);
+            }
         }
 
         public event SaveChart2DEventHandler SaveChart2D;
@@ -82,6 +87,11 @@ namespace AutoWL
         /// </summary>
         public virtual void OnSaveChart2D(string fileName, double[,] grid, double min, double max)
         {
+            SaveChart2DEventHandler handler = SaveChart2D;
+            if (handler != null)
+            {
+                handler(fileName, grid, min, max);
+            }
         }
 
         public event CrystalProgressChangedEventHandler CrystalProgressChanged;
