@@ -1,6 +1,7 @@
 /*
  * Builds the program's folder and settings-file paths once, when the type is initialized. They
- * start from the folder two levels above the executing assembly's directory and cover the Temp log
+ * start from the folder two levels above the executing assembly's directory (where it was loaded
+ * from, also when a test runner runs a shadow copy of it) and cover the Temp log
  * folders and the Ini folder with its XML files. Path.Combine does not resolve "..\..", so that
  * segment stays in every path.
  */
@@ -11,7 +12,7 @@ namespace AutoWL
 {
     public static class Pathes
     {
-        public static readonly string AtomRoot = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), @"..\..");
+        public static readonly string AtomRoot = Path.Combine(Path.GetDirectoryName(new System.Uri(Assembly.GetExecutingAssembly().CodeBase).LocalPath), @"..\..");
         public static readonly string WLLog = Path.Combine(AtomRoot, @"Temp\AutoWL");
         public static readonly string SubWLLog = Path.Combine(AtomRoot, @"Temp\SubAutoWL");
         public static readonly string Ini = Path.Combine(AtomRoot, "Ini");
