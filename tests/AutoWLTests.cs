@@ -119,13 +119,33 @@ namespace Tests
         }
 
         [Fact]
-        public void WithoutTheSpectrumsLinesNoCorrelationPeakIsFound()
+        public void HostsAutoWLCommandSaysThatWpfIsMissingAndTheHostGoesOn()
         {
-            // The spectrum shows copper and aluminium; the calibration is asked for iron and calcium.
-            Calibrator calibrator = Prepare(new MiddleMan(), new[] { 29, 13 }, new[] { 26, 20 });
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    using (var boxes = new MessageBoxes())
+                    {
+                        host.StartAutoWL();
+                        Assert.Contains(boxes.Texts, t => t.StartsWith("AutoWL: AutoWL не запущен") && t.Contains("PresentationFramework"));
+                    }
+                    Assert.True(host.MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
+                }
+                finally { host.Close(); }
+            });
+        }
+
+        [Fact]
+        public void WithoutTheSpectrumsLinesNoCorrelationPeakIsFoundAndTooFewPeaksAreNotSearched()
+        {
+            // The spectrum shows C, Mg, Al, Cr, Mn, Ni, Cu (12 peaks on the first crystal, 7 on the
+            // second); the calibration is asked for Si, Ca and Fe.
+            Calibrator calibrator = Prepare(new MiddleMan(), new[] { 6, 12, 13, 24, 25, 28, 29 }, new[] { 14, 20, 26 });
             calibrator.Calibrate(CalibrationMode.Recalibrate);
-            foreach (var state in calibrator.Context.States)
-                Assert.IsNotType<SuccessAwCrystalState>(state.State);
+            Assert.IsType<CorrelationPeakIsNotFoundAwCrystalState>(calibrator.Context.States[0].State);
+            Assert.IsType<FewPeaksAwCrystalState>(calibrator.Context.States[1].State);
         }
 
         [Fact]
@@ -164,6 +184,27 @@ namespace Tests
             calibrator.Calibrate(CalibrationMode.Recalibrate);
             Assert.NotSame(first, states[0].State);
             Assert.NotSame(up, states[1].State);
+        }
+
+        [Fact]
+        public void CorrelatorFindsShiftAndDispersionAndStop1DEndsOnlyTheC1Search()
+        {
+            double[] pixels = { 100, 350, 420, 800, 1210, 1500, 1730, 1999 };
+            double[] ones = pixels.Select(x => 1.0).ToArray();
+            var standard = new Peaks(pixels.Select(x => 200 + 0.02 * x).ToArray(), ones);
+            var correlator = new PeakCorrelator(standard, new Peaks(pixels, ones), 150, 250, 0.002);
+            Assert.Equal(1001, correlator.ComputeMedian(0.01, 0.03, 1001, 0, 0).Length);
+
+            ScanResult1D result = correlator.ScanC1(7, 0.025, 0.01, 0.03, 1001, 0, 0);
+            Assert.True(result.HasPeak);
+            Assert.Equal(0.02, result.MaximumSpline.C1, 6);
+            Assert.Equal(200, result.MaximumSpline.C0, 2);
+
+            correlator.Stop1D();
+            Assert.Null(correlator.ScanC1(7, 0.025, 0.01, 0.03, 1001, 0, 0));
+            Assert.NotNull(correlator.ComputeMedian(0.01, 0.03, 11, 0, 0));
+            correlator.StopAny();
+            Assert.Null(correlator.ComputeMedian(0.01, 0.03, 11, 0, 0));
         }
 
         [Fact]
