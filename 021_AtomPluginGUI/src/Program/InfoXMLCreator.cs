@@ -29,23 +29,23 @@ namespace AtomPluginGUI.Program
 						writer.WriteEndElement();
 
 						writer.WriteStartElement( "System" );
-						writer.WriteElementString( "Is64BitOperatingSystem", Stuff.XMLFormater.BoolToString( Environment.Is64BitOperatingSystem ) );
-						writer.WriteElementString( "SystemPageSize", Stuff.XMLFormater.IntToString( Environment.SystemPageSize ) );
-						writer.WriteElementString( "TickCount", Stuff.XMLFormater.IntToString( Environment.TickCount ) );
-						writer.WriteElementString( "HasShutdownStarted", Stuff.XMLFormater.BoolToString( Environment.HasShutdownStarted ) );
+						writer.WriteElementString( "Is64BitOperatingSystem", AuxiliaryStuffNet.XMLFormater.BoolToString( Environment.Is64BitOperatingSystem ) );
+						writer.WriteElementString( "SystemPageSize", AuxiliaryStuffNet.XMLFormater.IntToString( Environment.SystemPageSize ) );
+						writer.WriteElementString( "TickCount", AuxiliaryStuffNet.XMLFormater.IntToString( Environment.TickCount ) );
+						writer.WriteElementString( "HasShutdownStarted", AuxiliaryStuffNet.XMLFormater.BoolToString( Environment.HasShutdownStarted ) );
 						writer.WriteElementString( "SystemDirectory", Environment.SystemDirectory );
 						writer.WriteEndElement();
 
 						writer.WriteStartElement( "Machine" );
 						writer.WriteElementString( "MachineName", Environment.MachineName );
-						writer.WriteElementString( "ProcessorCount", Stuff.XMLFormater.IntToString( Environment.ProcessorCount ) );
-						writer.WriteElementString( "MemorySet", Stuff.XMLFormater.LongToString( Environment.WorkingSet ) );
+						writer.WriteElementString( "ProcessorCount", AuxiliaryStuffNet.XMLFormater.IntToString( Environment.ProcessorCount ) );
+						writer.WriteElementString( "MemorySet", AuxiliaryStuffNet.XMLFormater.LongToString( Environment.WorkingSet ) );
 						writer.WriteEndElement();
 
 						writer.WriteStartElement( "User" );
 						writer.WriteElementString( "UserName", Environment.UserName );
 						writer.WriteElementString( "UserDomainName", Environment.UserDomainName );
-						writer.WriteElementString( "UserInteractive", Stuff.XMLFormater.BoolToString( Environment.UserInteractive ) );
+						writer.WriteElementString( "UserInteractive", AuxiliaryStuffNet.XMLFormater.BoolToString( Environment.UserInteractive ) );
 						writer.WriteEndElement();
 
 						writer.WriteStartElement( "Run" );
@@ -56,7 +56,7 @@ namespace AtomPluginGUI.Program
 						writer.WriteEndElement();
 
 						writer.WriteStartElement( "Application" );
-						writer.WriteElementString( "Is64BitProcess", Stuff.XMLFormater.BoolToString( Environment.Is64BitProcess ) );
+						writer.WriteElementString( "Is64BitProcess", AuxiliaryStuffNet.XMLFormater.BoolToString( Environment.Is64BitProcess ) );
 						writer.WriteElementString( "CLR_Version", Environment.Version.ToString() );
 						writer.WriteEndElement();
 
@@ -101,7 +101,7 @@ namespace AtomPluginGUI.Program
 		{
 			if ( val != null )
 			{
-				writer.WriteElementString( name, Stuff.XMLFormater.IntToString( val.Value ) );
+				writer.WriteElementString( name, AuxiliaryStuffNet.XMLFormater.IntToString( val.Value ) );
 			}
 		}
 
