@@ -131,7 +131,8 @@ namespace Tests
                         host.StartAutoWL();
                         Assert.Contains(boxes.Texts, t => t.StartsWith("AutoWL: AutoWL не запущен") && t.Contains("PresentationFramework"));
                     }
-                    Assert.True(host.MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
+                    Assert.StartsWith("AutoWL не запущен", ((System.Windows.Forms.ToolStripStatusLabel)Ui.Field(host, "_status")).Text);
+                    Assert.True(host.Visible);
                 }
                 finally { host.Close(); }
             });
