@@ -11,7 +11,10 @@ namespace AtomHost
         {
             Application.EnableVisualStyles();
             Application.SetCompatibleTextRenderingDefault(false);
-            Application.Run(new HostForm());
+            var form = new HostForm();
+            // All is loaded and the window is up: the host's "all started and ready" event (autorun).
+            form.Shown += (s, e) => form.SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_PLUGIN_AUTORUN, IntPtr.Zero);
+            Application.Run(form);
         }
     }
 }

@@ -6,6 +6,7 @@ using System.Xml.Serialization;
 using System.Xml.Linq;
 using System.Linq;
 using System.IO;
+using XMLAdvanced_Net;
 
 namespace OptoSwitchGUI
 {

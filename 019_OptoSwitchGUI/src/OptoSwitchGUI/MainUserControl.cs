@@ -6,6 +6,8 @@ using System.Windows.Forms;
 using AtomNET;
 using AtomPluginNet;
 using AuxiliaryStuffNet;
+using ENUMS_ATOM;
+using Stuff;
 using OptoSwitchGUI.Logic;
 using OptoSwitchGUI.Types;
 using OptoSwitchGUI.GUI;
@@ -26,8 +28,8 @@ namespace OptoSwitchGUI
 	{
 		#region fields
 
-		protected AuxiliaryStuffNet.MyExceptionManager myExceptionManager = new
-			AuxiliaryStuffNet.MyExceptionManager();
+		protected Stuff.MyExceptionManager myExceptionManager = new
+			Stuff.MyExceptionManager();
 		private AtomNET.MiddleMan middleMan;
 
         private Logic.Backend backend = new Backend();
@@ -188,9 +190,9 @@ namespace OptoSwitchGUI
 		public override ulong ATOM_Plugin_GetWindowPluginFlags()
 		{
 			return
-				((UInt64)AtomGUI_PluginWindow_Flags.AtomGUI_PluginWindow_Flag_AllowResize) +
-				((UInt64)AtomGUI_PluginWindow_Flags.AtomGUI_PluginWindow_Flag_AllowMaximize) +
-				((UInt64)AtomGUI_PluginWindow_Flags.AtomGUI_PluginWindow_Flag_ShowContextHelp);
+				((UInt64)ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_CAN_RESIZE) +
+				((UInt64)ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_CAN_MAXIMIZE) +
+				((UInt64)ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_CONTEXT_HELP);
 
 		}
 
@@ -211,7 +213,7 @@ namespace OptoSwitchGUI
 		public override bool ATOM_Event_SupportPlugin(UInt64 code, IntPtr pv)
 		{
 			// still not autorun? try autorun
-			if (code == (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_ONATOMANDALLSTARTEDANDREADY)
+			if (code == (UInt64)ATOM_CODE_SP.SP_CODE_PLUGIN_AUTORUN)
 			{
                 if (this.backend.Config.StartModuleOnAtomStart)
                 {
@@ -230,16 +232,16 @@ namespace OptoSwitchGUI
 			// process messages
 			switch (code)
 			{
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_ONATOMANDALLSTARTEDANDREADY:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_PLUGIN_AUTORUN:
 					this.OnAtomAndModuleStartedAndReady_RunOnce();
 					break;
 
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_FROMPLUGIN_ONATOMDOCUMENTCHANGED:
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_FROMPLUGIN_ONATOMDOCUMENTCONFIGURING:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_DOCUMENT_CHANGED:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_GLOBAL_UPDATE:
 					this.OnAtomDocumentChanged();
 					break;
 
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_FROMPLUGIN_ONEXPOSITIONISABOUTTOSTART:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_ABOUT_TO_START_EXPOSITION:
                     {
                         if (this.OnExpositionIsAboutStart())
                         {
@@ -255,20 +257,20 @@ namespace OptoSwitchGUI
                     }
 
 
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_FROMPLUGIN_ONEXPOSITIONCANCELEDBEFORESTART:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_END_EXPOSITION_ABORT:
 					this.OnExpositionCanceledBeforeStart();
 					break;				
 
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_FROMPLUGIN_ONEXPOSITIONHASSTARTED:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_START_EXPOSITION:
 					this.OnExpositionStart();
 					break;
 
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_FROMPLUGIN_ONEXPOSITIONISGOINGTOFINISH:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_FINISHING_EXPOSITION:
 					this.OnExpositionFinishing();
 					break;
 
 
-				case (UInt64)WM_SupportFrame.ATOM_SUPPORTPLUGIN_FROMPLUGIN_ONEXPOSITIONHASFINISHED:
+				case (UInt64)ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD:
 					{
 						bool read_interrupted = pv.ToInt64() != 0;
 						this.OnExpositionFinish(read_interrupted);
@@ -324,7 +326,7 @@ namespace OptoSwitchGUI
 
 		public override AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
 		{
-			return AtomIconToolbarCategory.AtomIcon_Hide;
+			return AtomIconToolbarCategory.NoIcon;
 		}
 
 		public override Image ATOM_Icon_GetIcon()
@@ -512,7 +514,7 @@ namespace OptoSwitchGUI
 			// switch is underway. This block adjusts for that by enforcing "not current" for the 
 			// channel while a switch is active.
 			int? newPosition = this.backend.DeviceCurrentStatus?.Position ;
-            if ((this.backend.DeviceCurrentStatus==null)||(this.backend.DeviceCurrentStatus.MovingState != HardwareDevice_OptoSwitch.MovingState.MovingState_Stopped))
+            if ((this.backend.DeviceCurrentStatus==null)||(this.backend.DeviceCurrentStatus.MovingState != HardwareDevice_OptoSwitch.MovingState.Stopped))
 				newPosition = null;
 
 
@@ -568,7 +570,7 @@ namespace OptoSwitchGUI
 			}
 
 			// create config
-			OptoSwitchGUI.Logic.Config config = this.backend.Config.Clone();
+			OptoSwitchGUI.Config config = this.backend.Config.Clone();
 
 			// create form
 			SettingsForm frm_Settings = new SettingsForm(config, this.backend.ExportSettingsID);
@@ -1106,7 +1108,7 @@ namespace OptoSwitchGUI
 
 			// Прибор остановлен, готов к измерениям
 
-			else if ((this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.MovingState_Stopped) &&
+			else if ((this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.Stopped) &&
 					 (this.backend.DeviceCurrentStatus.Position != null))
 			{
 				this.labelStatus.ForeColor = Color.White;
@@ -1116,7 +1118,7 @@ namespace OptoSwitchGUI
 
 			// Прибор остановлен, но состояние каналов не определено
 
-			else if ((this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.MovingState_Stopped) &&
+			else if ((this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.Stopped) &&
 					 (this.backend.DeviceCurrentStatus.Position == null))
 			{
 				this.labelStatus.ForeColor = Color.White;
@@ -1126,8 +1128,8 @@ namespace OptoSwitchGUI
 
 			// Прибор смещает на читаемый канал
 
-			else if ((this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.MovingState_MovingTo_NormalReadChannel) ||
-					 (this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.MovingState_MovingTo_CallibratedReadChannel))
+			else if ((this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.Clockwise) ||
+					 (this.backend.DeviceCurrentStatus.MovingState == HardwareDevice_OptoSwitch.MovingState.CounterClockwise))
 			{
 				this.labelStatus.ForeColor = Color.White;
 				this.labelStatus.BackColor = Color.DarkBlue;

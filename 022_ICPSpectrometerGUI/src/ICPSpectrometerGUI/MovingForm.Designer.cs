@@ -211,10 +211,5 @@ namespace ICPSpectrometerGUI
 		/// Положение зеркала, до которого нужно дотянуть
 		/// </summary>
 		private int targetPosition;
-
-		/// <summary>
-		/// Последнее попавшее статус-событие
-		/// </summary>
-		private volatile HardwareDevice_ICP.ICPStatus lastStatus;
 	}
 }

@@ -2,7 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Threading;
 using System.Windows.Forms;
-using AuxiliaryStuffNet;
+using Stuff;
 
 namespace ICPSpectrometerGUI
 {
@@ -76,17 +76,8 @@ namespace ICPSpectrometerGUI
 				ThrowOnCancellationPending(worker);
 				try
 				{
-					HardwareDevice_ICP.ICPStatus status = lastStatus;
-					if (status != null && status.Mirror != null)
-					{
-						if (status.Mirror.Position.HasValue && status.Mirror.IsReadyForCommands)
-						{
-							if (targetPosition == AnyTargetPosition)
-								return;
-							if (status.Mirror.Position.Value == targetPosition)
-								return;
-						}
-					}
+					if (TargetReached())
+						return;
 				}
 				catch
 				{
@@ -146,11 +137,6 @@ namespace ICPSpectrometerGUI
 		private void buttonOKNormal_Click(object sender, EventArgs e)
 		{
 			Close();
-		}
-
-		internal void OnStatusRead(HardwareDevice_ICP.ICPStatus status)
-		{
-			lastStatus = status?.Clone();
 		}
 
 		#endregion

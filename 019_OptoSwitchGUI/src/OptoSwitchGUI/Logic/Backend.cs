@@ -7,6 +7,8 @@ using HardwareDevice_OptoSwitch;
 using AtomNET;
 using AuxiliaryStuffNet;
 using XMLAdvanced_Net;
+using ICPSpectrometerGUI;
+using Stuff;
 using OptoSwitchGUI.Types;
 
 namespace OptoSwitchGUI.Logic
