@@ -1237,6 +1237,15 @@ namespace OptoSwitchGUI
 		}
 
 		/// <summary>
+		/// Mono's grid raises no CellContextMenuStripNeeded: the right-clicked row is remembered here.
+		/// </summary>
+		private void gridChannels_MouseDown(object sender, MouseEventArgs e)
+		{
+			if (e.Button == MouseButtons.Right)
+				this.rowIndexOfGridChannelsContextMenuStrip = this.gridChannels.HitTest(e.X, e.Y).RowIndex;
+		}
+
+		/// <summary>
 		/// Disable / enable channel.
 		/// </summary>
 		/// <param name="sender"></param>
@@ -1607,6 +1616,7 @@ namespace OptoSwitchGUI
 			this.gridChannels.DataError += new System.Windows.Forms.DataGridViewDataErrorEventHandler(this.gridChannels_DataError);
 			this.gridChannels.SelectionChanged += new System.EventHandler(this.gridChannels_SelectionChanged);
 			this.gridChannels.MouseClick += new System.Windows.Forms.MouseEventHandler(this.gridChannels_MouseClick);
+			this.gridChannels.MouseDown += new System.Windows.Forms.MouseEventHandler(this.gridChannels_MouseDown);
 			// 
 			// ColumnChannelsIndex
 			// 
