@@ -71,6 +71,7 @@ namespace OptoSwitchGUI.Logic
         public void InjectDependencies(AtomNET.MiddleMan middle_man)
         {
             this.middleMan = middle_man;
+            Config_Initialization();
         }
 
         private void Config_Initialization()
@@ -184,7 +185,6 @@ namespace OptoSwitchGUI.Logic
 
         internal void FormFirstTimeCreate()
         {
-            Config_Initialization();
             ChannelConfig_LoadOrInit();
             CreateOptoSwitchDevice();
         }
