@@ -27,7 +27,7 @@ namespace Tests
             for (int i = 0; i < 100 && Device.GetStatus().MovingState != MovingState.Stopped; i++) Thread.Sleep(10);
         }
 
-        private static string Ini(string file) => Path.Combine(Application.StartupPath, "ini", file);
+        private static string Ini(string file) => Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "ini", file);
 
         /// <summary>The plug-in starts with its default settings and channels.</summary>
         private static void Fresh()
@@ -205,16 +205,14 @@ namespace Tests
 
                 // A file that can't be read: said, and the default channels written in its place.
                 File.WriteAllText(Ini("OptoSwitch_Channels.xml"), "<main><Version>1</Version><Channels>");
-                host = Ui.StartHost();
+                using (var boxes = new MessageBoxes())
+                {
+                    host = Ui.StartHost();
+                    Assert.Contains("Не удалось конфигурацию каналов из файла", boxes.Texts.Single());
+                }
                 try
                 {
-                    using (var boxes = new MessageBoxes())
-                    {
-                        var plugin = Ui.Show(host, Name);
-                        Assert.True(Ui.WaitUntil(() => boxes.Texts.Count == 1));
-                        Assert.Contains("Не удалось конфигурацию каналов из файла", boxes.Texts[0]);
-                        Assert.Equal("Калибровочный", GridNames(plugin).Last());
-                    }
+                    Assert.Equal("Калибровочный", GridNames(Ui.Show(host, Name)).Last());
                 }
                 finally { host.Close(); }
                 Assert.Equal(8, XElement.Load(Ini("OptoSwitch_Channels.xml")).Element("Channels").Elements().Count());
@@ -409,6 +407,8 @@ namespace Tests
                     Assert.Null(host.Find(Name).Parent);
                 }
                 finally { host.Close(); }
+                // Unloaded without having been shown, it keeps its channels.
+                Assert.Equal(8, XElement.Load(Ini("OptoSwitch_Channels.xml")).Element("Channels").Elements().Count());
             });
         }
     }

@@ -72,6 +72,7 @@ namespace OptoSwitchGUI.Logic
         {
             this.middleMan = middle_man;
             Config_Initialization();
+            ChannelConfig_LoadOrInit();
         }
 
         private void Config_Initialization()
@@ -185,7 +186,6 @@ namespace OptoSwitchGUI.Logic
 
         internal void FormFirstTimeCreate()
         {
-            ChannelConfig_LoadOrInit();
             CreateOptoSwitchDevice();
         }
 
