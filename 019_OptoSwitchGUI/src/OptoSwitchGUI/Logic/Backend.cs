@@ -7,6 +7,8 @@ using HardwareDevice_OptoSwitch;
 using AtomNET;
 using AuxiliaryStuffNet;
 using XMLAdvanced_Net;
+using ICPSpectrometerGUI;
+using Stuff;
 using OptoSwitchGUI.Types;
 
 namespace OptoSwitchGUI.Logic
@@ -69,6 +71,8 @@ namespace OptoSwitchGUI.Logic
         public void InjectDependencies(AtomNET.MiddleMan middle_man)
         {
             this.middleMan = middle_man;
+            Config_Initialization();
+            ChannelConfig_LoadOrInit();
         }
 
         private void Config_Initialization()
@@ -182,8 +186,6 @@ namespace OptoSwitchGUI.Logic
 
         internal void FormFirstTimeCreate()
         {
-            Config_Initialization();
-            ChannelConfig_LoadOrInit();
             CreateOptoSwitchDevice();
         }
 
