@@ -344,6 +344,7 @@ namespace LaserControlGUI
 			config.m_FireSpansZone = this.m_FireSpansZone.Clone();
 
 			config.m_SupportRanges = this.m_SupportRanges.Clone();
+			config.m_FirePositionInCamera = new NormalizedPoint( this.m_FirePositionInCamera.x, this.m_FirePositionInCamera.y );
 
 			return config;
         }

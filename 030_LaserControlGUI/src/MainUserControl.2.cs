@@ -33,7 +33,7 @@ namespace LaserControlGUI
         protected int m_iPrevDirection_Move_X = 0;
         protected int m_iPrevDirection_Move_Y = 0;
         
-        protected Stuff.MyExceptionManager m_MyExceptionManager = new Stuff.MyExceptionManager();
+        protected global::Stuff.MyExceptionManager m_MyExceptionManager = new global::Stuff.MyExceptionManager();
         
         // Общее состояние программы
         protected ProgramState m_pProgramState = new ProgramState();
@@ -975,7 +975,7 @@ namespace LaserControlGUI
         /// </summary>
         public override AtomPluginNet.AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomPluginNet.AtomIconToolbarCategory.MEASURING;
+            return AtomPluginNet.AtomIconToolbarCategory.Device;
         }
 
         /// <summary>
@@ -1015,7 +1015,7 @@ namespace LaserControlGUI
                 OnConfigInited();
 
                 // изменилась камера
-                if (options.IsCameraChanged())
+                if (options.IsCameraChanged() && options.NewCameraIndex >= 0)
                 {
                     InitCamera(options.NewCameraIndex, options.NewCameraResolution);
 
@@ -1024,7 +1024,7 @@ namespace LaserControlGUI
 
                     String name = null;
                     int sameNameIndex = 0;
-                    if (choice.GetNameByCamera(choice.Devices[options.NewCameraIndex], ref name, ref sameNameIndex))
+                    if (choice.GetNameByCamera(choice.Devices[options.NewCameraIndex], out name, out sameNameIndex))
                     {
                         if (!String.IsNullOrEmpty(name))
                         {
@@ -1101,7 +1101,7 @@ namespace LaserControlGUI
                 CalibrationMain.m_ImageSize = new Size(cameraControl.Resolution.Width, cameraControl.Resolution.Height);
             }
 
-            labelPixelPosition.Text = m_pConfig.m_CameraResolution.ToString();
+            labelPixelPosition.Text = cameraControl.Resolution.ToString();
         }
 
         /// <summary>
@@ -1909,7 +1909,7 @@ namespace LaserControlGUI
         /// </summary>
         protected void StartFire()
         {
-            if (!m_pMiddleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.AUTOMATIC))
+            if (!m_pMiddleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.Automatic))
             {                
                 MessageBox.Show("Не удалось запустить измерение", "Ошибка при запуске измерения", MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

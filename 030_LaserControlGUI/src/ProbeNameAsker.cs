@@ -4,7 +4,7 @@ using System.Windows.Forms;
 
 using AtomNET;
 
-using LaserControlGUI.Stuff;
+using Stuff;
 
 
 namespace LaserControlGUI

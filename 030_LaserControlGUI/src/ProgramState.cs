@@ -1,5 +1,18 @@
 namespace LaserControlGUI
 {
+	/// <summary>
+	/// Состояние программы: основное (ручное перемещение), перемещение в точку, задание точек, траектории, зоны
+	/// </summary>
+	public enum eStateProgram
+	{
+		STATE_None,
+		STATE_Main,
+		STATE_Moving,
+		STATE_Dots,
+		STATE_Trajectory,
+		STATE_Zone
+	}
+
 	public class ProgramState
 	{
 		public eStateProgram State_Program;

@@ -29,3 +29,14 @@ namespace LaserControlGUI
         }
     }
 }
+
+namespace LaserControlGUI
+{
+    /// <summary>
+    /// Рамка зоны облучения в траекторных координатах
+    /// </summary>
+    public class TrajectoryZone : DecimalRect
+    {
+        public TrajectoryZone( decimal left, decimal right, decimal top, decimal bottom ) : base( left, right, top, bottom ) {}
+    }
+}
