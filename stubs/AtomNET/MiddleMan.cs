@@ -80,7 +80,9 @@ namespace AtomNET
         /// receivers' Begin; 81; the exposures (Receive); after the exposition End, 98 and 92. The spectrum
         /// becomes the current spectrum; with table automation on it is stored under the current probe
         /// (a new probe once that holds the automation's number of parallels), as the host's table does.
-        /// Every start type is measured the same way.
+        /// Every start type is measured the same way; an automatic start (a plug-in's automatic run, which
+        /// reads the result as soon as the call returns) returns when the measurement is over, the host's
+        /// window kept responding meanwhile.
         /// </summary>
         public bool MAIN_StartMeasurement(MeasurementStartType type)
         {
@@ -133,6 +135,11 @@ namespace AtomNET
                 Host.MeasurementReceive(MeasurementEventNet.mesFollowUp, ExpositionMilliseconds / 2, 1);
                 Host.RunLater(ExpositionMilliseconds / 2, finish);
             });
+            while (type == MeasurementStartType.Automatic && _measuring)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                System.Threading.Thread.Sleep(5);
+            }
             return true;
         }
 
