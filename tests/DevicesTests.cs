@@ -189,7 +189,8 @@ namespace Tests
             using (var focus = new SupportDevice())
             {
                 Assert.True(stage.Connect(1, 50));
-                Assert.False(focus.Connect(1, stage.ComPortIndex - 1));
+                Assert.True(focus.Connect(1, stage.ComPortIndex - 1));
+                Assert.Equal(2, focus.ComPortIndex);
                 stage.ClearState();
                 Assert.False(stage.JustStartedState);
                 var start = stage.Position2D();

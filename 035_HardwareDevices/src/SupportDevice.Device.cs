@@ -30,14 +30,15 @@ namespace HardwareDevices
 
     /// <summary>
     /// The native CSupport methods (lost with the C++/CLI half): the stage controller on a COM port,
-    /// here the simulated stage of the device stand-in. CSupport keeps its COM port (0: none) in its
-    /// first int.
+    /// here the simulated stages of the device stand-in (the XY stage, the focus stage on its port).
+    /// CSupport keeps its COM port (0: none) in its first int.
     /// </summary>
     internal static unsafe class NativeSupport
     {
-        private static XYStage Stage
+        private static XYStage Stage(int port)
         {
-            get { return IDevice.Rack(IDevice.Handle).Get<XYStage>(); }
+            DeviceRack rack = IDevice.Rack(IDevice.Handle);
+            return port == FocusStage.ComPort ? rack.Get<FocusStage>() : rack.Get<XYStage>();
         }
 
         internal static CSupport* Construct(CSupport* support)
@@ -51,11 +52,13 @@ namespace HardwareDevices
             Close(support);
         }
 
+        /// <summary>Looks for a stage from the highest port down: the laser unit's focus stage sits on a
+        /// port below its XY stage, and is looked for below the port the XY stage was found on.</summary>
         internal static bool Connect(CSupport* support, int com_index_from, int com_index_to)
         {
-            for (int port = com_index_from; port <= com_index_to; port++)
+            for (int port = com_index_to; port >= com_index_from; port--)
             {
-                if (Stage.Open(port))
+                if (Stage(port).Open(port))
                 {
                     *(int*)support = port;
                     return true;
@@ -78,35 +81,35 @@ namespace HardwareDevices
         {
             if (Port(support) == 0)
                 return false;
-            Stage.Move(axis, speed);
+            Stage(Port(support)).Move(axis, speed);
             return true;
         }
 
         internal static void SetPosition(CSupport* support, int axis, int position)
         {
             if (Port(support) != 0)
-                Stage.SetPosition(axis, position);
+                Stage(Port(support)).SetPosition(axis, position);
         }
 
         internal static int Position(CSupport* support, int axis)
         {
-            return Stage.Position(axis);
+            return Stage(Port(support)).Position(axis);
         }
 
         internal static bool IsDataCorrect(CSupport* support)
         {
-            return Port(support) != 0 && Stage.DataCorrect;
+            return Port(support) != 0 && Stage(Port(support)).DataCorrect;
         }
 
         internal static int State(CSupport* support)
         {
-            return Port(support) == 0 ? 0 : Stage.State;
+            return Port(support) == 0 ? 0 : Stage(Port(support)).State;
         }
 
         internal static void ClearState(CSupport* support)
         {
             if (Port(support) != 0)
-                Stage.ClearState();
+                Stage(Port(support)).ClearState();
         }
     }
 

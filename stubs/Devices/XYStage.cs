@@ -10,6 +10,9 @@ namespace Devices
 
         public const int ComPort = 3;
 
+        /// <summary>The port this stage's controller is on.</summary>
+        protected virtual int Port { get { return ComPort; } }
+
         private bool justStarted = true;
         private double opened = -1;
         private readonly Motion[] axes = { new Motion(0), new Motion(0) };
@@ -18,7 +21,7 @@ namespace Devices
         {
             lock (this)
             {
-                if (port != ComPort)
+                if (port != Port)
                     return false;
                 opened = Clock.Now;
                 return true;
@@ -50,5 +53,14 @@ namespace Devices
         public void SetPosition(int axis, int position) { lock (this) axes[axis].MoveTo(Clock.Now, position, 2000); }
 
         public int Position(int axis) { lock (this) return (int)System.Math.Round(axes[axis].At(Clock.Now)); }
+    }
+
+    /// <summary>The laser unit's focus stage: a second stage controller on COM2, below the XY stage's
+    /// port, where the laser plug-in looks for it; its horizontal axis moves the objective.</summary>
+    public class FocusStage : XYStage
+    {
+        public new const int ComPort = 2;
+
+        protected override int Port { get { return ComPort; } }
     }
 }
