@@ -43,6 +43,17 @@ namespace Tests
             return Ui.Show(host, Name);
         }
 
+        /// <summary>Starts the host, shows the plug-in, runs the body, closes the host.</summary>
+        private static void WithPlugin(Action<AtomPluginNetBaseClass> body)
+        {
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try { body(Show(host)); }
+                finally { host.Close(); }
+            });
+        }
+
         private static dynamic Config(Control plugin) => Ui.Field(plugin, "m_pConfig");
         private static dynamic Runner(Control plugin) => Ui.Field(plugin, "m_TrajectoryRunner");
         private static dynamic Trajectory(Control plugin) => Ui.Field(plugin, "m_Trajectory");
@@ -153,23 +164,17 @@ namespace Tests
         public void CameraOpensFromConfigWithOverlayAndAtItsOwnSizeWhenNoneIsStored()
         {
             WriteConfig(width: 0);
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Show(host);
-                    var camera = (Camera_NET.CameraControl)Ui.Get<Control>(plugin, "cameraControl");
-                    Assert.True(camera.CameraCreated);
-                    Assert.Equal("1280x720", Ui.Get<Label>(plugin, "labelPixelPosition").Text);
+                var camera = (Camera_NET.CameraControl)Ui.Get<Control>(plugin, "cameraControl");
+                Assert.True(camera.CameraCreated);
+                Assert.Equal("1280x720", Ui.Get<Label>(plugin, "labelPixelPosition").Text);
 
-                    Bitmap overlay = camera.OverlayBitmap;
-                    Assert.Equal(camera.OutputVideoSize, overlay.Size);
-                    Color centre = overlay.GetPixel(overlay.Width / 2 + (int)(overlay.Width * 0.025), overlay.Height / 2);
-                    Assert.Equal(Color.Red.ToArgb(), centre.ToArgb());
-                    Assert.Equal(camera.GDIColorKey.ToArgb(), overlay.GetPixel(5, 5).ToArgb());
-                }
-                finally { host.Close(); }
+                Bitmap overlay = camera.OverlayBitmap;
+                Assert.Equal(camera.OutputVideoSize, overlay.Size);
+                Color centre = overlay.GetPixel(overlay.Width / 2 + (int)(overlay.Width * 0.025), overlay.Height / 2);
+                Assert.Equal(Color.Red.ToArgb(), centre.ToArgb());
+                Assert.Equal(camera.GDIColorKey.ToArgb(), overlay.GetPixel(5, 5).ToArgb());
             });
         }
 
@@ -177,34 +182,28 @@ namespace Tests
         public void ArrowButtonsAndFocusButtonsJogTheStagesWhileHeld()
         {
             WriteConfig();
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Show(host);
-                    var right = Ui.Get<Button>(plugin, "buttonMoveRight");
-                    Ui.Call(plugin, "buttonMove_MouseDown", right, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
-                    Ui.Pump(100);
-                    Ui.Call(plugin, "buttonMove_MouseCaptureChanged", right, EventArgs.Empty);
-                    Point stopped = StagePosition;
-                    Assert.True(stopped.X < -300, "inverted horizontal axis moved: " + stopped);
-                    Assert.Equal(0, stopped.Y);
-                    Ui.Pump(100);
-                    Assert.Equal(stopped, StagePosition);
-                    Assert.Equal(stopped.X + "; 0", Ui.Get<Label>(plugin, "labelRealPosition").Text);
+                var right = Ui.Get<Button>(plugin, "buttonMoveRight");
+                Ui.Call(plugin, "buttonMove_MouseDown", right, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Ui.Pump(100);
+                Ui.Call(plugin, "buttonMove_MouseCaptureChanged", right, EventArgs.Empty);
+                Point stopped = StagePosition;
+                Assert.True(stopped.X < -300, "inverted horizontal axis moved: " + stopped);
+                Assert.Equal(0, stopped.Y);
+                Ui.Pump(100);
+                Assert.Equal(stopped, StagePosition);
+                Assert.Equal(stopped.X + "; 0", Ui.Get<Label>(plugin, "labelRealPosition").Text);
 
-                    var focus = Rack.Get<FocusStage>();
-                    var up = Ui.Get<Button>(plugin, "buttonFocusUp");
-                    Ui.Call(plugin, "buttonFocus_MouseDown", up, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
-                    Ui.Pump(100);
-                    Ui.Call(plugin, "buttonFocus_MouseCaptureChanged", up, EventArgs.Empty);
-                    int held = focus.Position(0);
-                    Assert.True(held < -300);
-                    Ui.Pump(100);
-                    Assert.Equal(held, focus.Position(0));
-                }
-                finally { host.Close(); }
+                var focus = Rack.Get<FocusStage>();
+                var up = Ui.Get<Button>(plugin, "buttonFocusUp");
+                Ui.Call(plugin, "buttonFocus_MouseDown", up, new MouseEventArgs(MouseButtons.Left, 1, 1, 1, 0));
+                Ui.Pump(100);
+                Ui.Call(plugin, "buttonFocus_MouseCaptureChanged", up, EventArgs.Empty);
+                int held = focus.Position(0);
+                Assert.True(held < -300);
+                Ui.Pump(100);
+                Assert.Equal(held, focus.Position(0));
             });
         }
 
@@ -212,26 +211,20 @@ namespace Tests
         public void ClickedPointIsReachedOnlyInsideTheStageRange()
         {
             WriteConfig(range: 5);
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Show(host);
-                    // 80 pixels right of the crosshair: 0.4 mm, 10 motor steps, past the range of 5
-                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Middle, Frame(plugin, 400, 240));
-                    Assert.Equal("STATE_Main", State(plugin));
-                    Assert.False((bool)Runner(plugin).HasTrajectory);
+                // 80 pixels right of the crosshair: 0.4 mm, 10 motor steps, past the range of 5
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Middle, Frame(plugin, 400, 240));
+                Assert.Equal("STATE_Main", State(plugin));
+                Assert.False((bool)Runner(plugin).HasTrajectory);
 
-                    // 16 pixels right and 16 up: 2 steps each
-                    Mouse(plugin, "cameraControl_MouseDoubleClick", MouseButtons.Left, Frame(plugin, 336, 224), 2);
-                    Assert.Equal("STATE_Moving", State(plugin));
-                    Assert.True(Ui.WaitUntil(() => State(plugin) == "STATE_Main"));
-                    Assert.Equal(new Point(2, 2), StagePosition);
-                    Assert.Equal("2; 2", Ui.Get<Label>(plugin, "labelRealPosition").Text);
-                    Assert.Equal(0.08m, (decimal)Config(plugin).m_Calibration.CurrentPointReal.x);
-                }
-                finally { host.Close(); }
+                // 16 pixels right and 16 up: 2 steps each
+                Mouse(plugin, "cameraControl_MouseDoubleClick", MouseButtons.Left, Frame(plugin, 336, 224), 2);
+                Assert.Equal("STATE_Moving", State(plugin));
+                Assert.True(Ui.WaitUntil(() => State(plugin) == "STATE_Main"));
+                Assert.Equal(new Point(2, 2), StagePosition);
+                Assert.Equal("2; 2", Ui.Get<Label>(plugin, "labelRealPosition").Text);
+                Assert.Equal(0.08m, (decimal)Config(plugin).m_Calibration.CurrentPointReal.x);
             });
         }
 
@@ -239,22 +232,16 @@ namespace Tests
         public void RightDoubleClickSetsTheFirePosition()
         {
             WriteConfig();
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Show(host);
-                    Mouse(plugin, "cameraControl_MouseDoubleClick", MouseButtons.Right, Frame(plugin, 160, 120), 2);
-                    Assert.InRange((decimal)Config(plugin).m_FirePositionInCamera.x, 0.245m, 0.255m);
-                    Assert.InRange((decimal)Config(plugin).m_FirePositionInCamera.y, 0.245m, 0.255m);
+                Mouse(plugin, "cameraControl_MouseDoubleClick", MouseButtons.Right, Frame(plugin, 160, 120), 2);
+                Assert.InRange((decimal)Config(plugin).m_FirePositionInCamera.x, 0.245m, 0.255m);
+                Assert.InRange((decimal)Config(plugin).m_FirePositionInCamera.y, 0.245m, 0.255m);
 
-                    // a click on the new crosshair is the stage's own point
-                    Mode(plugin, "checkBoxDots");
-                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 160, 120));
-                    Assert.InRange((decimal)Trajectory(plugin).Points[0].x, -0.01m, 0.01m);
-                }
-                finally { host.Close(); }
+                // a click on the new crosshair is the stage's own point
+                Mode(plugin, "checkBoxDots");
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 160, 120));
+                Assert.InRange((decimal)Trajectory(plugin).Points[0].x, -0.01m, 0.01m);
             });
         }
 
@@ -262,35 +249,29 @@ namespace Tests
         public void PathClicksAreFilledAtTheSpanAndZoneDragMakesAGrid()
         {
             WriteConfig();
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Show(host);
-                    Mode(plugin, "checkBoxTrajectory");
-                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 120, 240));
-                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 530, 240));
-                    var points = ((System.Collections.IEnumerable)Trajectory(plugin).Points).Cast<dynamic>().Select(p => (decimal)p.x).ToList();
-                    Assert.Equal(6, points.Count);
-                    Assert.All(points.Zip(points.Skip(1), (a, b) => b - a), step => Assert.InRange(step, 0.3m, 0.5m));
+                Mode(plugin, "checkBoxTrajectory");
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 120, 240));
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 530, 240));
+                var points = ((System.Collections.IEnumerable)Trajectory(plugin).Points).Cast<dynamic>().Select(p => (decimal)p.x).ToList();
+                Assert.Equal(6, points.Count);
+                Assert.All(points.Zip(points.Skip(1), (a, b) => b - a), step => Assert.InRange(step, 0.3m, 0.5m));
 
-                    Ui.Call(plugin, "buttonCancelTrajectory_Click", plugin, EventArgs.Empty);
-                    Assert.Equal("STATE_Main", State(plugin));
+                Ui.Call(plugin, "buttonCancelTrajectory_Click", plugin, EventArgs.Empty);
+                Assert.Equal("STATE_Main", State(plugin));
 
-                    Mode(plugin, "checkBoxZone");
-                    Assert.Equal(0, (int)Trajectory(plugin).Points.Count);
-                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 200, 100));
-                    Mouse(plugin, "cameraControl_MouseMove", MouseButtons.Left, Frame(plugin, 410, 310));
-                    Ui.Call(plugin, "cameraControl_MouseCaptureChanged", plugin, EventArgs.Empty);
-                    Assert.Equal(new Size(2, 2), (Size)Ui.Field(plugin, "m_ZoneFireplacesCount"));
-                    Assert.Equal(4, (int)Trajectory(plugin).Points.Count);
+                Mode(plugin, "checkBoxZone");
+                Assert.Equal(0, (int)Trajectory(plugin).Points.Count);
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 200, 100));
+                Mouse(plugin, "cameraControl_MouseMove", MouseButtons.Left, Frame(plugin, 410, 310));
+                Ui.Call(plugin, "cameraControl_MouseCaptureChanged", plugin, EventArgs.Empty);
+                Assert.Equal(new Size(2, 2), (Size)Ui.Field(plugin, "m_ZoneFireplacesCount"));
+                Assert.Equal(4, (int)Trajectory(plugin).Points.Count);
 
-                    Ui.Get<NumericUpDown>(plugin, "numericZoneSpanX").Value = 0.25m;
-                    Assert.Equal(8, (int)Trajectory(plugin).Points.Count);
-                    Assert.True(Ui.Get<Button>(plugin, "buttonStartTrajectory").Enabled);
-                }
-                finally { host.Close(); }
+                Ui.Get<NumericUpDown>(plugin, "numericZoneSpanX").Value = 0.25m;
+                Assert.Equal(8, (int)Trajectory(plugin).Points.Count);
+                Assert.True(Ui.Get<Button>(plugin, "buttonStartTrajectory").Enabled);
             });
         }
 
@@ -298,40 +279,34 @@ namespace Tests
         public void RunMeasuresEachPointAndStoresPicturesWithAutomationOff()
         {
             WriteConfig();
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
+                new MiddleMan().TABLE_Automation_Set(1);
+                Mode(plugin, "checkBoxDots");
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 280, 240));
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 360, 200));
+                int probes = MiddleMan.Doc.Probes.Count;
+
+                using (AnswerProbeName("Лазер А"))
+                    Ui.Call(plugin, "buttonStartTrajectory_Click", plugin, EventArgs.Empty);
+                Assert.Equal(0, new MiddleMan().TABLE_Automation_Get());
+                Assert.True(Ui.WaitUntil(() => State(plugin) == "STATE_Main", 8000));
+
+                Assert.Equal(1, new MiddleMan().TABLE_Automation_Get());
+                Assert.Equal(probes + 1, MiddleMan.Doc.Probes.Count);
+                var probe = Probe("Лазер А");
+                Assert.Equal(new[] { "1 из 2", "2 из 2" }, probe.Parallels.Select(p => p.Probe.Name));
+                Assert.Equal(new Point(5, 5), StagePosition);
+
+                var overview = Pictures(probe.Storage);
+                Assert.Equal(new[] { "Весь кадр с поверхностью пробы", "Весь кадр с траекторией обстрела", "Весь кадр после обстрела" }, overview.Select(p => p.Comment));
+                Assert.All(overview, p => Assert.Equal(PictureForStorage_Net.ImageFormat.JPEG, p.Format));
+                foreach (var parallel in probe.Parallels)
                 {
-                    var plugin = Show(host);
-                    new MiddleMan().TABLE_Automation_Set(1);
-                    Mode(plugin, "checkBoxDots");
-                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 280, 240));
-                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 360, 200));
-                    int probes = MiddleMan.Doc.Probes.Count;
-
-                    using (AnswerProbeName("Лазер А"))
-                        Ui.Call(plugin, "buttonStartTrajectory_Click", plugin, EventArgs.Empty);
-                    Assert.Equal(0, new MiddleMan().TABLE_Automation_Get());
-                    Assert.True(Ui.WaitUntil(() => State(plugin) == "STATE_Main", 8000));
-
-                    Assert.Equal(1, new MiddleMan().TABLE_Automation_Get());
-                    Assert.Equal(probes + 1, MiddleMan.Doc.Probes.Count);
-                    var probe = Probe("Лазер А");
-                    Assert.Equal(new[] { "1 из 2", "2 из 2" }, probe.Parallels.Select(p => p.Probe.Name));
-                    Assert.Equal(new Point(5, 5), StagePosition);
-
-                    var overview = Pictures(probe.Storage);
-                    Assert.Equal(new[] { "Весь кадр с поверхностью пробы", "Весь кадр с траекторией обстрела", "Весь кадр после обстрела" }, overview.Select(p => p.Comment));
-                    Assert.All(overview, p => Assert.Equal(PictureForStorage_Net.ImageFormat.JPEG, p.Format));
-                    foreach (var parallel in probe.Parallels)
-                    {
-                        var shots = Pictures(parallel.Spectrum.Storage);
-                        Assert.Equal(new[] { "FirePoint.Before", "FirePoint.After" }, shots.Select(p => p.GroupName));
-                        Assert.Equal(new Size(213, 160), shots[0].Bitmap.Size);
-                    }
+                    var shots = Pictures(parallel.Spectrum.Storage);
+                    Assert.Equal(new[] { "FirePoint.Before", "FirePoint.After" }, shots.Select(p => p.GroupName));
+                    Assert.Equal(new Size(213, 160), shots[0].Bitmap.Size);
                 }
-                finally { host.Close(); }
             });
         }
 
@@ -339,30 +314,24 @@ namespace Tests
         public void StopEndsTheRunAfterTheShotsTakenAndRestoresAutomation()
         {
             WriteConfig();
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Show(host);
-                    new MiddleMan().TABLE_Automation_Set(1);
-                    Mode(plugin, "checkBoxDots");
-                    foreach (int x in new[] { 200, 300, 400 })
-                        Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, x, 240));
+                new MiddleMan().TABLE_Automation_Set(1);
+                Mode(plugin, "checkBoxDots");
+                foreach (int x in new[] { 200, 300, 400 })
+                    Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, x, 240));
 
-                    using (AnswerProbeName("Лазер Б"))
-                        Ui.Call(plugin, "buttonStartTrajectory_Click", plugin, EventArgs.Empty);
-                    Assert.True(Ui.Get<Button>(plugin, "buttonStopTrajectory").Visible);
-                    Assert.True(Ui.WaitUntil(() => Probe("Лазер Б")?.Parallels.Count == 1));
-                    Ui.Call(plugin, "buttonStopTrajectory_Click", plugin, EventArgs.Empty);
+                using (AnswerProbeName("Лазер Б"))
+                    Ui.Call(plugin, "buttonStartTrajectory_Click", plugin, EventArgs.Empty);
+                Assert.True(Ui.Get<Button>(plugin, "buttonStopTrajectory").Visible);
+                Assert.True(Ui.WaitUntil(() => Probe("Лазер Б")?.Parallels.Count == 1));
+                Ui.Call(plugin, "buttonStopTrajectory_Click", plugin, EventArgs.Empty);
 
-                    Assert.Equal("STATE_Main", State(plugin));
-                    Assert.False((bool)Runner(plugin).HasTrajectory);
-                    Assert.Equal(1, new MiddleMan().TABLE_Automation_Get());
-                    Ui.Pump(500);
-                    Assert.Single(Probe("Лазер Б").Parallels);
-                }
-                finally { host.Close(); }
+                Assert.Equal("STATE_Main", State(plugin));
+                Assert.False((bool)Runner(plugin).HasTrajectory);
+                Assert.Equal(1, new MiddleMan().TABLE_Automation_Get());
+                Ui.Pump(500);
+                Assert.Single(Probe("Лазер Б").Parallels);
             });
         }
 
@@ -370,27 +339,21 @@ namespace Tests
         public void ClipboardGetsTheFrameAndPilotLightFollowsItsButton()
         {
             WriteConfig();
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Show(host);
-                    Clipboard.Clear();
-                    Assert.False(Clipboard.ContainsImage());
-                    Ui.Call(plugin, "buttonImageToClipboard_Click", plugin, EventArgs.Empty);
-                    Assert.True(Clipboard.ContainsImage());
+                Clipboard.Clear();
+                Assert.False(Clipboard.ContainsImage());
+                Ui.Call(plugin, "buttonImageToClipboard_Click", plugin, EventArgs.Empty);
+                Assert.True(Clipboard.ContainsImage());
 
-                    IntPtr laser = Devices.Windows.FindWindow(Devices.Windows.LaserGeneratorClass);
-                    var light = Ui.Get<CheckBox>(plugin, "checkBoxLight");
-                    light.Checked = true;
-                    Ui.Call(plugin, "checkBoxLight_Click", light, EventArgs.Empty);
-                    Assert.Equal(1, Devices.Windows.SendMessage(laser, Devices.Windows.WM_APP + 1, 0, 0));
-                    light.Checked = false;
-                    Ui.Call(plugin, "checkBoxLight_Click", light, EventArgs.Empty);
-                    Assert.Equal(0, Devices.Windows.SendMessage(laser, Devices.Windows.WM_APP + 1, 0, 0));
-                }
-                finally { host.Close(); }
+                IntPtr laser = Devices.Windows.FindWindow(Devices.Windows.LaserGeneratorClass);
+                var light = Ui.Get<CheckBox>(plugin, "checkBoxLight");
+                light.Checked = true;
+                Ui.Call(plugin, "checkBoxLight_Click", light, EventArgs.Empty);
+                Assert.Equal(1, Devices.Windows.SendMessage(laser, Devices.Windows.WM_APP + 1, 0, 0));
+                light.Checked = false;
+                Ui.Call(plugin, "checkBoxLight_Click", light, EventArgs.Empty);
+                Assert.Equal(0, Devices.Windows.SendMessage(laser, Devices.Windows.WM_APP + 1, 0, 0));
             });
         }
 
@@ -398,41 +361,35 @@ namespace Tests
         public void OptionsAreAppliedOnOkOnlyAndCameraChangeIsSaved()
         {
             WriteConfig();
-            Ui.Run(() =>
+            WithPlugin(plugin =>
             {
-                var host = Ui.StartHost();
-                try
+                var button = Ui.Get<Button>(plugin, "buttonOptions");
+                using (Answer("OptionsForm", form =>
                 {
-                    var plugin = Show(host);
-                    var button = Ui.Get<Button>(plugin, "buttonOptions");
-                    using (Answer("OptionsForm", form =>
-                    {
-                        Ui.Get<NumericUpDown>(form, "numFirePositionX").Value = 0.75m;
-                        Ui.Get<NumericUpDown>(form, "numericZoneSpanX").Value = 2m;
-                        Ui.Call(form, "buttonCancel_Click", form, EventArgs.Empty);
-                    }))
-                        Ui.Call(plugin, "buttonOptions_Click", button, EventArgs.Empty);
-                    Assert.Equal(0.5m, (decimal)Config(plugin).m_FirePositionInCamera.x);
-                    Assert.Equal(0.5m, (decimal)Config(plugin).m_FireSpansZone.x);
+                    Ui.Get<NumericUpDown>(form, "numFirePositionX").Value = 0.75m;
+                    Ui.Get<NumericUpDown>(form, "numericZoneSpanX").Value = 2m;
+                    Ui.Call(form, "buttonCancel_Click", form, EventArgs.Empty);
+                }))
+                    Ui.Call(plugin, "buttonOptions_Click", button, EventArgs.Empty);
+                Assert.Equal(0.5m, (decimal)Config(plugin).m_FirePositionInCamera.x);
+                Assert.Equal(0.5m, (decimal)Config(plugin).m_FireSpansZone.x);
 
-                    using (Answer("OptionsForm", form =>
-                    {
-                        Ui.Get<NumericUpDown>(form, "numFirePositionX").Value = 0.25m;
-                        Ui.Get<NumericUpDown>(form, "numericZoneSpanX").Value = 2m;
-                        Ui.Get<TabControl>(form, "tabControlOptions").SelectedIndex = 1;
-                        Application.DoEvents();
-                        Ui.Get<ComboBox>(form, "comboBoxCameras").SelectedIndex = 1;
-                        Ui.Call(form, "buttonOK_Click", form, EventArgs.Empty);
-                    }))
-                        Ui.Call(plugin, "buttonOptions_Click", button, EventArgs.Empty);
-                    Assert.Equal(0.25m, (decimal)Config(plugin).m_FirePositionInCamera.x);
-                    Assert.Equal(2m, Ui.Get<NumericUpDown>(plugin, "numericZoneSpanX").Value);
-                    Assert.Equal("640x480", ((Camera_NET.CameraControl)Ui.Get<Control>(plugin, "cameraControl")).Resolution.ToString());
-                    string saved = File.ReadAllText(ConfigPath);
-                    Assert.Contains("<name>Имитатор камеры 2</name>", saved);
-                    Assert.Contains("<x>0.25</x>", saved);
-                }
-                finally { host.Close(); }
+                using (Answer("OptionsForm", form =>
+                {
+                    Ui.Get<NumericUpDown>(form, "numFirePositionX").Value = 0.25m;
+                    Ui.Get<NumericUpDown>(form, "numericZoneSpanX").Value = 2m;
+                    Ui.Get<TabControl>(form, "tabControlOptions").SelectedIndex = 1;
+                    Application.DoEvents();
+                    Ui.Get<ComboBox>(form, "comboBoxCameras").SelectedIndex = 1;
+                    Ui.Call(form, "buttonOK_Click", form, EventArgs.Empty);
+                }))
+                    Ui.Call(plugin, "buttonOptions_Click", button, EventArgs.Empty);
+                Assert.Equal(0.25m, (decimal)Config(plugin).m_FirePositionInCamera.x);
+                Assert.Equal(2m, Ui.Get<NumericUpDown>(plugin, "numericZoneSpanX").Value);
+                Assert.Equal("640x480", ((Camera_NET.CameraControl)Ui.Get<Control>(plugin, "cameraControl")).Resolution.ToString());
+                string saved = File.ReadAllText(ConfigPath);
+                Assert.Contains("<name>Имитатор камеры 2</name>", saved);
+                Assert.Contains("<x>0.25</x>", saved);
             });
         }
     }
