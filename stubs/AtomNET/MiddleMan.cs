@@ -82,7 +82,7 @@ namespace AtomNET
         /// (a new probe once that holds the automation's number of parallels), as the host's table does.
         /// Every start type is measured the same way; an automatic start (a plug-in's automatic run, which
         /// reads the result as soon as the call returns) returns when the measurement is over, the host's
-        /// window kept responding meanwhile.
+        /// window taking no input meanwhile.
         /// </summary>
         public bool MAIN_StartMeasurement(MeasurementStartType type)
         {
@@ -130,16 +130,18 @@ namespace AtomNET
                 Send(ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD, IntPtr.Zero);
             };
             if (Host == null) finish();
+            else if (type == MeasurementStartType.Automatic)
+            {
+                System.Threading.Thread.Sleep(ExpositionMilliseconds / 2);
+                Host.MeasurementReceive(MeasurementEventNet.mesFollowUp, ExpositionMilliseconds / 2, 1);
+                System.Threading.Thread.Sleep(ExpositionMilliseconds / 2);
+                finish();
+            }
             else Host.RunLater(ExpositionMilliseconds / 2, () =>
             {
                 Host.MeasurementReceive(MeasurementEventNet.mesFollowUp, ExpositionMilliseconds / 2, 1);
                 Host.RunLater(ExpositionMilliseconds / 2, finish);
             });
-            while (type == MeasurementStartType.Automatic && _measuring)
-            {
-                System.Windows.Forms.Application.DoEvents();
-                System.Threading.Thread.Sleep(5);
-            }
             return true;
         }
 
