@@ -7,8 +7,9 @@ using System.Drawing;
 using System.Threading;
 using System.Windows.Forms;
 using ZedGraph;
-using Atom.ATOMProtocol;
-using StorageSCProtocol;
+using ENUMS_ATOM;
+using Stuff;
+using XMLAdvanced_Net;
 using ArgonRackGUI.Program;
 using ArgonRackGUI.Stuff;
 
@@ -16,7 +17,7 @@ namespace ArgonRackGUI
 {
     public partial class MainUserControl : AtomPluginNet.AtomPluginNetBaseClass
     {
-        protected AuxiliaryStuffNet.MyExceptionManager myExceptionManager = new AuxiliaryStuffNet.MyExceptionManager();
+        protected global::Stuff.MyExceptionManager myExceptionManager = new global::Stuff.MyExceptionManager();
 
         protected static readonly string FILE_OPTIONS_XML = @"ini\ArgonRack.xml";
 
@@ -183,7 +184,7 @@ namespace ArgonRackGUI
 
         public override bool ATOM_Event_SupportPlugin(ulong code, IntPtr pv)
         {
-            if (code == (ulong)SupportedEventType.PluginAutorun)
+            if (code == (ulong)ATOM_CODE_SP.SP_CODE_PLUGIN_AUTORUN)
             {
                 if (!pluginAutorunWasMade)
                 {
@@ -198,7 +199,7 @@ namespace ArgonRackGUI
             }
             switch (code)
             {
-                case (ulong)SupportedEventType.ExpositionCanStart:  // N=76  ИД_SC_CAN_EXP_START // проверка готовности к запуску экспозиции
+                case (ulong)ATOM_CODE_SP.SP_CODE_ABOUT_TO_START_EXPOSITION:  // N=76  ИД_SC_CAN_EXP_START // проверка готовности к запуску экспозиции
                     // Calling this function middleware asks whether the plugin can start an exposure.
                     // Function parameter is the address where the plugin should write the response.
                     // Function must return true as a function result (false is for the errors only).
@@ -215,7 +216,7 @@ namespace ArgonRackGUI
                     }
                     return true;
 
-                case (ulong)SupportedEventType.ExpositionWillStart: // N=81  SC_START до запуска 	экспозиции
+                case (ulong)ATOM_CODE_SP.SP_CODE_START_EXPOSITION: // N=81  SC_START до запуска 	экспозиции
                     // Triggered before the exposition is to start.
                     // Open plugin window if needed (if someone didn't do this manually).
                     OpenPluginIfNeeded();
@@ -234,14 +235,14 @@ namespace ArgonRackGUI
                     }
                     break;
 
-                case (ulong)SupportedEventType.SpectrumCanBeSaved:  // N=98 ИД_SC_SPECTRUM_READY
+                case (ulong)ATOM_CODE_SP.SP_CODE_FINISHING_EXPOSITION:  // N=98 ИД_SC_SPECTRUM_READY
                     // Triggered when the spectrum data are ready and should be written to Spectrum.SPD file.
 
                     SaveDataToSpectrumSPD();
 
                     break;
 
-                case (ulong)SupportedEventType.ExpositionReady:     // N=92  ИД_SC_EXP_READY // завершение экспозиции (детектор отключен)
+                case (ulong)ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD:     // N=92  ИД_SC_EXP_READY // завершение экспозиции (детектор отключен)
                     // Запущен завершающий этап набора.
 
                     // Когда устройство отключено, никакого флага сюда не пришло, но так как
@@ -310,7 +311,7 @@ namespace ArgonRackGUI
         // Icon and icons toolbar.
         public override AtomPluginNet.AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomPluginNet.AtomIconToolbarCategory.FilesData;
+            return AtomPluginNet.AtomIconToolbarCategory.Device;
         }
 
         public override Image ATOM_Icon_GetIcon()
@@ -406,7 +407,7 @@ namespace ArgonRackGUI
             }
             try
             {
-                vacuumDevice.PelmeTroErrorMessages(false);
+                vacuumDevice.BMKhwareErrorMessages(false);
             }
             catch (Exception)
             {
@@ -418,11 +419,11 @@ namespace ArgonRackGUI
             ErrorReasonList reasonList = new ErrorReasonList();
 
             bool errorBlowIsInProgress = longBlowTimesLeft > 0 || deviceStateCurrent.ControllerState == VacuumDeviceControllerState.StrongBlow;
-            bool errorDeviceIsInIncorrectState = deviceStateCurrent.ControllerState != VacuumDeviceControllerState.ReadyToWork 
+            bool errorDeviceIsInIncorrectState = deviceStateCurrent.ControllerState != VacuumDeviceControllerState.WaitingForMeasurement 
                 && deviceStateCurrent.ControllerState != VacuumDeviceControllerState.Error 
-                && deviceStateCurrent.ControllerState != VacuumDeviceControllerState.Sleep 
+                && deviceStateCurrent.ControllerState != VacuumDeviceControllerState.InSleep 
                 && deviceStateCurrent.ControllerState != VacuumDeviceControllerState.StrongBlow;
-            bool errorPumpIsWorking = AreFlagsValidByStatus(deviceStateCurrent) && deviceStateCurrent.StatusOfPump || deviceStateCurrent.ControllerState == VacuumDeviceControllerState.DryForeDrainPump;
+            bool errorPumpIsWorking = AreFlagsValidByStatus(deviceStateCurrent) && deviceStateCurrent.StatusOfPump || deviceStateCurrent.ControllerState == VacuumDeviceControllerState.PumpDown;
             
             if (errorBlowIsInProgress)
             {
@@ -704,7 +705,7 @@ namespace ArgonRackGUI
                 VacuumDeviceState deviceState = GetStatusSilently();
                 DetectorsData detectors = GetDetectorsDataSilently();
                 if ((null != detectors) &&
-                    ((null == deviceState) || (deviceState.ControllerState == VacuumDeviceControllerState.Error) || (deviceState.ControllerState == VacuumDeviceControllerState.Sleep)))
+                    ((null == deviceState) || (deviceState.ControllerState == VacuumDeviceControllerState.Error) || (deviceState.ControllerState == VacuumDeviceControllerState.InSleep)))
                 {
                     detectors.FlowSpeed = 0;
                 }
@@ -846,7 +847,7 @@ namespace ArgonRackGUI
             }
             if (longBlowTimesLeft > 0)
             {
-                if (status.ControllerState == VacuumDeviceControllerState.ReadyToWork)
+                if (status.ControllerState == VacuumDeviceControllerState.WaitingForMeasurement)
                 {
                     if ((InvalidDateTime != lastBlowRequestedTime) && ((DateTime.Now - lastBlowRequestedTime) >= blowRequestMinimumTimeSpan))
                     {
@@ -1030,15 +1031,15 @@ namespace ArgonRackGUI
 
         private bool AreFlagsValidByStatus(VacuumDeviceState status)
         {
-            if ((status.ControllerState == VacuumDeviceControllerState.ReadyToWork)
+            if ((status.ControllerState == VacuumDeviceControllerState.WaitingForMeasurement)
                 || (status.ControllerState == VacuumDeviceControllerState.StrongBlow)
-                || (status.ControllerState == VacuumDeviceControllerState.DataCollection) 
-                || (status.ControllerState == VacuumDeviceControllerState.DryForeDrainPump))
+                || (status.ControllerState == VacuumDeviceControllerState.Measurement) 
+                || (status.ControllerState == VacuumDeviceControllerState.PumpDown))
             {
                 return true;
             }
 
-            if ((status.ControllerState == VacuumDeviceControllerState.Sleep)
+            if ((status.ControllerState == VacuumDeviceControllerState.InSleep)
                 || (status.ControllerState == VacuumDeviceControllerState.Offline))
             {
                 return false;
@@ -1204,7 +1205,7 @@ namespace ArgonRackGUI
         {
             // labelStatus.
             VacuumDeviceState status = this.deviceStateCurrent;
-            if (status.ControllerState == VacuumDeviceControllerState.Sleep)
+            if (status.ControllerState == VacuumDeviceControllerState.InSleep)
             {
                 labelStatus.ForeColor = Color.WhiteSmoke;
                 labelStatus.BackColor = Color.FromArgb(71, 71, 71);
@@ -1216,7 +1217,7 @@ namespace ArgonRackGUI
                 labelStatus.BackColor = Color.FromArgb(255, 164, 5);
                 labelStatus.Text = "Идёт сильная продувка";
             }
-            else if (status.ControllerState == VacuumDeviceControllerState.ReadyToWork)
+            else if (status.ControllerState == VacuumDeviceControllerState.WaitingForMeasurement)
             {
                 if (longBlowTimesLeft > 0)
                 {
@@ -1242,13 +1243,13 @@ namespace ArgonRackGUI
                     }
                 }
             }
-            else if (status.ControllerState == VacuumDeviceControllerState.DataCollection)
+            else if (status.ControllerState == VacuumDeviceControllerState.Measurement)
             {
                 labelStatus.ForeColor = Color.White;
                 labelStatus.BackColor = Color.DarkBlue;
                 labelStatus.Text = "Идёт процесс измерения";
             }
-            else if (status.ControllerState == VacuumDeviceControllerState.DryForeDrainPump)
+            else if (status.ControllerState == VacuumDeviceControllerState.PumpDown)
             {
                 labelStatus.ForeColor = Color.White;
                 labelStatus.BackColor = Color.FromArgb(255, 164, 5);
@@ -1293,7 +1294,7 @@ namespace ArgonRackGUI
 
             switch (this.deviceStateCurrent.ControllerState)
             {
-                case VacuumDeviceControllerState.Sleep:
+                case VacuumDeviceControllerState.InSleep:
                     atomIcon = AtomIcon.Gray;
                     tooltipText = "Прибор находится в состоянии сна";
                     break;
@@ -1301,11 +1302,11 @@ namespace ArgonRackGUI
                     atomIcon = AtomIcon.Orange;
                     tooltipText = "Идёт сильная продувка";
                     break;
-                case VacuumDeviceControllerState.DataCollection:
+                case VacuumDeviceControllerState.Measurement:
                     atomIcon = AtomIcon.OK;
                     tooltipText = "Идёт процесс измерения";
                     break;
-                case VacuumDeviceControllerState.DryForeDrainPump:
+                case VacuumDeviceControllerState.PumpDown:
                     atomIcon = AtomIcon.Orange;
                     tooltipText = "Идёт процесс откачки вакуумным насосом";
                     break;
@@ -1333,7 +1334,7 @@ namespace ArgonRackGUI
                         }
                     }
                     break;
-                case VacuumDeviceControllerState.ReadyToWork:
+                case VacuumDeviceControllerState.WaitingForMeasurement:
                     if (this.longBlowTimesLeft > 0)
                     {
                         atomIcon = AtomIcon.Orange;
@@ -1499,6 +1500,19 @@ namespace ArgonRackGUI
             flowSpeedHelper.GraphAxisChangeAndRefresh();
         }
 
+        // Подсказка к точке графика: время и значение.
+        private string graphStreamSpeed_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair point = curve[iPt];
+            return string.Format("{0:HH:mm:ss}: {1:0.00} л/мин", new XDate(point.X).DateTime, point.Y);
+        }
+
+        private string graphPressure_PointValueEvent(ZedGraphControl sender, GraphPane pane, CurveItem curve, int iPt)
+        {
+            PointPair point = curve[iPt];
+            return string.Format("{0:HH:mm:ss}: {1:0.0} Па", new XDate(point.X).DateTime, point.Y);
+        }
+
         private void graph_SizeChanged(object sender, EventArgs e)
         {
             ZedGraphControl graph = sender as ZedGraphControl;
@@ -1557,7 +1571,7 @@ namespace ArgonRackGUI
             }
             this.buttonBlow.Enabled = accessGranted;
             this.buttonMultiBlow.Enabled = accessGranted;
-            bool sleepRun = (null != this.deviceStateCurrent) && (this.deviceStateCurrent.ControllerState == VacuumDeviceControllerState.Sleep);
+            bool sleepRun = (null != this.deviceStateCurrent) && (this.deviceStateCurrent.ControllerState == VacuumDeviceControllerState.InSleep);
             this.buttonPutToSleep.Enabled = accessGranted && !sleepRun;
         }
 

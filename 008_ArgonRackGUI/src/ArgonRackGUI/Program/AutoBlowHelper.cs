@@ -50,11 +50,7 @@ namespace ArgonRackGUI.Program
         return;
       }
 
-      if ( status.ControllerState == VacuumDeviceControllerState.AllCleaned )
-      {
-        OnAllCleaned();
-      }
-      else if ( previousStatus != null )
+      if ( previousStatus != null )
       {
         bool prevStatusAllowsGettingDirty = this.IsStatusAllowingGettingDirty( this.previousStatus );
         bool statusAllowsGettingDirty = this.IsStatusAllowingGettingDirty( status );
@@ -85,14 +81,10 @@ namespace ArgonRackGUI.Program
         return true;
       }
 
-      if ( status.ControllerState == VacuumDeviceControllerState.AllCleaned )
-      {
-        return false;
-      }
-
-      if ( ( status.ControllerState == VacuumDeviceControllerState.AutoBlowingArgon ) ||
-        ( status.ControllerState == VacuumDeviceControllerState.AutoBlowingAir ) ||
-        ( status.ControllerState == VacuumDeviceControllerState.AutoBlowingCompl ) )
+      // The rack is awake and blows argon through the closed chamber.
+      if ( ( status.ControllerState == VacuumDeviceControllerState.WaitingForMeasurement ) ||
+        ( status.ControllerState == VacuumDeviceControllerState.StrongBlow ) ||
+        ( status.ControllerState == VacuumDeviceControllerState.PumpDown ) )
       {
         if ( status.CheckGasInside == false )
         {

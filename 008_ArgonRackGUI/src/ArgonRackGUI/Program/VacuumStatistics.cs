@@ -45,7 +45,7 @@ namespace ArgonRackGUI.Program
 
       DateTime datetime = DateTime.Now;
 
-      if ( status.ControllerState == VacuumDeviceControllerState.ErrorState )
+      if ( status.ControllerState == VacuumDeviceControllerState.Error )
       {
         status_of_the_pump = PumpStatus.Unknown;
         TotalPumpCurrentAddition = TimeSpan.Zero;
