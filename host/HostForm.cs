@@ -17,6 +17,10 @@ namespace AtomHost
         public readonly MiddleMan MiddleMan = new MiddleMan();
         public readonly List<AtomPluginNetBaseClass> Plugins;
         public readonly List<string> LoadErrors = new List<string>();
+        /// <summary>The older camera panel (029): the host created it itself, as its lost native half did.</summary>
+        public readonly NET_CameraPlugin.MyUserControl Camera = new NET_CameraPlugin.MyUserControl();
+        /// <summary>021's report control (AtomReport): the host created it itself (it is no plug-in).</summary>
+        public readonly AtomPluginGUI.MainUserControl Report = new AtomPluginGUI.MainUserControl();
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
@@ -53,7 +57,13 @@ namespace AtomHost
             _list.MultiSelect = false;
             _list.Dock = DockStyle.Fill;
             _list.ShowItemToolTips = true;
-            _list.ItemActivate += (s, e) => { if (_list.SelectedItems.Count > 0) ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag); };
+            _list.ItemActivate += (s, e) =>
+            {
+                if (_list.SelectedItems.Count == 0) return;
+                if (_list.SelectedItems[0].Tag == Camera) ShowCamera();
+                else if (_list.SelectedItems[0].Tag == Report) ShowReport();
+                else ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag);
+            };
 
             _table.Dock = DockStyle.Fill;
             _table.HideSelection = false;
@@ -86,6 +96,19 @@ namespace AtomHost
                     Tag = plugin, Group = group, ToolTipText = plugin.ATOM_Icon_GetTooltip(),
                 });
             }
+            Camera.m_pMiddleMan = MiddleMan;
+            var device = AtomIconToolbarCategory.Device.ToString();
+            _list.Items.Add(new ListViewItem("Камера", -1)
+            {
+                Tag = Camera, Group = _list.Groups.Cast<ListViewGroup>().FirstOrDefault(g => g.Name == device) ?? _list.Groups.Add(device, device),
+            });
+            // Its wish to have its height follow its content (AskAutoSizeChange) becomes its docking.
+            Report.AskAutoSizeChange = (horizontal, vertical) =>
+            {
+                Report.AutoSize = horizontal || vertical;
+                Report.Dock = vertical ? DockStyle.Top : DockStyle.Fill;
+            };
+            _list.Items.Add(new ListViewItem("Отправка данных из Атома", -1) { Tag = Report });
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
@@ -99,6 +122,8 @@ namespace AtomHost
         {
             foreach (var other in Plugins.Where(p => p != plugin && p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
+            Camera.Visible = false;
+            Report.Visible = false;
             if (_created.Add(plugin))
             {
                 plugin.Visible = false;
@@ -111,6 +136,42 @@ namespace AtomHost
             plugin.ATOM_Plugin_VisibleChanged(true);
             _status.Text = plugin.ATOM_Plugin_GetExternalName();
         }
+
+        /// <summary>Shows the camera panel; on first show ATOM_FormFirstTimeCreate runs before its Load.</summary>
+        public void ShowCamera()
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            Report.Visible = false;
+            if (Camera.Parent == null)
+            {
+                Camera.Visible = false;
+                Camera.Dock = DockStyle.Fill;
+                _pluginPanel.Controls.Add(Camera);
+                Camera.ATOM_FormFirstTimeCreate();
+            }
+            Camera.Visible = true;
+            _status.Text = "Камера";
+        }
+
+        /// <summary>Shows the report control; its own Load event does its first-time setup.</summary>
+        public void ShowReport()
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            Camera.Visible = false;
+            if (Report.Parent == null)
+                _pluginPanel.Controls.Add(Report);
+            Report.Visible = true;
+            _status.Text = "Отправка данных из Атома";
+        }
+
+        /// <summary>
+        /// A frame for MiddleMan.OTHER_GetImageFromCamera: from the panel or plug-in that takes camera
+        /// pictures (ICameraPictureNet) and has its camera open; null if none has.
+        /// </summary>
+        public Bitmap GetImageFromCamera(bool fullFrame) =>
+            Plugins.OfType<ICameraPictureNet>().Prepend(Camera).Select(c => c.GetPicture(fullFrame)).FirstOrDefault(b => b != null);
 
         public void HidePlugin(AtomPluginNetBaseClass plugin)
         {
@@ -148,11 +209,17 @@ namespace AtomHost
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
-            if (Plugins.Any(p => !p.ATOM_FormClosing())) { e.Cancel = true; return; }
+            bool camera = Camera.Parent != null;
+            if (Plugins.Any(p => !p.ATOM_FormClosing()) || (camera && !Camera.ATOM_FormClosing())) { e.Cancel = true; return; }
             foreach (var plugin in Plugins)
             {
                 plugin.ATOM_OnDestroy();
                 plugin.ATOM_PluginUnload();
+            }
+            if (camera)
+            {
+                Camera.ATOM_OnDestroy();
+                Camera.ATOM_PluginUnload();
             }
             base.OnFormClosing(e);
         }
@@ -178,6 +245,9 @@ namespace AtomHost
         public void SendSupportEvent(ulong code, IntPtr pv)
         {
             foreach (var plugin in Plugins) plugin.ATOM_Event_SupportPlugin(code, pv);
+            // The camera panel's native half started and stopped its timed snapshots.
+            if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_START_EXPOSITION) Camera.OnMeasureProgressStart();
+            if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD) Camera.OnMeasureProgressFinish();
             RefreshTable();
         }
 

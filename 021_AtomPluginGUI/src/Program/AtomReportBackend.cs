@@ -9,6 +9,7 @@ using System.IO.Compression;
 using System.Threading;
 
 using Stuff;
+using AuxiliaryStuffNet;
 using MAPI;
 
 namespace AtomPluginGUI.Program
@@ -316,7 +317,7 @@ namespace AtomPluginGUI.Program
 		/// </summary>
 		private static FileTreeList MakeIniDirectoryTreeList()
 		{
-			return MakeFileTreeLists(Path.Combine(AtomPathHelper.AtomDir, "Ini"));
+			return MakeFileTreeLists(Path.Combine(AtomPathHelper.AtomDir, "ini"));
 		}
 
 		/// <summary>
@@ -333,7 +334,7 @@ namespace AtomPluginGUI.Program
 				"AlloyBase",
 				"Doc",
 				"HDLL",
-				"Ini",
+				"ini",
 				"Methods",
 				"Plugins",
 				"Templates"
@@ -436,7 +437,7 @@ namespace AtomPluginGUI.Program
 				if (tree_list == null)
 					throw new MyExceptionError("Директория Ini отсутствует. Не удалось сделать копию.");
 				long files_failed;
-				CopyFilesUsingList(tree_list, Path.Combine(base_path, "Ini"), dest_path, overwrite, true, out files_failed);
+				CopyFilesUsingList(tree_list, Path.Combine(base_path, "ini"), dest_path, overwrite, true, out files_failed);
 				if (files_failed > 0)
 					MyMessageBox.ShowWarning(string.Format("Не все файлы были скопированы.\nПропущено файлов: {0}", files_failed));
 				return true;
@@ -829,9 +830,9 @@ namespace AtomPluginGUI.Program
 		}
 
 		/// <summary>
-		/// Отправляет данные на сервер, результат передаётся в результирующем аргументе.
+		/// Отправляет данные на сервер (url из конфигурации), результат передаётся в результирующем аргументе.
 		/// </summary>
-		public static void SendToServer(BackgroundWorker worker, PackState pack_state, DataStorage data_storage, Action<long, long> update_callback)
+		public static void SendToServer(BackgroundWorker worker, PackState pack_state, DataStorage data_storage, string url, Action<long, long> update_callback)
 		{
 			// Создаём MultipartFormDataContent
 			MultipartFormDataContent mfdc = new MultipartFormDataContent();
@@ -858,7 +859,6 @@ namespace AtomPluginGUI.Program
 			var prog_content = new ProgressableStreamContent(mfdc, 128 * 1024, (sent, total) => update_callback?.Invoke(sent, total));
 
 			// Отправка POST-запроса.
-			string url = "https://reports.example/make_report.php";
 			CancellationTokenSource cts = new CancellationTokenSource();
 			var result_task = new HttpClient { Timeout = TimeSpan.FromSeconds(36000) }.PostAsync(url, prog_content, cts.Token).ConfigureAwait(false);
 			while (true)
