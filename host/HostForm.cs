@@ -17,6 +17,8 @@ namespace AtomHost
         public readonly MiddleMan MiddleMan = new MiddleMan();
         public readonly List<AtomPluginNetBaseClass> Plugins;
         public readonly List<string> LoadErrors = new List<string>();
+        /// <summary>The older spectrum-operations panel (011): the host created it itself, as its lost native half did.</summary>
+        public readonly AtomSpeOperations.MyUserControl SpeOperations = new AtomSpeOperations.MyUserControl();
         /// <summary>The older camera panel (029): the host created it itself, as its lost native half did.</summary>
         public readonly NET_CameraPlugin.MyUserControl Camera = new NET_CameraPlugin.MyUserControl();
         /// <summary>021's report control (AtomReport): the host created it itself (it is no plug-in).</summary>
@@ -62,6 +64,7 @@ namespace AtomHost
             _list.ItemActivate += (s, e) =>
             {
                 if (_list.SelectedItems.Count == 0) return;
+                if (_list.SelectedItems[0].Tag == SpeOperations) { ShowSpeOperations(); return; }
                 if (_list.SelectedItems[0].Tag == Camera) ShowCamera();
                 else if (_list.SelectedItems[0].Tag == Report) ShowReport();
                 else ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag);
@@ -98,6 +101,8 @@ namespace AtomHost
                     Tag = plugin, Group = group, ToolTipText = plugin.ATOM_Icon_GetTooltip(),
                 });
             }
+            SpeOperations.m_pMiddleMan = MiddleMan;
+            _list.Items.Add(new ListViewItem("Операции со спектрами", -1) { Tag = SpeOperations });
             Camera.m_pMiddleMan = MiddleMan;
             var device = AtomIconToolbarCategory.Device.ToString();
             _list.Items.Add(new ListViewItem("Камера", -1)
@@ -124,6 +129,7 @@ namespace AtomHost
         {
             foreach (var other in Plugins.Where(p => p != plugin && p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
+            SpeOperations.Visible = false;
             Camera.Visible = false;
             Report.Visible = false;
             if (_created.Add(plugin))
@@ -139,11 +145,28 @@ namespace AtomHost
             _status.Text = plugin.ATOM_Plugin_GetExternalName();
         }
 
+        /// <summary>Shows the spectrum-operations panel (011) in place of whatever the panel shows; its own Load event fills its lists.</summary>
+        public void ShowSpeOperations()
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            foreach (Control other in _pluginPanel.Controls)
+                if (other != SpeOperations) other.Visible = false;
+            if (SpeOperations.Parent == null)
+            {
+                SpeOperations.Dock = DockStyle.Fill;
+                _pluginPanel.Controls.Add(SpeOperations);
+            }
+            SpeOperations.Visible = true;
+            _status.Text = "Операции со спектрами";
+        }
+
         /// <summary>Shows the camera panel; on first show ATOM_FormFirstTimeCreate runs before its Load.</summary>
         public void ShowCamera()
         {
             foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
+            SpeOperations.Visible = false;
             Report.Visible = false;
             if (Camera.Parent == null)
             {
@@ -161,6 +184,7 @@ namespace AtomHost
         {
             foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
+            SpeOperations.Visible = false;
             Camera.Visible = false;
             if (Report.Parent == null)
                 _pluginPanel.Controls.Add(Report);
@@ -253,6 +277,8 @@ namespace AtomHost
         public void SendSupportEvent(ulong code, IntPtr pv)
         {
             foreach (var plugin in Plugins) plugin.ATOM_Event_SupportPlugin(code, pv);
+            // The spectrum-operations panel's native half handed it the host's events once it was shown.
+            if (SpeOperations.m_bFormLoaded) SpeOperations.ATOM_Event((uint)code, pv);
             // The camera panel's native half started and stopped its timed snapshots.
             if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_START_EXPOSITION) Camera.OnMeasureProgressStart();
             if (code == (ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD) Camera.OnMeasureProgressFinish();

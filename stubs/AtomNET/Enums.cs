@@ -9,6 +9,8 @@
 //                                          WP_ATOM_SUPPORT_MAIN_ActiveDocChanged, SetProject, PLUGIN_CREATE]
 //   37  SP_CODE_GLOBAL_UPDATE             the host's settings or data changed [ONATOMDOCUMENTCONFIGURING,
 //                                          SUPPORT_EVENT_PROCESS_PLUGIN_UPDATE_SETUP, EXPORT_ChangeData]
+//   68  SP_CODE_TABLE_CHANGED             data items were added to the table (011 refreshes its lists)
+//   72  SP_CODE_TABLE_SELECTION_CHANGED   the table's selection changed (011 refreshes its selected-items list)
 //   76  SP_CODE_ABOUT_TO_START_EXPOSITION pv: BOOL*, TRUE vetoes [ONEXPOSITIONISABOUTTOSTART, PreExpos,
 //                                          ExpositionCanStart, ASK_READSIGNAL, BLOCK_AUTOOPEN_IN_THIS_SPECTRUM]
 //   80  SP_CODE_END_EXPOSITION_ABORT      cancelled before start [ONEXPOSITIONCANCELEDBEFORESTART, CancelAfterPreExpos]
@@ -50,6 +52,8 @@ namespace ENUMS_ATOM
         SP_CODE_DOCUMENT_SAVE = 24,
         SP_CODE_DOCUMENT_CHANGED = 25,
         SP_CODE_GLOBAL_UPDATE = 37,
+        SP_CODE_TABLE_CHANGED = 68,
+        SP_CODE_TABLE_SELECTION_CHANGED = 72,
         SP_CODE_ABOUT_TO_START_EXPOSITION = 76,
         SP_CODE_END_EXPOSITION_ABORT = 80,
         SP_CODE_START_EXPOSITION = 81,

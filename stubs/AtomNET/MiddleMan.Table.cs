@@ -44,6 +44,7 @@ namespace AtomNET
             if (probe == null || spectrum == null || !spectrum.IsInit()) return IncorrectDataItemID;
             int id = Doc.AddParallel(probe, spectrum.Copy(), name).Probe.ID;
             Host?.RefreshGUI();
+            Send(ATOM_CODE_SP.SP_CODE_TABLE_CHANGED, IntPtr.Zero);
             return id;
         }
 
@@ -139,6 +140,7 @@ namespace AtomNET
             Doc.CurrentProbeID = Doc.ProbeOf(id).Probe.ID;
             if (row.Spectrum != null) Doc.CurrentSpectrum = row.Spectrum;
             Host?.RefreshGUI();
+            Send(ATOM_CODE_SP.SP_CODE_TABLE_SELECTION_CHANGED, IntPtr.Zero);
         }
 
         public int TABLE_DataItem_Get_CurrentSelectedID() => Doc.Selection.Count > 0 ? Doc.Selection[0] : IncorrectDataItemID;
