@@ -1,3 +1,6 @@
+using System;
+using System.ComponentModel;
+
 namespace AutoWL
 {
 	public delegate void CrystalProgressChangedEventHandler(object sender, CrystalProgressChangedEventArgs e);
@@ -34,7 +37,8 @@ namespace AutoWL
 
 	public enum CrystalPeakFlags
 	{
-		None,FromSecondRow,TwoRowBoth
+		None,FromSecondRow,TwoRowBoth,
+		ColibriLine = 4
 	}
 
 
@@ -101,5 +105,10 @@ namespace AutoWL
 		/// Получает или устанавливает локальную область сканирования грубой сетки в канале сплайн интерполяции.
 		/// </summary>
 		public FlexScanArea? SplineScanArea;
+
+		/// <summary>
+		/// Получает или устанавливает диапазон сканирования c1.
+		/// </summary>
+		public CountedRange C1Range;
 	}
 }
