@@ -695,6 +695,7 @@ namespace AtomSampleOrder
             if (this.m_pOptionsForm != null)
             {
                 this.ResetColors();
+                this.ColorsToOptionsForm();
             }
         }
 

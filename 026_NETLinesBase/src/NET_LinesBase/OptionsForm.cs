@@ -12,8 +12,6 @@ using System.Windows.Forms;
 
 namespace NET_LinesBase
 {
-	using Microsoft.VisualC;
-	using Microsoft.VisualC.MFC;
 	using System.Runtime.ExceptionServices;
 	using System.Runtime.InteropServices;
 

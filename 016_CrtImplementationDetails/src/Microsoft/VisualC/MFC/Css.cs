@@ -6,8 +6,6 @@
  * preview labels, then calls the optional preview callback. Only the OK button sets m_bApply, so a
  * closed dialog can be told apart from a confirmed one.
  */
-using Microsoft.VisualC;
-using Microsoft.VisualC.MFC;
 using System;
 using System.ComponentModel;
 using System.Drawing;
@@ -18,25 +16,6 @@ using System.Runtime.ExceptionServices;
 using System.Text;
 using System.Windows.Forms;
 using System.Xml;
-
-namespace Microsoft.VisualC.MFC
-{
-	/// <summary>
-	/// Exposes a raw native window handle through IWin32Window, so WinForms APIs that take an owner
-	/// window can use it; Handle wraps the stored pointer in an IntPtr each time it is read.
-	/// </summary>
-	public class CWin32Window : IWin32Window
-	{
-		private unsafe HWND__* m_hWnd;
-
-		public unsafe virtual IntPtr Handle => new IntPtr(m_hWnd);
-
-		public unsafe CWin32Window(HWND__* hWnd)
-		{
-			m_hWnd = hWnd;
-		}
-	}
-}
 
 namespace AtomSampleOrder
 {
