@@ -21,6 +21,11 @@ namespace AtomHost
         public readonly NET_CameraPlugin.MyUserControl Camera = new NET_CameraPlugin.MyUserControl();
         /// <summary>021's report control (AtomReport): the host created it itself (it is no plug-in).</summary>
         public readonly AtomPluginGUI.MainUserControl Report = new AtomPluginGUI.MainUserControl();
+        /// <summary>The older sample-order panel (016): the host created it and told it when the current probe changed.</summary>
+        public readonly AtomSampleOrder.MyUserControl SampleOrder = new AtomSampleOrder.MyUserControl();
+        /// <summary>The older picture viewer (033): the host created it and handed it its store of the current spectrum's pictures.</summary>
+        public readonly AtomMediaVisualizer.MyUserControl MediaVisualizer;
+        private int _currentProbeId = MiddleMan.IncorrectProbeID;
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
@@ -64,6 +69,7 @@ namespace AtomHost
                 if (_list.SelectedItems.Count == 0) return;
                 if (_list.SelectedItems[0].Tag == Camera) ShowCamera();
                 else if (_list.SelectedItems[0].Tag == Report) ShowReport();
+                else if (_list.SelectedItems[0].Tag == SampleOrder || _list.SelectedItems[0].Tag == MediaVisualizer) ShowOlderPanel((Control)_list.SelectedItems[0].Tag);
                 else ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag);
             };
 
@@ -111,6 +117,17 @@ namespace AtomHost
                 Report.Dock = vertical ? DockStyle.Top : DockStyle.Fill;
             };
             _list.Items.Add(new ListViewItem("Отправка данных из Атома", -1) { Tag = Report });
+            // The older panels 016 and 033 (their options are read from ini/ at construction).
+            SampleOrder.m_pMiddleMan = MiddleMan;
+            MediaVisualizer = new AtomMediaVisualizer.MyUserControl { m_pMiddleMan = MiddleMan };
+            unsafe
+            {
+                var pictures = (CItemForStorageCollection*)System.Runtime.InteropServices.Marshal.AllocHGlobal(sizeof(CItemForStorageCollection));
+                *pictures = default;
+                MediaVisualizer.m_pPicturesCollection = pictures;
+            }
+            _list.Items.Add(new ListViewItem("Порядок проб", -1) { Tag = SampleOrder });
+            _list.Items.Add(new ListViewItem("Снимки спектра", -1) { Tag = MediaVisualizer });
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
@@ -126,6 +143,7 @@ namespace AtomHost
                 HidePlugin(other);
             Camera.Visible = false;
             Report.Visible = false;
+            HideOlderPanels();
             if (_created.Add(plugin))
             {
                 plugin.Visible = false;
@@ -145,6 +163,7 @@ namespace AtomHost
             foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
             Report.Visible = false;
+            HideOlderPanels();
             if (Camera.Parent == null)
             {
                 Camera.Visible = false;
@@ -162,10 +181,47 @@ namespace AtomHost
             foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
                 HidePlugin(other);
             Camera.Visible = false;
+            HideOlderPanels();
             if (Report.Parent == null)
                 _pluginPanel.Controls.Add(Report);
             Report.Visible = true;
             _status.Text = "Отправка данных из Атома";
+        }
+
+        /// <summary>Shows the sample-order panel or the picture viewer (their own Load event does their first fill).</summary>
+        public void ShowOlderPanel(Control panel)
+        {
+            foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
+                HidePlugin(other);
+            Camera.Visible = false;
+            Report.Visible = false;
+            HideOlderPanels();
+            if (panel.Parent == null)
+            {
+                panel.Dock = DockStyle.Fill;
+                _pluginPanel.Controls.Add(panel);
+            }
+            panel.Visible = true;
+            if (panel == MediaVisualizer) MediaVisualizer.RemakeFilteredIndexes();
+            _status.Text = _list.Items.Cast<ListViewItem>().First(i => i.Tag == panel).Text;
+        }
+
+        private void HideOlderPanels()
+        {
+            SampleOrder.Visible = false;
+            MediaVisualizer.Visible = false;
+        }
+
+        /// <summary>
+        /// What the host told the older panels when its document changed: the sample-order panel a new
+        /// current probe (unless the panel set it itself), the picture viewer the current spectrum's pictures.
+        /// </summary>
+        private void TellOlderPanels()
+        {
+            int probe = MiddleMan.TABLE_Get_CurrentProbeID();
+            if (probe != _currentProbeId && SampleOrder.m_bRefillOnProbeChanged) SampleOrder.OnCurrentProbeChange();
+            _currentProbeId = probe;
+            if (MediaVisualizer.m_bFormLoaded) MediaVisualizer.RemakeFilteredIndexes();
         }
 
         /// <summary>
@@ -207,10 +263,12 @@ namespace AtomHost
             foreach (var opened in MiddleMan.MAIN_GetOpenedDocuments()) _documents.Items.Add(opened.FilePath);
             _documents.SelectedIndex = MiddleMan.MAIN_GetOpenedDocuments().IndexOf(doc);
             _refreshing = false;
+            TellOlderPanels();
         }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
+            if (!SampleOrder.ATOM_FormClosing() || !MediaVisualizer.ATOM_FormClosing()) { e.Cancel = true; return; }
             bool camera = Camera.Parent != null;
             if (Plugins.Any(p => !p.ATOM_FormClosing()) || (camera && !Camera.ATOM_FormClosing())) { e.Cancel = true; return; }
             foreach (var plugin in Plugins)

@@ -23,7 +23,7 @@ namespace AtomSampleOrder
         {
             InitializeComponent();
             m_Options = new TOptions();
-            additionalVerticalMargin = 10;
+            additionalVerticalMargin = 16;
             sExePath = Application.StartupPath + "\\";
             try
             {
@@ -32,7 +32,7 @@ namespace AtomSampleOrder
             catch (Exception)
             {
                 ResetColors();
-                m_Options.m_Font = new Font("Microsoft Sans Serif", 14f);
+                m_Options.m_Font = new Font("Microsoft Sans Serif", 12f);
             }
         }
 
