@@ -30,21 +30,21 @@ namespace AtomMediaVisualizer
             }
         }
 
-        /// <summary>The name chosen in a filter list; null for its first entry (all).</summary>
-        private static string ChosenName(ComboBox box, List<TNameTitlePair> list) =>
-            box.SelectedIndex > 0 && box.SelectedIndex <= list.Count ? list[box.SelectedIndex - 1].Name : null;
+        /// <summary>The entry chosen in a filter list; null for its first entry (all).</summary>
+        private static TNameTitlePair Chosen(ComboBox box, List<TNameTitlePair> list) =>
+            box.SelectedIndex > 0 && box.SelectedIndex <= list.Count ? list[box.SelectedIndex - 1] : null;
 
         /// <summary>Refills a filter list (entry "all", then each title with its count); keeps the choice if it is still there.</summary>
-        private string RefillFilter(ComboBox box, List<TNameTitlePair> list, IEnumerable<TNameTitlePair> pairs, string chosen, string all)
+        private TNameTitlePair RefillFilter(ComboBox box, List<TNameTitlePair> list, IEnumerable<TNameTitlePair> pairs, TNameTitlePair chosen, string all)
         {
             list.Clear();
             foreach (TNameTitlePair pair in pairs) ListNameTitlePair_CleverAdd(list, pair);
-            if (!ListNameTitlePair_ContainsName(list, chosen)) chosen = null;
+            chosen = chosen != null && ListNameTitlePair_ContainsName(list, chosen.Name) ? list.Find(p => p.Name == chosen.Name) : null;
             m_bComboBoxesInternalChange = true;
             box.Items.Clear();
             box.Items.Add(all);
-            foreach (TNameTitlePair pair in list) box.Items.Add(pair.Title + " (" + pair.NumberOf + ")");
-            box.SelectedIndex = list.FindIndex(p => p.Name == chosen) + 1;
+            foreach (TNameTitlePair pair in list) box.Items.Add((string.IsNullOrEmpty(pair.Title) ? "(без названия)" : pair.Title) + " (" + pair.NumberOf + ")");
+            box.SelectedIndex = list.IndexOf(chosen) + 1;
             m_bComboBoxesInternalChange = false;
             return chosen;
         }
@@ -60,17 +60,17 @@ namespace AtomMediaVisualizer
             int count = m_pPicturesCollection != null ? m_pPicturesCollection->Count : 0;
             for (int i = 0; i < count; i++) pictures.Add((*m_pPicturesCollection)[i]);
 
-            string source = RefillFilter(comboBoxSource, m_ListSources, pictures.Select(p => new TNameTitlePair(p.SourceInternalName, p.SourceTitle)),
-                                         ChosenName(comboBoxSource, m_ListSources), "Все источники");
-            Func<PictureForStorage_Net, bool> ofSource = p => source == null || p.SourceInternalName == source;
-            string group = RefillFilter(comboBoxGroup, m_ListGroups, pictures.Where(ofSource).Select(p => new TNameTitlePair(p.GroupName, p.GroupTitle)),
-                                        ChosenName(comboBoxGroup, m_ListGroups), "Все группы");
-            Func<PictureForStorage_Net, bool> ofGroup = p => ofSource(p) && (group == null || p.GroupName == group);
-            string name = RefillFilter(comboBoxName, m_ListNames, pictures.Where(ofGroup).Select(p => new TNameTitlePair(p.Name, p.Title)),
-                                       ChosenName(comboBoxName, m_ListNames), "Все снимки");
+            TNameTitlePair source = RefillFilter(comboBoxSource, m_ListSources, pictures.Select(p => new TNameTitlePair(p.SourceInternalName, p.SourceTitle)),
+                                                 Chosen(comboBoxSource, m_ListSources), "Все источники");
+            Func<PictureForStorage_Net, bool> ofSource = p => source == null || p.SourceInternalName == source.Name;
+            TNameTitlePair group = RefillFilter(comboBoxGroup, m_ListGroups, pictures.Where(ofSource).Select(p => new TNameTitlePair(p.GroupName, p.GroupTitle)),
+                                                Chosen(comboBoxGroup, m_ListGroups), "Все группы");
+            Func<PictureForStorage_Net, bool> ofGroup = p => ofSource(p) && (group == null || p.GroupName == group.Name);
+            TNameTitlePair name = RefillFilter(comboBoxName, m_ListNames, pictures.Where(ofGroup).Select(p => new TNameTitlePair(p.Name, p.Title)),
+                                               Chosen(comboBoxName, m_ListNames), "Все снимки");
 
             int shown = m_iPictureCurrentFilteredIndex < m_vPicturesCollectionFilteredIndexes.Count ? m_vPicturesCollectionFilteredIndexes[m_iPictureCurrentFilteredIndex] : -1;
-            m_vPicturesCollectionFilteredIndexes = Enumerable.Range(0, count).Where(i => ofGroup(pictures[i]) && (name == null || pictures[i].Name == name)).ToList();
+            m_vPicturesCollectionFilteredIndexes = Enumerable.Range(0, count).Where(i => ofGroup(pictures[i]) && (name == null || pictures[i].Name == name.Name)).ToList();
             m_iPictureCurrentFilteredIndex = Math.Max(0, m_vPicturesCollectionFilteredIndexes.IndexOf(shown));
             FixPictureCurrentFilteredIndex();
             UpdatePictureFromDocumentStorage();
