@@ -188,7 +188,7 @@ namespace AtomHost
             _status.Text = "Отправка данных из Атома";
         }
 
-        /// <summary>Shows the sample-order panel or the picture viewer (their own Load event does their first fill).</summary>
+        /// <summary>Shows the sample-order panel (its Load event fills it) or the picture viewer (filled from its picture store).</summary>
         public void ShowOlderPanel(Control panel)
         {
             foreach (var other in Plugins.Where(p => p.Visible && p.Parent == _pluginPanel))
