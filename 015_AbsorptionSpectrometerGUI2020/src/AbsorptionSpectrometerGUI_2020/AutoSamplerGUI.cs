@@ -6,6 +6,7 @@ using AtomNET;
 using HardwareDevices;
 using System.Drawing;
 using System.IO;
+using Stuff;
 
 namespace AbsorptionSpectrometerGUI_2020
 {
@@ -488,6 +489,7 @@ namespace AbsorptionSpectrometerGUI_2020
                 cell.Style.BackColor = backcolor;
                 cell.Style.ForeColor = forecolor;         
             }        
+            this.gridProbes.InvalidateRow(row.Index); // Mono does not repaint a cell whose style changes
         } //ColorGridRow
 
         private void gridProbes_RowStateChanged(object sender, DataGridViewRowStateChangedEventArgs e)
@@ -1137,7 +1139,7 @@ namespace AbsorptionSpectrometerGUI_2020
                         {
                             this.SetRunState(RunState.MeasurementRequested);
                             this.measurementType = MeasurementType.YellowStart;
-                            AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.OnUserRequest_NoUserAction_WithDarkSignal;
+                            AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.Calibration;
                             this.middleMan.MAIN_StartMeasurement(start_type);
                         }
                         else if (this.runState == RunState.AutoSamplerMovingMeasurement)
@@ -1150,7 +1152,7 @@ namespace AbsorptionSpectrometerGUI_2020
                             {
                                 this.SetRunState(RunState.MeasurementRequested);
                                 this.measurementType = MeasurementType.GreenStart;
-                                AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.OnUserRequest;
+                                AtomNET.MeasurementStartType start_type = AtomNET.MeasurementStartType.Normal;
                                 this.middleMan.MAIN_StartMeasurement(start_type);
                             }
                         }
