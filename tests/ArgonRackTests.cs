@@ -205,9 +205,10 @@ namespace Tests
                     Press(form, "buttonClose");
                 });
                 Ui.Call(plugin, "labelPumpStatistics_Click", null, EventArgs.Empty);
-                Assert.Equal(2, lines.Length);
-                Assert.Contains("Начало вакуумной откачки (давление 10", lines[0]);
-                Assert.Contains("Окончание вакуумной откачки", lines[1]);
+                // The first status may come from the rack itself, before the emulated one: the last two lines are ours.
+                Assert.InRange(lines.Length, 2, 3);
+                Assert.Contains("Начало вакуумной откачки (давление 10", lines[lines.Length - 2]);
+                Assert.Contains("Окончание вакуумной откачки", lines[lines.Length - 1]);
             });
         }
 
