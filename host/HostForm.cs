@@ -27,6 +27,8 @@ namespace AtomHost
         public readonly AtomSampleOrder.MyUserControl SampleOrder = new AtomSampleOrder.MyUserControl();
         /// <summary>The older picture viewer (033): the host created it and handed it its store of the current spectrum's pictures.</summary>
         public readonly AtomMediaVisualizer.MyUserControl MediaVisualizer;
+        /// <summary>The older alloy-catalogue panel (007): the host created it and handed it the parsed catalogue.</summary>
+        public readonly NET_AlloyBase.MyUserControl AlloyBase = new NET_AlloyBase.MyUserControl();
         private int _currentProbeId = MiddleMan.IncorrectProbeID;
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
@@ -73,7 +75,7 @@ namespace AtomHost
                 if (_list.SelectedItems[0].Tag == SpeOperations) { ShowSpeOperations(); return; }
                 if (_list.SelectedItems[0].Tag == Camera) ShowCamera();
                 else if (_list.SelectedItems[0].Tag == Report) ShowReport();
-                else if (_list.SelectedItems[0].Tag == SampleOrder || _list.SelectedItems[0].Tag == MediaVisualizer) ShowOlderPanel((Control)_list.SelectedItems[0].Tag);
+                else if (_list.SelectedItems[0].Tag == SampleOrder || _list.SelectedItems[0].Tag == MediaVisualizer || _list.SelectedItems[0].Tag == AlloyBase) ShowOlderPanel((Control)_list.SelectedItems[0].Tag);
                 else ShowPlugin((AtomPluginNetBaseClass)_list.SelectedItems[0].Tag);
             };
 
@@ -134,6 +136,11 @@ namespace AtomHost
             }
             _list.Items.Add(new ListViewItem("Порядок проб", -1) { Tag = SampleOrder });
             _list.Items.Add(new ListViewItem("Снимки спектра", -1) { Tag = MediaVisualizer });
+            AlloyBase.m_pMiddleMan = MiddleMan;
+            AlloyBase.sExePath = Application.StartupPath;
+            unsafe { AlloyBase.m_pParserXML = NET_ATOM_AddInCommon.ParserXML.Load(System.IO.Path.Combine(Application.StartupPath, NET_AlloyBase.MyUserControl.CatalogFileName)); }
+            AlloyBase.FillTreeFromXML();
+            _list.Items.Add(new ListViewItem("База сплавов", -1) { Tag = AlloyBase });
             _status.Text = $"Модулей: {Plugins.Count}" + (LoadErrors.Count > 0 ? "; не загружены: " + string.Join("; ", LoadErrors) : "");
             foreach (var error in LoadErrors) Console.Error.WriteLine("Plugin not loaded: " + error);
             RefreshTable();
@@ -297,6 +304,9 @@ namespace AtomHost
         protected override void OnFormClosing(FormClosingEventArgs e)
         {
             if (!SampleOrder.ATOM_FormClosing() || !MediaVisualizer.ATOM_FormClosing()) { e.Cancel = true; return; }
+            int close = 1;
+            unsafe { AlloyBase.ATOM_Event((uint)ENUMS_ATOM.ATOM_CODE_WM.WM_CODE_CLOSE_FORM, (IntPtr)(&close)); }
+            if (close == 0) { e.Cancel = true; return; }
             bool camera = Camera.Parent != null;
             if (Plugins.Any(p => !p.ATOM_FormClosing()) || (camera && !Camera.ATOM_FormClosing())) { e.Cancel = true; return; }
             foreach (var plugin in Plugins)

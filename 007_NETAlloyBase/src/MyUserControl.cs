@@ -1708,7 +1708,7 @@ namespace NET_AlloyBase
 		//--------------------------------------------------------------------------
 		public unsafe bool ATOM_Event( UInt32 code, IntPtr pv )
 		{
-			if (code == (int)_ATOM_API_MESSAGES.ATOM_CLOSE_FORM)
+			if (code == (int)ENUMS_ATOM.ATOM_CODE_WM.WM_CODE_CLOSE_FORM)
 			{
 				if (ATOM_FormClosing()==false)
 				{
@@ -2533,5 +2533,725 @@ namespace NET_AlloyBase
 			e.Row.Cells[0].Value = true;
 		}
 
+		//--------------------------------------------------------------------------
+		///Вторая половина: конструктор, дерево, свойства, поиск (по вызовам и путям XML)
+		public MyUserControl()
+		{
+			InitializeComponent();
+			m_NumberProvider = new System.Globalization.NumberFormatInfo();
+			m_NumberProvider.NumberDecimalSeparator = ".";
+			sOriginalWindowTitle = "База сплавов";
+			m_sSelectOnLoadOwnXPath = string.Empty;
+			m_bSetNewIDs = true;
+			m_sPropertiesHeader = "<html><body><table border=1 cellspacing=0>";
+			m_sPropertiesSeparator = "";
+			m_sPropertiesFooter = "</table></body></html>";
+			m_sDesignationsHeader = "<html><body>";
+			m_sDesignationsSeparator = "<br>";
+			m_sDesignationsFooter = "</body></html>";
+			m_SearchFound = new List<string>();
+			OnChangeEditEnabled();
+			SetFlagChangesDone(false);
+		}
+		//--------------------------------------------------------------------------
+		private List<string> m_SearchFound;		//id найденных сплавов
+		public const string CatalogFileName = "ini\\AlloyBase.xml";
+
+		private unsafe System.Xml.XmlDocument XmlDoc { get { return ParserXML.Document(m_pParserXML); } }
+
+		private unsafe System.Xml.XmlElement GetElementFromTreeNode(TreeNode treenode)
+		{
+			MSXML2.IXMLDOMNode* pNode;
+			GetNodeFromTreeNode(treenode, &pNode);
+			return (System.Xml.XmlElement)ParserXML.Node(pNode);
+		}
+		//--------------------------------------------------------------------------
+		public unsafe void FillTreeFromXML()
+		{
+			if (m_PeriodicTable == null && m_pMiddleMan != null)
+			{
+				m_PeriodicTable = new AtomNET.PeriodicTableDeprecated();
+				m_PeriodicTable.AddRange(m_pMiddleMan.ELEM_GetAllElements());
+				foreach (AtomNET.TElement el in m_PeriodicTable)
+				{
+					ColumnElem.Items.Add(el.ShortName);
+					ColumnSearchElem.Items.Add(el.ShortName);
+				}
+			}
+			System.Xml.XmlNode list = XmlDoc.SelectSingleNode("/catalog/alloys_list");
+			if (m_bSetNewIDs)
+			{
+				foreach (System.Xml.XmlElement el in list.SelectNodes(".//folder|.//alloy"))
+					if (el.HasAttribute("id") && Convert.ToInt32(el.GetAttribute("id")) > Module1.cu)
+						Module1.cu = Convert.ToInt32(el.GetAttribute("id"));
+				foreach (System.Xml.XmlElement el in list.SelectNodes(".//folder[not(@id)]|.//alloy[not(@id)]"))
+					el.SetAttribute("id", GetNewNodeID());
+				m_bSetNewIDs = false;
+			}
+			Regex mask = null;
+			if (m_bMaskIsActive && checkBoxUseMask.Checked)
+				mask = new Regex("^" + Regex.Escape(textBoxMask.Text.Trim()).Replace("\\*", ".*").Replace("\\?", "."), RegexOptions.IgnoreCase);
+			bool bSearch = m_bSearchIsActive && checkBoxShowSearchResults.Checked;
+
+			MainTree.BeginUpdate();
+			MainTree.Nodes.Clear();
+			m_nSteelsTotal = list.SelectNodes(".//alloy").Count;
+			int nShown = 0;
+			foreach (System.Xml.XmlNode child in list.ChildNodes)
+				AddTreeNodes(MainTree.Nodes, child as System.Xml.XmlElement, mask, bSearch, ref nShown);
+			if (mask != null || bSearch)
+				MainTree.ExpandAll();
+			MainTree.EndUpdate();
+
+			labelNothingFound.Visible = (mask != null || bSearch) && nShown == 0;
+			labelMaskResultsCount.Visible = mask != null;
+			labelMaskResultsCount.Text = (mask != null) ? "Найдено: " + Convert.ToString(nShown) : string.Empty;
+			FillSourceLists();
+			UpdateFormTitle();
+		}
+		//--------------------------------------------------------------------------
+		private bool AddTreeNodes(TreeNodeCollection nodes, System.Xml.XmlElement el, Regex mask, bool bSearch, ref int nShown)
+		{
+			if (el == null || (el.Name != "folder" && el.Name != "alloy"))
+				return false;
+			TreeNode node = new TreeNode(el.GetAttribute("name"));
+			node.Tag = el.Name + "[@id='" + el.GetAttribute("id") + "']";
+			node.ImageIndex = node.SelectedImageIndex = (el.Name == "folder") ? 0 : 1;
+			node.ToolTipText = CommentToToolTip(el.GetAttribute("comment"));
+			if (el.Name == "folder")
+			{
+				foreach (System.Xml.XmlNode child in el.ChildNodes)
+					AddTreeNodes(node.Nodes, child as System.Xml.XmlElement, mask, bSearch, ref nShown);
+				if ((mask != null || bSearch) && node.Nodes.Count == 0)
+					return false;
+			}
+			else
+			{
+				if (mask != null && mask.IsMatch(el.GetAttribute("name")) == false)
+					return false;
+				if (bSearch && m_SearchFound.Contains(el.GetAttribute("id")) == false)
+					return false;
+				nShown++;
+			}
+			nodes.Add(node);
+			if (m_sSelectOnLoadOwnXPath == (string)node.Tag)
+				m_pTreeNodeToSelect = node;
+			return true;
+		}
+		//--------------------------------------------------------------------------
+		private void FillSourceLists()
+		{
+			dataGridViewSourceList.Rows.Clear();
+			comboBoxSourceLink.Items.Clear();
+			int nCond = comboBoxConditionSource.SelectedIndex;
+			comboBoxConditionSource.Items.Clear();
+			foreach (System.Xml.XmlElement src in XmlDoc.SelectNodes("/catalog/sources_list/source"))
+			{
+				int i = dataGridViewSourceList.Rows.Add(src.GetAttribute("name"));
+				dataGridViewSourceList.Rows[i].Tag = src.GetAttribute("id");
+				comboBoxSourceLink.Items.Add(src.GetAttribute("name"));
+				comboBoxConditionSource.Items.Add(src.GetAttribute("name"));
+			}
+			if (nCond < comboBoxConditionSource.Items.Count)
+				comboBoxConditionSource.SelectedIndex = nCond;
+			dataGridViewSourceList.ClearSelection();
+		}
+		//--------------------------------------------------------------------------
+		private System.Xml.XmlElement GetSourceByIndex(int index)
+		{
+			return (System.Xml.XmlElement)XmlDoc.SelectNodes("/catalog/sources_list/source")[index];
+		}
+		//--------------------------------------------------------------------------
+		private static string TimeToString(string sTime)
+		{
+			if (string.IsNullOrEmpty(sTime))
+				return string.Empty;
+			return new DateTime(1970, 1, 1).AddSeconds(Convert.ToInt64(sTime)).ToString("H:mm:ss dd.MM.yyyy");
+		}
+		//--------------------------------------------------------------------------
+		private unsafe void UpdatePanelsAndButtonsVisibility(bool bButtonsOnly)
+		{
+			TreeNode node = MainTree.SelectedNode;
+			int nType = (node == null) ? (int)TreeNodeType.UNKNOWN_TYPE : Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(node));
+			bool bAlloy = nType == (int)TreeNodeType.ALLOY_TYPE;
+			bool bFolder = nType == (int)TreeNodeType.FOLDER_TYPE;
+
+			buttonDuplicate.Enabled = m_bEditEnabled && bAlloy;
+			buttonDelete.Enabled = m_bEditEnabled && node != null;
+			buttonMoveUp.Enabled = m_bEditEnabled && node != null && node.PrevNode != null;
+			buttonMoveDown.Enabled = m_bEditEnabled && node != null && node.NextNode != null;
+			panelDescAlloy.Visible = bAlloy;
+			panelDescFolder.Visible = bFolder;
+			tabControlProperties.Visible = bAlloy;
+			panelInfoLabel.Visible = node == null;
+			labelInfoText.Text = "Выберите сплав или папку в дереве слева";
+			UpdateDetailsView();
+			if (bButtonsOnly || node == null)
+				return;
+
+			System.Xml.XmlElement el = GetElementFromTreeNode(node);
+			if (bFolder)
+			{
+				textBoxFolderName.Text = el.GetAttribute("name");
+				textBoxFolderComment.Text = el.GetAttribute("comment");
+				labelFolderDateAdded.Text = TimeToString(el.GetAttribute("date_added"));
+				labelFolderDateСhanged.Text = TimeToString(el.GetAttribute("date_changed"));
+				return;
+			}
+			textBoxAlloyName.Text = el.GetAttribute("name");
+			textBoxAlloyReplacer.Text = el.GetAttribute("replacer");
+			textBoxAlloyDocument.Text = el.GetAttribute("document");
+			textBoxAlloyComment.Text = el.GetAttribute("comment");
+			textBoxAlloyPath.Text = (node.Parent == null) ? "\\" : node.Parent.FullPath;
+			labelAlloyDateAdded.Text = TimeToString(el.GetAttribute("date_added"));
+			labelAlloyDateСhanged.Text = TimeToString(el.GetAttribute("date_changed"));
+
+			dataGridElements.Rows.Clear();
+			foreach (System.Xml.XmlElement elem in el.SelectNodes("element"))
+			{
+				if (ColumnElem.Items.Contains(elem.GetAttribute("name")) == false)
+					ColumnElem.Items.Add(elem.GetAttribute("name"));
+				dataGridElements.Rows.Add(elem.GetAttribute("name"), elem.GetAttribute("min"), elem.GetAttribute("max"), elem.GetAttribute("comment"));
+			}
+			dataGridElements.ClearSelection();
+
+			dataGridViewSources.Rows.Clear();
+			foreach (System.Xml.XmlElement link in el.SelectNodes("source_link"))
+			{
+				System.Xml.XmlElement src = (System.Xml.XmlElement)XmlDoc.SelectSingleNode("/catalog/sources_list/source[@id='" + link.GetAttribute("id") + "']");
+				if (src != null)
+					dataGridViewSources.Rows[dataGridViewSources.Rows.Add(src.GetAttribute("name"))].Tag = link.GetAttribute("id");
+			}
+			dataGridViewSources.ClearSelection();
+
+			StringBuilder html = new StringBuilder(m_sPropertiesHeader);
+			foreach (System.Xml.XmlElement prop in el.SelectNodes("property"))
+			{
+				if (html.Length > m_sPropertiesHeader.Length) html.Append(m_sPropertiesSeparator);
+				html.Append("<tr><td>" + SecurityElement.Escape(prop.GetAttribute("name")) + "</td><td>" + SecurityElement.Escape(prop.GetAttribute("value")) + "</td></tr>");
+			}
+			webBrowserProperties.DocumentText = html.Append(m_sPropertiesFooter).ToString();
+			html = new StringBuilder(m_sDesignationsHeader);
+			foreach (System.Xml.XmlElement des in el.SelectNodes("designation"))
+			{
+				if (html.Length > m_sDesignationsHeader.Length) html.Append(m_sDesignationsSeparator);
+				html.Append("<b>" + SecurityElement.Escape(des.GetAttribute("country")) + "</b>: " + SecurityElement.Escape(des.GetAttribute("name")));
+			}
+			webBrowserDesignations.DocumentText = html.Append(m_sDesignationsFooter).ToString();
+			System.Xml.XmlNode marking = el.SelectSingleNode("marking");
+			webBrowserMarking.DocumentText = "<html><body>" + ((marking == null) ? "" : SecurityElement.Escape(marking.InnerText)) + "</body></html>";
+		}
+		//--------------------------------------------------------------------------
+		///Записать атрибут выделенного узла; true - если значение изменилось
+		private unsafe bool SetSelectedNodeAttribute(string sAttr, string sValue)
+		{
+			if (m_bEditEnabled == false || MainTree.SelectedNode == null)
+				return false;
+			MSXML2.IXMLDOMNode* pNode;
+			GetNodeFromTreeNode(MainTree.SelectedNode, &pNode);
+			string sOld = Module1.so(m_pParserXML, pNode, sAttr, false, false);
+			if (sOld == sValue || (sOld == null && sValue.Length == 0))
+				return false;
+			if (sOld == null)
+				Module1.sq(m_pParserXML, pNode, sAttr, sValue, false);
+			else
+				Module1.sr(m_pParserXML, pNode, sAttr, sValue, false);
+			UpdateChangeDataToNow(pNode);
+			SetFlagChangesDone(true);
+			return true;
+		}
+		//--------------------------------------------------------------------------
+		private void textBoxAlloyName_Leave(object sender, EventArgs e)
+		{
+			if (textBoxAlloyName.Text.Trim().Length == 0)
+			{
+				textBoxAlloyName.Text = MainTree.SelectedNode.Text;
+				return;
+			}
+			if (SetSelectedNodeAttribute("name", textBoxAlloyName.Text.Trim()))
+				MainTree.SelectedNode.Text = textBoxAlloyName.Text.Trim();
+		}
+		private void textBoxAlloyReplacer_Leave(object sender, EventArgs e) { SetSelectedNodeAttribute("replacer", textBoxAlloyReplacer.Text); }
+		private void textBoxAlloyDocument_Leave(object sender, EventArgs e) { SetSelectedNodeAttribute("document", textBoxAlloyDocument.Text); }
+		private void textBoxAlloyComment_Leave(object sender, EventArgs e)
+		{
+			if (SetSelectedNodeAttribute("comment", textBoxAlloyComment.Text))
+				MainTree.SelectedNode.ToolTipText = CommentToToolTip(textBoxAlloyComment.Text);
+		}
+		private void textBoxFolderName_Leave(object sender, EventArgs e)
+		{
+			if (textBoxFolderName.Text.Trim().Length == 0)
+			{
+				textBoxFolderName.Text = MainTree.SelectedNode.Text;
+				return;
+			}
+			if (SetSelectedNodeAttribute("name", textBoxFolderName.Text.Trim()))
+				MainTree.SelectedNode.Text = textBoxFolderName.Text.Trim();
+		}
+		private void textBoxFolderComment_Leave(object sender, EventArgs e)
+		{
+			if (SetSelectedNodeAttribute("comment", textBoxFolderComment.Text))
+				MainTree.SelectedNode.ToolTipText = CommentToToolTip(textBoxFolderComment.Text);
+		}
+		//--------------------------------------------------------------------------
+		private void MainTree_AfterSelect(object sender, TreeViewEventArgs e)
+		{
+			UpdatePanelsAndButtonsVisibility(false);
+		}
+		private void MainTree_AfterLabelEdit(object sender, NodeLabelEditEventArgs e)
+		{
+			if (e.Label == null)
+				return;
+			if (e.Label.Trim().Length == 0)
+			{
+				e.CancelEdit = true;
+				MessageBox.Show("Имя не может быть пустым", sOriginalWindowTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+				return;
+			}
+			MainTree.SelectedNode = e.Node;
+			SetSelectedNodeAttribute("name", e.Label.Trim());
+			UpdatePanelsAndButtonsVisibility(false);
+		}
+		//--------------------------------------------------------------------------
+		private System.Xml.XmlElement NewNode(string sName, string sText)
+		{
+			System.Xml.XmlElement el = XmlDoc.CreateElement(sName);
+			string sTime = Convert.ToString((DateTime.Now.Ticks - new DateTime(1970, 1, 1).Ticks) / 10000000);
+			el.SetAttribute("id", GetNewNodeID());
+			el.SetAttribute("name", sText);
+			el.SetAttribute("date_added", sTime);
+			el.SetAttribute("date_changed", sTime);
+			return el;
+		}
+		///Вставить узел el в папку parent (null - корень) после after (null - в конец)
+		private TreeNode InsertNode(TreeNode parent, TreeNode after, System.Xml.XmlElement el)
+		{
+			System.Xml.XmlNode xmlParent = (parent == null) ? XmlDoc.SelectSingleNode("/catalog/alloys_list") : GetElementFromTreeNode(parent);
+			TreeNodeCollection nodes = (parent == null) ? MainTree.Nodes : parent.Nodes;
+			TreeNode node = new TreeNode(el.GetAttribute("name"));
+			node.Tag = el.Name + "[@id='" + el.GetAttribute("id") + "']";
+			node.ImageIndex = node.SelectedImageIndex = (el.Name == "folder") ? 0 : 1;
+			node.ToolTipText = CommentToToolTip(el.GetAttribute("comment"));
+			if (after == null)
+			{
+				xmlParent.AppendChild(el);
+				nodes.Add(node);
+			}
+			else
+			{
+				xmlParent.InsertAfter(el, GetElementFromTreeNode(after));
+				nodes.Insert(after.Index + 1, node);
+			}
+			if (el.Name == "alloy")
+				m_nSteelsTotal = XmlDoc.SelectNodes("/catalog/alloys_list//alloy").Count;
+			MainTree.SelectedNode = node;
+			return node;
+		}
+		private void AddNewAlloy(TreeNode parent, TreeNode after)
+		{
+			InsertNode(parent, after, NewNode("alloy", "Новый сплав"));
+		}
+		private unsafe void buttonAddFolder_Click(object sender, EventArgs e)
+		{
+			TreeNode parent = MainTree.SelectedNode;
+			if (parent != null && Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(parent)) != (int)TreeNodeType.FOLDER_TYPE)
+				parent = parent.Parent;
+			InsertNode(parent, null, NewNode("folder", "Новая папка")).BeginEdit();
+			SetFlagChangesDone(true);
+		}
+		private void buttonAddAlloy_Click(object sender, EventArgs e) { AddNewAlloy(); }
+		private void MainTreePopUpItem_CreateAlloy_Click(object sender, EventArgs e) { AddNewAlloy(); }
+		private void MainTreePopUpItem_CreateFolder_Click(object sender, EventArgs e) { buttonAddFolder_Click(sender, e); }
+		private void MainTreePopUpItem_Duplicate_Click(object sender, EventArgs e) { buttonDuplicate_Click(sender, e); }
+		private void MainTreePopUpItem_Delete_Click(object sender, EventArgs e) { buttonDelete_Click(sender, e); }
+		//--------------------------------------------------------------------------
+		private void buttonDuplicate_Click(object sender, EventArgs e)
+		{
+			TreeNode node = MainTree.SelectedNode;
+			if (node == null || node.ImageIndex != 1)
+				return;
+			System.Xml.XmlElement copy = (System.Xml.XmlElement)GetElementFromTreeNode(node).CloneNode(true);
+			System.Xml.XmlElement fresh = NewNode("alloy", copy.GetAttribute("name") + " (копия)");
+			foreach (System.Xml.XmlAttribute attr in fresh.Attributes)
+				copy.SetAttribute(attr.Name, attr.Value);
+			InsertNode(node.Parent, node, copy);
+			SetFlagChangesDone(true);
+		}
+		private void buttonDelete_Click(object sender, EventArgs e)
+		{
+			TreeNode node = MainTree.SelectedNode;
+			if (node == null)
+				return;
+			if (MessageBox.Show("Удалить \"" + node.Text + "\"" + ((node.Nodes.Count > 0) ? " со всем содержимым" : "") + "?", sOriginalWindowTitle,
+				MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+				return;
+			System.Xml.XmlElement el = GetElementFromTreeNode(node);
+			el.ParentNode.RemoveChild(el);
+			node.Remove();
+			m_nSteelsTotal = XmlDoc.SelectNodes("/catalog/alloys_list//alloy").Count;
+			SetFlagChangesDone(true);
+			UpdatePanelsAndButtonsVisibility(false);
+		}
+		//--------------------------------------------------------------------------
+		private void MoveSelectedNode(bool bUp)
+		{
+			TreeNode node = MainTree.SelectedNode;
+			TreeNode other = (node == null) ? null : (bUp ? node.PrevNode : node.NextNode);
+			if (other == null)
+				return;
+			System.Xml.XmlElement el = GetElementFromTreeNode(node), elOther = GetElementFromTreeNode(other);
+			TreeNodeCollection nodes = (node.Parent == null) ? MainTree.Nodes : node.Parent.Nodes;
+			if (bUp)
+				el.ParentNode.InsertBefore(el, elOther);
+			else
+				el.ParentNode.InsertAfter(el, elOther);
+			int index = other.Index;
+			node.Remove();
+			nodes.Insert(index, node);
+			MainTree.SelectedNode = node;
+			SetFlagChangesDone(true);
+			UpdatePanelsAndButtonsVisibility(true);
+		}
+		private void buttonMoveUp_Click(object sender, EventArgs e) { MoveSelectedNode(true); }
+		private void buttonMoveDown_Click(object sender, EventArgs e) { MoveSelectedNode(false); }
+		//--------------------------------------------------------------------------
+		private unsafe void MainTree_DragDrop(object sender, DragEventArgs e)
+		{
+			TreeNode node = e.Data.GetData(typeof(TreeNode)) as TreeNode;
+			TreeNode target = MainTree.GetNodeAt(MainTree.PointToClient(new Point(e.X, e.Y)));
+			if (node == null || e.Effect == DragDropEffects.None || node == target)
+				return;
+			System.Xml.XmlElement el = GetElementFromTreeNode(node);
+			TreeNode parent = target, after = null;
+			if (target != null && Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(target)) == (int)TreeNodeType.ALLOY_TYPE)
+			{
+				parent = target.Parent;
+				after = target;
+			}
+			System.Xml.XmlNode xmlAfter = (after == null) ? null : GetElementFromTreeNode(after);
+			System.Xml.XmlNode xmlParent = (parent == null) ? XmlDoc.SelectSingleNode("/catalog/alloys_list") : GetElementFromTreeNode(parent);
+			el.ParentNode.RemoveChild(el);
+			node.Remove();
+			if (xmlAfter == null)
+			{
+				xmlParent.AppendChild(el);
+				((parent == null) ? MainTree.Nodes : parent.Nodes).Add(node);
+			}
+			else
+			{
+				xmlParent.InsertAfter(el, xmlAfter);
+				((parent == null) ? MainTree.Nodes : parent.Nodes).Insert(after.Index + 1, node);
+			}
+			MainTree.SelectedNode = node;
+			SetFlagChangesDone(true);
+		}
+		//--------------------------------------------------------------------------
+		private void buttonEditMode_Click(object sender, EventArgs e)
+		{
+			m_bEditEnabled = !m_bEditEnabled;
+			OnChangeEditEnabled();
+		}
+		private unsafe void buttonSave_Click(object sender, EventArgs e)
+		{
+			ParserXML.Save(m_pParserXML, System.IO.Path.Combine(sExePath, CatalogFileName));
+			SetFlagChangesDone(false);
+		}
+		public bool ATOM_FormClosing()
+		{
+			if (m_bFlagChangesDone == false)
+				return true;
+			switch (MessageBox.Show("В базе сплавов есть несохранённые изменения. Сохранить?", sOriginalWindowTitle, MessageBoxButtons.YesNoCancel, MessageBoxIcon.Question))
+			{
+				case DialogResult.Yes:
+					buttonSave_Click(null, null);
+					return true;
+				case DialogResult.No:
+					return true;
+				default:
+					return false;
+			}
+		}
+		//--------------------------------------------------------------------------
+		///Химсостав: переписать элементы выделенного сплава из таблицы
+		private unsafe void SaveElementsFromGrid()
+		{
+			System.Xml.XmlElement el = GetElementFromTreeNode(MainTree.SelectedNode);
+			foreach (System.Xml.XmlNode old in el.SelectNodes("element"))
+				el.RemoveChild(old);
+			System.Xml.XmlNode before = el.FirstChild;
+			foreach (DataGridViewRow row in dataGridElements.Rows)
+			{
+				if (row.IsNewRow || row.Cells[0].Value == null)
+					continue;
+				System.Xml.XmlElement elem = XmlDoc.CreateElement("element");
+				elem.SetAttribute("name", (string)row.Cells[0].Value);
+				elem.SetAttribute("min", ToDoubleString(Convert.ToString(row.Cells[1].Value)) ?? "");
+				elem.SetAttribute("max", ToDoubleString(Convert.ToString(row.Cells[2].Value)) ?? "");
+				if (Convert.ToString(row.Cells[3].Value).Length > 0)
+					elem.SetAttribute("comment", Convert.ToString(row.Cells[3].Value));
+				el.InsertBefore(elem, before);
+			}
+			MSXML2.IXMLDOMNode* pNode;
+			GetNodeFromTreeNode(MainTree.SelectedNode, &pNode);
+			UpdateChangeDataToNow(pNode);
+			SetFlagChangesDone(true);
+		}
+		private void dataGridElements_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+		{
+			dataGridElements.Rows[e.RowIndex].ErrorText = string.Empty;
+			if (e.ColumnIndex != 1 && e.ColumnIndex != 2)
+				return;
+			string s = ToDoubleString(Convert.ToString(e.FormattedValue));
+			double d;
+			if (s.Length > 0 && double.TryParse(s, System.Globalization.NumberStyles.Float, m_NumberProvider, out d) == false)
+			{
+				dataGridElements.Rows[e.RowIndex].ErrorText = "Концентрация должна быть числом";
+				e.Cancel = true;
+				return;
+			}
+			if (Convert.ToString(dataGridElements[e.ColumnIndex, e.RowIndex].Value) != Convert.ToString(e.FormattedValue))
+				m_bElementCellChanged = true;
+		}
+		private void dataGridElements_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+		{
+			if (e.ColumnIndex == 0 || e.ColumnIndex == 3)
+				m_bElementCellChanged = true;
+			if (m_bElementCellChanged && m_bEditEnabled)
+				SaveElementsFromGrid();
+			m_bElementCellChanged = false;
+		}
+		private void buttonAddElement_Click(object sender, EventArgs e)
+		{
+			if (MainTree.SelectedNode == null) return;
+			int i = dataGridElements.Rows.Add();
+			dataGridElements.CurrentCell = dataGridElements[0, i];
+			dataGridElements.BeginEdit(true);
+		}
+		private void buttonRemoveElement_Click(object sender, EventArgs e)
+		{
+			if (dataGridElements.SelectedRows.Count == 0) return;
+			foreach (DataGridViewRow row in dataGridElements.SelectedRows)
+				if (row.IsNewRow == false) dataGridElements.Rows.Remove(row);
+			SaveElementsFromGrid();
+		}
+		//--------------------------------------------------------------------------
+		///Источники сплава и общий список источников
+		private void buttonSourceAdd_Click(object sender, EventArgs e)
+		{
+			if (comboBoxSourceLink.SelectedIndex < 0 || MainTree.SelectedNode == null) return;
+			string id = GetSourceByIndex(comboBoxSourceLink.SelectedIndex).GetAttribute("id");
+			System.Xml.XmlElement el = GetElementFromTreeNode(MainTree.SelectedNode);
+			if (el.SelectSingleNode("source_link[@id='" + id + "']") != null) return;
+			System.Xml.XmlElement link = XmlDoc.CreateElement("source_link");
+			link.SetAttribute("id", id);
+			el.AppendChild(link);
+			SetFlagChangesDone(true);
+			UpdatePanelsAndButtonsVisibility(false);
+		}
+		private void buttonSourceDelete_Click(object sender, EventArgs e)
+		{
+			if (dataGridViewSources.SelectedRows.Count == 0 || MainTree.SelectedNode == null) return;
+			System.Xml.XmlElement el = GetElementFromTreeNode(MainTree.SelectedNode);
+			foreach (DataGridViewRow row in dataGridViewSources.SelectedRows)
+				el.RemoveChild(el.SelectSingleNode("source_link[@id='" + row.Tag + "']"));
+			SetFlagChangesDone(true);
+			UpdatePanelsAndButtonsVisibility(false);
+		}
+		private void buttonCreateNewSource_Click(object sender, EventArgs e)
+		{
+			System.Xml.XmlNode list = XmlDoc.SelectSingleNode("/catalog/sources_list") ?? XmlDoc.DocumentElement.AppendChild(XmlDoc.CreateElement("sources_list"));
+			System.Xml.XmlElement src = NewNode("source", "Новый источник");
+			list.AppendChild(src);
+			FillSourceLists();
+			dataGridViewSourceList.CurrentCell = dataGridViewSourceList[0, dataGridViewSourceList.Rows.Count - 1];
+			dataGridViewSourceList.BeginEdit(true);
+			SetFlagChangesDone(true);
+		}
+		private void buttonDeleteSource_Click(object sender, EventArgs e)
+		{
+			if (dataGridViewSourceList.SelectedRows.Count == 0) return;
+			foreach (DataGridViewRow row in dataGridViewSourceList.SelectedRows)
+			{
+				foreach (System.Xml.XmlNode n in XmlDoc.SelectNodes("/catalog/sources_list/source[@id='" + row.Tag + "']|/catalog/alloys_list//source_link[@id='" + row.Tag + "']"))
+					n.ParentNode.RemoveChild(n);
+			}
+			FillSourceLists();
+			SetFlagChangesDone(true);
+			if (MainTree.SelectedNode != null) UpdatePanelsAndButtonsVisibility(false);
+		}
+		private void dataGridViewSourceList_CellValidating(object sender, DataGridViewCellValidatingEventArgs e)
+		{
+			dataGridViewSourceList.Rows[e.RowIndex].ErrorText = string.Empty;
+			if (Convert.ToString(e.FormattedValue).Trim().Length == 0)
+			{
+				dataGridViewSourceList.Rows[e.RowIndex].ErrorText = "Название источника не может быть пустым";
+				e.Cancel = true;
+			}
+			else if (Convert.ToString(dataGridViewSourceList[e.ColumnIndex, e.RowIndex].Value) != Convert.ToString(e.FormattedValue))
+				m_bSourceCellChanged = true;
+		}
+		private void dataGridViewSourceList_CellEndEdit(object sender, DataGridViewCellEventArgs e)
+		{
+			if (m_bSourceCellChanged == false) return;
+			m_bSourceCellChanged = false;
+			GetSourceByIndex(e.RowIndex).SetAttribute("name", Convert.ToString(dataGridViewSourceList[0, e.RowIndex].Value).Trim());
+			SetFlagChangesDone(true);
+			BeginInvoke(new MethodInvoker(FillSourceLists));
+		}
+		//--------------------------------------------------------------------------
+		///Маска
+		private void timerMaskApply_Tick(object sender, EventArgs e)
+		{
+			timerMaskApply.Stop();
+			m_bMaskIsActive = textBoxMask.Text.Trim().Length > 0 && checkBoxUseMask.Checked;
+			FromMaskModeOrSearchToNormal();
+		}
+		private void checkBoxUseMask_Click(object sender, EventArgs e)
+		{
+			timerMaskApply.Stop();
+			m_bMaskIsActive = textBoxMask.Text.Trim().Length > 0 && checkBoxUseMask.Checked;
+			FromMaskModeOrSearchToNormal();
+		}
+		//--------------------------------------------------------------------------
+		///Поиск по условиям
+		private void checkBoxShowSearchResults_CheckedChanged(object sender, EventArgs e)
+		{
+			if (m_bSearchIsActive)
+				FromMaskModeOrSearchToNormal();
+		}
+		private static double ParseOr(string s, double def, System.Globalization.NumberFormatInfo provider)
+		{
+			double d;
+			return double.TryParse(s, System.Globalization.NumberStyles.Float, provider, out d) ? d : def;
+		}
+		private bool AlloyMatchesConditions(System.Xml.XmlElement el)
+		{
+			string name = el.GetAttribute("name").ToLower(), comment = el.GetAttribute("comment");
+			if (checkBoxConditionNameContains.Checked && name.Contains(textBoxConditionNameContains.Text.ToLower()) == false) return false;
+			if (checkBoxConditionNameFreeFrom.Checked && name.Contains(textBoxConditionNameFreeFrom.Text.ToLower())) return false;
+			if (checkBoxConditionReplacerContains.Checked && el.GetAttribute("replacer").ToLower().Contains(textBoxConditionReplacerContains.Text.ToLower()) == false) return false;
+			if (checkBoxConditionDocumentContains.Checked && el.GetAttribute("document").ToLower().Contains(textBoxConditionDocumentContains.Text.ToLower()) == false) return false;
+			if (checkBoxConditionCommentContains.Checked && comment.ToLower().Contains(textBoxConditionCommentContains.Text.ToLower()) == false) return false;
+			if (checkBoxConditionHasComment.Checked && comment.Trim().Length == 0) return false;
+			if (checkBoxConditionHasNoComment.Checked && comment.Trim().Length > 0) return false;
+			if (checkBoxConditionSource.Checked && comboBoxConditionSource.SelectedIndex >= 0)
+			{
+				string id = GetSourceByIndex(comboBoxConditionSource.SelectedIndex).GetAttribute("id");
+				System.Xml.XmlNodeList links = el.SelectNodes("source_link");
+				bool bHas = el.SelectSingleNode("source_link[@id='" + id + "']") != null;
+				if (checkBoxConditionSourceNotThis.Checked ? bHas : !bHas) return false;
+				if (checkBoxConditionSourceOnly.Checked && links.Count != 1) return false;
+			}
+			foreach (DataGridViewRow row in dataGridSearchElements.Rows)
+			{
+				if (row.IsNewRow || (bool)(row.Cells[0].Value ?? false) == false) continue;
+				System.Xml.XmlElement elem = (System.Xml.XmlElement)el.SelectSingleNode("element[@name='" + row.Cells[1].Value + "']");
+				int cond = Column7.Items.IndexOf(row.Cells[2].Value);
+				if (cond == 1 || cond == 2) { if ((elem != null) != (cond == 1)) return false; continue; }
+				if (elem == null) return false;
+				double min = ParseOr(elem.GetAttribute("min"), 0, m_NumberProvider);
+				double max = ParseOr(elem.GetAttribute("max"), min, m_NumberProvider);
+				double v1 = ParseOr(ToDoubleString(Convert.ToString(row.Cells[3].Value)), 0, m_NumberProvider);
+				double v2 = ParseOr(ToDoubleString(Convert.ToString(row.Cells[4].Value)), v1, m_NumberProvider);
+				bool bOk = (cond == 0) ? (min <= v1 && v1 <= max)
+					: (cond == 3) ? (v1 <= min && max <= v2)
+					: (cond == 5) ? (min <= v2 && max >= v1)
+					: (cond == 6) ? (v1 <= min && min <= v2)
+					: (cond == 7) ? (v1 <= max && max <= v2) : true;
+				if (bOk == false) return false;
+			}
+			return true;
+		}
+		private void buttonSearch_Click(object sender, EventArgs e)
+		{
+			bool bAny = checkBoxConditionNameContains.Checked || checkBoxConditionNameFreeFrom.Checked || checkBoxConditionReplacerContains.Checked
+				|| checkBoxConditionDocumentContains.Checked || checkBoxConditionCommentContains.Checked || checkBoxConditionHasComment.Checked
+				|| checkBoxConditionHasNoComment.Checked || checkBoxConditionSource.Checked;
+			for (int i = 0; i < dataGridSearchElements.Rows.Count; i++)
+			{
+				if (dataGridSearchElements.Rows[i].IsNewRow) continue;
+				if (CheckSearchGridString(i) == false)
+				{
+					MessageBox.Show("Исправьте условие по элементам в строке " + Convert.ToString(i + 1), sOriginalWindowTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+					return;
+				}
+				bAny = true;
+			}
+			if (bAny == false)
+			{
+				MessageBox.Show("Не задано ни одного условия поиска", sOriginalWindowTitle, MessageBoxButtons.OK, MessageBoxIcon.Information);
+				return;
+			}
+			List<string> found = new List<string>();
+			foreach (System.Xml.XmlElement el in XmlDoc.SelectNodes("/catalog/alloys_list//alloy"))
+			{
+				string id = el.GetAttribute("id");
+				if (m_bSearchIsActive && checkBoxSearchInFound.Checked && m_SearchFound.Contains(id) == false) continue;
+				if ((m_bSearchIsActive && checkBoxAddToFound.Checked && m_SearchFound.Contains(id)) || AlloyMatchesConditions(el))
+					found.Add(id);
+			}
+			m_SearchFound = found;
+			m_nSearchResults = found.Count;
+			m_bSearchIsActive = true;
+			panelSearch.Visible = true;
+			checkBoxShowSearchResults.Text = "Показать найденное (" + Convert.ToString(m_nSearchResults) + ")";
+			if (checkBoxShowSearchResults.Checked)
+				FromMaskModeOrSearchToNormal();
+			else
+				checkBoxShowSearchResults.Checked = true;
+		}
+		private void buttonConditionsReset_Click(object sender, EventArgs e)
+		{
+			foreach (TextBox box in new TextBox[] { textBoxConditionNameContains, textBoxConditionNameFreeFrom, textBoxConditionReplacerContains, textBoxConditionDocumentContains, textBoxConditionCommentContains })
+				box.Text = string.Empty;
+			comboBoxConditionSource.SelectedIndex = -1;
+			foreach (CheckBox box in new CheckBox[] { checkBoxConditionSource, checkBoxConditionSourceOnly, checkBoxConditionSourceNotThis, checkBoxConditionHasComment, checkBoxConditionHasNoComment, checkBoxSearchInFound, checkBoxAddToFound })
+				box.Checked = false;
+			dataGridSearchElements.Rows.Clear();
+			m_SearchFound.Clear();
+			m_bSearchIsActive = false;
+			panelSearch.Visible = false;
+			checkBoxShowSearchResults.Checked = false;
+			FromMaskModeOrSearchToNormal();
+		}
+		private void buttonSearchRemoveElement_Click(object sender, EventArgs e)
+		{
+			foreach (DataGridViewRow row in dataGridSearchElements.SelectedRows)
+				if (row.IsNewRow == false) dataGridSearchElements.Rows.Remove(row);
+		}
+		///Строка условий по элементу: true - если её можно использовать
+		private bool CheckSearchGridString(int nRow)
+		{
+			bool bOk = true;
+			for (int col = 1; col <= 4; col++)
+				bOk = dataGridSearchElements_My_CellErrorCheck(nRow, col) && bOk;
+			return bOk;
+		}
+		private void dataGridSearchElements_My_UpdateOnCondChange(int nRow)
+		{
+			DataGridViewRow row = dataGridSearchElements.Rows[nRow];
+			int cond = Column7.Items.IndexOf(row.Cells[2].Value);
+			row.Cells[3].ReadOnly = (cond == 1 || cond == 2);
+			row.Cells[4].ReadOnly = (cond <= 2);
+			if (row.Cells[3].ReadOnly) row.Cells[3].Value = null;
+			if (row.Cells[4].ReadOnly) row.Cells[4].Value = null;
+			row.Cells[3].Style.BackColor = row.Cells[3].ReadOnly ? SystemColors.Control : SystemColors.Window;
+			row.Cells[4].Style.BackColor = row.Cells[4].ReadOnly ? SystemColors.Control : SystemColors.Window;
+		}
+		private bool dataGridSearchElements_My_CellErrorCheck(int nRow, int nCol)
+		{
+			DataGridViewRow row = dataGridSearchElements.Rows[nRow];
+			if (nCol < 1 || nCol > 4 || row.IsNewRow) return true;
+			DataGridViewCell cell = row.Cells[nCol];
+			int cond = Column7.Items.IndexOf(row.Cells[2].Value);
+			string s = ToDoubleString(Convert.ToString(cell.Value));
+			double d;
+			cell.ErrorText = string.Empty;
+			if (nCol == 1 && cell.Value == null) cell.ErrorText = "Выберите элемент";
+			else if (nCol == 2 && (cond < 0 || cond == 4)) cell.ErrorText = "Выберите условие";
+			else if (nCol >= 3 && cell.ReadOnly == false && double.TryParse(s, System.Globalization.NumberStyles.Float, m_NumberProvider, out d) == false)
+				cell.ErrorText = "Введите число";
+			return cell.ErrorText.Length == 0;
+		}
     }
 }

@@ -1,0 +1,22 @@
+// The native module functions of the panel's lost C++/CLI half, under the names the decompiled code
+// calls: each hands on to the parser (stubs/NET_ATOM_AddInCommon). cu is the node-id counter.
+using MSXML2;
+using NET_ATOM_AddInCommon;
+
+namespace NET_AlloyBase
+{
+	internal static unsafe class Module1
+	{
+		public static int cu;
+
+		public static int sw(ParserXML* p, string xpath) => ParserXML.GetNodeType(p, xpath);
+
+		public static string so(ParserXML* p, IXMLDOMNode* node, string attr, bool b1, bool b2) => ParserXML.GetAttribute(node, attr);
+
+		public static void sq(ParserXML* p, IXMLDOMNode* node, string attr, string value, bool b) => ParserXML.AddAttribute(node, attr, value);
+
+		public static void sr(ParserXML* p, IXMLDOMNode* node, string attr, string value, bool b) => ParserXML.SetAttribute(node, attr, value);
+
+		public static void ss(ParserXML* p, IXMLDOMNode** ppNode, string xpath, bool b) { *ppNode = ParserXML.SelectNode(p, xpath); }
+	}
+}
