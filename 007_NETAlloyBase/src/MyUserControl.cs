@@ -3169,7 +3169,7 @@ namespace NET_AlloyBase
 				|| checkBoxConditionHasNoComment.Checked || checkBoxConditionSource.Checked;
 			for (int i = 0; i < dataGridSearchElements.Rows.Count; i++)
 			{
-				if (dataGridSearchElements.Rows[i].IsNewRow) continue;
+				if (dataGridSearchElements.Rows[i].IsNewRow || (bool)(dataGridSearchElements.Rows[i].Cells[0].Value ?? false) == false) continue;
 				if (CheckSearchGridString(i) == false)
 				{
 					MessageBox.Show("Исправьте условие по элементам в строке " + Convert.ToString(i + 1), sOriginalWindowTitle, MessageBoxButtons.OK, MessageBoxIcon.Warning);
