@@ -14,8 +14,8 @@ using ZedGraph;
 
 using HardwareDevices;
 
-using SparkSamplingGUI.Program;
-using SparkSamplingGUI.Stuff;
+using ArgonRackGUI.Program;
+using ENUMS_ATOM;
 
 using SparkSamplingGUI.Properties;
 
@@ -666,7 +666,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	}
 	
 	public override UInt64 ATOM_Plugin_GetWindowPluginFlags() {
-		return (UInt64) (PluginWindowFlags.PLUGIN_FLAG_SHOW_EX | PluginWindowFlags.PLUGIN_FLAG_HIDE_STANDART);
+		return (UInt64) (ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_WINDOW_MENU | ATOM_FLAGS_PLUGIN.FLAG_PLUGIN_ALLOW_DROP);
 	}
 	
 	// вызывается при самом последнем действии в плагине
@@ -685,20 +685,20 @@ public class MainUserControl : AtomPluginNetBaseClass {
 
 	// готова/закончилась обработка события ядром
 	public override bool ATOM_Event_SupportPlugin(UInt64 code, IntPtr pv) {
-		if (code == (UInt64) SupportEventCode.SUPPORT_EVENT_MAIN_INITIALIZED) { // ядро только что загрузилось
+		if (code == (UInt64) ATOM_CODE_SP.SP_CODE_PLUGIN_AUTORUN) { // ядро только что загрузилось
 			if (!_PluginAutorunWasMade) {
 				// запускаем автоматически, если есть необходимость
 				_PluginAutorunWasMade = true;
 				m_pMiddleMan.MAIN_StartPlugin(_InternalName);
 			}
 		} else if (_PluginWasOpenedAtLeastOnce) {
-			if (code == (UInt64) SupportEventCode.SUPPORT_EVENT_PLUGIN_CREATE) {
+			if (code == (UInt64) ATOM_CODE_SP.SP_CODE_DOCUMENT_CHANGED) {
 				// плагин открылся, обновим всю информацию
 				_OnDocumentChanged();
-			} else if (code == (UInt64) SupportEventCode.SUPPORT_EVENT_PROCESS_PLUGIN_UPDATE_SETUP) {
+			} else if (code == (UInt64) ATOM_CODE_SP.SP_CODE_GLOBAL_UPDATE) {
 				// изменились настройки прибора
 				_OnAtomSettingsChanged();
-			} else if (code == (UInt64) SupportEventCode.SUPPORT_EVENT_BLOCK_AUTOOPEN_IN_THIS_SPECTRUM) {
+			} else if (code == (UInt64) ATOM_CODE_SP.SP_CODE_ABOUT_TO_START_EXPOSITION) {
 				// проверяем, нужно ли запускать эксперимент
 				if (!_CheckAndAskIfExpositionShould()) {
 					if (pv != IntPtr.Zero) {
@@ -709,7 +709,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 				
 				// установим все параметры
 				_SetGeneratorConfiguration();
-			} else if (code == (UInt64) SupportEventCode.SUPPORT_EVENT_EXPOSITION_START) {
+			} else if (code == (UInt64) ATOM_CODE_SP.SP_CODE_START_EXPOSITION) {
 				// открываемся при начале измерения, если так установлено конфигурацией
 				if (_Config.AutoOpenOnMeasurementStart) {
 					if (!_PluginIsVisible) {
@@ -733,7 +733,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 				
 				// отмечаем начало измерения на графике
 				_FlowSpeedHelper.AddMeasurementStart(now);
-			} else if (code == (UInt64) SupportEventCode.SUPPORT_EVENT_EXPOSITION_FINISH) {
+			} else if (code == (UInt64) ATOM_CODE_SP.SP_CODE_END_EXPOSITION_GOOD) {
 				// измерение закончилось
 				_InExposition = false;
 				// обновим внешний вид
@@ -746,7 +746,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 				_FlowSpeedHelper.AddMeasurementFinish(now);
 				
 				// если устройство не готово, то мы решаем что нужно открыть плагин
-				if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.ERROR
+				if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Error
 				    && !_PluginIsVisible) {
 					// открываем для информирования
 					m_pMiddleMan.MAIN_StartPlugin(_InternalName);
@@ -762,7 +762,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 				
 				// обновляем время последнего автопродува
 				_LastAutoBlowTime = DateTime.Now;
-			} else if (code == (UInt64) SupportEventCode.SUPPORT_EVENT_DOCUMENT_CHANGE) {
+			} else if (code == (UInt64) ATOM_CODE_SP.SP_CODE_DOCUMENT_CHANGED) {
 				// изменился документ
 				_OnDocumentChanged();
 			}
@@ -792,7 +792,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	
 	// категория иконки на панели инструментов
 	public override AtomIconToolbarCategory ATOM_Icon_ToolbarCategory() {
-		return AtomIconToolbarCategory.ATOM_ICON_CATEGORY_DEVICE;
+		return AtomIconToolbarCategory.Device;
 	}
 	
 	// возвращает подготовленную иконку
@@ -875,19 +875,19 @@ public class MainUserControl : AtomPluginNetBaseClass {
 		
 		// признак того, что нужно просить подождать окончания продувки
 		bool restartOrBlowStarted =
-			_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.STRONG_BLOW;
+			_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.StrongBlow;
 		
 		// проверяем кол–во оставшихся продувок
-		if (_LongBlowTimesLeft > 0u || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.STRONG_BLOW) {
+		if (_LongBlowTimesLeft > 0u || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.StrongBlow) {
 			restartOrBlowStarted = true;
 		}
 		
 		// нужно сообщить об ошибке когда устройство не готово и эта ошибка нарушает возможность работать
 		bool deviceIsNotReady = false;
 		
-		if (_VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.READY
-		    && _VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.ERROR
-		    && _VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.SLEEP) {
+		if (_VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.WaitingForMeasurement
+		    && _VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.Error
+		    && _VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.InSleep) {
 			deviceIsNotReady = true;
 		}
 		
@@ -1181,7 +1181,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	/// <param name="status"></param>
 	private void _StrongBlowModeHelper(VacuumDeviceState status) {
 		if (_LongBlowTimesLeft > 0u)  {
-			if (status.ControllerState == VacuumDeviceControllerState.READY) {
+			if (status.ControllerState == VacuumDeviceControllerState.WaitingForMeasurement) {
 				// ожидаем минимальное время перед окончанием процесса – это необходимо из-за странного поведения устройства
 				if (_LastBlowRequested != DateTime.MinValue && DateTime.Now - _LastBlowRequested >= _BlowRequestMinimumTimeSpan) {
 					// сильная продувка была отработана, если осталось выполнит ещё продувок – то это нужно сделать
@@ -1190,7 +1190,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 						_RunStrongBlow();
 					}
 				}
-			} else if (status.ControllerState != VacuumDeviceControllerState.STRONG_BLOW) {
+			} else if (status.ControllerState != VacuumDeviceControllerState.StrongBlow) {
 				// здесь обработка неправильного завершения, например по ошибке
 				if (_LastBlowRequested != DateTime.MinValue
 				    && DateTime.Now - _LastBlowRequested >= _BlowRequestMinimumTimeSpan) {
@@ -1208,9 +1208,9 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	/// </summary>
 	/// <param name="status"></param>
 	private void _DeviceSettingsReaderHelper(VacuumDeviceState status) {
-		if (_VacuumStateCurrent == null || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.NO_ANSWER) {
+		if (_VacuumStateCurrent == null || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Offline) {
 			// при включении и при чтении вернулась команда READY, либо первое считывание
-			if (status.ControllerState != VacuumDeviceControllerState.NO_ANSWER) {
+			if (status.ControllerState != VacuumDeviceControllerState.Offline) {
 				// функция сама примет решение считывать или нет конфиг
 				_ReadSettingsFromDeviceIfNeeded();
 			}
@@ -1267,22 +1267,22 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	/// <param name="status"></param>
 	/// <returns></returns>
 	private bool _AreFlagsValidForGUI(VacuumDeviceState status) {
-		if (status.ControllerState == VacuumDeviceControllerState.ERROR && _InExposition) return false;
+		if (status.ControllerState == VacuumDeviceControllerState.Error && _InExposition) return false;
 		
-		if (status.ControllerState == VacuumDeviceControllerState.ERROR) return true;
+		if (status.ControllerState == VacuumDeviceControllerState.Error) return true;
 		
 		return _AreFlagsValidByStatus(status);
 	}
 	
 	private bool _AreFlagsValidByStatus(VacuumDeviceState status) {
 		switch (status.ControllerState) {
-			case VacuumDeviceControllerState.STRONG_BLOW:
-			case VacuumDeviceControllerState.READY:
-			case VacuumDeviceControllerState.EXPOSITION:
-			case VacuumDeviceControllerState.PUMPING:
+			case VacuumDeviceControllerState.StrongBlow:
+			case VacuumDeviceControllerState.WaitingForMeasurement:
+			case VacuumDeviceControllerState.Measurement:
+			case VacuumDeviceControllerState.PumpDown:
 				return true;
-			case VacuumDeviceControllerState.SLEEP:
-			case VacuumDeviceControllerState.NO_ANSWER:
+			case VacuumDeviceControllerState.InSleep:
+			case VacuumDeviceControllerState.Offline:
 				return false;
 			default:
 				return false;
@@ -1307,21 +1307,21 @@ public class MainUserControl : AtomPluginNetBaseClass {
 		
 		// собственно сама проверка, нужно ли выполнять продувку
 		
-		if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.SLEEP) return;
+		if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.InSleep) return;
 		
-		if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.ERROR
+		if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Error
 		    && _VacuumStateCurrent.CheckGasEntrance) {
 			return;
 		}
 		
-		if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.STRONG_BLOW
-		    || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.EXPOSITION
-		    || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.NO_ANSWER) {
+		if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.StrongBlow
+		    || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Measurement
+		    || _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Offline) {
 			return;
 		}
 		
-		if (_VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.READY
-		    && _VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.PUMPING) {
+		if (_VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.WaitingForMeasurement
+		    && _VacuumStateCurrent.ControllerState != VacuumDeviceControllerState.PumpDown) {
 			return;
 		}
 		
@@ -1407,7 +1407,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	private void _GUI_UpdateRecommendationMessage(VacuumDeviceState status) {
 		var tip = _GetRecommendationString(status);
 		
-		if (status.ControllerState != VacuumDeviceControllerState.ERROR ||
+		if (status.ControllerState != VacuumDeviceControllerState.Error ||
 		    !_AreFlagsValidForGUI(status) || string.IsNullOrEmpty(tip)) {
 			labelErrorMessage.Text = string.Empty;
 			labelErrorMessage.Visible = false;
@@ -1480,15 +1480,15 @@ public class MainUserControl : AtomPluginNetBaseClass {
 		// выбираем стандартное подключение для внешнего вида
 		VacuumDeviceState status = _VacuumStateCurrent;
 		
-		if (status.ControllerState == VacuumDeviceControllerState.SLEEP) {
+		if (status.ControllerState == VacuumDeviceControllerState.InSleep) {
 			labelStatus.ForeColor = Color.WhiteSmoke;
 			labelStatus.BackColor = Color.DarkGray;
 			labelStatus.Text = _ExternalName + " находится в состоянии сна";
-		} else if (status.ControllerState == VacuumDeviceControllerState.STRONG_BLOW) {
+		} else if (status.ControllerState == VacuumDeviceControllerState.StrongBlow) {
 			labelStatus.ForeColor = Color.White;
 			labelStatus.BackColor = Color.Orange;
 			labelStatus.Text = "Идёт сильная продувка";
-		} else if (status.ControllerState == VacuumDeviceControllerState.READY)  {
+		} else if (status.ControllerState == VacuumDeviceControllerState.WaitingForMeasurement)  {
 			if (_LongBlowTimesLeft > 0u) {
 				labelStatus.ForeColor = Color.White;
 				labelStatus.BackColor = Color.Orange;
@@ -1506,19 +1506,19 @@ public class MainUserControl : AtomPluginNetBaseClass {
 					labelStatus.Text = _ExternalName + " готов к измерению";
 				}
 			}
-		} else if (status.ControllerState == VacuumDeviceControllerState.EXPOSITION) {
+		} else if (status.ControllerState == VacuumDeviceControllerState.Measurement) {
 			labelStatus.ForeColor = Color.White;
 			labelStatus.BackColor = Color.DarkBlue;
 			labelStatus.Text = "Идёт процесс измерения";
-		} else if (status.ControllerState == VacuumDeviceControllerState.PUMPING) {
+		} else if (status.ControllerState == VacuumDeviceControllerState.PumpDown) {
 			labelStatus.ForeColor = Color.White;
 			labelStatus.BackColor = Color.Orange;
 			labelStatus.Text = "Идёт процесс откачки вакуумным насосом";
-		} else if (status.ControllerState == VacuumDeviceControllerState.ERROR) {
+		} else if (status.ControllerState == VacuumDeviceControllerState.Error) {
 			labelStatus.ForeColor = Color.White;
 			labelStatus.BackColor = Color.FromArgb(143, 0, 0);
 			labelStatus.Text = "Произошла ошибка: " + _GetErrorString(status);
-		} else if (status.ControllerState == VacuumDeviceControllerState.NO_ANSWER) {
+		} else if (status.ControllerState == VacuumDeviceControllerState.Offline) {
 			labelStatus.ForeColor = Color.Black;
 			labelStatus.BackColor = Color.White;
 			labelStatus.Text = "Нет связи с устройством";
@@ -1565,27 +1565,27 @@ public class MainUserControl : AtomPluginNetBaseClass {
 		string newTooltip = null;
 		
 		switch (_VacuumStateCurrent.ControllerState) {
-			case VacuumDeviceControllerState.SLEEP:
+			case VacuumDeviceControllerState.InSleep:
 				newImage = AtomIcon.Gray;
 				newTooltip = _ExternalName + " находится в состоянии сна";
 				break;
-			case VacuumDeviceControllerState.STRONG_BLOW:
+			case VacuumDeviceControllerState.StrongBlow:
 				newImage = AtomIcon.Orange;
 				newTooltip = "Идёт сильная продувка";
 				break;
-			case VacuumDeviceControllerState.EXPOSITION:
+			case VacuumDeviceControllerState.Measurement:
 				newImage = AtomIcon.OK;
 				newTooltip = "Идёт процесс измерения";
 				break;
-			case VacuumDeviceControllerState.PUMPING:
+			case VacuumDeviceControllerState.PumpDown:
 				newImage = AtomIcon.Orange;
 				newTooltip = "Идёт процесс откачки вакуумным насосом";
 				break;
-			case VacuumDeviceControllerState.NO_ANSWER:
+			case VacuumDeviceControllerState.Offline:
 				newImage = AtomIcon.Offline;
 				newTooltip = "Нет связи с устройством";
 				break;
-			case VacuumDeviceControllerState.ERROR:
+			case VacuumDeviceControllerState.Error:
 				if (_InExposition) {
 					newImage = AtomIcon.Gray;
 					newTooltip = _ExternalName;
@@ -1594,7 +1594,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 					newTooltip = "Произошла ошибка: " + _GetErrorString(_VacuumStateCurrent);
 				}
 				break;
-			case VacuumDeviceControllerState.READY:
+			case VacuumDeviceControllerState.WaitingForMeasurement:
 				if (_LongBlowTimesLeft > 0u) {
 					newImage = AtomIcon.Orange;
 					newTooltip = "Подготовка к следующей продувке";
@@ -1683,7 +1683,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 		if (_InExposition) {
 			// во время измерения
 			enabled = false;
-		} else if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.NO_ANSWER) {
+		} else if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Offline) {
 			// нет связи с устройством
 			enabled = false;
 		}
