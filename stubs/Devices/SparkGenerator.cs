@@ -14,7 +14,8 @@
 //   0x48 light on / off; 0x49 remote rotation disabled 1 / enabled 0
 //   0x50 configuration: u16 length, UTF-8 XML; 0x51 RX regime u16 index (0 = current):
 //        u16 length (0xFFFF none), UTF-8 XML; 0x52 RX regime count u16; 0x53 load regime u16 index.
-//   Regimes are saved in the control program's own window, which is not simulated: there are none.
+//   Regimes are saved in the control program's own window, which is not simulated: two stand saved;
+//   loading one makes it the current configuration.
 using System;
 using System.IO;
 using System.Text;
@@ -30,6 +31,11 @@ namespace Devices
         private double busyUntil;
         private readonly Motion top = new Motion(0), bottom = new Motion(0);
         private string configuration = string.Empty;
+        private readonly string[] regimes =
+        {
+            "<Генератор><Комментарий>Сталь</Комментарий></Генератор>",
+            "<Генератор><Комментарий>Алюминий</Комментарий></Генератор>",
+        };
 
         protected override void Answer(byte[] command, byte[] reply, double now)
         {
@@ -80,12 +86,17 @@ namespace Devices
                 case 0x49: remoteRotation = command[4] == 0; accepted = true; break;
                 case 0x50: configuration = Encoding.UTF8.GetString(command, 6, U16(command, 4)); return;
                 case 0x51:
-                    string xml = U16(command, 4) == 0 ? configuration : null;
+                    int index = U16(command, 4);
+                    string xml = index == 0 ? configuration : index <= regimes.Length ? regimes[index - 1] : null;
                     byte[] text = xml == null ? new byte[0] : Encoding.UTF8.GetBytes(xml);
                     w.Write((ushort)(xml == null ? 0xFFFF : text.Length));
                     w.Write(text);
                     return;
-                case 0x52: w.Write((ushort)0); return;
+                case 0x52: w.Write((ushort)regimes.Length); return;
+                case 0x53:
+                    int regime = U16(command, 4);
+                    if (regime >= 1 && regime <= regimes.Length) configuration = regimes[regime - 1];
+                    return;
             }
             if (reply.Length > 0)
                 reply[0] = (byte)(accepted ? 1 : 0);
