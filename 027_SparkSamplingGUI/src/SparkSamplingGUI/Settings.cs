@@ -18,7 +18,7 @@ namespace SparkSamplingGUI
             checkBoxPeriodicAutoBlow.Checked = Config.PeriodicAutoBlow;
             if (device_settings != null)
             {
-                checkBoxPeriodicAutoBlow.Text += " (время до сна прибора: " + device_settings.TimeBeforeSleep + ")";
+                checkBoxPeriodicAutoBlow.Text += " (время до сна прибора: " + device_settings.TimeBeforeSleep / 1000 + " с)";
             }
             radioButtonMode1.Checked = Config.GeneratorSettingsMode == 1;
             radioButtonMode2.Checked = Config.GeneratorSettingsMode == 2;
