@@ -1,6 +1,7 @@
 using System;
 using System.Security.Cryptography;
 using SettingsStuff;
+using XMLAdvanced_Net;
 using System.IO;
 using System.Xml;
 using System.Xml.Linq;

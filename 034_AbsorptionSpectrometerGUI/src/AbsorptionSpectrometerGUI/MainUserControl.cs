@@ -1,5 +1,9 @@
 namespace AbsorptionSpectrometerGUI
 {
+    using AbsorptionSpectrometerGUI_2020;
+    using AtomPluginGUI;
+    using AuxiliaryStuffNet;
+    using XMLAdvanced_Net;
     using HardwareDevices;
     using Stuff;
     using System;
@@ -270,7 +274,7 @@ namespace AbsorptionSpectrometerGUI
         #region Object methods
         public override AtomPluginNet.AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomPluginNet.AtomIconToolbarCategory.External;
+            return AtomPluginNet.AtomIconToolbarCategory.Device;
         }
 
         public override Image ATOM_Icon_GetIcon()
@@ -377,7 +381,7 @@ namespace AbsorptionSpectrometerGUI
             }
 
             if(null != deviceCurrentStatus &&
-                HardwareDevices.TWorkStatus.WORK_STATUS_READY != deviceCurrentStatus.WorkStatus &&
+                HardwareDevices.TWorkStatus.WaitingForMeasurement != deviceCurrentStatus.WorkStatus &&
                 !AskIfIgnoreExpositionProblem("Прибор не готов к измерению."))
             {
                 return false;
@@ -536,7 +540,7 @@ namespace AbsorptionSpectrometerGUI
                 absorptionProgram = new AbsorptionProgram();
                 absorptionProgram.Title = "Новая программа";
                 absorptionProgram.Steps.Add(CreateDefaultStep(AbsorptionStep.AbsorptionUserRegime.Drying));
-                absorptionProgram.Steps.Add(CreateDefaultStep(AbsorptionStep.AbsorptionUserRegime.Charring));
+                absorptionProgram.Steps.Add(CreateDefaultStep(AbsorptionStep.AbsorptionUserRegime.Pyrolysis));
                 absorptionProgram.Steps.Add(CreateDefaultStep(AbsorptionStep.AbsorptionUserRegime.Atomization));
                 absorptionProgram.Steps.Add(CreateDefaultStep(AbsorptionStep.AbsorptionUserRegime.Cleaning));
                 absorptionProgram.Steps.Add(CreateDefaultStep(AbsorptionStep.AbsorptionUserRegime.Cooling));
@@ -654,11 +658,11 @@ namespace AbsorptionSpectrometerGUI
             }
             else
             {
-                if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_READY)
+                if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WaitingForMeasurement)
                 {
                     new_tooltip = "Прибор готов к измерению";
                 }
-                else if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_WORK)
+                else if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.Program)
                 {
                     new_tooltip = "Идёт процесс измерения";
                 }
@@ -689,6 +693,13 @@ namespace AbsorptionSpectrometerGUI
 
         private void graph_SizeChanged(object sender, EventArgs e)
         {
+        }
+
+        // Подсказка точки графика: время и температура
+        private string graphTemperature_PointValueEvent(ZedGraph.ZedGraphControl sender, ZedGraph.GraphPane pane, ZedGraph.CurveItem curve, int iPt)
+        {
+            ZedGraph.PointPair point = curve[iPt];
+            return string.Format("{0:HH:mm:ss}  {1:0} °C", new ZedGraph.XDate(point.X).DateTime, point.Y);
         }
 
         #endregion
@@ -892,13 +903,13 @@ namespace AbsorptionSpectrometerGUI
                 labelStatus.BackColor = Color.FromArgb(71, 71, 71);
                 labelStatus.Text = "Прибор не отвечает";
             }
-            else if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_READY)
+            else if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WaitingForMeasurement)
             {
                 labelStatus.ForeColor = Color.White;
                 labelStatus.BackColor = Color.FromArgb(12,126,0);
                 labelStatus.Text = "Прибор готов к измерению";
             }
-            else if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_WORK)
+            else if (deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.Program)
             {
                 labelStatus.ForeColor = Color.White; 
                 labelStatus.BackColor = Color.DarkBlue;
@@ -1323,7 +1334,7 @@ namespace AbsorptionSpectrometerGUI
             }
 
             // Если сработали блокировки
-            if (deviceCurrentStatus.WorkStatus != HardwareDevices.TWorkStatus.WORK_STATUS_WORK)
+            if (deviceCurrentStatus.WorkStatus != HardwareDevices.TWorkStatus.Program)
             {
                 if (IsAnyBlockActive())
                 {
@@ -1335,7 +1346,7 @@ namespace AbsorptionSpectrometerGUI
             TimeSpan theoryTime = CalcProgramTotalTime(CurrentExpositionAbsorptionProgram);
             TimeSpan actualTime = DateTime.Now - programStartedTime;
 
-            if (deviceCurrentStatus.WorkStatus != HardwareDevices.TWorkStatus.WORK_STATUS_WORK)
+            if (deviceCurrentStatus.WorkStatus != HardwareDevices.TWorkStatus.Program)
             {
                 if (theoryTime > actualTime + TIME_COMPARE_EPSILONE)
                 {
@@ -1513,13 +1524,13 @@ namespace AbsorptionSpectrometerGUI
 
             if (devicePreviousStatus != null && deviceCurrentStatus != null)
             {
-                if (devicePreviousStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_READY &&
-                    deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_WORK)
+                if (devicePreviousStatus.WorkStatus == HardwareDevices.TWorkStatus.WaitingForMeasurement &&
+                    deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.Program)
                 {
                     OnProgramStart();
                 }
-                else  if (devicePreviousStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_WORK &&
-                    deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WORK_STATUS_READY)
+                else  if (devicePreviousStatus.WorkStatus == HardwareDevices.TWorkStatus.Program &&
+                    deviceCurrentStatus.WorkStatus == HardwareDevices.TWorkStatus.WaitingForMeasurement)
                 {
                     OnProgramFinish();
                 }
@@ -3209,7 +3220,7 @@ namespace AbsorptionSpectrometerGUI
         private void buttonCalibrationMeasurement_Click(object sender, EventArgs e)
         {
             oneTimeCalibrationMeasurement = true;
-            middleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.CalibrationAccurate);
+            middleMan.MAIN_StartMeasurement(AtomNET.MeasurementStartType.Calibration);
         }
 
         private void buttonStartMeasurement_Click(object sender, EventArgs e)

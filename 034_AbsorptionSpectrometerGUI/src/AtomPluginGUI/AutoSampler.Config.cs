@@ -15,7 +15,8 @@ using System.Linq;
 using System.IO;
 using AtomNET;
 using AutoSampler;
-using XMLAdvanced;
+using XMLAdvanced_Net;
+using Stuff;
 using IO = System.IO;
 
 using AbsorptionDevice = HardwareDevices.AbsorptionDevice;

@@ -20,6 +20,9 @@ namespace AtomPluginGUI
 {
     public partial class AutoSampler : Form
     {
+        public delegate bool AskIfStartPossible(AutoSamplerProbeList probeList);
+        public AskIfStartPossible askIfStartPossibleDelegate;
+
         /// <summary>
         /// Host automation mode saved while automation is switched off during an exposition; -1
         /// means nothing is saved.
@@ -37,8 +40,8 @@ namespace AtomPluginGUI
         /// <summary>
         /// Paused counts as in progress; only RunState.None means idle.
         /// </summary>
-        bool isAutoInProgress { get { return runState != RunState.None; } }
-        bool isAutoInProgressAndNotPaused { get { return isAutoInProgress && !isAutoPaused; } }
+        public bool IsAutoInProgress { get { return runState != RunState.None; } }
+        bool isAutoInProgressAndNotPaused { get { return IsAutoInProgress && !isAutoPaused; } }
         bool isAutoPaused { get { return runState == RunState.Paused; } }
 
         // Текущее состояние прогрона
@@ -152,13 +155,17 @@ namespace AtomPluginGUI
             else
             {
                 ResetAutoState();
-                autoStartTime = DateTime.Now;
-                StoreAbsorptionProgramBeforeStartIfNeeded();
 
-                if (FindCurrentParallelForStart())
+                if (askIfStartPossibleDelegate == null || askIfStartPossibleDelegate(probeList))
                 {
-                    StartAutoCurrentProbe();
-                    MeasurementMode_Start();
+                    autoStartTime = DateTime.Now;
+                    StoreAbsorptionProgramBeforeStartIfNeeded();
+
+                    if (FindCurrentParallelForStart())
+                    {
+                        StartAutoCurrentProbe();
+                        MeasurementMode_Start();
+                    }
                 }
             }
 
@@ -379,7 +386,7 @@ namespace AtomPluginGUI
         {
             if (!config.UseCustomPrograms)
                 return false;
-            if (!isAutoInProgress)
+            if (!IsAutoInProgress)
                 return false;
             if (autoCurrentProbeIndex >= probeList.Count)
                 return false;
@@ -422,6 +429,18 @@ namespace AtomPluginGUI
                 return config.CalibrationMeasurement;
             else
                 return CalibrationMeasurementMode.None;
+        }
+
+        public bool IsRunningYellowMeasurementWithoutTemperature()
+        {
+            if (isAutoInProgressAndNotPaused && (runState == RunState.MeasurementRequested || runState == RunState.Measurement))
+            {
+                if (measurementType == MeasurementType.YellowStart && config.CalibrationMeasurement == CalibrationMeasurementMode.WithoutTemperature)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
 
         /// <summary>
@@ -927,7 +946,7 @@ namespace AtomPluginGUI
         private void GUI_UpdateAutoProgress()
         {
             // Outside a run every field is reset to "-" and the bar goes to its minimum.
-            if (!isAutoInProgress)
+            if (!IsAutoInProgress)
             {
                 labelAutoCurrentProbes.Text = "-";
                 labelAutoCurrentParallels.Text = "-";
@@ -1110,13 +1129,13 @@ namespace AtomPluginGUI
                 {
                     SetRunState(RunState.MeasurementRequested);
                     measurementType = MeasurementType.YellowStart;
-                    middleMan.MAIN_StartMeasurement(MeasurementStartType.YellowStart);
+                    middleMan.MAIN_StartMeasurement(MeasurementStartType.Calibration);
                 }
                 else if (runState == RunState.AutoSamplerMovingMeasurement)
                 {
                     SetRunState(RunState.MeasurementRequested);
                     measurementType = MeasurementType.GreenStart;
-                    middleMan.MAIN_StartMeasurement(MeasurementStartType.GreenStart);
+                    middleMan.MAIN_StartMeasurement(MeasurementStartType.Normal);
                 }
             }
             else if (runState == RunState.MeasurementFinished)
@@ -1165,7 +1184,7 @@ namespace AtomPluginGUI
             // A paused run has already left measurement mode in ForcePauseRun, so ending it again
             // is skipped. Afterwards the queue is replaced by one raise command, and the host
             // program saved at start is restored.
-            if (isAutoInProgress)
+            if (IsAutoInProgress)
             {
                 if (runState != RunState.Paused)
                     MeasurementMode_End();
@@ -1192,7 +1211,7 @@ namespace AtomPluginGUI
         {
             // Keeps the indices, so resuming repeats the current parallel from StartWaiting,
             // including its device commands.
-            if (isAutoInProgress)
+            if (IsAutoInProgress)
             {
                 SetRunState(RunState.Paused);
                 MeasurementMode_End();
@@ -1214,7 +1233,7 @@ namespace AtomPluginGUI
         {
             // When idle only start is enabled; when paused start reads "continue" and stop stays
             // enabled; while running, pause and stop are enabled.
-            if (!isAutoInProgress)
+            if (!IsAutoInProgress)
             {
                 buttonStart.Text = "Запустить";
                 buttonStart.Enabled = true;
@@ -1241,7 +1260,7 @@ namespace AtomPluginGUI
         {
             // The settings, manual and calibration tabs stay locked through the whole run, paused
             // included, so the plan, the settings and manual commands cannot change mid-run.
-            bool enabled = !isAutoInProgress;
+            bool enabled = !IsAutoInProgress;
             tabSettings.Enabled = enabled;
             tabManual.Enabled = enabled;
             tabCalibration.Enabled = enabled;

@@ -10,6 +10,7 @@ using System;
 using System.IO;
 using System.Xml.Linq;
 using SettingsStuff;
+using XMLAdvanced_Net;
 
 namespace AtomPluginGUI {
     public class Config {

@@ -22,7 +22,7 @@ namespace AtomPluginGUI
         /// <summary>
         /// Set once by the constructor, read by Settings_Load and written only by _CopySettings.
         /// </summary>
-        private Config     _Config;
+        private AbsorptionSpectrometerGUI.Config _Config;
         /// <summary>
         /// Starts false, so closing the window any other way than OK or Enter leaves Apply false.
         /// </summary>
@@ -81,14 +81,14 @@ namespace AtomPluginGUI
         private CheckBox checkBoxHideColumnPWMLimit;
         private CheckBox checkBoxHideColumnFreqDiv;
 
-        public Config Config { get { return _Config; } }
+        public AbsorptionSpectrometerGUI.Config Config { get { return _Config; } }
         public bool Apply { get { return _Apply; } }
 
         /// <summary>
         /// InitializeComponent must run first, because FixControlFlickering walks the Controls
         /// collection it fills. Control values are filled later, in Settings_Load.
         /// </summary>
-        public Settings(Config config)
+        public Settings(AbsorptionSpectrometerGUI.Config config)
         {
             InitializeComponent();
             FixControlFlickering();

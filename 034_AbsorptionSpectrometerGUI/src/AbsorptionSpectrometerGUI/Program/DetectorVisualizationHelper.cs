@@ -10,7 +10,7 @@ namespace AbsorptionSpectrometerGUI.Program
 {
     public class DetectorVisualizationHelper
     {
-        public Label LabelPlace;
+        public System.Windows.Forms.Label LabelPlace;
         public bool ManualScale = false;
         public ZedGraphControl Graph;
         public double YMin = 0.0;
@@ -192,13 +192,13 @@ namespace AbsorptionSpectrometerGUI.Program
             {
                 Color color = Color.Empty;
 
-                if (step.Regime == AbsorptionStep.AbsorptionUserRegime.C_IdleRegime)
+                if (step.Regime == AbsorptionStep.AbsorptionUserRegime.Drying)
                     color = Color.Yellow;
-                else if (step.Regime == AbsorptionStep.AbsorptionUserRegime.E_AbsorptionMeasure)
+                else if (step.Regime == AbsorptionStep.AbsorptionUserRegime.Pyrolysis)
                     color = Color.PaleGreen;
-                else if (step.Regime == AbsorptionStep.AbsorptionUserRegime.D_BlowRegime)
+                else if (step.Regime == AbsorptionStep.AbsorptionUserRegime.Atomization)
                     color = Color.Red;
-                else if (step.Regime == AbsorptionStep.AbsorptionUserRegime.B_Launch)
+                else if (step.Regime == AbsorptionStep.AbsorptionUserRegime.Cleaning)
                     color = Color.BlueViolet;
 
                 DateTime start = XMin + total;

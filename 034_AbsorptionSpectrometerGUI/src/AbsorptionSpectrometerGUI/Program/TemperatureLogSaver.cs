@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Windows.Forms;
 using HardwareDevices;
+using Stuff;
 
 namespace AbsorptionSpectrometerGUI.Program
 {
