@@ -90,5 +90,74 @@ namespace Tests
                 Assert.Contains("Тест", spd);
             });
         }
+
+        private static DataGridViewCellValidatingEventArgs Validate(Control plugin, string column, int row, string value)
+        {
+            var grid = Ui.Get<DataGridView>(plugin, "gridSteps");
+            var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs),
+                System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic, null, new object[] { grid.Columns[column].Index, row, value }, null);
+            Ui.Call(plugin, "gridSteps_CellValidating", grid, e);
+            return e;
+        }
+
+        [Fact]
+        public void EditorBoundsGasFlowsAndLimitlessProgramsAndSavesProgx()
+        {
+            Run((host, plugin) =>
+            {
+                var grid = Ui.Get<DataGridView>(plugin, "gridSteps");
+                Ui.Get<CheckBox>(plugin, "checkBoxEditSteps").Checked = true;
+                using (var boxes = new MessageBoxes())
+                {
+                    // Internal gas flow above its bound is refused; "program without limits" lets it and the temperature pass.
+                    Assert.True(Validate(plugin, "ColumnGasFlowInternal", 0, "2").Cancel);
+                    Assert.True(Validate(plugin, "ColumnTemperature", 0, "5000").Cancel);
+                    Ui.Pump(200);
+                    Assert.Contains(boxes.Texts, t => t.Contains("не может быть больше 1"));
+                    SetConfig(plugin, "ProgramWithoutLimits", true);
+                    Assert.False(Validate(plugin, "ColumnGasFlowInternal", 0, "2").Cancel);
+                    Assert.True(Validate(plugin, "ColumnTemperature", 0, "5000").Cancel);
+                    Assert.False(Validate(plugin, "ColumnTemperature", 0, "10").Cancel);
+                }
+                grid.Rows[0].Cells["ColumnGasFlowInternal"].Value = "0.5";
+                Assert.Equal(0.5m, Current(plugin).Steps[0].GasFlow_1_Internal);
+
+                // A saved .progx keeps the gas flows (format 4).
+                string saved = Path.Combine(Application.StartupPath, "Templates", "AbsorptionPrograms", "Газы.progx");
+                Directory.CreateDirectory(Path.GetDirectoryName(saved));
+                Ui.Call(plugin, "SaveAbsorptionProgramToFile", Current(plugin), saved);
+                Assert.Contains("<version>4</version>", File.ReadAllText(saved));
+                var loaded = (AbsorptionProgram)plugin.GetType().GetMethod("LoadAbsorptionProgramFromFile", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic).Invoke(null, new object[] { saved });
+                Assert.Equal(0.5m, loaded.Steps[0].GasFlow_1_Internal);
+                File.Delete(saved);
+            });
+        }
+
+        [Fact]
+        public void LampGasFlowsCuvetteHighlightAndDebugLog()
+        {
+            Run((host, plugin) =>
+            {
+                Assert.Contains("включение лампы запрещено", Ui.Get<Label>(plugin, "labelLampStatus").Text);
+                Click(plugin, "buttonTestLampOn");
+                Assert.True(Ui.WaitUntil(() => Ui.Get<Label>(plugin, "labelLampStatus").Text.Contains("лампа включена")));
+                Click(plugin, "buttonTestLampOff");
+                Assert.True(Ui.WaitUntil(() => Ui.Get<Label>(plugin, "labelLampStatus").Text.Contains("запрещено")));
+                Assert.NotEqual("-", Ui.Get<Label>(plugin, "labelGasFlow0").Text);
+
+                // The highlight sets OUT bit 3 and asks the host for the camera plug-in; a second press clears it.
+                Click(plugin, "buttonCuvetteViewHighlight");
+                using (var device = Device()) Assert.Equal(0x08, device.GetOuts() & 0x08);
+                Assert.True(Ui.WaitUntil(() => ((byte)Ui.Field(plugin, "deviceCurrentOuts") & 0x08) != 0));
+                Click(plugin, "buttonCuvetteViewHighlight");
+                using (var device = Device()) Assert.Equal(0, device.GetOuts() & 0x08);
+
+                using (var boxes = new MessageBoxes())
+                {
+                    Click(plugin, "buttonDebugReadLog");
+                    Assert.Contains(boxes.Texts, t => t.Contains("Successfully got:"));
+                }
+            });
+        }
     }
 }
