@@ -159,5 +159,83 @@ namespace Tests
                 }
             });
         }
+
+        /// <summary>Once a form of the type is shown (a modal dialog the code opens), does the action on it.</summary>
+        private static void OnDialog(string typeName, Action<Form> act)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == typeName && f.Visible);
+                if (form == null) return;
+                timer.Dispose();
+                act(form);
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void SettingsDialogChangesAndSavesTheConfig()
+        {
+            Run((host, plugin) =>
+            {
+                OnDialog("Settings", form =>
+                {
+                    Assert.True(((CheckBox)Ui.Field(form, "checkBoxAttachTemperatureToSpectrum")).Checked);
+                    ((CheckBox)Ui.Field(form, "checkBoxSaveRawDataLogs")).Checked = true;
+                    ((NumericUpDown)Ui.Field(form, "numMaxIntegral")).Value = 250;
+                    ((Button)Ui.Field(form, "buttonOK")).PerformClick();
+                });
+                Click(plugin, "buttonSettings");
+                object config = Ui.Field(plugin, "config");
+                Assert.True((bool)config.GetType().GetField("SaveRawDataLogs").GetValue(config));
+                Assert.Equal(250, config.GetType().GetField("MaxIntegral").GetValue(config));
+                Assert.Contains("250", File.ReadAllText(Ini("AbsorptionSpectrometer_v2.xml")));
+            });
+        }
+
+        [Fact]
+        public void AutoSamplerChecksCuvetteCyclesRunsThePlanAndTogglesItsStatusPanel()
+        {
+            Run((host, plugin) =>
+            {
+                File.WriteAllText(Ini("AutoSampler.xml"), "<main><version>5</version><calibration><mode>0</mode></calibration>" +
+                    "<cleaning><volume>0</volume><count>0</count></cleaning><measurement><probes>1</probes><parallels>1" +
+                    "</parallels><probe_volume>5</probe_volume><use_custom_programs>0</use_custom_programs></measurement><settings>" +
+                    "<probe_taking_extra_steps>0</probe_taking_extra_steps><sleep_time_in_ms_after_giving_probe_command>0</sleep_time_in_ms_after_giving_probe_command>" +
+                    "<show_device_status>1</show_device_status></settings><conversion><dispenser_volume_in_ml_of_one_step>0.126</dispenser_volume_in_ml_of_one_step></conversion></main>");
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
+                OnDialog("FormAutoModeChooser", chooser =>
+                {
+                    ((RadioButton)Ui.Field(chooser, "radioAutoSampler")).Checked = true;
+                    ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
+                });
+                Click(plugin, "buttonAutoSampler");
+                var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
+                Ui.Pump(300);
+                Assert.True(Ui.Get<TableLayoutPanel>(form, "tableStatus").Visible);
+                Ui.Call(form, "buttonShowStatus_Click", null, EventArgs.Empty);
+                Assert.False(Ui.Get<TableLayoutPanel>(form, "tableStatus").Visible);
+                Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
+
+                // The cuvette would pass its lifetime: the warning is not confirmed, nothing starts.
+                SetConfig(plugin, "CuvetteCyclesMonitoring", true);
+                SetConfig(plugin, "CuvetteCyclesLifetime", 0);
+                using (var boxes = new MessageBoxes())
+                {
+                    Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
+                    Assert.Contains(boxes.Texts, t => t.Contains("количество циклов нагрева превысит 0"));
+                    Assert.False((bool)Ui.Call(form, "get_IsAutoInProgress"));
+                }
+                SetConfig(plugin, "CuvetteCyclesMonitoring", false);
+                using (var boxes = new MessageBoxes())
+                {
+                    Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
+                    Assert.True((bool)Ui.Call(form, "get_IsAutoInProgress"));
+                    Assert.True(Ui.WaitUntil(() => boxes.Texts.Any(t => t.Contains("успешно завершены")), 30000), string.Join("; ", boxes.Texts));
+                }
+                Assert.NotNull(MiddleMan.Doc.CurrentSpectrum);
+            });
+        }
     }
 }
