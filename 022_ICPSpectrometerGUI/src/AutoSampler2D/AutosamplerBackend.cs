@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using AuxiliaryStuffNet;
 using AutoSampler2D;
 using ICPSpectrometerGUI;
+using Stuff;
 
 
 namespace Autosampler2D

@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Xml.Linq;
 using SettingsStuff;
+using XMLAdvanced_Net;
 
 namespace ICPSpectrometerGUI
 {

@@ -4,6 +4,8 @@ using HardwareDevice_ICP;
 using System;
 using System.Linq;
 using System.Text;
+using Stuff;
+using XMLAdvanced_Net;
 
 namespace ICPSpectrometerGUI
 {

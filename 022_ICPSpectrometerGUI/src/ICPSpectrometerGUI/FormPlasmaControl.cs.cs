@@ -83,7 +83,7 @@ namespace ICPSpectrometerGUI
                 if (status.PlasmaStatus == PlasmaStatus.Off) currentPlasmaStatusMessage += "Плазма выключена.";
                 else if (status.PlasmaStatus == PlasmaStatus.On) currentPlasmaStatusMessage += "Плазма горит.";
                 else if (status.PlasmaStatus == PlasmaStatus.Burning) currentPlasmaStatusMessage += "Плазма поджигается.";
-                else if (status.PlasmaStatus == PlasmaStatus.Undefined) currentPlasmaStatusMessage += "Состояние плазмы неизвестно.";
+                else if (status.PlasmaStatus == PlasmaStatus.Unknown) currentPlasmaStatusMessage += "Состояние плазмы неизвестно.";
 
                 if (status.IsBusy == true) currentPlasmaStatusMessage += " Устройство занято.";
                 if (status.IsProgramInProcess == true) currentPlasmaStatusMessage += " Исполняется программа.";

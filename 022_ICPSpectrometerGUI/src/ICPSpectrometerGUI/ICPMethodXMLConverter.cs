@@ -1,5 +1,6 @@
 using System;
 using System.Xml.Linq;
+using XMLAdvanced_Net;
 
 
 namespace ICPSpectrometerGUI

@@ -7,6 +7,7 @@ using AtomPluginNet;
 using AuxiliaryStuffNet;
 using AtomNET;
 using HardwareDevice_ICP;
+using Stuff;
 
 namespace ICPSpectrometerGUI
 {
@@ -248,7 +249,7 @@ namespace ICPSpectrometerGUI
         /// <returns></returns>
         public override AtomPluginNet.AtomIconToolbarCategory ATOM_Icon_ToolbarCategory()
         {
-            return AtomPluginNet.AtomIconToolbarCategory.TBCategory_Table;
+            return AtomPluginNet.AtomIconToolbarCategory.Device;
         }
 
         /// <summary>

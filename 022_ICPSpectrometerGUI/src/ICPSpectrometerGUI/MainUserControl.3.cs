@@ -5,7 +5,6 @@ using System.Windows.Forms;
 using System.IO;
 
 using AtomPluginNet;
-using Atom.NET;
 using AuxiliaryStuffNet;
 
 using HardwareDevice_ICP;
@@ -516,7 +515,7 @@ public partial class MainUserControl : AtomPluginNet.AtomPluginNetBaseClass,
 
 			PlasmaWorkSettings result = service_settings.PlasmaSettings.Clone();
 			
-			if (result.Stages == null && result.Stages.Count != 4)
+			if (result.Stages == null || result.Stages.Count != 4)
 				throw new ApplicationException(string.Format("Wrong number of stages, expected {0}", 4));
 
 			// применяем поручения методы для настроек плазмы

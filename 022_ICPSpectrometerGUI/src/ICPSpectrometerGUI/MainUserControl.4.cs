@@ -4,7 +4,6 @@ using System.Diagnostics;
 
 using AtomPluginNet;
 using AtomNET;
-using ICPPortable;
 using AuxiliaryStuffNet;
 using Autosampler2D.GUI;
 using HardwareDevice_ICP;
@@ -96,7 +95,7 @@ void CollectPlasmaStatistics()
 //1. Collect attempted starts
 if (plasmaStartWasRequested)
 {
-if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On_Stable)
+if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On)
 {
 plasmaStartWasRequested = false;
 if (config != null) config.Statistics_PlasmaStarts_Successful++;
@@ -105,7 +104,7 @@ if (config != null) config.Statistics_PlasmaStarts_Successful++;
 
 //2. Collect time
 var new_time = DateTime.Now;
-if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On_Stable)
+if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On)
 {
 if (Statistics_LastPlasmaWorkingTime != Statistics_LastPlasmaWorkingTime_NoneValue)
 {
@@ -971,11 +970,11 @@ measurementRequested = true;
 
 if (is_blank)
 {
-result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.MST_BLANK);
+result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.Blank);
 }
 else
 {
-result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.MST_TYPICAL);
+result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.Normal);
 }
 }
 catch (Exception)

@@ -5,7 +5,6 @@ using System.Reflection;
 using System.Windows.Forms;
 
 using AtomPluginNet;
-using Atom.NET;
 using AuxiliaryStuffNet;
 using XMLAdvanced_Net;
 
@@ -14,6 +13,7 @@ using AutoSampler2D;
 using Autosampler2D.GUI;
 
 using HardwareDevice_ICP;
+using Stuff;
 
 namespace ICPSpectrometerGUI
 {
@@ -373,7 +373,7 @@ namespace ICPSpectrometerGUI
 		
 		private bool IsPlasmaWorking()
 		{
-			if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.Discharge)
+			if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On)
 			{
 				return true;
 			}

@@ -12,6 +12,7 @@ using HardwareDevice_ICP;
 using Autosampler2D.GUI;
 using Autosampler2D;
 using XMLAdvanced_Net;
+using Stuff;
 
 namespace ICPSpectrometerGUI
 {

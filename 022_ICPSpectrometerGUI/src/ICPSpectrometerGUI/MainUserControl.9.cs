@@ -8,9 +8,6 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
 using AtomPluginNet;
-using AtomNet;
-using ICPDeviceNet.Data;
-using ICPSpectrometerGUI.Controls;
 using System.Security;
 using System.Security.Permissions;
 

@@ -11,7 +11,7 @@ namespace ICPSpectrometerGUI
     {
         #region Fields
         //***************************************
-        protected AuxiliaryStuffNet.MyExceptionManager myExceptionManager = new AuxiliaryStuffNet.MyExceptionManager();
+        protected Stuff.MyExceptionManager myExceptionManager = new Stuff.MyExceptionManager();
         private AtomNET.MiddleMan middleMan;
 
         private DateTime expositionStartedTime = DateTime.MinValue;
@@ -85,12 +85,6 @@ namespace ICPSpectrometerGUI
         private bool suppress_comboBoxServiceSettingsGases_SelectedStage_SelectedIndexChanged = false;
         //***************************************
 
-        enum TModulePage
-        {
-            Method,
-            ServiceSettings,
-            Analysis
-        }
         private TModulePage    modulePage = TModulePage.Method;
         private MovingForm     currentMovingForm = null;
         #endregion
@@ -490,7 +484,7 @@ namespace ICPSpectrometerGUI
             AtomModuleAutoSizeHorizontally = false;
             AtomModuleAutoSizeVertically = false;
 
-            System.Windows.Forms.Application.ThreadException += new ThreadExceptionEventHandler(AuxiliaryStuffNet.MyExceptionManager.OnThreadException);
+            System.Windows.Forms.Application.ThreadException += new ThreadExceptionEventHandler(Stuff.MyExceptionManager.OnThreadException);
             FixControlFlickering();
 
             try

@@ -12,9 +12,6 @@ using System.Text;
 using System.Windows.Forms;
 using AtomPluginNet;
 using AuxiliaryStuffNet;
-using ICP;
-using AutoSampler2DDevice;
-using ICPDevice;
 
 
 namespace ICPSpectrometerGUI

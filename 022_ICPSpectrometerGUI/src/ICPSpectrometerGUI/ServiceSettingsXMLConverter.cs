@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using HardwareDevice_ICP;
+using XMLAdvanced_Net;
 
 namespace ICPSpectrometerGUI
 {
