@@ -31,6 +31,8 @@ namespace Autosampler2D
 
 		#region Public properties
 		public AutoSampler2D.Field Field => field;
+		public string IPAddress { get; set; } = "127.0.0.1";
+		public int IPPort { get; set; } = 502;
 		#endregion
 
 		#region Methods
@@ -302,7 +304,7 @@ namespace Autosampler2D
 			{
 				this.cachedStatus = null;
 
-				this.autoSampler2DDevice = new AutoSampler2D.AutoSampler2DDevice();
+				this.autoSampler2DDevice = new AutoSampler2D.AutoSampler2DDevice { IPAddress = this.IPAddress, IPPort = this.IPPort };
 				this.autoSampler2DDevice.PauseByException += this.AutoSampler2DDevice_OnPausedByException;
 				this.autoSampler2DDevice.StatusRead += this.AutoSampler2DDevice_OnStatusRead;
 				this.autoSampler2DDevice.StartRequester();

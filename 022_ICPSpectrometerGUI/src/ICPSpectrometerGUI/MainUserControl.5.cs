@@ -889,7 +889,7 @@ namespace ICPSpectrometerGUI
 		{
 			if (autosamplerEnabled == false)
 			{
-				autosamplerBackend = new AutosamplerBackend();
+				autosamplerBackend = new AutosamplerBackend { IPAddress = serviceSettings.Autosampler_IPAddress, IPPort = serviceSettings.Autosampler_IPPort };
 				autosamplerBackend.StatusRead += OnAutoSamplerStatusRead_OnSecondThread;
 				autosamplerBackend.PausedByError += OnAutoSamplerPausedByError_OnSecondThread;
 

@@ -6,6 +6,9 @@ namespace ICPSpectrometerGUI
 	public class ServiceSettings : ICloneable
 	{
 		public bool Autosampler_Use = false;
+		// The autosampler's Modbus TCP address (this machine unless set otherwise).
+		public string Autosampler_IPAddress = "127.0.0.1";
+		public int Autosampler_IPPort = 502;
 
 		public bool Mirror_Use = false;
 		public bool Mirror_UseForDarkSignalMeasurement = false;
