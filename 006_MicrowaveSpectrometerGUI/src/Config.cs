@@ -8,7 +8,7 @@
 using System;
 using System.Xml.Linq;
 using System.IO;
-using XMLExtendedNet;
+using XMLAdvanced_Net;
 using SettingsStuff;
 
 namespace MicrowaveSpectrometerGUI

@@ -9,7 +9,7 @@
 using System;
 using System.Text;
 using AtomNET;
-using XMLExtendedNet;
+using XMLAdvanced_Net;
 using HardwareDevice_Microwave;
 
 namespace MicrowaveSpectrometerGUI

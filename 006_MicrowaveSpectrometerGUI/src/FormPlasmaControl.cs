@@ -124,7 +124,7 @@ namespace MicrowaveSpectrometerGUI
 				{
 					text += "Плазма горит.";
 				}
-				else if (device_status.PlasmaStatus == PlasmaStatus.TurningOn)
+				else if (device_status.PlasmaStatus == PlasmaStatus.Burning)
 				{
 					text += "Плазма поджигается.";
 				}

@@ -269,7 +269,7 @@ namespace MicrowaveSpectrometerGUI
 		private void buttonExit_Click(object sender, EventArgs e)
 		{
 			// затем позовём OnStoppingPlugin и мы корректно завершим работу в плагине
-			middleMan.MAIN_StopPlugin(this.internalName);
+			middleMan.MAIN_StopPlugin(internalName);
 		}
 
 		private void CreateMicrowaveDevice()

@@ -15,9 +15,9 @@ using System.Windows.Forms;
 using AtomNET;
 using AtomPluginNet;
 using AuxiliaryStuffNet;
+using Stuff;
 using System.IO.Ports;
 using HardwareDevice_Microwave;
-using AutoSampler2DDevice;
 
 
 namespace MicrowaveSpectrometerGUI
@@ -601,9 +601,9 @@ namespace MicrowaveSpectrometerGUI
                 // and stays set only when the start did not fail.
                 measurementRequested = true;
                 if (is_blank)
-                    result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.BLANK);
+                    result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.Blank);
                 else
-                    result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.SIMPLE);
+                    result = !middleMan.MAIN_StartMeasurement(MeasurementStartType.Normal);
             }
             catch (Exception)
             {
@@ -913,7 +913,7 @@ namespace MicrowaveSpectrometerGUI
                 // Example: with TakeTime at 20 seconds and 5 seconds elapsed since
                 // ProbePump_StartTime, progress is 0.25. The phase advances once progress reaches
                 // 1.
-                decimal progress = UpdateAnalysisStateProgressbar(TimeSpan.FromSeconds(currentMethod.TakeTime), measurementHelper.ProbePump_StartTime, now);
+                decimal progress = UpdateAnalysisStateProgressbar(TimeSpan.FromSeconds((double)currentMethod.TakeTime), measurementHelper.ProbePump_StartTime, now);
                 if (progress >= 1.0m)
                 {
                     StopProgressUpdaterTimer();
@@ -923,7 +923,7 @@ namespace MicrowaveSpectrometerGUI
             else if (measurementHelper.State == MeasurementState.Stabilization)
             {
                 var now = DateTime.Now;
-                decimal progress = UpdateAnalysisStateProgressbar(TimeSpan.FromSeconds(currentMethod.StabilizingTime), measurementHelper.Stabilization_StartTime, now);
+                decimal progress = UpdateAnalysisStateProgressbar(TimeSpan.FromSeconds((double)currentMethod.StabilizingTime), measurementHelper.Stabilization_StartTime, now);
                 if (progress >= 1.0m)
                 {
                     StopProgressUpdaterTimer();
@@ -933,7 +933,7 @@ namespace MicrowaveSpectrometerGUI
             else if (measurementHelper.State == MeasurementState.Clean_Pump)
             {
                 var now = DateTime.Now;
-                decimal progress = UpdateAnalysisStateProgressbar(TimeSpan.FromSeconds(currentMethod.WashingTime), measurementHelper.CleanPump_StartTime, now);
+                decimal progress = UpdateAnalysisStateProgressbar(TimeSpan.FromSeconds((double)currentMethod.WashingTime), measurementHelper.CleanPump_StartTime, now);
                 if (progress >= 1.0m)
                 {
                     StopProgressUpdaterTimer();
@@ -1003,7 +1003,7 @@ namespace MicrowaveSpectrometerGUI
         /// </summary>
         private bool IsPlasmaWorking()
         {
-            if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.Working)
+            if (deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On)
                 return true;
 
             return false;

@@ -12,6 +12,7 @@
 using AtomNET;
 using AtomPluginNet;
 using AuxiliaryStuffNet;
+using Stuff;
 using HardwareDevice_Microwave;
 using System;
 using System.Collections.Generic;

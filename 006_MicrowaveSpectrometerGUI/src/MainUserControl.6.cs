@@ -9,10 +9,9 @@ using System.Windows.Forms;
 using System.IO;
 using AtomPluginNet;
 using AtomNET;
-using Autosampler2DFoscam;
 using SettingsStuff;
 using HardwareDevice_Microwave;
-using XMLExtendedNet;
+using XMLAdvanced_Net;
 
 namespace MicrowaveSpectrometerGUI
 {

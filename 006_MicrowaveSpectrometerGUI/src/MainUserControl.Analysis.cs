@@ -102,7 +102,7 @@ namespace MicrowaveSpectrometerGUI
         /// </summary>
         private void CollectPlasmaStatistics()
         {
-            if (this.plasmaStartWasRequested && this.deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.Working)
+            if (this.plasmaStartWasRequested && this.deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On)
             {
                 // Cleared on the first Working status, so one request counts as at most one
                 // successful start.
@@ -116,9 +116,9 @@ namespace MicrowaveSpectrometerGUI
 
             var now = DateTime.Now;
 
-            if (this.deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.Working)
+            if (this.deviceCurrentStatus?.Device?.PlasmaStatus == PlasmaStatus.On)
             {
-                if (this.Statistics_LastPlasmaWorkingTime != this.Statistics_LastPlasmaWorkingTime_NoneValue)
+                if (this.Statistics_LastPlasmaWorkingTime != Statistics_LastPlasmaWorkingTime_NoneValue)
                 {
                     var duration = now - this.Statistics_LastPlasmaWorkingTime;
                     this.Statistics_PlasmaWorkingTime_Current += duration;
@@ -133,7 +133,7 @@ namespace MicrowaveSpectrometerGUI
             }
             else
             {
-                this.Statistics_LastPlasmaWorkingTime = this.Statistics_LastPlasmaWorkingTime_NoneValue;
+                this.Statistics_LastPlasmaWorkingTime = Statistics_LastPlasmaWorkingTime_NoneValue;
                 this.Statistics_PlasmaWorkingTime_Current = TimeSpan.Zero;
             }
 

@@ -11,8 +11,6 @@ namespace MicrowaveSpectrometerGUI
     using System.Windows.Forms;
     using AuxiliaryStuffNet;
     using HardwareDevice_Microwave;
-    using static FormM.Functions_GUI;
-    using static FormM.Functions_Measurement;
 
     public partial class MainUserControl
     {
@@ -86,7 +84,7 @@ namespace MicrowaveSpectrometerGUI
             this.StopProgressUpdaterTimer();
             this.StopPumpSilentlyIfNeeded();
 
-            this.ProbesGrid_SetEditAllowed(enabled: true);
+            this.ProbesGrid_SetEditAllowed(edit_allowed: true);
 
             this.MultipleMeasurements_Stop();
             this.ResetParallelsMeasuredState();
@@ -113,7 +111,7 @@ namespace MicrowaveSpectrometerGUI
 
             this.Autosampler_Measurements_Start();
 
-            this.ProbesGrid_SetEditAllowed(enabled: false);
+            this.ProbesGrid_SetEditAllowed(edit_allowed: false);
 
             // Cleared before Measurements_StartNext, so the first probe is not taken for a repeat
             // of one from an earlier run and does not start with washing.

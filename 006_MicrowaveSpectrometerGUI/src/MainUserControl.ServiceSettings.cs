@@ -250,7 +250,7 @@ namespace MicrowaveSpectrometerGUI
                 return;
             }
 
-            var filepath = this.ServiceSettingsFile_FindFullPath();
+            var filepath = ServiceSettingsFile_FindFullPath();
             try
             {
                 var xml = ServiceSettingsXMLConverter.SaveToXML(this.serviceSettings);
@@ -271,7 +271,7 @@ namespace MicrowaveSpectrometerGUI
         /// </summary>
         private void PrepareMethodsDirectory()
         {
-            var methodsdir = this.FindMethodsFolder();
+            var methodsdir = FindMethodsFolder();
 
             if (!Directory.Exists(methodsdir))
             {
@@ -288,7 +288,7 @@ namespace MicrowaveSpectrometerGUI
             // settings.
             this.serviceSettings = new ServiceSettings();
 
-            var filepath = this.ServiceSettingsFile_FindFullPath();
+            var filepath = ServiceSettingsFile_FindFullPath();
             if (File.Exists(filepath))
             {
                 try

@@ -1,4 +1,4 @@
-/*
+﻿/*
  * Serves as the host's plug-in page for a microwave plasma spectrometer, and the host drives it
  * through the ATOM_ overrides. ATOM_SetMiddleMan must come first. ATOM_FormFirstTimeCreate then
  * loads config and service settings, prepares methods and the probe list, creates the device and
@@ -14,6 +14,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Threading;
 using AuxiliaryStuffNet;
+using Stuff;
 using AtomPluginNet;
 using AtomNET;
 using HardwareDevice_Microwave;
@@ -27,7 +28,7 @@ namespace MicrowaveSpectrometerGUI
 		/// The constructor subscribes the static MyExceptionManager.OnThreadException to
 		/// Application.ThreadException, not a method of this instance.
 		/// </summary>
-		protected AuxiliaryStuffNet.MyExceptionManager myExceptionManager = new AuxiliaryStuffNet.MyExceptionManager();
+		protected MyExceptionManager myExceptionManager = new MyExceptionManager();
 
 		// midleman для общения с главным окном Атома
 		private MiddleMan middleMan;
@@ -93,18 +94,6 @@ namespace MicrowaveSpectrometerGUI
 
 		private MeasurementHelper measurementHelper = new MeasurementHelper();
 
-		// Enумерация страниц
-		public enum TModulePage
-		{
-			/// <summary>
-			/// Only Method is given an explicit value, so the later members follow as 1, 2 and 3 in
-			/// declaration order; reordering them changes their numeric values.
-			/// </summary>
-			Method = 0,
-			EditMethod,
-			ServiceSettings,
-			Analysis
-		}
 
 		// внутреннее состояние для атома
 		protected int atomAutomationMode = -1;

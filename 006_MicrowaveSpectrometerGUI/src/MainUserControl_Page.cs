@@ -12,6 +12,7 @@ using System;
 using System.Linq;
 using System.Windows.Forms;
 using AuxiliaryStuffNet;
+using Stuff;
 using AtomNET;
 using AtomPluginNet;
 using HardwareDevice_Microwave;

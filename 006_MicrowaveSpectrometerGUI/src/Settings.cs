@@ -7,7 +7,7 @@
  */
 using System;
 using System.Linq;
-using XMLExtendedNet;
+using XMLAdvanced_Net;
 
 namespace MicrowaveSpectrometerGUI
 {

@@ -9,7 +9,7 @@
  */
 using System;
 using System.Threading.Tasks;
-using MicrowaveSpectrometerGUI.HardwareDevice_Microwave;
+using HardwareDevice_Microwave;
 
 namespace MicrowaveSpectrometerGUI
 {

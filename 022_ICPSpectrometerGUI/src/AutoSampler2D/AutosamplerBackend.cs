@@ -4,7 +4,12 @@ using System.Drawing;
 using System.Collections.Generic;
 using AuxiliaryStuffNet;
 using AutoSampler2D;
+#if MICROWAVE
+using MicrowaveSpectrometerGUI;
+#else
 using ICPSpectrometerGUI;
+#endif
+using Stuff;
 
 
 namespace Autosampler2D

@@ -1,3 +1,8 @@
+#if MICROWAVE
+using AppResources = global::MicrowaveSpectrometerGUI.Properties.Resources;
+#else
+using AppResources = global::ICPSpectrometerGUI.Properties.Resources;
+#endif
 namespace RackFieldControl
 {
   partial class RackFieldControl
@@ -68,7 +73,7 @@ namespace RackFieldControl
       // itemSkipTube
       // 
       this.itemSkipTube.CheckOnClick = true;
-      this.itemSkipTube.Image = global::ICPSpectrometerGUI.Properties.Resources.dialog_cancel;
+      this.itemSkipTube.Image = AppResources.dialog_cancel;
       this.itemSkipTube.Name = "itemSkipTube";
       this.itemSkipTube.Size = new System.Drawing.Size(289, 26);
       this.itemSkipTube.Text = "Пропустить пробирку";
@@ -77,7 +82,7 @@ namespace RackFieldControl
       // itemWashingTube
       // 
       this.itemWashingTube.CheckOnClick = true;
-      this.itemWashingTube.Image = global::ICPSpectrometerGUI.Properties.Resources.my_washing;
+      this.itemWashingTube.Image = AppResources.my_washing;
       this.itemWashingTube.Name = "itemWashingTube";
       this.itemWashingTube.Size = new System.Drawing.Size(289, 26);
       this.itemWashingTube.Text = "Использовать как промывку";
@@ -91,7 +96,7 @@ namespace RackFieldControl
       // itemUseRack
       // 
       this.itemUseRack.CheckOnClick = true;
-      this.itemUseRack.Image = global::ICPSpectrometerGUI.Properties.Resources.process_stop;
+      this.itemUseRack.Image = AppResources.process_stop;
       this.itemUseRack.Name = "itemUseRack";
       this.itemUseRack.Size = new System.Drawing.Size(289, 26);
       this.itemUseRack.Text = "Не использовать весь штатив";
@@ -105,7 +110,7 @@ namespace RackFieldControl
       // itemMoveOrder
       // 
       this.itemMoveOrder.DropDown = this.contextMoveOrders;
-      this.itemMoveOrder.Image = global::ICPSpectrometerGUI.Properties.Resources.transform_move;
+      this.itemMoveOrder.Image = AppResources.transform_move;
       this.itemMoveOrder.Name = "itemMoveOrder";
       this.itemMoveOrder.Size = new System.Drawing.Size(289, 26);
       this.itemMoveOrder.Text = "Порядок обхода пробирок";
@@ -126,7 +131,7 @@ namespace RackFieldControl
       // 
       // itemMoveHere
       // 
-      this.itemMoveHere.Image = global::ICPSpectrometerGUI.Properties.Resources.go_jump;
+      this.itemMoveHere.Image = AppResources.go_jump;
       this.itemMoveHere.Name = "itemMoveHere";
       this.itemMoveHere.Size = new System.Drawing.Size(289, 26);
       this.itemMoveHere.Text = "Переместиться к этой пробе";
@@ -134,7 +139,7 @@ namespace RackFieldControl
       // 
       // itemAboutRack
       // 
-      this.itemAboutRack.Image = global::ICPSpectrometerGUI.Properties.Resources.help_about;
+      this.itemAboutRack.Image = AppResources.help_about;
       this.itemAboutRack.Name = "itemAboutRack";
       this.itemAboutRack.Size = new System.Drawing.Size(289, 26);
       this.itemAboutRack.Text = "О штативе";

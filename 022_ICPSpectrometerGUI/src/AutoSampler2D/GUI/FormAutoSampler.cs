@@ -167,17 +167,17 @@ namespace Autosampler2D.GUI
 
     private void buttonPumpStartBack_Click(object sender, EventArgs e)
     {
-      autosamplerBackend?.ManualCommand_SetPump(PumpDirection.PUMP_SUCTION);
+      autosamplerBackend?.ManualCommand_SetPump(PumpDirection.Back);
     }
 
     private void buttonPumpStop_Click(object sender, EventArgs e)
     {
-      autosamplerBackend?.ManualCommand_SetPump(PumpDirection.PUMP_OFF);
+      autosamplerBackend?.ManualCommand_SetPump(PumpDirection.Stop);
     }
 
     private void buttonPumpStartForward_Click(object sender, EventArgs e)
     {
-      autosamplerBackend?.ManualCommand_SetPump(PumpDirection.PUMP_INJECTION);
+      autosamplerBackend?.ManualCommand_SetPump(PumpDirection.Forward);
     }
     // --------------------------------------------------------------------------------------- //
     // E V E N T   H A N D L E R S   E N D
