@@ -394,7 +394,7 @@ namespace Tests
                 {
                     var plugin = host.Find(Name);
                     Assert.Null(plugin.Parent);
-                    host.SendSupportEvent(allStarted, IntPtr.Zero);
+                    using (new MessageBoxes()) host.SendSupportEvent(allStarted, IntPtr.Zero);   // other plug-ins' first-start warnings
                     Assert.NotNull(plugin.Parent);   // started (other plug-ins that autorun may be shown after it)
                     Configure(plugin, c => c.StartModuleOnAtomStart = false);
                 }
@@ -403,7 +403,7 @@ namespace Tests
                 host = Ui.StartHost();
                 try
                 {
-                    host.SendSupportEvent(allStarted, IntPtr.Zero);
+                    using (new MessageBoxes()) host.SendSupportEvent(allStarted, IntPtr.Zero);
                     Assert.Null(host.Find(Name).Parent);
                 }
                 finally { host.Close(); }
