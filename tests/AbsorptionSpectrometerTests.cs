@@ -195,6 +195,102 @@ namespace Tests
         }
 
         [Fact]
+        public void YellowCalibrationRunsTheStepsUpToAtomizationWithoutHeating()
+        {
+            Run((host, plugin) =>
+            {
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Pyrolysis, 8000, 600), (Regime.Atomization, 1000, 2000), (Regime.Cleaning, 1000, 2500)));
+                object cycles = Ui.Field(plugin, "config").GetType().GetField("CuvetteCyclesUsed").GetValue(Ui.Field(plugin, "config"));
+                Click(plugin, "buttonCalibrationMeasurement");
+                var sent = (AbsorptionProgram)Ui.Field(plugin, "currentExpositionAbsorptionProgram");
+                Assert.Equal(new[] { Regime.Pyrolysis, Regime.Atomization }, sent.Steps.Cast<AbsorptionStep>().Select(st => st.Regime).ToArray());
+                Assert.Equal(new uint[] { 5000, 1000 }, sent.Steps.Cast<AbsorptionStep>().Select(st => st.Time).ToArray());
+                Assert.All(sent.Steps.Cast<AbsorptionStep>(), st => Assert.Equal(0, st.Temperature));
+                Assert.True(Ui.WaitUntil(() => Status(plugin) == "Идёт процесс измерения"));
+                Click(plugin, "buttonStop");
+                using (new MessageBoxes())
+                    Assert.True(Ui.WaitUntil(() => !(bool)Ui.Field(plugin, "isExpositionInProgress") && Status(plugin) == "Прибор готов к измерению"));
+                Assert.Equal(cycles, Ui.Field(plugin, "config").GetType().GetField("CuvetteCyclesUsed").GetValue(Ui.Field(plugin, "config")));
+            });
+        }
+
+        private static byte SamplerStatus() { using (var device = Device()) return device.AutoSampler_GetStatus(); }
+
+        private static ushort Needle() { using (var device = Device()) return device.AutoSampler_GetVerticalPosition(); }
+
+        private static bool SamplerIdle() => SamplerStatus() == 0;
+
+        [Fact]
+        public void AutoSamplerManualAndCalibrationTabsDriveTheDevice()
+        {
+            Run((host, plugin) =>
+            {
+                File.Delete(Ini("AutoSampler.xml"));
+                OnDialog("FormAutoModeChooser", chooser =>
+                {
+                    ((RadioButton)Ui.Field(chooser, "radioAutoSampler")).Checked = true;
+                    ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
+                });
+                Click(plugin, "buttonAutoSampler");
+                var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
+                Ui.Pump(300);
+                var error = Ui.Get<Label>(form, "labelStatusError");
+
+                // Manual tab: reset, down, up, a slot, take and give.
+                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Call(form, "buttonMoveDown_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 32);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Assert.True(Needle() > 0);
+                Ui.Call(form, "buttonMoveUp_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Get<NumericUpDown>(form, "numManualPosition").Value = 5;
+                Ui.Call(form, "buttonManualSetPosition_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 128);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value = 100;
+                Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 64);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Get<NumericUpDown>(form, "numManualProbeGiveSteps").Value = 100;
+                Ui.Call(form, "buttonManualProbeGive_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Assert.Equal(string.Empty, error.Text);
+                // More than the syringe holds is refused by the device class and shown in the status line.
+                Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value = 1600;
+                Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
+                Assert.Contains("1550", error.Text);
+                Assert.Equal(0, SamplerStatus());
+
+                // Calibration tab: lower at the burning slot, read the needle, write a new depth, use it at the cleaning slot.
+                Ui.Call(form, "buttonCalibrateVerticalPositionBurning_Click", null, EventArgs.Empty);
+                Assert.Equal(string.Empty, error.Text);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                var write = Ui.Get<Button>(form, "buttonWriteCalibrationPosition");
+                Assert.False(write.Enabled);
+                Ui.Call(form, "buttonReadVerticalPosition_Click", null, EventArgs.Empty);
+                Assert.Equal(Needle(), Ui.Get<NumericUpDown>(form, "numReadValue").Value);
+                Assert.True(write.Enabled);
+                Ui.Get<NumericUpDown>(form, "numReadValue").Value = 700;
+                Ui.Call(form, "buttonWriteVerticalPosition_Click", null, EventArgs.Empty);
+                Ui.Call(form, "buttonCalibrateCarousel_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Ui.Call(form, "buttonCalibrateVerticalPositionCleaning_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                Assert.Equal(700, Needle());
+                Ui.Get<NumericUpDown>(form, "numHorizontalShift").Value = 500;
+                Ui.Call(form, "buttonSetShift_Click", null, EventArgs.Empty);
+                Assert.NotEqual(0, SamplerStatus() & 16);
+                Ui.Get<NumericUpDown>(form, "numPosition").Value = 3;
+                Ui.Call(form, "buttonSetPosition_Click", null, EventArgs.Empty);
+                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(SamplerIdle));
+                using (var device = Device()) device.AutoSampler_SetVerticalPosition(1000);
+            });
+        }
+
+        [Fact]
         public void AutoSamplerChecksCuvetteCyclesRunsThePlanAndTogglesItsStatusPanel()
         {
             Run((host, plugin) =>
