@@ -87,7 +87,7 @@ namespace Tests
         private static byte Outs() { using (var device = Device()) return device.GetOuts(); }
 
         /// <summary>The autosampler's settings: no cleaning, no extra steps or pauses (short runs).</summary>
-        private static void AutoSamplerConfig(int probes, int parallels, int calibrationMode)
+        internal static void AutoSamplerConfig(int probes, int parallels, int calibrationMode)
         {
             File.WriteAllText(Ini("AutoSampler.xml"), "<main><version>5</version><calibration><mode>" + calibrationMode + "</mode></calibration>" +
                 "<cleaning><volume>0</volume><count>0</count></cleaning><measurement><probes>" + probes + "</probes><parallels>" + parallels +
@@ -131,11 +131,11 @@ namespace Tests
             return found == null ? 0 : MiddleMan.Doc.Find(found.ID).Parallels.Count;
         }
 
-        private static byte SamplerStatus() { using (var device = Device()) return device.AutoSampler_GetStatus(); }
+        internal static byte SamplerStatus() { using (var device = Device()) return device.AutoSampler_GetStatus(); }
 
-        private static ushort Needle() { using (var device = Device()) return device.AutoSampler_GetVerticalPosition(); }
+        internal static ushort Needle() { using (var device = Device()) return device.AutoSampler_GetVerticalPosition(); }
 
-        private static bool SamplerIdle() => SamplerStatus() == 0;
+        internal static bool SamplerIdle() => SamplerStatus() == 0;
 
         private static void Run(Action<HostForm, AtomPluginNetBaseClass> body)
         {
@@ -464,36 +464,66 @@ namespace Tests
             });
         }
 
+        /// <summary>The manual tab (015's and 034's forms alike, 0.126 ml a dispenser step): reset, down, up, a slot, take and give.</summary>
+        internal static void MoveManually(Form form)
+        {
+            Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            Ui.Call(form, "buttonMoveDown_Click", null, EventArgs.Empty);
+            Assert.NotEqual(0, SamplerStatus() & 32); // the manipulator goes down
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            Assert.True(Needle() > 0);
+            Ui.Call(form, "buttonMoveUp_Click", null, EventArgs.Empty);
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            Assert.Equal(0, Needle());
+            Ui.Get<NumericUpDown>(form, "numManualPosition").Value = 5;
+            Ui.Call(form, "buttonManualSetPosition_Click", null, EventArgs.Empty);
+            Assert.NotEqual(0, SamplerStatus() & 128); // the carousel turns
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            Ui.Get<NumericUpDown>(form, "numManualProbeTakeVolume").Value = 12.6m;
+            Assert.Equal(100, Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value); // 0.126 мкл a step
+            Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
+            Assert.NotEqual(0, SamplerStatus() & 64); // the dispenser takes
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            Ui.Get<NumericUpDown>(form, "numManualProbeGiveSteps").Value = 100;
+            Ui.Call(form, "buttonManualProbeGive_Click", null, EventArgs.Empty);
+            Assert.NotEqual(0, SamplerStatus() & 64);
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+        }
+
         [Fact]
         public void ManualTabMovesTheAutoSampler()
         {
             Run((host, plugin) =>
             {
                 AutoSamplerConfig(1, 1, 0);
-                var form = OpenAutoSampler(plugin, "radioAutoSampler");
-                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Call(form, "buttonMoveDown_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 32); // the manipulator goes down
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Assert.True(Needle() > 0);
-                Ui.Call(form, "buttonMoveUp_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Assert.Equal(0, Needle());
-                Ui.Get<NumericUpDown>(form, "numManualPosition").Value = 5;
-                Ui.Call(form, "buttonManualSetPosition_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 128); // the carousel turns
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Get<NumericUpDown>(form, "numManualProbeTakeVolume").Value = 12.6m;
-                Assert.Equal(100, Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value); // 0.126 мкл a step
-                Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 64); // the dispenser takes
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Get<NumericUpDown>(form, "numManualProbeGiveSteps").Value = 100;
-                Ui.Call(form, "buttonManualProbeGive_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 64);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
+                MoveManually(OpenAutoSampler(plugin, "radioAutoSampler"));
             });
+        }
+
+        /// <summary>The calibration tab (015's and 034's forms alike): needle depth read at the burning slot, a new depth written and used at the cleaning slot, the shift.</summary>
+        internal static void CalibrateNeedleDepthAndShift(Form form)
+        {
+            Ui.Call(form, "buttonCalibrateVerticalPositionBurning_Click", null, EventArgs.Empty);
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            var write = Ui.Get<Button>(form, "buttonWriteCalibrationPosition");
+            Assert.False(write.Enabled);
+            Ui.Call(form, "buttonReadVerticalPosition_Click", null, EventArgs.Empty);
+            Assert.Equal(Needle(), Ui.Get<NumericUpDown>(form, "numReadValue").Value);
+            Assert.True(write.Enabled);
+            Ui.Get<NumericUpDown>(form, "numReadValue").Value = 700;
+            Ui.Call(form, "buttonWriteVerticalPosition_Click", null, EventArgs.Empty);
+            Ui.Call(form, "buttonCalibrateCarousel_Click", null, EventArgs.Empty);
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            Ui.Call(form, "buttonCalibrateVerticalPositionCleaning_Click", null, EventArgs.Empty);
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            Assert.Equal(700, Needle());
+            Ui.Get<NumericUpDown>(form, "numHorizontalShift").Value = 500;
+            Ui.Call(form, "buttonSetShift_Click", null, EventArgs.Empty);
+            Assert.NotEqual(0, SamplerStatus() & 16); // the carriage moves
+            Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
+            Assert.True(Ui.WaitUntil(SamplerIdle));
+            using (var device = Device()) device.AutoSampler_SetVerticalPosition(1000);
         }
 
         [Fact]
@@ -502,27 +532,7 @@ namespace Tests
             Run((host, plugin) =>
             {
                 AutoSamplerConfig(1, 1, 0);
-                var form = OpenAutoSampler(plugin, "radioAutoSampler");
-                Ui.Call(form, "buttonCalibrateVerticalPositionBurning_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                var write = Ui.Get<Button>(form, "buttonWriteCalibrationPosition");
-                Assert.False(write.Enabled);
-                Ui.Call(form, "buttonReadVerticalPosition_Click", null, EventArgs.Empty);
-                Assert.Equal(Needle(), Ui.Get<NumericUpDown>(form, "numReadValue").Value);
-                Assert.True(write.Enabled);
-                Ui.Get<NumericUpDown>(form, "numReadValue").Value = 700;
-                Ui.Call(form, "buttonWriteVerticalPosition_Click", null, EventArgs.Empty);
-                Ui.Call(form, "buttonCalibrateCarousel_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Call(form, "buttonCalibrateVerticalPositionCleaning_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Assert.Equal(700, Needle());
-                Ui.Get<NumericUpDown>(form, "numHorizontalShift").Value = 500;
-                Ui.Call(form, "buttonSetShift_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 16); // the carriage moves
-                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                using (var device = Device()) device.AutoSampler_SetVerticalPosition(1000);
+                CalibrateNeedleDepthAndShift(OpenAutoSampler(plugin, "radioAutoSampler"));
             });
         }
 

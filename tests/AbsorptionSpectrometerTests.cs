@@ -214,79 +214,39 @@ namespace Tests
             });
         }
 
-        private static byte SamplerStatus() { using (var device = Device()) return device.AutoSampler_GetStatus(); }
-
-        private static ushort Needle() { using (var device = Device()) return device.AutoSampler_GetVerticalPosition(); }
-
-        private static bool SamplerIdle() => SamplerStatus() == 0;
+        /// <summary>Opens the autosampler window through the mode chooser (the autosampler itself).</summary>
+        private static Form OpenAutoSampler(Control plugin)
+        {
+            OnDialog("FormAutoModeChooser", chooser =>
+            {
+                ((RadioButton)Ui.Field(chooser, "radioAutoSampler")).Checked = true;
+                ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
+            });
+            Click(plugin, "buttonAutoSampler");
+            var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
+            Ui.Pump(300);
+            return form;
+        }
 
         [Fact]
         public void AutoSamplerManualAndCalibrationTabsDriveTheDevice()
         {
             Run((host, plugin) =>
             {
-                File.Delete(Ini("AutoSampler.xml"));
-                OnDialog("FormAutoModeChooser", chooser =>
-                {
-                    ((RadioButton)Ui.Field(chooser, "radioAutoSampler")).Checked = true;
-                    ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
-                });
-                Click(plugin, "buttonAutoSampler");
-                var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
-                Ui.Pump(300);
+                AbsorptionSpectrometer2020Tests.AutoSamplerConfig(1, 1, 0);
+                var form = OpenAutoSampler(plugin);
                 var error = Ui.Get<Label>(form, "labelStatusError");
-
-                // Manual tab: reset, down, up, a slot, take and give.
-                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Call(form, "buttonMoveDown_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 32);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Assert.True(Needle() > 0);
-                Ui.Call(form, "buttonMoveUp_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Get<NumericUpDown>(form, "numManualPosition").Value = 5;
-                Ui.Call(form, "buttonManualSetPosition_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 128);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value = 100;
-                Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 64);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Get<NumericUpDown>(form, "numManualProbeGiveSteps").Value = 100;
-                Ui.Call(form, "buttonManualProbeGive_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
+                AbsorptionSpectrometer2020Tests.MoveManually(form);
                 Assert.Equal(string.Empty, error.Text);
                 // More than the syringe holds is refused by the device class and shown in the status line.
                 Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value = 1600;
                 Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
                 Assert.Contains("1550", error.Text);
-                Assert.Equal(0, SamplerStatus());
+                Assert.Equal(0, AbsorptionSpectrometer2020Tests.SamplerStatus());
 
                 // Calibration tab: lower at the burning slot, read the needle, write a new depth, use it at the cleaning slot.
-                Ui.Call(form, "buttonCalibrateVerticalPositionBurning_Click", null, EventArgs.Empty);
+                AbsorptionSpectrometer2020Tests.CalibrateNeedleDepthAndShift(form);
                 Assert.Equal(string.Empty, error.Text);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                var write = Ui.Get<Button>(form, "buttonWriteCalibrationPosition");
-                Assert.False(write.Enabled);
-                Ui.Call(form, "buttonReadVerticalPosition_Click", null, EventArgs.Empty);
-                Assert.Equal(Needle(), Ui.Get<NumericUpDown>(form, "numReadValue").Value);
-                Assert.True(write.Enabled);
-                Ui.Get<NumericUpDown>(form, "numReadValue").Value = 700;
-                Ui.Call(form, "buttonWriteVerticalPosition_Click", null, EventArgs.Empty);
-                Ui.Call(form, "buttonCalibrateCarousel_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Ui.Call(form, "buttonCalibrateVerticalPositionCleaning_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                Assert.Equal(700, Needle());
-                Ui.Get<NumericUpDown>(form, "numHorizontalShift").Value = 500;
-                Ui.Call(form, "buttonSetShift_Click", null, EventArgs.Empty);
-                Assert.NotEqual(0, SamplerStatus() & 16);
-                Ui.Get<NumericUpDown>(form, "numPosition").Value = 3;
-                Ui.Call(form, "buttonSetPosition_Click", null, EventArgs.Empty);
-                Ui.Call(form, "buttonReset_Click", null, EventArgs.Empty);
-                Assert.True(Ui.WaitUntil(SamplerIdle));
-                using (var device = Device()) device.AutoSampler_SetVerticalPosition(1000);
             });
         }
 
@@ -301,14 +261,7 @@ namespace Tests
                     "<probe_taking_extra_steps>0</probe_taking_extra_steps><sleep_time_in_ms_after_giving_probe_command>0</sleep_time_in_ms_after_giving_probe_command>" +
                     "<show_device_status>1</show_device_status></settings><conversion><dispenser_volume_in_ml_of_one_step>0.126</dispenser_volume_in_ml_of_one_step></conversion></main>");
                 Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
-                OnDialog("FormAutoModeChooser", chooser =>
-                {
-                    ((RadioButton)Ui.Field(chooser, "radioAutoSampler")).Checked = true;
-                    ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
-                });
-                Click(plugin, "buttonAutoSampler");
-                var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
-                Ui.Pump(300);
+                var form = OpenAutoSampler(plugin);
                 Assert.True(Ui.Get<TableLayoutPanel>(form, "tableStatus").Visible);
                 Ui.Call(form, "buttonShowStatus_Click", null, EventArgs.Empty);
                 Assert.False(Ui.Get<TableLayoutPanel>(form, "tableStatus").Visible);
