@@ -194,13 +194,15 @@ namespace Tests
             });
         }
 
+        private static object CyclesUsed(Control plugin) => Ui.Field(plugin, "config").GetType().GetField("CuvetteCyclesUsed").GetValue(Ui.Field(plugin, "config"));
+
         [Fact]
         public void YellowCalibrationRunsTheStepsUpToAtomizationWithoutHeating()
         {
             Run((host, plugin) =>
             {
                 Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Pyrolysis, 8000, 600), (Regime.Atomization, 1000, 2000), (Regime.Cleaning, 1000, 2500)));
-                object cycles = Ui.Field(plugin, "config").GetType().GetField("CuvetteCyclesUsed").GetValue(Ui.Field(plugin, "config"));
+                object cycles = CyclesUsed(plugin);
                 Click(plugin, "buttonCalibrationMeasurement");
                 var sent = (AbsorptionProgram)Ui.Field(plugin, "currentExpositionAbsorptionProgram");
                 Assert.Equal(new[] { Regime.Pyrolysis, Regime.Atomization }, sent.Steps.Cast<AbsorptionStep>().Select(st => st.Regime).ToArray());
@@ -210,7 +212,7 @@ namespace Tests
                 Click(plugin, "buttonStop");
                 using (new MessageBoxes())
                     Assert.True(Ui.WaitUntil(() => !(bool)Ui.Field(plugin, "isExpositionInProgress") && Status(plugin) == "Прибор готов к измерению"));
-                Assert.Equal(cycles, Ui.Field(plugin, "config").GetType().GetField("CuvetteCyclesUsed").GetValue(Ui.Field(plugin, "config")));
+                Assert.Equal(cycles, CyclesUsed(plugin)); // no heat cycle
             });
         }
 
