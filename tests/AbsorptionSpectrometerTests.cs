@@ -194,6 +194,64 @@ namespace Tests
             });
         }
 
+        private static object CyclesUsed(Control plugin) => Ui.Field(plugin, "config").GetType().GetField("CuvetteCyclesUsed").GetValue(Ui.Field(plugin, "config"));
+
+        [Fact]
+        public void YellowCalibrationRunsTheStepsUpToAtomizationWithoutHeating()
+        {
+            Run((host, plugin) =>
+            {
+                Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Pyrolysis, 8000, 600), (Regime.Atomization, 1000, 2000), (Regime.Cleaning, 1000, 2500)));
+                object cycles = CyclesUsed(plugin);
+                Click(plugin, "buttonCalibrationMeasurement");
+                var sent = (AbsorptionProgram)Ui.Field(plugin, "currentExpositionAbsorptionProgram");
+                Assert.Equal(new[] { Regime.Pyrolysis, Regime.Atomization }, sent.Steps.Cast<AbsorptionStep>().Select(st => st.Regime).ToArray());
+                Assert.Equal(new uint[] { 5000, 1000 }, sent.Steps.Cast<AbsorptionStep>().Select(st => st.Time).ToArray());
+                Assert.All(sent.Steps.Cast<AbsorptionStep>(), st => Assert.Equal(0, st.Temperature));
+                Assert.True(Ui.WaitUntil(() => Status(plugin) == "Идёт процесс измерения"));
+                Click(plugin, "buttonStop");
+                using (new MessageBoxes())
+                    Assert.True(Ui.WaitUntil(() => !(bool)Ui.Field(plugin, "isExpositionInProgress") && Status(plugin) == "Прибор готов к измерению"));
+                Assert.Equal(cycles, CyclesUsed(plugin)); // no heat cycle
+            });
+        }
+
+        /// <summary>Opens the autosampler window through the mode chooser (the autosampler itself).</summary>
+        private static Form OpenAutoSampler(Control plugin)
+        {
+            OnDialog("FormAutoModeChooser", chooser =>
+            {
+                ((RadioButton)Ui.Field(chooser, "radioAutoSampler")).Checked = true;
+                ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
+            });
+            Click(plugin, "buttonAutoSampler");
+            var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
+            Ui.Pump(300);
+            return form;
+        }
+
+        [Fact]
+        public void AutoSamplerManualAndCalibrationTabsDriveTheDevice()
+        {
+            Run((host, plugin) =>
+            {
+                AbsorptionSpectrometer2020Tests.AutoSamplerConfig(1, 1, 0);
+                var form = OpenAutoSampler(plugin);
+                var error = Ui.Get<Label>(form, "labelStatusError");
+                AbsorptionSpectrometer2020Tests.MoveManually(form);
+                Assert.Equal(string.Empty, error.Text);
+                // More than the syringe holds is refused by the device class and shown in the status line.
+                Ui.Get<NumericUpDown>(form, "numManualProbeTakeSteps").Value = 1600;
+                Ui.Call(form, "buttonManualProbeTake_Click", null, EventArgs.Empty);
+                Assert.Contains("1550", error.Text);
+                Assert.Equal(0, AbsorptionSpectrometer2020Tests.SamplerStatus());
+
+                // Calibration tab: lower at the burning slot, read the needle, write a new depth, use it at the cleaning slot.
+                AbsorptionSpectrometer2020Tests.CalibrateNeedleDepthAndShift(form);
+                Assert.Equal(string.Empty, error.Text);
+            });
+        }
+
         [Fact]
         public void AutoSamplerChecksCuvetteCyclesRunsThePlanAndTogglesItsStatusPanel()
         {
@@ -205,14 +263,7 @@ namespace Tests
                     "<probe_taking_extra_steps>0</probe_taking_extra_steps><sleep_time_in_ms_after_giving_probe_command>0</sleep_time_in_ms_after_giving_probe_command>" +
                     "<show_device_status>1</show_device_status></settings><conversion><dispenser_volume_in_ml_of_one_step>0.126</dispenser_volume_in_ml_of_one_step></conversion></main>");
                 Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
-                OnDialog("FormAutoModeChooser", chooser =>
-                {
-                    ((RadioButton)Ui.Field(chooser, "radioAutoSampler")).Checked = true;
-                    ((Button)Ui.Field(chooser, "buttonOK")).PerformClick();
-                });
-                Click(plugin, "buttonAutoSampler");
-                var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "AutoSampler");
-                Ui.Pump(300);
+                var form = OpenAutoSampler(plugin);
                 Assert.True(Ui.Get<TableLayoutPanel>(form, "tableStatus").Visible);
                 Ui.Call(form, "buttonShowStatus_Click", null, EventArgs.Empty);
                 Assert.False(Ui.Get<TableLayoutPanel>(form, "tableStatus").Visible);
