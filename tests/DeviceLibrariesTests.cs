@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Runtime.InteropServices;
 using System.Threading;
 using Devices;
 using HardwareDevice_ICP;
@@ -11,16 +12,18 @@ using ICPPlasmaStatus = HardwareDevice_ICP.PlasmaStatus;
 
 namespace Tests
 {
-    /// <summary>The microwave, ICP and opto switch wrappers as their GUIs call them, on the handle the host hands out.</summary>
+    /// <summary>The microwave, ICP and opto switch wrappers as their GUIs call them, each test on a rack of its own
+    /// (the plug-ins' tests leave the host's devices configured and moved).</summary>
     public class DeviceLibrariesTests
     {
+        private readonly IntPtr handle = GCHandle.ToIntPtr(GCHandle.Alloc(new DeviceRack()));
         private static void Wait(int ms) { Thread.Sleep(ms); }
 
         [Fact]
         public void MicrowavePlasmaIgnitesBurnsAndBlows()
         {
             ushort blowTime = MicrowaveDevice.BlowTimeMilliseconds;
-            using (var device = new MicrowaveDevice(IDevice.Handle))
+            using (var device = new MicrowaveDevice(handle))
             {
                 device.Plasma_Start();
                 device.Plasma_Start();
@@ -42,7 +45,7 @@ namespace Tests
                 Assert.InRange(status.Sensors.FlowNebulizer, 0.49m, 0.52m);
                 Assert.InRange(status.Sensors.FlowAuxiliary, 0.29m, 0.32m);
                 device.SetPumpSpeed(10);
-                Assert.Equal(PlasmaSettingsConverter.ConvertPumpSpeed(10), IDevice.Rack(IDevice.Handle).Get<MicrowavePlasma>().PumpSpeed);
+                Assert.Equal(PlasmaSettingsConverter.ConvertPumpSpeed(10), IDevice.Rack(handle).Get<MicrowavePlasma>().PumpSpeed);
 
                 device.Vezuvii_Plasma_Start(burning_time: 0.3m, burning_power: 1000, waiting_power: 500, working_power: 1500);
                 var vezuvii = device.GetStatus(true).Vezuvii;
@@ -51,9 +54,9 @@ namespace Tests
                 Assert.InRange(vezuvii.Voltage, 3995, 4005);
                 Wait(400);
                 Assert.InRange(device.GetStatus(true).Vezuvii.Power, 495, 505);
-                IDevice.Rack(IDevice.Handle).Exposition(true);
+                IDevice.Rack(handle).Exposition(true);
                 vezuvii = device.GetStatus(true).Vezuvii;
-                IDevice.Rack(IDevice.Handle).Exposition(false);
+                IDevice.Rack(handle).Exposition(false);
                 Assert.Equal(VezuviiState.Measurement, vezuvii.State);
                 Assert.InRange(vezuvii.Power, 1495, 1505);
                 Assert.Equal(VezuviiState.Waiting, device.GetStatus(true).Vezuvii.State);
@@ -81,7 +84,7 @@ namespace Tests
         [Fact]
         public void MirrorGoesWhereItIsSetAndRefusesAMoveWhileMoving()
         {
-            using (var device = new MicrowaveDevice(IDevice.Handle))
+            using (var device = new MicrowaveDevice(handle))
             {
                 device.Mirror_SetPosition(400);
                 Wait(100);
@@ -101,7 +104,7 @@ namespace Tests
         [Fact]
         public void ICPPlasmaBurnsThroughItsGasStagesAndPumpsFollowTheirSpeeds()
         {
-            using (var device = new ICPDevice(IDevice.Handle))
+            using (var device = new ICPDevice(handle))
             {
                 var settings = new PlasmaWorkSettings { IsTestMode = true, Power1 = 400, Time1 = 0.2m, Time2 = 0.2m, Time3 = 0, Time4 = 0, Time5 = 0, Time6 = 0 };
                 device.Plasma_Start(settings, true);
@@ -150,7 +153,7 @@ namespace Tests
         [Fact]
         public void OptoSwitchGoesToTheChannelItIsSentOnTheDeviceAndInEmulation()
         {
-            using (var device = new OptoSwitchDevice(IDevice.Handle))
+            using (var device = new OptoSwitchDevice(handle))
             {
                 Assert.Null(device.GetStatus().Position);
                 device.SetPositionIndex(5);
