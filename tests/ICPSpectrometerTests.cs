@@ -1,8 +1,12 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using AtomPluginNet;
 using Xunit;
+using Server = AutoSampler2DServer.AutoSampler2DServer;
 
 namespace Tests
 {
@@ -79,6 +83,95 @@ namespace Tests
                     }
                 }
                 finally { host.Close(); }
+            });
+        }
+
+        /// <summary>While it lives, presses "Yes" on every message box that asks and closes the others.</summary>
+        private static Timer AnswerYes()
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                foreach (var box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
+                {
+                    var yes = box.Controls.OfType<Button>().FirstOrDefault(b => b.Text.Replace("&", "") == "Yes");
+                    if (yes != null) yes.PerformClick(); else box.Close();
+                }
+            };
+            timer.Start();
+            return timer;
+        }
+
+        private static object Get(object target, string name) =>
+            target.GetType().GetProperty(name).GetValue(target);
+
+        [Fact]
+        public void AutosamplerEnabledInServiceSettingsShowsRacksFollowsGridAndMovesPerPhase()
+        {
+            var settingsFile = Path.Combine(Application.StartupPath, "ini", "ICPServiceSettings.xml");
+            var kept = File.Exists(settingsFile) ? File.ReadAllText(settingsFile) : null;
+            using (var server = new Server(0))
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    using (AnswerYes())
+                    {
+                        var p = Ui.Show(host, Name);
+                        var settings = Ui.Field(p, "serviceSettings");
+                        settings.GetType().GetField("Autosampler_IPPort").SetValue(settings, server.Port);
+                        Ui.Get<Button>(p, "buttonGoToPageServiceSettings").PerformClick();
+                        Ui.Get<CheckBox>(p, "checkBoxServiceAutosamplerUse").Checked = true;
+                        Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+                        Assert.True((bool)Ui.Field(p, "autosamplerEnabled"));
+
+                        // the analysis page opens the racks window the first time; the button hides and shows it
+                        var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "FormAutoSampler");
+                        Assert.True(form.Visible);
+                        Ui.Get<Button>(p, "buttonAutosampler").PerformClick();
+                        Assert.False(form.Visible);
+                        Ui.Get<Button>(p, "buttonAutosampler").PerformClick();
+                        Assert.True(form.Visible);
+                        var backend = Ui.Field(p, "autosamplerBackend");
+                        var field = (AutoSampler2D.Field)Ui.Field(backend, "field");
+                        Assert.Equal(new[] { "kartell_565_60", "test_show", "washing" }, field.Racks.Select(r => r.ID).OrderBy(x => x));
+                        Assert.True(Ui.WaitUntil(() => (bool)Get(backend, "IsReadyForCalibrationSequence")), "status");
+                        Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
+                        Assert.True(Ui.WaitUntil(() => (bool)Get(backend, "IsReadyForNewCommandSequence"), 8000), "calibrated");
+
+                        // grid row 1 selected: its tube is selected on the field, and back
+                        var grid = Ui.Get<DataGridView>(p, "gridProbes");
+                        grid.ClearSelection();
+                        grid.Rows[1].Selected = true;
+                        var tubes = field.Racks.SelectMany(r => r.Tubes).ToList();
+                        Assert.Equal(new[] { 1 }, tubes.Where(t => t.IsSelected).Select(t => t.ProbeIndex));
+                        tubes.ForEach(t => t.IsSelected = t.ProbeIndex == 2);
+                        Ui.Call(p, "formAutoSampler_SelectionChanged", form, EventArgs.Empty);
+                        Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+
+                        // probe placement: into the tube of the first probe; clean placement: into the washing tube
+                        var method = Ui.Field(p, "currentMethod");
+                        method.GetType().GetField("FilePath").SetValue(method, "test.method");
+                        Ui.Call(p, "Autosampler_Measurements_Start");
+                        Ui.Call(p, "Measurements_SetProbePlacement");
+                        var first = field.Racks.SelectMany(r => r.Tubes.Select(t => new { r, t })).Single(x => x.t.ProbeIndex == 0);
+                        Func<AutoSampler2D.AutoSampler2DStatus> status = () => (AutoSampler2D.AutoSampler2DStatus)Ui.Field(backend, "cachedStatus");
+                        Assert.True(Ui.WaitUntil(() => (bool)Get(backend, "IsReadyForNewCommandSequence") && status().IsDropperInPositionDown, 8000), "probe placed");
+                        Assert.Equal((int)Math.Round(first.r.Position.X + first.t.CenterPosition.X), status().Position.X);
+                        Assert.Equal((int)Math.Round(first.r.Position.Y + first.t.CenterPosition.Y), status().Position.Y);
+                        Ui.Call(p, "Measurements_SetCleanPlacement");
+                        Assert.True(Ui.WaitUntil(() => (bool)Get(backend, "IsReadyForNewCommandSequence") && status().IsDropperInPositionDown, 8000), "washing");
+                        Assert.Equal(231 + 25, status().Position.X);
+                        Assert.Equal(130 + 25, status().Position.Y);
+                        Ui.Call(p, "Autosampler_Measurements_Stop");
+                    }
+                }
+                finally
+                {
+                    host.Close();
+                    if (kept == null) File.Delete(settingsFile); else File.WriteAllText(settingsFile, kept);
+                }
             });
         }
     }
