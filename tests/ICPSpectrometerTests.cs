@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using AtomPluginNet;
 using Xunit;
@@ -172,6 +173,56 @@ namespace Tests
                     host.Close();
                     if (kept == null) File.Delete(settingsFile); else File.WriteAllText(settingsFile, kept);
                 }
+            });
+        }
+
+        /// <summary>The plug-in with the mirror in use (for the dark signal too) and a method whose axial view is at 500 steps.</summary>
+        private static AtomPluginNetBaseClass WithMirror(AtomHost.HostForm host, bool darkSignal)
+        {
+            var p = Ui.Show(host, Name);
+            var settings = Ui.Field(p, "serviceSettings");
+            settings.GetType().GetField("Mirror_Use").SetValue(settings, true);
+            settings.GetType().GetField("Mirror_UseForDarkSignalMeasurement").SetValue(settings, darkSignal);
+            settings.GetType().GetField("Mirror_UseDifferentPlasmaViewPositions").SetValue(settings, !darkSignal);
+            var method = Ui.Field(p, "currentMethod");
+            method.GetType().GetField("FilePath").SetValue(method, "test.method");
+            method.GetType().GetField("MirrorPositionStepsAxial").SetValue(method, 500);
+            method.GetType().GetField("MirrorPositionStepsRadial").SetValue(method, 200);
+            Assert.True(Ui.WaitUntil(() => Mirror(p) != null), "status");
+            return p;
+        }
+
+        private static int? Mirror(object p) =>
+            (Ui.Field(p, "deviceCurrentStatus") as HardwareDevice_ICP.ICPStatus)?.Mirror?.Position;
+
+        [Fact]
+        public void DarkSignalEventsSendTheMirrorToZeroAndBackWaitingInTheMovingForm()
+        {
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                var veto = Marshal.AllocHGlobal(4);
+                try
+                {
+                    using (var boxes = new MessageBoxes())
+                    {
+                        var p = WithMirror(host, true);
+                        int waits = 0;
+                        var watch = new Timer { Interval = 20 };
+                        watch.Tick += (s, e) => { if (Ui.Field(p, "currentMovingForm") is Form f && f.Visible && f.Tag == null) { f.Tag = 1; waits++; } };
+                        watch.Start();
+                        host.SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_END, IntPtr.Zero);
+                        Assert.Equal(500, Mirror(p));
+                        Marshal.WriteInt32(veto, 0);
+                        host.SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_START, veto);
+                        Assert.Equal(0, Marshal.ReadInt32(veto));
+                        Assert.Equal(0, Mirror(p));
+                        watch.Dispose();
+                        Assert.Equal(2, waits);
+                        Assert.DoesNotContain(boxes.Texts, t => t.Contains("зеркал"));
+                    }
+                }
+                finally { host.Close(); Marshal.FreeHGlobal(veto); }
             });
         }
     }
