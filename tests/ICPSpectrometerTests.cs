@@ -176,7 +176,8 @@ namespace Tests
             });
         }
 
-        /// <summary>The plug-in with the mirror in use (for the dark signal too) and a method whose axial view is at 500 steps.</summary>
+        /// <summary>The plug-in with the mirror in use (for the dark signal too) and a method whose axial view is at 100 steps, radial at 40 (the mirror
+        /// moves 1000 steps/s and refuses a move while it moves: both within one of the host's 150 ms exposures).</summary>
         private static AtomPluginNetBaseClass WithMirror(AtomHost.HostForm host, bool darkSignal)
         {
             var p = Ui.Show(host, Name);
@@ -186,8 +187,8 @@ namespace Tests
             settings.GetType().GetField("Mirror_UseDifferentPlasmaViewPositions").SetValue(settings, !darkSignal);
             var method = Ui.Field(p, "currentMethod");
             method.GetType().GetField("FilePath").SetValue(method, "test.method");
-            method.GetType().GetField("MirrorPositionStepsAxial").SetValue(method, 500);
-            method.GetType().GetField("MirrorPositionStepsRadial").SetValue(method, 200);
+            method.GetType().GetField("MirrorPositionStepsAxial").SetValue(method, 100);
+            method.GetType().GetField("MirrorPositionStepsRadial").SetValue(method, 40);
             Assert.True(Ui.WaitUntil(() => Mirror(p) != null), "status");
             return p;
         }
@@ -212,7 +213,7 @@ namespace Tests
                         watch.Tick += (s, e) => { if (Ui.Field(p, "currentMovingForm") is Form f && f.Visible && f.Tag == null) { f.Tag = 1; waits++; } };
                         watch.Start();
                         host.SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_END, IntPtr.Zero);
-                        Assert.Equal(500, Mirror(p));
+                        Assert.Equal(100, Mirror(p));
                         Marshal.WriteInt32(veto, 0);
                         host.SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_START, veto);
                         Assert.Equal(0, Marshal.ReadInt32(veto));
@@ -223,6 +224,38 @@ namespace Tests
                     }
                 }
                 finally { host.Close(); Marshal.FreeHGlobal(veto); }
+            });
+        }
+
+        [Fact]
+        public void EachExposureOfAMeasurementTurnsTheMirrorToItsPlasmaView()
+        {
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    using (var boxes = new MessageBoxes())
+                    {
+                        var p = WithMirror(host, false);
+                        var mirror = typeof(Devices.PlasmaBoard).GetField("mirror", BindingFlags.Instance | BindingFlags.NonPublic)
+                            .GetValue(IDevice.Rack(IDevice.Handle).Get<Devices.ICPPlasma>());
+                        var targets = new List<double>();
+                        var watch = new Timer { Interval = 5 };
+                        watch.Tick += (s, e) =>
+                        {
+                            var target = (double)mirror.GetType().GetProperty("Target").GetValue(mirror);
+                            if (targets.Count == 0 || targets[targets.Count - 1] != target) targets.Add(target);
+                        };
+                        watch.Start();
+                        host.Controls.OfType<ToolStrip>().SelectMany(t => t.Items.Cast<ToolStripItem>()).Single(i => i.Text == "Измерение").PerformClick();
+                        Assert.True(Ui.WaitUntil(() => !(bool)Ui.Field(p, "isExpositionInProgress") && targets.Contains(40), 5000), string.Join(", ", targets));
+                        watch.Dispose();
+                        Assert.Equal(new double[] { 100, 40 }, targets.Skip(targets.Count - 2));
+                        Assert.DoesNotContain(boxes.Texts, t => t.Contains("зеркал") || t.Contains("команд"));
+                    }
+                }
+                finally { host.Close(); }
             });
         }
     }
