@@ -258,5 +258,57 @@ namespace Tests
                 finally { host.Close(); }
             });
         }
+
+        [Fact]
+        public void TwoPumpModeOfAMethodDrivesBothPumpsFromThePlasmaWindow()
+        {
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                var file = Path.Combine(Application.StartupPath, "Templates", "ICP", "two pumps.method");
+                try
+                {
+                    using (var boxes = new MessageBoxes())
+                    {
+                        var p = Ui.Show(host, Name);
+                        Ui.Call(p, "buttonMethodNew_Click", p, EventArgs.Empty);
+                        var twoPumps = Ui.Get<GroupBox>(p, "groupBoxMethodPump_TwoPumpsMode");
+                        var page = twoPumps.Parent;
+                        while (!(page is TabPage)) page = page.Parent;
+                        ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+                        Assert.False(twoPumps.Visible);
+                        Ui.Get<CheckBox>(p, "checkBoxMethodProbe_TwoPumpsMode_Use").Checked = true;
+                        Assert.True(twoPumps.Visible);
+                        Ui.Get<NumericUpDown>(p, "numMethodProbe_TwoPumpsMode_Pump1_StartSpeed").Value = 1;
+                        Ui.Get<NumericUpDown>(p, "numMethodProbe_TwoPumpsMode_Pump1_FinishSpeed").Value = 2;
+                        Ui.Get<NumericUpDown>(p, "numMethodProbe_TwoPumpsMode_Pump2_StartSpeed").Value = 3;
+                        Ui.Get<NumericUpDown>(p, "numMethodProbe_TwoPumpsMode_Pump2_FinishSpeed").Value = 1;
+                        Ui.Get<NumericUpDown>(p, "numMethodProbe_TwoPumpsMode_Time_Minutes").Value = 1;
+                        var method = Ui.Field(p, "currentMethod");
+                        method.GetType().GetField("FilePath").SetValue(method, file);
+                        Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+                        Assert.True(File.Exists(file));
+
+                        Ui.Call(p, "buttonPlasmaControl_Click", p, EventArgs.Empty);
+                        var window = (Form)Ui.Field(p, "formPlasmaControl");
+                        Assert.True(Ui.Get<TableLayoutPanel>(window, "tablePump_TwoPumps").Visible);
+                        Assert.False(Ui.Get<TableLayoutPanel>(window, "tablePump_Normal").Visible);
+                        Func<decimal[]> speeds = () =>
+                        {
+                            var sensors = (Ui.Field(p, "deviceCurrentStatus") as HardwareDevice_ICP.ICPStatus)?.Sensors;
+                            return sensors == null ? new decimal[0] : new[] { Math.Round(sensors.Pump1_SpeedVoltage), Math.Round(sensors.Pump2_SpeedVoltage) };
+                        };
+                        Ui.Get<Button>(window, "buttonPump_TwoPumpsStart").PerformClick();
+                        Assert.True(Ui.WaitUntil(() => speeds().SequenceEqual(new[] { 1m, 3m })), string.Join(" ", speeds()));
+                        Ui.Get<Button>(window, "buttonPump_TwoPumpsFast").PerformClick();
+                        Assert.True(Ui.WaitUntil(() => speeds().SequenceEqual(new[] { 5m, 5m })), string.Join(" ", speeds()));
+                        Ui.Get<Button>(window, "buttonPump_TwoPumpsStop").PerformClick();
+                        Assert.True(Ui.WaitUntil(() => speeds().SequenceEqual(new[] { 0m, 0m })), string.Join(" ", speeds()));
+                        Assert.Empty(boxes.Texts.Where(t => t.Contains("насос") || t.Contains("команд")));
+                    }
+                }
+                finally { host.Close(); File.Delete(file); }
+            });
+        }
     }
 }
