@@ -103,6 +103,15 @@ namespace Tests
             return timer;
         }
 
+        /// <summary>Brings the tab pages holding the control to the front (as the user does) and returns it.</summary>
+        private static T Shown<T>(Control root, string name) where T : Control
+        {
+            var control = Ui.Get<T>(root, name);
+            for (var c = control.Parent; c != null; c = c.Parent)
+                if (c is TabPage page) ((TabControl)page.Parent).SelectedTab = page;
+            return control;
+        }
+
         private static object Get(object target, string name) =>
             target.GetType().GetProperty(name).GetValue(target);
 
@@ -272,10 +281,7 @@ namespace Tests
                     {
                         var p = Ui.Show(host, Name);
                         Ui.Call(p, "buttonMethodNew_Click", p, EventArgs.Empty);
-                        var twoPumps = Ui.Get<GroupBox>(p, "groupBoxMethodPump_TwoPumpsMode");
-                        var page = twoPumps.Parent;
-                        while (!(page is TabPage)) page = page.Parent;
-                        ((TabControl)page.Parent).SelectedTab = (TabPage)page;
+                        var twoPumps = Shown<GroupBox>(p, "groupBoxMethodPump_TwoPumpsMode");
                         Assert.False(twoPumps.Visible);
                         Ui.Get<CheckBox>(p, "checkBoxMethodProbe_TwoPumpsMode_Use").Checked = true;
                         Assert.True(twoPumps.Visible);
@@ -308,6 +314,54 @@ namespace Tests
                     }
                 }
                 finally { host.Close(); File.Delete(file); }
+            });
+        }
+
+        [Fact]
+        public void GasStageEditorKeepsEachStagesFlowsAndValvesUntilTheSettingsAreApplied()
+        {
+            var settingsFile = Path.Combine(Application.StartupPath, "ini", "ICPServiceSettings.xml");
+            var kept = File.Exists(settingsFile) ? File.ReadAllText(settingsFile) : null;
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    using (AnswerYes())
+                    {
+                        var p = Ui.Show(host, Name);
+                        Ui.Get<Button>(p, "buttonGoToPageServiceSettings").PerformClick();
+                        var stage = Ui.Get<ComboBox>(p, "comboBoxServiceSettingsGases_SelectedStage");
+                        var flow = Ui.Get<NumericUpDown>(p, "numServiceSettingsGases_FlowPlasma");
+                        var valve = Ui.Get<CheckBox>(p, "checkBoxServiceSettingsGases_Valve3");
+                        Shown<Button>(p, "buttonServiceSettings_GasStage1").PerformClick();
+                        Assert.Equal(1, stage.SelectedIndex);
+                        Assert.Equal("tabPageServiceSettingsGasStages", Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab.Name);
+                        flow.Value = 12.5m;
+                        valve.Checked = true;
+                        stage.SelectedIndex = 2;
+                        Assert.NotEqual(12.5m, flow.Value);
+                        Assert.False(valve.Checked);
+                        Shown<Button>(p, "buttonServiceSettings_GasStage4").PerformClick();
+                        Assert.Equal(3, stage.SelectedIndex);
+                        Shown<Button>(p, "buttonServiceSettings_GasStage1").PerformClick();
+                        Assert.Equal(12.5m, flow.Value);
+                        Assert.True(valve.Checked);
+
+                        var stages = (HardwareDevice_ICP.ICPStageList)((HardwareDevice_ICP.PlasmaWorkSettings)Ui.Field(Ui.Field(p, "serviceSettings"), "PlasmaSettings")).Stages;
+                        Assert.NotEqual(12.5m, stages[1].FlowPlasma);
+                        Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+                        stages = ((HardwareDevice_ICP.PlasmaWorkSettings)Ui.Field(Ui.Field(p, "serviceSettings"), "PlasmaSettings")).Stages;
+                        Assert.Equal(12.5m, stages[1].FlowPlasma);
+                        Assert.True(stages[1].Valves[3]);
+                        Assert.Equal(4, stages.Count);
+                    }
+                }
+                finally
+                {
+                    host.Close();
+                    if (kept == null) File.Delete(settingsFile); else File.WriteAllText(settingsFile, kept);
+                }
             });
         }
     }
