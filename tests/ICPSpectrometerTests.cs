@@ -144,8 +144,9 @@ namespace Tests
                         Ui.Get<Button>(p, "buttonAutosampler").PerformClick();
                         Assert.True(form.Visible);
                         var backend = Ui.Field(p, "autosamplerBackend");
-                        var field = (AutoSampler2D.Field)Ui.Field(backend, "field");
+                        var field = (AutoSampler2D.Field)Get(backend, "Field");
                         Assert.Equal(new[] { "kartell_565_60", "test_show", "washing" }, field.Racks.Select(r => r.ID).OrderBy(x => x));
+                        Assert.NotNull(Ui.Get<PictureBox>(form, "picField").Image);
                         Assert.True(Ui.WaitUntil(() => (bool)Get(backend, "IsReadyForCalibrationSequence")), "status");
                         Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
                         Assert.True(Ui.WaitUntil(() => (bool)Get(backend, "IsReadyForNewCommandSequence"), 8000), "calibrated");

@@ -34,7 +34,7 @@ namespace Autosampler2D
 		#endregion
 
 		#region Public properties
-		public AutoSampler2D.Field Field => field;
+		public AutoSampler2D.Field Field => this.field;
 		public string IPAddress { get; set; } = "127.0.0.1";
 		public int IPPort { get; set; } = 502;
 		#endregion
