@@ -176,6 +176,8 @@ namespace Tests
                         Assert.Equal(231 + 25, status().Position.X);
                         Assert.Equal(130 + 25, status().Position.Y);
                         Ui.Call(p, "Autosampler_Measurements_Stop");
+                        Ui.Call(p, "Autosampler_Disable");
+                        Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f == form);
                     }
                 }
                 finally

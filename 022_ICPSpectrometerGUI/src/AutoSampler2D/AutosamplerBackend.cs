@@ -28,7 +28,7 @@ namespace Autosampler2D
 
 		#region Utils
 		private string RackTemplatesDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "Templates", "AutoSampler2D", "Racks");
-		private string ConfigDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "Ini", "AutoSampler2D");
+		private string ConfigDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "ini", "AutoSampler2D");
 		private string FieldFilePath => Path.Combine(ConfigDirectoryPath, "field.xml");
 		private string RacksDirectoryPath => ConfigDirectoryPath;
 		#endregion

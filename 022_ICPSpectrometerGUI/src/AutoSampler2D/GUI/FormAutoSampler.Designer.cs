@@ -133,6 +133,7 @@ namespace Autosampler2D.GUI
       this.buttonPumpStartForward.ImageList = this.imageListMainButtons;
       this.buttonPumpStartForward.Location = new System.Drawing.Point(208, 3);
       this.buttonPumpStartForward.Name = "buttonPumpStartForward";
+      this.buttonPumpStartForward.Text = "►";
       this.buttonPumpStartForward.Size = new System.Drawing.Size(44, 44);
       this.buttonPumpStartForward.TabIndex = 18;
       this.buttonPumpStartForward.UseVisualStyleBackColor = true;
@@ -168,6 +169,7 @@ namespace Autosampler2D.GUI
       this.buttonPumpStop.ImageList = this.imageListMainButtons;
       this.buttonPumpStop.Location = new System.Drawing.Point(158, 3);
       this.buttonPumpStop.Name = "buttonPumpStop";
+      this.buttonPumpStop.Text = "■";
       this.buttonPumpStop.Size = new System.Drawing.Size(44, 44);
       this.buttonPumpStop.TabIndex = 17;
       this.buttonPumpStop.UseVisualStyleBackColor = true;
@@ -181,6 +183,7 @@ namespace Autosampler2D.GUI
       this.buttonPumpStartBack.Location = new System.Drawing.Point(108, 3);
       this.buttonPumpStartBack.Margin = new System.Windows.Forms.Padding(12, 3, 3, 3);
       this.buttonPumpStartBack.Name = "buttonPumpStartBack";
+      this.buttonPumpStartBack.Text = "◄";
       this.buttonPumpStartBack.Size = new System.Drawing.Size(44, 44);
       this.buttonPumpStartBack.TabIndex = 16;
       this.buttonPumpStartBack.UseVisualStyleBackColor = true;
@@ -195,6 +198,7 @@ namespace Autosampler2D.GUI
       this.buttonMoveDown.Location = new System.Drawing.Point(51, 4);
       this.buttonMoveDown.MinimumSize = new System.Drawing.Size(38, 38);
       this.buttonMoveDown.Name = "buttonMoveDown";
+      this.buttonMoveDown.Text = "▼";
       this.buttonMoveDown.Padding = new System.Windows.Forms.Padding(0, 4, 0, 4);
       this.buttonMoveDown.Size = new System.Drawing.Size(42, 42);
       this.buttonMoveDown.TabIndex = 15;
@@ -211,6 +215,7 @@ namespace Autosampler2D.GUI
       this.buttonMoveUp.Location = new System.Drawing.Point(3, 4);
       this.buttonMoveUp.MinimumSize = new System.Drawing.Size(38, 38);
       this.buttonMoveUp.Name = "buttonMoveUp";
+      this.buttonMoveUp.Text = "▲";
       this.buttonMoveUp.Padding = new System.Windows.Forms.Padding(0, 4, 0, 4);
       this.buttonMoveUp.Size = new System.Drawing.Size(42, 42);
       this.buttonMoveUp.TabIndex = 14;
