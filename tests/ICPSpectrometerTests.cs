@@ -176,6 +176,11 @@ namespace Tests
                         Assert.Equal(231 + 25, status().Position.X);
                         Assert.Equal(130 + 25, status().Position.Y);
                         Ui.Call(p, "Autosampler_Measurements_Stop");
+
+                        // no start without a washing tube in use
+                        Assert.True((bool)Ui.Call(p, "CheckStartRequirements_AutosamplerIfNeeded"));
+                        field.GetRack("washing").Tubes.ForEach(t => t.IsSkipped = true);
+                        Assert.False((bool)Ui.Call(p, "CheckStartRequirements_AutosamplerIfNeeded"));
                         Ui.Call(p, "Autosampler_Disable");
                         Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f == form);
                     }
