@@ -193,7 +193,7 @@ namespace Tests
             });
         }
 
-        /// <summary>The plug-in with the mirror in use (for the dark signal too) and a method whose axial view is at 100 steps, radial at 40 (the mirror
+        /// <summary>The plug-in with the mirror in use (for the dark signal too), the mirror at zero, and a method whose axial view is at 100 steps, radial at 40 (the mirror
         /// moves 1000 steps/s and refuses a move while it moves: both within one of the host's 150 ms exposures).</summary>
         private static AtomPluginNetBaseClass WithMirror(AtomHost.HostForm host, bool darkSignal)
         {
@@ -206,7 +206,8 @@ namespace Tests
             method.GetType().GetField("FilePath").SetValue(method, "test.method");
             method.GetType().GetField("MirrorPositionStepsAxial").SetValue(method, 100);
             method.GetType().GetField("MirrorPositionStepsRadial").SetValue(method, 40);
-            Assert.True(Ui.WaitUntil(() => Mirror(p) != null), "status");
+            ((HardwareDevice_ICP.ICPDevice)Ui.Field(p, "icpDevice")).Mirror_FindZero();
+            Assert.True(Ui.WaitUntil(() => Mirror(p) == 0 && (Ui.Field(p, "deviceCurrentStatus") as HardwareDevice_ICP.ICPStatus).Mirror.IsReadyForCommands), "mirror at zero");
             return p;
         }
 
