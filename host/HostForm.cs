@@ -52,6 +52,7 @@ namespace AtomHost
             toolbar.Items.Add("Новый документ", null, (s, e) => MiddleMan.NewDocument());
             // The host window's command "start measurements" (WM_CODE_SET_COMMAND_DATA, data 1), as the host sends it to the plug-ins.
             toolbar.Items.Add("Запуск серии измерений", null, (s, e) => SendWindowEvent((ulong)ENUMS_ATOM.ATOM_CODE_WM.WM_CODE_SET_COMMAND_DATA, (IntPtr)1));
+            toolbar.Items.Add("Темновой сигнал", null, (s, e) => TakeDarkSignal());
             toolbar.Items.Add("AutoWL", null, (s, e) => StartAutoWL());
             _documents.DropDownStyle = ComboBoxStyle.DropDownList;
             _documents.SelectedIndexChanged += (s, e) =>
@@ -344,6 +345,21 @@ namespace AtomHost
             RefreshTable();
             foreach (ListViewItem item in _list.Items)
                 if (item.Tag is AtomPluginNetBaseClass plugin) item.ToolTipText = plugin.ATOM_Icon_GetTooltip();
+        }
+
+        /// <summary>The host's dark-signal reading as the plug-ins see it: 120 before it (a BOOL* they set to hold it back), 121 after.</summary>
+        public void TakeDarkSignal()
+        {
+            IntPtr veto = System.Runtime.InteropServices.Marshal.AllocHGlobal(4);
+            try
+            {
+                System.Runtime.InteropServices.Marshal.WriteInt32(veto, 0);
+                SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_START, veto);
+                if (System.Runtime.InteropServices.Marshal.ReadInt32(veto) != 0) { _status.Text = "Темновой сигнал отменён"; return; }
+            }
+            finally { System.Runtime.InteropServices.Marshal.FreeHGlobal(veto); }
+            SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_END, IntPtr.Zero);
+            _status.Text = "Темновой сигнал снят";
         }
 
         public void SendSupportEvent(ulong code, IntPtr pv)
