@@ -5,6 +5,7 @@ using System.Reflection;
 using System.Linq;
 using System.Windows.Forms;
 using AtomHost;
+using AtomNET;
 using Xunit;
 
 namespace Tests
@@ -123,6 +124,65 @@ namespace Tests
                 Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
                 Assert.Equal("tabPageAnalysis", Page(p).Name);
                 Assert.True(File.Exists(file));
+            });
+        }
+
+        // A new method with no pumping, washing or stabilisation time, saved under Templates/Microwave.
+        private static void NewQuickMethod(Control p, string name)
+        {
+            var file = Path.Combine(Application.StartupPath, "Templates", "Microwave", name);
+            File.Delete(file);
+            Ui.Call(p, "buttonMethodNew_Click", p, EventArgs.Empty);
+            foreach (var n in new[] { "numMethodProbe_TakeTime", "numMethodProbe_WashingTime", "numMethodProbe_StabilizingTime" })
+                Ui.Get<NumericUpDown>(p, n).Value = 0;
+            var method = Ui.Field(p, "currentMethod");
+            method.GetType().GetField("FilePath").SetValue(method, file);
+            Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+        }
+
+        private static void PlasmaOn(Control p)
+        {
+            Ui.Call(p, "OnPlasmaStartDelegate");
+            Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(p, "IsPlasmaWorking"), 8000), "plasma");
+        }
+
+        private static string State(Control p) => Ui.Call(Ui.Field(p, "measurementHelper"), "get_State").ToString();
+
+        [Fact]
+        public void MeasurementsGoThroughEveryPhasePauseContinueAndStoreResultsWithDeviceData()
+        {
+            With((host, p, boxes) =>
+            {
+                NewQuickMethod(p, "quick.method");
+                Clipboard.SetText("Бланк\r\nМера\t2\r\n");
+                boxes.Reply = DialogResult.Yes;
+                Ui.Call(p, "toolStripMenuItemProbeImport_FromClipboard_Click", p, EventArgs.Empty);
+                Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
+                PlasmaOn(p);
+                Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
+                Assert.Equal("Probe_Placement", State(p));
+                Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
+                Assert.Equal("Paused", State(p));
+                Assert.Equal("Продолжить", Ui.Get<Button>(p, "buttonMeasurementsStart").Text);
+                Ui.Call(p, "buttonAnalysisCommandButton_Click", p, EventArgs.Empty);
+                var seen = new List<string> { State(p) };
+                Assert.True(Ui.WaitUntil(() =>
+                {
+                    string s = State(p);
+                    if (s != seen[seen.Count - 1]) seen.Add(s);
+                    if (s.EndsWith("_Placement")) Ui.Call(p, "buttonAnalysisCommandButton_Click", p, EventArgs.Empty);
+                    return s == "Stopped";
+                }, 20000), string.Join(",", seen));
+                Assert.Equal(new[] { "Probe_Placement", "Probe_Pump", "Stabilization", "Measurement", "Clean_Placement", "Clean_Pump",
+                    "Probe_Placement", "Probe_Pump", "Stabilization", "Measurement", "WaitingForNextMeasurement", "Measurement",
+                    "Clean_Placement", "Clean_Pump", "Stopped" }, seen);
+                Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
+                var probe = host.MiddleMan.DATAITEM_GetFirstProbeByName("Мера", true);
+                Assert.Equal(new[] { "1 из 2", "2 из 2" }, MiddleMan.Doc.Find(probe.ID).Parallels.Select(r => r.Probe.Name));
+                Assert.Null(host.MiddleMan.DATAITEM_GetFirstProbeByName("Бланк", true));
+                Assert.Contains("microwave_spectrometer", host.MiddleMan.STORAGE_GetXML_FromCurrentStorage(1329));
+                Assert.Contains(MiddleMan.Doc.CurrentSpectrum.Storage.Items.OfType<PlotForStorage_Net>(), x => x.Name == "Microwave.Flow.Plasma");
+                Ui.Call(p, "OnPlasmaStopDelegate");
             });
         }
     }

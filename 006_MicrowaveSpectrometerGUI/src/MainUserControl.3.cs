@@ -212,6 +212,7 @@ namespace MicrowaveSpectrometerGUI
                 return;
             }
 
+            measurementHelper.Set(MeasurementState.Measurement);
             GUI_UpdateAnalysis();
 
             bool is_blank_measurement = false;
