@@ -185,5 +185,67 @@ namespace Tests
                 Ui.Call(p, "OnPlasmaStopDelegate");
             });
         }
+
+        // Answers the next file dialog of the plug-in (Mono's dialog): types the path and presses Open/Save.
+        private static Timer AnswerFileDialog(FileDialog dialog, string path)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = (Form)typeof(FileDialog).GetField("form", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog);
+                if (form == null || !form.Visible) return;
+                timer.Dispose();
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(dialog)).Text = path;
+                typeof(FileDialog).GetMethod("OnClickOpenSaveButton", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(dialog, new object[] { null, EventArgs.Empty });
+            };
+            timer.Start();
+            return timer;
+        }
+
+        [Fact]
+        public void MethodsOpenFromTemplatesEditCancelSaveAsSaveAndANewerFormatIsRefused()
+        {
+            var folder = Path.Combine(Application.StartupPath, "Templates", "Microwave");
+            var copy = Path.Combine(folder, "Копия.method");
+            var newer = Path.Combine(folder, "Новее.method");
+            File.Delete(copy);
+            File.WriteAllText(newer, "<main><version>9</version></main>");
+            With((host, p, boxes) =>
+            {
+                var open = (FileDialog)Ui.Field(p, "openFileDialogMethod");
+                Assert.Equal(Path.GetFullPath(folder), open.InitialDirectory);
+                AnswerFileDialog(open, Path.Combine(folder, "Стандартный.method"));
+                Ui.Call(p, "buttonMethodOpen_Click", p, EventArgs.Empty);
+                Assert.Equal("Стандартный", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
+                Ui.Call(p, "buttonMethodEdit_Click", p, EventArgs.Empty);
+                Assert.Equal("tabPageEditMethod", Page(p).Name);
+                var speed = Ui.Get<NumericUpDown>(p, "numMethodProbe_PumpSpeed");
+                Assert.Equal(6m, speed.Value);
+                speed.Value = 7;
+                Assert.True(Ui.Get<Button>(p, "buttonEditMethodSave").Enabled);
+                boxes.Reply = DialogResult.No;
+                Ui.Call(p, "buttonEditMethodCancel_Click", p, EventArgs.Empty);
+                Assert.Equal("tabPageEditMethod", Page(p).Name);
+                boxes.Reply = DialogResult.Yes;
+                Ui.Call(p, "buttonEditMethodCancel_Click", p, EventArgs.Empty);
+                Assert.Equal("tabPageMethod", Page(p).Name);
+                Ui.Call(p, "buttonMethodEdit_Click", p, EventArgs.Empty);
+                Assert.Equal(6m, speed.Value);
+                speed.Value = 8;
+                AnswerFileDialog((FileDialog)Ui.Field(p, "saveFileDialogMethod"), copy);
+                Ui.Call(p, "buttonEditMethodSaveAs_Click", p, EventArgs.Empty);
+                Assert.Equal("Копия", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
+                Assert.Contains("<PumpSpeed>8</PumpSpeed>", File.ReadAllText(copy));
+                Assert.Contains("<PumpSpeed>6</PumpSpeed>", File.ReadAllText(Path.Combine(folder, "Стандартный.method")));
+                Ui.Call(p, "buttonMethodEdit_Click", p, EventArgs.Empty);
+                speed.Value = 9;
+                Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+                Assert.Contains("<PumpSpeed>9</PumpSpeed>", File.ReadAllText(copy));
+                AnswerFileDialog(open, newer);
+                Ui.Call(p, "buttonMethodOpen_Click", p, EventArgs.Empty);
+                Assert.Contains(boxes.Texts, t => t.Contains("неподдерживаемую версию: 9"));
+                Assert.Equal("Копия", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
+            });
+        }
     }
 }
