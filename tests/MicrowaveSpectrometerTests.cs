@@ -6,6 +6,7 @@ using System.Linq;
 using System.Windows.Forms;
 using AtomHost;
 using AtomNET;
+using System.Xml.Linq;
 using Xunit;
 
 namespace Tests
@@ -128,13 +129,14 @@ namespace Tests
         }
 
         // A new method with no pumping, washing or stabilisation time, saved under Templates/Microwave.
-        private static void NewQuickMethod(Control p, string name)
+        private static void NewQuickMethod(Control p, string name, decimal pumpSpeed = 6)
         {
             var file = Path.Combine(Application.StartupPath, "Templates", "Microwave", name);
             File.Delete(file);
             Ui.Call(p, "buttonMethodNew_Click", p, EventArgs.Empty);
             foreach (var n in new[] { "numMethodProbe_TakeTime", "numMethodProbe_WashingTime", "numMethodProbe_StabilizingTime" })
                 Ui.Get<NumericUpDown>(p, n).Value = 0;
+            Ui.Get<NumericUpDown>(p, "numMethodProbe_PumpSpeed").Value = pumpSpeed;
             var method = Ui.Field(p, "currentMethod");
             method.GetType().GetField("FilePath").SetValue(method, file);
             Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
@@ -246,6 +248,51 @@ namespace Tests
                 Assert.Contains(boxes.Texts, t => t.Contains("неподдерживаемую версию: 9"));
                 Assert.Equal("Копия", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
             });
+        }
+
+        [Fact]
+        public void PlasmaWindowStartsBlowsPumpsStopsShowsDeviceErrorsAndKeepsStatistics()
+        {
+            var configFile = Path.Combine(Application.StartupPath, "ini", "MicrowaveSpectrometer.xml");
+            var device = IDevice.Rack(IDevice.Handle).Get<Devices.MicrowavePlasma>();
+            int starts = 0, successful = 0;
+            With((host, p, boxes) =>
+            {
+                NewQuickMethod(p, "pump8.method", 8);
+                var config = Ui.Field(p, "config");
+                starts = (int)Ui.Field(config, "Statistics_PlasmaStarts_Total");
+                successful = (int)Ui.Field(config, "Statistics_PlasmaStarts_Successful");
+                Ui.Call(p, "buttonPlasmaControl_Click", p, EventArgs.Empty);
+                var window = (Form)Ui.Field(p, "formPlasmaControl");
+                Assert.True(window.Visible);
+                var status = Ui.Get<Label>(window, "labelStatusPlasma");
+                var log = Ui.Get<TextBox>(window, "textBoxLog");
+                Ui.Call(window, "buttonPlasmaBlow_Click", window, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => status.Text.Contains("Идёт продувка") && Ui.Get<Panel>(window, "panelBlowProgress").Visible), status.Text);
+                Ui.Call(window, "buttonPlasmaStart_Click", window, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => log.Text.Contains("Ошибка при поджиге (идёт продувка каналов)")), log.Text);
+                typeof(Devices.PlasmaBoard).GetField("blowUntil", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(device, -1.0);
+                Ui.Call(window, "buttonPlasmaStart_Click", window, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма горит."), 8000), status.Text);
+                Ui.Call(window, "buttonPumpSpeed_Fast_Click", window, EventArgs.Empty);
+                Assert.Equal(4095, device.PumpSpeed);
+                Ui.Call(window, "buttonPumpSpeed_Normal_Click", window, EventArgs.Empty);
+                Assert.Equal(HardwareDevice_Microwave.PlasmaSettingsConverter.ConvertPumpSpeed(8), device.PumpSpeed);
+                Ui.Call(window, "buttonPumpSpeed_Stop_Click", window, EventArgs.Empty);
+                Assert.Equal(0, device.PumpSpeed);
+                Ui.Pump(1200);
+                Assert.NotEqual("0 ч. 00 м. 00 с.", Ui.Get<Label>(p, "labelServiceSettingsStatistics_PlasmaWorkingTime_Current").Text);
+                Ui.Call(window, "buttonPlasmaStop_Click", window, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма выключена.")), status.Text);
+                Ui.Call(window, "buttonPlasmaStart_Click", window, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(p, "IsPlasmaWorking"), 8000));
+                Ui.Call(p, "buttonPlasmaStopAfterFinished_Click", p, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма выключена.")), status.Text);
+                Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsStopped"));
+            });
+            var saved = XDocument.Load(configFile).Root.Element("statistics").Element("plasma_starts");
+            Assert.Equal(starts + 3, (int)saved.Element("total"));
+            Assert.Equal(successful + 2, (int)saved.Element("successful"));
         }
     }
 }

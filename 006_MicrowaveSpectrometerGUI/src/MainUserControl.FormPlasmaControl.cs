@@ -89,6 +89,8 @@ namespace MicrowaveSpectrometerGUI
 
             this.formPlasmaControl.onPlasmaStartDelegate = this.OnPlasmaStartDelegate;
             this.formPlasmaControl.onPlasmaStopDelegate = this.OnPlasmaStopDelegate;
+            // The new window gets the current method's pump speed and washing time at once.
+            this.OnCurrentMethodChanged();
 
             // Wraps the host window's native handle so that it can act as owner; an owned form
             // stays above its owner and closes with it.
