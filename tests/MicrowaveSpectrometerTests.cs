@@ -112,7 +112,7 @@ namespace Tests
         }
 
         [Fact]
-        public void ServiceSettingsAreSavedAfterConfirmation()
+        public void ServiceSettingsAreSavedAfterConfirmationAndReadBackAtTheNextStart()
         {
             var file = Path.Combine(Application.StartupPath, "ini", "MicrowaveServiceSettings.xml");
             File.Delete(file);
@@ -125,7 +125,20 @@ namespace Tests
                 Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
                 Assert.Equal("tabPageAnalysis", Page(p).Name);
                 Assert.True(File.Exists(file));
+                Ui.Get<NumericUpDown>(p, "numServiceMagnetronBurningTime").Value = 9;
+                Ui.Call(p, "buttonServiceSettingsCancel_Click", p, EventArgs.Empty);
             });
+            With((host, p, boxes) =>
+            {
+                Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                Assert.DoesNotContain(boxes.Texts, t => t.Contains("Отсутствует файл сервисных настроек"));
+                Assert.True(Ui.Get<CheckBox>(p, "checkBoxServiceValve3").Checked);
+                Assert.Equal(7, Ui.Get<NumericUpDown>(p, "numServiceMagnetronBurningTime").Value);
+                Ui.Get<CheckBox>(p, "checkBoxServiceValve3").Checked = false;
+                boxes.Reply = DialogResult.Yes;
+                Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+            });
+            Assert.Contains("<valve3>0</valve3>", File.ReadAllText(file));
         }
 
         // A new method with no pumping, washing or stabilisation time, saved under Templates/Microwave.
@@ -293,6 +306,47 @@ namespace Tests
             var saved = XDocument.Load(configFile).Root.Element("statistics").Element("plasma_starts");
             Assert.Equal(starts + 3, (int)saved.Element("total"));
             Assert.Equal(successful + 2, (int)saved.Element("successful"));
+        }
+
+        // Where the stand's mirror stands now (steps).
+        private static int Mirror()
+        {
+            var device = IDevice.Rack(IDevice.Handle).Get<Devices.MicrowavePlasma>();
+            var motion = typeof(Devices.PlasmaBoard).GetField("mirror", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(device);
+            var now = typeof(Devices.PlasmaBoard).Assembly.GetType("Devices.Clock").GetProperty("Now").GetValue(null);
+            return (int)Math.Round((double)motion.GetType().GetMethod("At").Invoke(motion, new[] { now }));
+        }
+
+        [Fact]
+        public void MirrorViewsAreSetNowKeptInTheMethodAppliedForAnalysisAndCalibrationTestMoves()
+        {
+            With((host, p, boxes) =>
+            {
+                NewQuickMethod(p, "mirror.method");
+                Ui.Call(p, "buttonMethodEdit_Click", p, EventArgs.Empty);
+                Ui.Get<NumericUpDown>(p, "numMirrorAxialViewValue").Value = 2.0m;
+                Assert.Equal(346, Ui.Get<TrackBar>(p, "trackBarMirrorAxialView").Value);
+                Ui.Call(p, "buttonMirrorAxialViewValueSetNow_Click", p, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => Mirror() == 346), Mirror().ToString());
+                Ui.Call(p, "pictureBoxMirrorRadialView_Click", p, EventArgs.Empty);
+                Assert.False(Ui.Get<RadioButton>(p, "radioButtonMirrorAxialView").Checked);
+                Assert.False(Ui.Get<NumericUpDown>(p, "numMirrorAxialViewValue").Enabled);
+                Ui.Get<NumericUpDown>(p, "numMirrorRadialViewValue").Value = 5.0m;
+                Ui.Call(p, "buttonMirrorRadialViewValueSetNow_Click", p, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => Mirror() == 235), Mirror().ToString());
+                Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+                var saved = File.ReadAllText(Path.Combine(Application.StartupPath, "Templates", "Microwave", "mirror.method"));
+                Assert.Contains("<UseAxial>0</UseAxial>", saved);
+                Assert.Contains("<PositionStepsAxial>346</PositionStepsAxial>", saved);
+                Ui.Call(p, "buttonMirrorTestFindZero_Click", p, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => Mirror() == 0), Mirror().ToString());
+                Ui.Get<NumericUpDown>(p, "numMirrorTestSetPosition").Value = 123;
+                Ui.Call(p, "buttonMirrorTestSetPosition_Click", p, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => Mirror() == 123), Mirror().ToString());
+                Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => Mirror() == 235), Mirror().ToString());
+                Assert.DoesNotContain(boxes.Texts, t => t.Contains("Команда для устройства не выполнена"));
+            });
         }
     }
 }
