@@ -348,5 +348,40 @@ namespace Tests
                 Assert.DoesNotContain(boxes.Texts, t => t.Contains("Команда для устройства не выполнена"));
             });
         }
+
+        private static string[] Plan(Control p) => Ui.Get<DataGridView>(p, "gridProbes").Rows.Cast<DataGridViewRow>()
+            .Select(r => r.Cells[1].Value + ":" + r.Cells[2].Value).ToArray();
+
+        [Fact]
+        public void ProbePlanIsImportedFromTheHostTableAndFromTheClipboard()
+        {
+            With((host, p, boxes) =>
+            {
+                MiddleMan.NewDocument();
+                foreach (var name in new[] { "Сталь 1", "blank", "Сталь 2" })
+                    host.MiddleMan.TABLE_Add_Probe(name, true);
+                Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
+                Ui.Get<Button>(p, "dropDownButtonImport").PerformClick();
+                var menu = (ContextMenuStrip)Ui.Field(p, "contextMenuStripProbesImport");
+                Assert.True(menu.Visible);
+                boxes.Reply = DialogResult.Yes;
+                ((ToolStripMenuItem)Ui.Field(p, "toolStripMenuItemProbeImport_FromTable")).PerformClick();
+                Assert.Equal(new[] { "Сталь 1:3", "Бланк:1", "Сталь 2:3" }, Plan(p));
+                var fromClipboard = (ToolStripMenuItem)Ui.Field(p, "toolStripMenuItemProbeImport_FromClipboard");
+                Clipboard.Clear();
+                fromClipboard.PerformClick();
+                Assert.Contains(boxes.Texts, t => t.Contains("В буфере обмена нет проб"));
+                Clipboard.SetText("Чугун\t5\r\nBlank\t4\r\nЛатунь\t0\r\n");
+                boxes.Reply = DialogResult.No;
+                fromClipboard.PerformClick();
+                Assert.Contains(boxes.Texts, t => t.Contains("обнаружено 3 пробы"));
+                Assert.Equal(3, Plan(p).Length);
+                Assert.Equal("Сталь 1:3", Plan(p)[0]);
+                boxes.Reply = DialogResult.Yes;
+                fromClipboard.PerformClick();
+                Assert.Equal(new[] { "Чугун:5", "Бланк:1", "Латунь\t0:3" }, Plan(p));
+                MiddleMan.NewDocument();
+            });
+        }
     }
 }
