@@ -383,5 +383,77 @@ namespace Tests
                 MiddleMan.NewDocument();
             });
         }
+
+        [Fact]
+        public void AutosamplerFromServiceSettingsShowsRacksFollowsTheGridAndMovesPerPhase()
+        {
+            var settingsFile = Path.Combine(Application.StartupPath, "ini", "MicrowaveServiceSettings.xml");
+            File.Delete(settingsFile);
+            using (var server = new AutoSampler2DServer.AutoSampler2DServer(0))
+            {
+                try
+                {
+                    With((host, p, boxes) =>
+                    {
+                        boxes.Reply = DialogResult.Yes;
+                        var settings = Ui.Field(p, "serviceSettings");
+                        settings.GetType().GetField("Autosampler_IPPort").SetValue(settings, server.Port);
+                        Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                        Ui.Get<CheckBox>(p, "checkBoxServiceAutosamplerUse").Checked = true;
+                        Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+                        Assert.True(File.ReadAllText(settingsFile).Contains("<ip_port>" + server.Port + "</ip_port>"));
+                        var backend = Ui.Field(p, "autosamplerBackend");
+                        Assert.Equal(server.Port, Ui.Call(backend, "get_IPPort"));
+                        var form = (Form)Ui.Field(p, "formAutosampler");
+                        Assert.True(form.Visible);
+                        Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
+                        Assert.False(form.Visible);
+                        Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
+                        Assert.True(form.Visible);
+                        var field = (AutoSampler2D.Field)Ui.Field(backend, "field");
+                        Assert.Equal(new[] { "kartell_565_60", "test_show", "washing" }, field.Racks.Select(r => r.ID).OrderBy(x => x));
+                        Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForCalibrationSequence")), "status");
+                        Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
+                        Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForNewCommandSequence"), 8000), "calibrated");
+
+                        var grid = Ui.Get<DataGridView>(p, "gridProbes");
+                        grid.ClearSelection();
+                        grid.Rows[1].Selected = true;
+                        var tubes = field.Racks.SelectMany(r => r.Tubes).ToList();
+                        Assert.Equal(new[] { 1 }, tubes.Where(t => t.IsSelected).Select(t => t.ProbeIndex));
+                        tubes.ForEach(t => t.IsSelected = t.ProbeIndex == 2);
+                        Ui.Call(p, "formAutoSampler_SelectionChanged", form, EventArgs.Empty);
+                        Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+
+                        NewQuickMethod(p, "autosampler.method");
+                        Clipboard.SetText("Сталь\t1");
+                        Ui.Call(p, "toolStripMenuItemProbeImport_FromClipboard_Click", p, EventArgs.Empty);
+                        Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
+                        PlasmaOn(p);
+                        Func<AutoSampler2D.AutoSampler2DStatus> status = () => (AutoSampler2D.AutoSampler2DStatus)Ui.Field(backend, "cachedStatus");
+                        var first = field.Racks.SelectMany(r => r.Tubes.Select(t => new { r, t })).Single(x => x.t.ProbeIndex == 0);
+                        Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
+                        Assert.Equal("Probe_Placement", State(p));
+                        var down = new List<string>();
+                        Assert.True(Ui.WaitUntil(() =>
+                        {
+                            var at = status();
+                            string where = at.Position.X + "," + at.Position.Y;
+                            if (at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
+                            return State(p) == "Stopped" && at.IsDropperInPositionDown;
+                        }, 15000), string.Join("; ", down));
+                        // dropper down in the first probe's tube, then in the washing tube
+                        Assert.Equal(new[] { Math.Round(first.r.Position.X + first.t.CenterPosition.X) + "," + Math.Round(first.r.Position.Y + first.t.CenterPosition.Y),
+                            (231 + 25) + "," + (130 + 25) }, down);
+                        Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
+                        Ui.Call(p, "OnPlasmaStopDelegate");
+                    });
+                }
+                finally
+                {
+                    File.Delete(settingsFile);
+                }
+            }
+        }
     }
 }

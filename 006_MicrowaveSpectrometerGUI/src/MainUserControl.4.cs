@@ -289,7 +289,7 @@ namespace MicrowaveSpectrometerGUI
         {
             if (!autosamplerEnabled)
             {
-                autosamplerBackend = new AutosamplerBackend();
+                autosamplerBackend = new AutosamplerBackend { IPAddress = serviceSettings.Autosampler_IPAddress, IPPort = serviceSettings.Autosampler_IPPort };
                 autosamplerBackend.StatusRead += OnAutoSamplerStatusRead_OnSecondThread;
                 autosamplerBackend.PausedByError += OnAutoSamplerPausedByError_OnSecondThread;
                 autosamplerBackend?.Autosampler_Init();

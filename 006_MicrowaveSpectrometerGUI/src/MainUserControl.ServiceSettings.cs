@@ -53,9 +53,9 @@ namespace MicrowaveSpectrometerGUI
         }
 
         /// <summary>
-        /// Builds a fresh ServiceSettings from the controls and reads nothing from the current
-        /// serviceSettings. Any field not set here keeps the value a newly constructed
-        /// ServiceSettings has.
+        /// Builds a fresh ServiceSettings from the controls; only the autosampler address, which
+        /// has no control, is taken from the current serviceSettings. Any field not set here keeps
+        /// the value a newly constructed ServiceSettings has.
         /// </summary>
         private ServiceSettings ServiceSettings_FromGUI()
         {
@@ -115,6 +115,9 @@ namespace MicrowaveSpectrometerGUI
             settings.MirrorCalibrationRadial.DefaultValue = (int)this.numServiceMirrorCalibrationRadial_DefaultValue.Value;
 
             settings.Autosampler_Use = checkBoxServiceAutosamplerUse.Checked;
+            // The address has no control on the page: it is kept from the settings file.
+            settings.Autosampler_IPAddress = this.serviceSettings.Autosampler_IPAddress;
+            settings.Autosampler_IPPort = this.serviceSettings.Autosampler_IPPort;
 
             return settings;
         }

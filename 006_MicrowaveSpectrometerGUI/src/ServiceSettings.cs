@@ -19,6 +19,12 @@ namespace MicrowaveSpectrometerGUI
         public bool Autosampler_Use;
 
         /// <summary>
+        /// Адрес автоматического пробоотборника (Modbus TCP): этот компьютер, если не задан другой
+        /// </summary>
+        public string Autosampler_IPAddress = "127.0.0.1";
+        public int Autosampler_IPPort = 502;
+
+        /// <summary>
         /// Начальные клапаны
         /// </summary>
         public static readonly bool[] DefaultGasFlows_Start = new bool[] { true, false, false, false, true, false, false };

@@ -110,6 +110,8 @@ namespace MicrowaveSpectrometerGUI
 
                 // 02
                 xml.SetRaw("autosampler/use", settings.Autosampler_Use);
+                xml.SetRaw("autosampler/ip_address", settings.Autosampler_IPAddress);
+                xml.SetRaw("autosampler/ip_port", settings.Autosampler_IPPort);
  
                 // 03
                 xml.SetRaw("mirror/calibration/axial/from", settings.MirrorCalibrationAxial.From);
@@ -204,6 +206,8 @@ namespace MicrowaveSpectrometerGUI
                     // Version 1 files skip this, so Autosampler_Use stays at its field default of
                     // false.
                     settings.Autosampler_Use = xml.GetBool("autosampler/use");
+                    settings.Autosampler_IPAddress = xml.GetString("autosampler/ip_address", settings.Autosampler_IPAddress);
+                    settings.Autosampler_IPPort = int.Parse(xml.GetString("autosampler/ip_port", settings.Autosampler_IPPort.ToString()));
                 }
 
                 // 03

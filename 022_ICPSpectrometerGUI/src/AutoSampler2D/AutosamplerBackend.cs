@@ -28,7 +28,12 @@ namespace Autosampler2D
 
 		#region Utils
 		private string RackTemplatesDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "Templates", "AutoSampler2D", "Racks");
+#if MICROWAVE
+		// The host's configuration folder as the other settings files use it ("ini": a second "Ini" beside it splits them under Mono).
+		private string ConfigDirectoryPath => Path.Combine(AtomPathHelper.ConfigsDir, "AutoSampler2D");
+#else
 		private string ConfigDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "Ini", "AutoSampler2D");
+#endif
 		private string FieldFilePath => Path.Combine(ConfigDirectoryPath, "field.xml");
 		private string RacksDirectoryPath => ConfigDirectoryPath;
 		#endregion
