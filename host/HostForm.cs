@@ -328,6 +328,8 @@ namespace AtomHost
 
         public void StartPlugin(string internalName)
         {
+            // The camera panel (029) is the camera plug-in the device plug-ins ask for by this name.
+            if (internalName == "CameraPlugin.NET") { ShowCamera(); return; }
             var plugin = Find(internalName);
             if (plugin != null) ShowPlugin(plugin);
         }

@@ -455,5 +455,16 @@ namespace Tests
                 }
             }
         }
+
+        [Fact]
+        public void WebCameraButtonStartsTheCameraPlugin()
+        {
+            With((host, p, boxes) =>
+            {
+                Ui.Get<Button>(p, "button5howWebCamera").PerformClick();
+                Assert.True(host.Camera.Visible);
+                Assert.False(p.Visible);
+            });
+        }
     }
 }
