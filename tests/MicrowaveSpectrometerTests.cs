@@ -20,13 +20,22 @@ namespace Tests
         {
             Ui.Run(() =>
             {
+                FreshStand();
                 var host = Ui.StartHost();
                 using (var boxes = new Answers())
                 {
                     try { body(host, Ui.Show(host, Name), boxes); }
-                    finally { host.Close(); }
+                    finally { host.Close(); FreshStand(); }
                 }
             });
+        }
+
+        // The device stand-in keeps one microwave stand per process: a test starts and leaves it new
+        // (plasma off, no configuration, mirror at zero), as the device library tests expect it.
+        private static void FreshStand()
+        {
+            var devices = (System.Collections.IDictionary)typeof(Devices.DeviceRack).GetField("devices", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IDevice.Rack(IDevice.Handle));
+            lock (devices) devices.Remove(typeof(Devices.MicrowavePlasma));
         }
 
         // Message boxes: records each text and answers Reply (the button of that result, else closes).
@@ -267,10 +276,10 @@ namespace Tests
         public void PlasmaWindowStartsBlowsPumpsStopsShowsDeviceErrorsAndKeepsStatistics()
         {
             var configFile = Path.Combine(Application.StartupPath, "ini", "MicrowaveSpectrometer.xml");
-            var device = IDevice.Rack(IDevice.Handle).Get<Devices.MicrowavePlasma>();
             int starts = 0, successful = 0;
             With((host, p, boxes) =>
             {
+                var device = IDevice.Rack(IDevice.Handle).Get<Devices.MicrowavePlasma>();
                 NewQuickMethod(p, "pump8.method", 8);
                 var config = Ui.Field(p, "config");
                 starts = (int)Ui.Field(config, "Statistics_PlasmaStarts_Total");
@@ -464,6 +473,27 @@ namespace Tests
                 Ui.Get<Button>(p, "button5howWebCamera").PerformClick();
                 Assert.True(host.Camera.Visible);
                 Assert.False(p.Visible);
+            });
+        }
+
+        [Fact]
+        public void ProbeGridRefusesZeroParallelsAndTakesAWholeNumber()
+        {
+            With((host, p, boxes) =>
+            {
+                Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
+                var grid = Ui.Get<DataGridView>(p, "gridProbes");
+                grid.CurrentCell = grid.Rows[0].Cells[2];
+                grid.BeginEdit(true);
+                grid.EditingControl.Text = "0";
+                grid.EndEdit();
+                Assert.Contains(boxes.Texts, t => t.Contains("Значение не может быть меньше 1"));
+                Assert.Equal("3", grid.Rows[0].Cells[2].Value);
+                grid.EditingControl.Text = "5";
+                grid.EndEdit();
+                Assert.Equal("Проба №1:5", Plan(p)[0]);
+                var plan = (System.Collections.IEnumerable)Ui.Field(p, "probeList");
+                Assert.Equal(5, Ui.Field(plan.Cast<object>().First(), "ParallelsCount"));
             });
         }
     }
