@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Tests
 {
-    public class MicrowaveSpectrometerTests
+    public class MicrowaveSpectrometerTests : IDisposable
     {
         private const string Name = "MicrowaveSpectrometer";
 
@@ -20,22 +20,13 @@ namespace Tests
         {
             Ui.Run(() =>
             {
-                FreshStand();
                 var host = Ui.StartHost();
                 using (var boxes = new Answers())
                 {
                     try { body(host, Ui.Show(host, Name), boxes); }
-                    finally { host.Close(); FreshStand(); }
+                    finally { host.Close(); }
                 }
             });
-        }
-
-        // The device stand-in keeps one microwave stand per process: a test starts and leaves it new
-        // (plasma off, no configuration, mirror at zero), as the device library tests expect it.
-        private static void FreshStand()
-        {
-            var devices = (System.Collections.IDictionary)typeof(Devices.DeviceRack).GetField("devices", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IDevice.Rack(IDevice.Handle));
-            lock (devices) devices.Remove(typeof(Devices.MicrowavePlasma));
         }
 
         // Message boxes: records each text and answers Reply (the button of that result, else closes).
@@ -63,6 +54,18 @@ namespace Tests
         }
 
         private static TabPage Page(Control p) => Ui.Get<TabControl>(p, "tabControlMain").SelectedTab;
+
+        // The device stand-in keeps one microwave stand per process: each test starts and leaves it
+        // new (plasma off, no configuration, mirror at zero), as the device library tests expect it.
+        public MicrowaveSpectrometerTests() => FreshStand();
+
+        public void Dispose() => FreshStand();
+
+        private static void FreshStand()
+        {
+            var devices = (System.Collections.IDictionary)typeof(Devices.DeviceRack).GetField("devices", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(IDevice.Rack(IDevice.Handle));
+            lock (devices) devices.Remove(typeof(Devices.MicrowavePlasma));
+        }
 
         [Fact]
         public void PagesSwitchAndProbeGridAddsBlankRemovesAndMoves()
