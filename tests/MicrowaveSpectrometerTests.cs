@@ -475,7 +475,8 @@ namespace Tests
             {
                 Ui.Get<Button>(p, "button5howWebCamera").PerformClick();
                 Assert.True(host.Camera.Visible);
-                Assert.False(p.Visible);
+                Assert.NotSame(host, host.Camera.FindForm());
+                Assert.True(p.Visible);
             });
         }
 

@@ -28,18 +28,13 @@ namespace Autosampler2D
 
 		#region Utils
 		private string RackTemplatesDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "Templates", "AutoSampler2D", "Racks");
-#if MICROWAVE
-		// The host's configuration folder as the other settings files use it ("ini": a second "Ini" beside it splits them under Mono).
-		private string ConfigDirectoryPath => Path.Combine(AtomPathHelper.ConfigsDir, "AutoSampler2D");
-#else
-		private string ConfigDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "Ini", "AutoSampler2D");
-#endif
+		private string ConfigDirectoryPath => Path.Combine(AtomPathHelper.AtomDir, "ini", "AutoSampler2D");
 		private string FieldFilePath => Path.Combine(ConfigDirectoryPath, "field.xml");
 		private string RacksDirectoryPath => ConfigDirectoryPath;
 		#endregion
 
 		#region Public properties
-		public AutoSampler2D.Field Field => field;
+		public AutoSampler2D.Field Field => this.field;
 		public string IPAddress { get; set; } = "127.0.0.1";
 		public int IPPort { get; set; } = 502;
 		#endregion
