@@ -63,15 +63,19 @@ namespace EasyModbus
             ConnectedChanged?.Invoke (this);
         }
 
-        /// <summary>The socket is open and the other side has not closed it.</summary>
+        /// <summary>The socket is open and the other side has not closed it (checked between requests, whose
+        /// replies would otherwise be read away between the poll and the count).</summary>
         public bool IsReallyConnected
         {
             get
             {
-                var socket = tcpClient?.Client;
-                if (socket == null || !socket.Connected)
-                    return false;
-                return !(socket.Poll (0, SelectMode.SelectRead) && socket.Available == 0);
+                lock (sync)
+                {
+                    var socket = tcpClient?.Client;
+                    if (socket == null || !socket.Connected)
+                        return false;
+                    return !(socket.Poll (0, SelectMode.SelectRead) && socket.Available == 0);
+                }
             }
         }
 
