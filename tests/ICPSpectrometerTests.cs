@@ -1,6 +1,12 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
+using AtomHost;
+using AtomNET;
 using AtomPluginNet;
 using Xunit;
 
@@ -79,6 +85,95 @@ namespace Tests
                     }
                 }
                 finally { host.Close(); }
+            });
+        }
+
+        private static void With(Action<HostForm, Control, MicrowaveSpectrometerTests.Answers> body) => MicrowaveSpectrometerTests.With(body, Name);
+
+        private static void Click(Control p, string button) => Ui.Get<Button>(p, button).PerformClick();
+        private static string Page(Control p) => Ui.Get<TabControl>(p, "tabControlMain").SelectedTab.Name;
+        private static object State(Control p) => Ui.Field(Ui.Field(p, "measurementHelper"), "state");
+
+        // A new method with no pumping times, saved to Templates/ICP/name.method and made current.
+        private static void NewQuickMethod(Control p, string name)
+        {
+            Click(p, "buttonMethodNew");
+            foreach (var num in new[] { "numMethodProbe_TakeTime", "numMethodProbe_StabilizingTime", "numMethodProbe_WashingTime" })
+                Ui.Get<NumericUpDown>(p, num).Value = 0;
+            var method = Ui.Field(p, "currentMethod");
+            method.GetType().GetField("FilePath").SetValue(method, Path.Combine(Application.StartupPath, "Templates", "ICP", name + ".method"));
+            Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+        }
+
+        // Plasma started in the device's test mode with no stage times (3 s ignition).
+        private static void StartPlasma(Control p)
+        {
+            var plasma = Ui.Field(Ui.Field(p, "serviceSettings"), "PlasmaSettings");
+            plasma.GetType().GetField("IsTestMode").SetValue(plasma, true);
+            foreach (var t in Enumerable.Range(1, 6)) plasma.GetType().GetField("Time" + t).SetValue(plasma, 0M);
+            Ui.Call(p, "OnPlasmaStartDelegate");
+            Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(p, "IsPlasmaWorking"), 8000), "plasma");
+        }
+
+        private static void SetProbes(Control p, params (string Name, int Parallels, bool Blank)[] probes)
+        {
+            var list = (IList)Ui.Field(p, "probeList");
+            list.Clear();
+            foreach (var (name, parallels, blank) in probes)
+            {
+                var probe = Activator.CreateInstance(list.GetType().BaseType.GetGenericArguments()[0]);
+                probe.GetType().GetField("Name").SetValue(probe, name);
+                probe.GetType().GetField("ParallelsCount").SetValue(probe, parallels);
+                probe.GetType().GetField("IsBlank").SetValue(probe, blank);
+                list.Add(probe);
+            }
+            Ui.Call(p, "GUI_UpdateGridProbes");
+        }
+
+        [Fact]
+        public void MeasurementsRunThroughAllPhasesAndStoreResultsDataAndPlots()
+        {
+            With((host, p, boxes) =>
+            {
+                NewQuickMethod(p, "quick");
+                Assert.Equal("tabPageMethod", Page(p));
+                Click(p, "buttonContinueWithMethod");
+                SetProbes(p, ("Бланк", 1, true), ("Сталь 1", 2, false));
+                Click(p, "buttonMeasurementsStart");
+                Assert.Contains(boxes.Texts, t => t.Contains("запустить плазму"));
+                StartPlasma(p);
+                int probes = MiddleMan.Doc.Probes.Count;
+                var seen = new HashSet<string>();
+                Func<string, bool> reached = state => Ui.WaitUntil(() => seen.Add(State(p).ToString()) | true && State(p).ToString() == state && !(bool)Ui.Field(p, "isExpositionInProgress"));
+                Click(p, "buttonMeasurementsStart");
+                // The blank (placed by the user, pumped, stabilised, measured) is not kept in the table; then washing.
+                Assert.Equal("Probe_Placement", State(p).ToString());
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Clean_Placement"), "blank: " + State(p) + string.Join("|", boxes.Texts));
+                Assert.Equal(probes, MiddleMan.Doc.Probes.Count);
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Probe_Placement"), "washed");
+                // Paused and continued; the probe's two parallels, the second after waiting; then washing.
+                Click(p, "buttonMeasurementsStart");
+                Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsPaused"));
+                Click(p, "buttonMeasurementsStart");
+                Assert.Equal("Probe_Placement", State(p).ToString());
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Clean_Placement"), "probe: " + State(p) + string.Join("|", boxes.Texts));
+                var row = MiddleMan.Doc.Probes.Single(r => r.Probe.Name == "Сталь 1");
+                Assert.Equal(new[] { "1 из 2", "2 из 2" }, row.Parallels.Select(r => r.Probe.Name));
+                var spe = row.Parallels.Last().Spectrum;
+                Assert.Contains("icp_spectrometer", spe.Storage.GetXml((int)StorageType.Spectr));
+                Assert.Contains(spe.Storage.Items.OfType<PlotForStorage_Net>(), plot => plot.Name == "ICP.Flow.Plasma" && plot.Points.Count > 0);
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Stopped"), "finished");
+                Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
+                Assert.Subset(seen, new HashSet<string> { "Probe_Pump", "Stabilization", "Clean_Pump", "WaitingForNextMeasurement" });
+                // Started again and stopped.
+                Click(p, "buttonMeasurementsStart");
+                Click(p, "buttonMeasurementsStop");
+                Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsStopped"));
+                Ui.Call(p, "OnPlasmaStopDelegate");
             });
         }
     }

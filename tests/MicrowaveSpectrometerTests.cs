@@ -14,21 +14,21 @@ namespace Tests
         private const string Name = "MicrowaveSpectrometer";
 
         // The host, the plug-in shown (its missing-settings warning answered) and the boxes recorder.
-        private static void With(Action<HostForm, Control, Answers> body)
+        internal static void With(Action<HostForm, Control, Answers> body, string name = Name)
         {
             Ui.Run(() =>
             {
                 var host = Ui.StartHost();
                 using (var boxes = new Answers())
                 {
-                    try { body(host, Ui.Show(host, Name), boxes); }
+                    try { body(host, Ui.Show(host, name), boxes); }
                     finally { host.Close(); }
                 }
             });
         }
 
         // Message boxes: records each text and answers Reply (the button of that result, else closes).
-        private sealed class Answers : IDisposable
+        internal sealed class Answers : IDisposable
         {
             public DialogResult Reply = DialogResult.Cancel;
             public readonly List<string> Texts = new List<string>();

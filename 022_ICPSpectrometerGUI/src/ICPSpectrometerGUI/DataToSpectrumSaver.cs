@@ -111,16 +111,16 @@ namespace ICPSpectrometerGUI
 					sb.Append(".");
 					sb.Append(stage.Valves[7] ? "1" : "0");
 
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/valves", sb.ToString());
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/flows/plasma", stage.FlowPlasma);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/flows/auxiliary", stage.FlowAuxiliary);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/flows/nebulizer", stage.FlowNebulizer);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/limits/check/plasma", stage.CheckLimit_FlowPlasma);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/limits/check/auxiliary", stage.CheckLimit_FlowAuxiliary);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/limits/check/nebulizer", stage.CheckLimit_FlowNebulizer);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/limits/limit/plasma", stage.Limit_FlowPlasma);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/limits/limit/auxiliary", stage.Limit_FlowAuxiliary);
-					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/{i}/limits/limit/nebulizer", stage.Limit_FlowNebulizer);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/valves", sb.ToString());
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/flows/plasma", stage.FlowPlasma);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/flows/auxiliary", stage.FlowAuxiliary);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/flows/nebulizer", stage.FlowNebulizer);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/limits/check/plasma", stage.CheckLimit_FlowPlasma);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/limits/check/auxiliary", stage.CheckLimit_FlowAuxiliary);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/limits/check/nebulizer", stage.CheckLimit_FlowNebulizer);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/limits/limit/plasma", stage.Limit_FlowPlasma);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/limits/limit/auxiliary", stage.Limit_FlowAuxiliary);
+					xml_doc.SetRaw($"spe/icp_spectrometer/servicesettings/plasma_settings/stages/stage{i}/limits/limit/nebulizer", stage.Limit_FlowNebulizer);
 				}
 			}
 
