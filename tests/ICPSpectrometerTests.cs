@@ -176,5 +176,69 @@ namespace Tests
                 Ui.Call(p, "OnPlasmaStopDelegate");
             });
         }
+
+        // Answers the plug-in's file dialog, once shown, with the file (typed in and confirmed).
+        private static void Choose(Control p, string dialog, string file)
+        {
+            var fd = (FileDialog)Ui.Field(p, dialog);
+            Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fd);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                if (!((Form)field("form")).Visible) return;
+                timer.Dispose();
+                ((ComboBox)field("fileNameComboBox")).Text = file;
+                ((Button)field("openSaveButton")).PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void MethodsAreMadeEditedSavedAndOpenedFromTheTemplatesFolder()
+        {
+            With((host, p, boxes) =>
+            {
+                string a = Path.Combine(Application.StartupPath, "Templates", "ICP", "Метод А.method"), b = Path.ChangeExtension(a, null) + " копия.method";
+                File.Delete(a); File.Delete(b);
+                var power = Ui.Get<NumericUpDown>(p, "numMethodPlasma_Power");
+                Click(p, "buttonMethodNew");
+                Assert.Equal("tabPageEditMethod", Page(p));
+                power.Value = 1000;
+                Choose(p, "saveFileDialogMethod", a);
+                Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+                Assert.True(File.Exists(a), string.Join("|", boxes.Texts));
+                Assert.Equal("tabPageMethod", Page(p));
+                Assert.Equal("Метод А", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
+                // Edited and cancelled: asked, kept editing on "no", left unchanged on "yes".
+                Click(p, "buttonMethodEdit");
+                power.Value = 1100;
+                boxes.Reply = DialogResult.No;
+                Click(p, "buttonEditMethodCancel");
+                Assert.Equal("tabPageEditMethod", Page(p));
+                boxes.Reply = DialogResult.Yes;
+                Click(p, "buttonEditMethodCancel");
+                Assert.Equal("tabPageMethod", Page(p));
+                Assert.Contains("<Power>1000", File.ReadAllText(a));
+                // Edited and saved into its file, then saved as a copy with the radial view.
+                Click(p, "buttonMethodEdit");
+                power.Value = 1100;
+                Click(p, "buttonEditMethodSave");
+                Assert.Contains("<Power>1100", File.ReadAllText(a));
+                Click(p, "buttonMethodEdit");
+                Ui.Get<RadioButton>(p, "radioButtonMirrorRadialView").Checked = true;
+                Choose(p, "saveFileDialogMethod", b);
+                Click(p, "buttonEditMethodSaveAs");
+                Assert.Equal("Метод А копия", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
+                // Opened with the radial view forbidden by the service settings: warned and set to axial.
+                Ui.Field(p, "serviceSettings").GetType().GetField("MirrorCalibration_AllowRadial").SetValue(Ui.Field(p, "serviceSettings"), false);
+                Choose(p, "openFileDialogMethod", b);
+                Click(p, "buttonMethodOpen");
+                var method = Ui.Field(p, "currentMethod");
+                Assert.Equal(b, method.GetType().GetField("FilePath").GetValue(method));
+                Assert.Equal(1100M, method.GetType().GetField("Power").GetValue(method));
+                Assert.True((bool)method.GetType().GetField("MirrorUseAxial").GetValue(method));
+                Assert.Contains(boxes.Texts, t => t.Contains("радиальный обзор плазмы"));
+            });
+        }
     }
 }
