@@ -94,23 +94,29 @@ namespace Tests
         private static string Page(Control p) => Ui.Get<TabControl>(p, "tabControlMain").SelectedTab.Name;
         private static object State(Control p) => Ui.Field(Ui.Field(p, "measurementHelper"), "state");
 
-        // A new method with no pumping times, saved to Templates/ICP/name.method and made current.
+        // A new method with no pumping times and the pump at 2 V, saved to Templates/ICP/name.method and made current.
         private static void NewQuickMethod(Control p, string name)
         {
             Click(p, "buttonMethodNew");
             foreach (var num in new[] { "numMethodProbe_TakeTime", "numMethodProbe_StabilizingTime", "numMethodProbe_WashingTime" })
                 Ui.Get<NumericUpDown>(p, num).Value = 0;
+            Ui.Get<NumericUpDown>(p, "numMethodProbe_PumpSpeed").Value = 2;
             var method = Ui.Field(p, "currentMethod");
             method.GetType().GetField("FilePath").SetValue(method, Path.Combine(Application.StartupPath, "Templates", "ICP", name + ".method"));
             Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
         }
 
-        // Plasma started in the device's test mode with no stage times (3 s ignition).
-        private static void StartPlasma(Control p)
+        // Plasma settings in the device's test mode with no stage times (3 s ignition).
+        private static void QuickIgnition(Control p)
         {
             var plasma = Ui.Field(Ui.Field(p, "serviceSettings"), "PlasmaSettings");
             plasma.GetType().GetField("IsTestMode").SetValue(plasma, true);
             foreach (var t in Enumerable.Range(1, 6)) plasma.GetType().GetField("Time" + t).SetValue(plasma, 0M);
+        }
+
+        private static void StartPlasma(Control p)
+        {
+            QuickIgnition(p);
             Ui.Call(p, "OnPlasmaStartDelegate");
             Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(p, "IsPlasmaWorking"), 8000), "plasma");
         }
@@ -146,6 +152,9 @@ namespace Tests
                 var seen = new HashSet<string>();
                 Func<string, bool> reached = state => Ui.WaitUntil(() => seen.Add(State(p).ToString()) | true && State(p).ToString() == state && !(bool)Ui.Field(p, "isExpositionInProgress"));
                 Click(p, "buttonMeasurementsStart");
+                Click(p, "buttonMeasurementsStop");
+                Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsStopped"));
+                Click(p, "buttonMeasurementsStart");
                 // The blank (placed by the user, pumped, stabilised, measured) is not kept in the table; then washing.
                 Assert.Equal("Probe_Placement", State(p).ToString());
                 Click(p, "buttonAnalysisCommandButton");
@@ -169,11 +178,8 @@ namespace Tests
                 Assert.True(reached("Stopped"), "finished");
                 Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
                 Assert.Subset(seen, new HashSet<string> { "Probe_Pump", "Stabilization", "Clean_Pump", "WaitingForNextMeasurement" });
-                // Started again and stopped.
-                Click(p, "buttonMeasurementsStart");
-                Click(p, "buttonMeasurementsStop");
-                Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsStopped"));
-                Ui.Call(p, "OnPlasmaStopDelegate");
+                Click(p, "buttonAnalysisPlasmaStopAfterFinished");
+                Assert.True(Ui.WaitUntil(() => !(bool)Ui.Call(p, "IsPlasmaWorking")), "plasma off");
             });
         }
 
@@ -239,6 +245,49 @@ namespace Tests
                 Assert.True((bool)method.GetType().GetField("MirrorUseAxial").GetValue(method));
                 Assert.Contains(boxes.Texts, t => t.Contains("радиальный обзор плазмы"));
             });
+        }
+
+        [Fact]
+        public void PlasmaWindowStartsStopsAndDrivesThePumpWithLiveStatusAndStatistics()
+        {
+            var config = Path.Combine(Application.StartupPath, "ini", "ICPSpectrometer.xml");
+            int starts = 0;
+            With((host, p, boxes) =>
+            {
+                NewQuickMethod(p, "quick");
+                QuickIgnition(p);
+                Click(p, "buttonShowPlasmaControl");
+                var form = (Form)Ui.Field(p, "formPlasmaControl");
+                Assert.True(form.Visible);
+                var status = Ui.Get<Label>(form, "labelStatusPlasma");
+                starts = (int)Ui.Field(Ui.Field(p, "config"), "Statistics_PlasmaStarts_Total");
+                // Started, then stopped while it ignites.
+                Click(form, "buttonPlasmaStart");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма поджигается")), status.Text);
+                Click(form, "buttonPlasmaStop");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма выключена")), status.Text);
+                // Started again until it burns; a second start is refused by the device, its error shown.
+                Click(form, "buttonPlasmaStart");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма горит"), 8000), status.Text);
+                Assert.NotEqual("—", Ui.Get<Label>(form, "labelStatusFlowPlasma").Text);
+                Click(form, "buttonPlasmaStart");
+                var log = Ui.Get<TextBox>(form, "textBoxLog");
+                Assert.True(Ui.WaitUntil(() => log.Text.Contains("Ошибка при поджиге (плазма не выключена)")), log.Text);
+                // The pump: fast, normal (the method's speed), stopped.
+                Func<decimal> pump = () => ((HardwareDevice_ICP.ICPStatus)Ui.Field(p, "deviceCurrentStatus")).Sensors.Pump1_SpeedVoltage;
+                Click(form, "buttonPumpSpeed_Fast");
+                Assert.True(Ui.WaitUntil(() => pump() == 5), pump().ToString());
+                Click(form, "buttonPumpSpeed_Normal");
+                Assert.True(Ui.WaitUntil(() => pump() == 2), pump().ToString());
+                Click(form, "buttonPumpSpeed_Stop");
+                Assert.True(Ui.WaitUntil(() => pump() == 0), pump().ToString());
+                Click(form, "buttonPlasmaStop");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма выключена")), status.Text);
+                Assert.Equal((starts + 3).ToString(), Ui.Get<Label>(p, "labelServiceSettingsStatistics_PlasmaStarts_Total").Text);
+                Assert.NotEqual("0 ч. 00 м. 00 с.", Ui.Get<Label>(p, "labelServiceSettingsStatistics_PlasmaWorkingTime_Total").Text);
+            });
+            // The statistics are kept in the plug-in's config when the host closes.
+            Assert.Contains($"<total>{starts + 3}</total>", File.ReadAllText(config));
         }
     }
 }
