@@ -91,6 +91,14 @@ namespace Tests
         private static void With(Action<HostForm, Control, MicrowaveSpectrometerTests.Answers> body) => MicrowaveSpectrometerTests.With(body, Name);
 
         private static void Click(Control p, string button) => Ui.Get<Button>(p, button).PerformClick();
+
+        // Clicks a button on an inner tab of a page, that tab brought forward first.
+        private static void Press(Control p, string button)
+        {
+            for (Control c = Ui.Get<Button>(p, button); c != null; c = c.Parent)
+                if (c is TabPage page && c.Parent.Name != "tabControlMain") ((TabControl)c.Parent).SelectedTab = page;
+            Click(p, button);
+        }
         private static string Page(Control p) => Ui.Get<TabControl>(p, "tabControlMain").SelectedTab.Name;
         private static object State(Control p) => Ui.Field(Ui.Field(p, "measurementHelper"), "state");
 
@@ -288,6 +296,72 @@ namespace Tests
             });
             // The statistics are kept in the plug-in's config when the host closes.
             Assert.Contains($"<total>{starts + 3}</total>", File.ReadAllText(config));
+        }
+
+        [Fact]
+        public void ServiceSettingsAreSavedAfterConfirmationAndReadBack()
+        {
+            var file = Path.Combine(Application.StartupPath, "ini", "ICPServiceSettings.xml");
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                With((host, p, boxes) =>
+                {
+                    Click(p, "buttonGoToPageServiceSettings");
+                    Assert.Contains(boxes.Texts, t => t.Contains("повреждению оборудования"));
+                    Ui.Get<NumericUpDown>(p, "numServiceSettings_Time3").Value = 9;
+                    Ui.Get<NumericUpDown>(p, "numServiceMirrorCalibrationAxial_DefaultValue").Value = 340;
+                    string saved = File.ReadAllText(file);
+                    boxes.Reply = DialogResult.No;
+                    Click(p, "buttonServiceSettingsOK");
+                    Assert.Equal("tabPageServiceSettings", Page(p));
+                    Assert.Equal(saved, File.ReadAllText(file));
+                    boxes.Reply = DialogResult.Yes;
+                    Click(p, "buttonServiceSettingsOK");
+                    Assert.Equal("tabPageAnalysis", Page(p));
+                });
+                // Read back by the plug-in of a new host.
+                With((host, p, boxes) =>
+                {
+                    var settings = Ui.Field(p, "serviceSettings");
+                    Assert.Equal(9M, Ui.Field(Ui.Field(settings, "PlasmaSettings"), "Time3"));
+                    Assert.Equal(340, Ui.Field(Ui.Field(settings, "MirrorCalibrationAxial"), "DefaultValue"));
+                    Click(p, "buttonGoToPageServiceSettings");
+                    Assert.Equal(9M, Ui.Get<NumericUpDown>(p, "numServiceSettings_Time3").Value);
+                });
+            }
+            finally
+            {
+                if (before == null) File.Delete(file); else File.WriteAllText(file, before);
+            }
+        }
+
+        [Fact]
+        public void MirrorMovesToThePlasmaViewsAndToTheTestPositions()
+        {
+            With((host, p, boxes) =>
+            {
+                var settings = Ui.Field(p, "serviceSettings");
+                settings.GetType().GetField("Mirror_Use").SetValue(settings, true);
+                Ui.Call(p, "ServiceSettings_OnChanged");
+                Func<int?> mirror = () => ((HardwareDevice_ICP.ICPStatus)Ui.Field(p, "deviceCurrentStatus")).Mirror?.Position;
+                // Views of a method: axial 2 mm (336 + 2 / 0.2 steps), radial 5 mm (255 - 5 / 0.25), set now.
+                Click(p, "buttonMethodNew");
+                Ui.Get<NumericUpDown>(p, "numMirrorAxialViewValue").Value = 2;
+                Press(p, "buttonMirrorAxialViewValueSetNow");
+                Assert.True(Ui.WaitUntil(() => mirror() == 346), mirror().ToString());
+                Ui.Get<RadioButton>(p, "radioButtonMirrorRadialView").Checked = true;
+                Ui.Get<NumericUpDown>(p, "numMirrorRadialViewValue").Value = 5;
+                Press(p, "buttonMirrorRadialViewValueSetNow");
+                Assert.True(Ui.WaitUntil(() => mirror() == 235), mirror().ToString());
+                // The calibration test on the service page: zero found, then a position in steps.
+                Click(p, "buttonGoToPageServiceSettings");
+                Press(p, "buttonMirrorTestFindZero");
+                Assert.True(Ui.WaitUntil(() => mirror() == 0), mirror().ToString());
+                Ui.Get<NumericUpDown>(p, "numMirrorTestSetPosition").Value = 120;
+                Press(p, "buttonMirrorTestSetPosition");
+                Assert.True(Ui.WaitUntil(() => mirror() == 120), mirror().ToString());
+            });
         }
     }
 }
