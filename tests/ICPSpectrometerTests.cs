@@ -363,5 +363,63 @@ namespace Tests
                 Assert.True(Ui.WaitUntil(() => mirror() == 120), mirror().ToString());
             });
         }
+
+        private static string[] Plan(Control p) =>
+            ((IEnumerable)Ui.Field(p, "probeList")).Cast<object>().Select(o => Ui.Field(o, "Name") + " " + Ui.Field(o, "ParallelsCount") + ((bool)Ui.Field(o, "IsBlank") ? " б" : "")).ToArray();
+
+        [Fact]
+        public void ProbePlanGridEditsChecksParallelsAndImportsFromTableAndClipboard()
+        {
+            With((host, p, boxes) =>
+            {
+                Click(p, "buttonGoToPageAnalysis");
+                var grid = Ui.Get<DataGridView>(p, "gridProbes");
+                Assert.Equal(10, grid.Rows.Count);
+                grid.CurrentCell = grid.Rows[0].Cells["ColumnName"];
+                Click(p, "buttonProbesAdd");
+                grid.EndEdit();
+                Click(p, "buttonProbesAddBlank");
+                Assert.Equal(new[] { "Бланк 1 б", "Новая проба 3" }, Plan(p).Skip(1).Take(2));
+                // The blank moved down and back up; two rows removed once the question is answered yes.
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Click(p, "buttonProbesMoveDown");
+                Assert.Equal("Бланк 1 б", Plan(p)[2]);
+                Click(p, "buttonProbesMoveUp");
+                Assert.Equal("Бланк 1 б", Plan(p)[1]);
+                grid.Rows[2].Selected = true;
+                boxes.Reply = DialogResult.No;
+                Click(p, "buttonProbesRemove");
+                Assert.Equal(12, grid.Rows.Count);
+                boxes.Reply = DialogResult.Yes;
+                Click(p, "buttonProbesRemove");
+                Assert.Contains(boxes.Texts, t => t.Contains("удалить 2 пробы"));
+                Assert.Equal(10, grid.Rows.Count);
+                // Parallels: 0 and 2.5 refused with a warning, 4 taken.
+                Func<string, bool> refused = value =>
+                {
+                    var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                        new object[] { grid.Columns["ColumnParallelsCount"].Index, 0, value }, null);
+                    Ui.Call(p, "gridProbes_CellValidating", grid, e);
+                    return e.Cancel;
+                };
+                Assert.True(refused("0"));
+                Assert.True(refused("2.5"));
+                Assert.False(refused("4"));
+                Assert.True(Ui.WaitUntil(() => boxes.Texts.Any(t => t.Contains("не может быть меньше 1")) && boxes.Texts.Any(t => t.Contains("целым числом"))));
+                // From the host's table (a blank by its name) and from the clipboard (name TAB parallels).
+                var middleMan = new MiddleMan();
+                middleMan.TABLE_Add_Probe("Blank", true);
+                middleMan.TABLE_Add_Probe("Образец 7", true);
+                var table = middleMan.DATAITEM_Get_ProbeCollection().Cast<TProbe>().Select(t => t.Name).ToList();
+                ((ToolStripMenuItem)Ui.Field(p, "toolStripMenuItemProbeImport_FromTable")).PerformClick();
+                Assert.Equal(table.Count, Plan(p).Length);
+                Assert.Equal(new[] { "Blank 1 б", "Образец 7 3" }, Plan(p).Skip(table.Count - 2));
+                Clipboard.SetText("Сталь 1\t2\r\nБланк\t5\r\nЧугун");
+                ((ToolStripMenuItem)Ui.Field(p, "toolStripMenuItemProbeImport_FromClipboard")).PerformClick();
+                Assert.Equal(new[] { "Сталь 1 2", "Бланк 1 б", "Чугун 3" }, Plan(p));
+                Assert.Equal(3, grid.Rows.Count);
+            });
+        }
     }
 }
