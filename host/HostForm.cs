@@ -202,6 +202,7 @@ namespace AtomHost
         /// <summary>Shows the camera panel; on first show ATOM_FormFirstTimeCreate runs before its Load.</summary>
         public void ShowCamera()
         {
+            if (Camera.Parent is Form beside) { beside.Show(); return; }
             HideAllBut(Camera);
             if (Camera.Parent == null)
             {
@@ -212,6 +213,21 @@ namespace AtomHost
             }
             Camera.Visible = true;
             _status.Text = "Камера";
+        }
+
+        /// <summary>The camera panel in a window of its own beside the plug-in shown (where the panel area doesn't hold it).</summary>
+        public void ShowCameraBeside()
+        {
+            if (Camera.Parent == _pluginPanel) { ShowCamera(); return; }
+            if (Camera.Parent == null)
+            {
+                var window = new Form { Text = "Камера", Size = new Size(660, 520), ShowInTaskbar = false };
+                window.FormClosing += (s, e) => { if (e.CloseReason == CloseReason.UserClosing) { e.Cancel = true; window.Hide(); } };
+                Camera.Dock = DockStyle.Fill;
+                window.Controls.Add(Camera);
+                Camera.ATOM_FormFirstTimeCreate();
+            }
+            ((Form)Camera.Parent).Show(this);
         }
 
         /// <summary>Shows the report control; its own Load event does its first-time setup.</summary>
@@ -328,6 +344,8 @@ namespace AtomHost
 
         public void StartPlugin(string internalName)
         {
+            // The device plug-ins ask for the camera panel (029) by this name, to see it beside them.
+            if (internalName == "CameraPlugin.NET") { ShowCameraBeside(); return; }
             var plugin = Find(internalName);
             if (plugin != null) ShowPlugin(plugin);
         }

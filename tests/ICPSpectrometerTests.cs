@@ -269,6 +269,7 @@ namespace Tests
                 Assert.True(form.Visible);
                 var status = Ui.Get<Label>(form, "labelStatusPlasma");
                 starts = (int)Ui.Field(Ui.Field(p, "config"), "Statistics_PlasmaStarts_Total");
+                var worked = (TimeSpan)Ui.Field(Ui.Field(p, "config"), "Statistics_PlasmaWorkingTime_Total");
                 // Started, then stopped while it ignites.
                 Click(form, "buttonPlasmaStart");
                 Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма поджигается")), status.Text);
@@ -292,7 +293,7 @@ namespace Tests
                 Click(form, "buttonPlasmaStop");
                 Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма выключена")), status.Text);
                 Assert.Equal((starts + 3).ToString(), Ui.Get<Label>(p, "labelServiceSettingsStatistics_PlasmaStarts_Total").Text);
-                Assert.NotEqual("0 ч. 00 м. 00 с.", Ui.Get<Label>(p, "labelServiceSettingsStatistics_PlasmaWorkingTime_Total").Text);
+                Assert.True((TimeSpan)Ui.Field(Ui.Field(p, "config"), "Statistics_PlasmaWorkingTime_Total") > worked);
             });
             // The statistics are kept in the plug-in's config when the host closes.
             Assert.Contains($"<total>{starts + 3}</total>", File.ReadAllText(config));
@@ -419,6 +420,18 @@ namespace Tests
                 ((ToolStripMenuItem)Ui.Field(p, "toolStripMenuItemProbeImport_FromClipboard")).PerformClick();
                 Assert.Equal(new[] { "Сталь 1 2", "Бланк 1 б", "Чугун 3" }, Plan(p));
                 Assert.Equal(3, grid.Rows.Count);
+            });
+        }
+
+        [Fact]
+        public void WebCameraButtonStartsTheCameraPlugin()
+        {
+            With((host, p, boxes) =>
+            {
+                Click(p, "button5howWebCamera");
+                Assert.True(host.Camera.Visible);
+                Assert.NotSame(host, host.Camera.FindForm());
+                Assert.True(p.Visible);
             });
         }
     }
