@@ -1,10 +1,13 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
+using AtomHost;
+using AtomNET;
 using AtomPluginNet;
 using Xunit;
 using Server = AutoSampler2DServer.AutoSampler2DServer;
@@ -84,6 +87,341 @@ namespace Tests
                     }
                 }
                 finally { host.Close(); }
+            });
+        }
+
+        private static void With(Action<HostForm, Control, MicrowaveSpectrometerTests.Answers> body) => MicrowaveSpectrometerTests.With(body, Name);
+
+        private static void Click(Control p, string button) => Ui.Get<Button>(p, button).PerformClick();
+
+        // Clicks a button on an inner tab of a page, that tab brought forward first.
+        private static void Press(Control p, string button)
+        {
+            for (Control c = Ui.Get<Button>(p, button); c != null; c = c.Parent)
+                if (c is TabPage page && c.Parent.Name != "tabControlMain") ((TabControl)c.Parent).SelectedTab = page;
+            Click(p, button);
+        }
+        private static string Page(Control p) => Ui.Get<TabControl>(p, "tabControlMain").SelectedTab.Name;
+        private static object State(Control p) => Ui.Field(Ui.Field(p, "measurementHelper"), "state");
+
+        // A new method with no pumping times and the pump at 2 V, saved to Templates/ICP/name.method and made current.
+        private static void NewQuickMethod(Control p, string name)
+        {
+            Click(p, "buttonMethodNew");
+            foreach (var num in new[] { "numMethodProbe_TakeTime", "numMethodProbe_StabilizingTime", "numMethodProbe_WashingTime" })
+                Ui.Get<NumericUpDown>(p, num).Value = 0;
+            Ui.Get<NumericUpDown>(p, "numMethodProbe_PumpSpeed").Value = 2;
+            var method = Ui.Field(p, "currentMethod");
+            method.GetType().GetField("FilePath").SetValue(method, Path.Combine(Application.StartupPath, "Templates", "ICP", name + ".method"));
+            Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+        }
+
+        // Plasma settings in the device's test mode with no stage times (3 s ignition).
+        private static void QuickIgnition(Control p)
+        {
+            var plasma = Ui.Field(Ui.Field(p, "serviceSettings"), "PlasmaSettings");
+            plasma.GetType().GetField("IsTestMode").SetValue(plasma, true);
+            foreach (var t in Enumerable.Range(1, 6)) plasma.GetType().GetField("Time" + t).SetValue(plasma, 0M);
+        }
+
+        private static void StartPlasma(Control p)
+        {
+            QuickIgnition(p);
+            Ui.Call(p, "OnPlasmaStartDelegate");
+            Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(p, "IsPlasmaWorking"), 8000), "plasma");
+        }
+
+        private static void SetProbes(Control p, params (string Name, int Parallels, bool Blank)[] probes)
+        {
+            var list = (IList)Ui.Field(p, "probeList");
+            list.Clear();
+            foreach (var (name, parallels, blank) in probes)
+            {
+                var probe = Activator.CreateInstance(list.GetType().BaseType.GetGenericArguments()[0]);
+                probe.GetType().GetField("Name").SetValue(probe, name);
+                probe.GetType().GetField("ParallelsCount").SetValue(probe, parallels);
+                probe.GetType().GetField("IsBlank").SetValue(probe, blank);
+                list.Add(probe);
+            }
+            Ui.Call(p, "GUI_UpdateGridProbes");
+        }
+
+        [Fact]
+        public void MeasurementsRunThroughAllPhasesAndStoreResultsDataAndPlots()
+        {
+            With((host, p, boxes) =>
+            {
+                NewQuickMethod(p, "quick");
+                Assert.Equal("tabPageMethod", Page(p));
+                Click(p, "buttonContinueWithMethod");
+                SetProbes(p, ("Бланк", 1, true), ("Сталь 1", 2, false));
+                Click(p, "buttonMeasurementsStart");
+                Assert.Contains(boxes.Texts, t => t.Contains("запустить плазму"));
+                StartPlasma(p);
+                int probes = MiddleMan.Doc.Probes.Count;
+                var seen = new HashSet<string>();
+                Func<string, bool> reached = state => Ui.WaitUntil(() => seen.Add(State(p).ToString()) | true && State(p).ToString() == state && !(bool)Ui.Field(p, "isExpositionInProgress"));
+                Click(p, "buttonMeasurementsStart");
+                Click(p, "buttonMeasurementsStop");
+                Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsStopped"));
+                Click(p, "buttonMeasurementsStart");
+                // The blank (placed by the user, pumped, stabilised, measured) is not kept in the table; then washing.
+                Assert.Equal("Probe_Placement", State(p).ToString());
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Clean_Placement"), "blank: " + State(p) + string.Join("|", boxes.Texts));
+                Assert.Equal(probes, MiddleMan.Doc.Probes.Count);
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Probe_Placement"), "washed");
+                // Paused and continued; the probe's two parallels, the second after waiting; then washing.
+                Click(p, "buttonMeasurementsStart");
+                Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsPaused"));
+                Click(p, "buttonMeasurementsStart");
+                Assert.Equal("Probe_Placement", State(p).ToString());
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Clean_Placement"), "probe: " + State(p) + string.Join("|", boxes.Texts));
+                var row = MiddleMan.Doc.Probes.Single(r => r.Probe.Name == "Сталь 1");
+                Assert.Equal(new[] { "1 из 2", "2 из 2" }, row.Parallels.Select(r => r.Probe.Name));
+                var spe = row.Parallels.Last().Spectrum;
+                Assert.Contains("icp_spectrometer", spe.Storage.GetXml((int)StorageType.Spectr));
+                Assert.Contains(spe.Storage.Items.OfType<PlotForStorage_Net>(), plot => plot.Name == "ICP.Flow.Plasma" && plot.Points.Count > 0);
+                Click(p, "buttonAnalysisCommandButton");
+                Assert.True(reached("Stopped"), "finished");
+                Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
+                Assert.Subset(seen, new HashSet<string> { "Probe_Pump", "Stabilization", "Clean_Pump", "WaitingForNextMeasurement" });
+                Click(p, "buttonAnalysisPlasmaStopAfterFinished");
+                Assert.True(Ui.WaitUntil(() => !(bool)Ui.Call(p, "IsPlasmaWorking")), "plasma off");
+            });
+        }
+
+        // Answers the plug-in's file dialog, once shown, with the file (typed in and confirmed).
+        private static void Choose(Control p, string dialog, string file)
+        {
+            var fd = (FileDialog)Ui.Field(p, dialog);
+            Func<string, object> field = name => typeof(FileDialog).GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(fd);
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                if (!((Form)field("form")).Visible) return;
+                timer.Dispose();
+                ((ComboBox)field("fileNameComboBox")).Text = file;
+                ((Button)field("openSaveButton")).PerformClick();
+            };
+            timer.Start();
+        }
+
+        [Fact]
+        public void MethodsAreMadeEditedSavedAndOpenedFromTheTemplatesFolder()
+        {
+            With((host, p, boxes) =>
+            {
+                string a = Path.Combine(Application.StartupPath, "Templates", "ICP", "Метод А.method"), b = Path.ChangeExtension(a, null) + " копия.method";
+                File.Delete(a); File.Delete(b);
+                var power = Ui.Get<NumericUpDown>(p, "numMethodPlasma_Power");
+                Click(p, "buttonMethodNew");
+                Assert.Equal("tabPageEditMethod", Page(p));
+                power.Value = 1000;
+                Choose(p, "saveFileDialogMethod", a);
+                Ui.Call(p, "buttonEditMethodSave_Click", p, EventArgs.Empty);
+                Assert.True(File.Exists(a), string.Join("|", boxes.Texts));
+                Assert.Equal("tabPageMethod", Page(p));
+                Assert.Equal("Метод А", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
+                // Edited and cancelled: asked, kept editing on "no", left unchanged on "yes".
+                Click(p, "buttonMethodEdit");
+                power.Value = 1100;
+                boxes.Reply = DialogResult.No;
+                Click(p, "buttonEditMethodCancel");
+                Assert.Equal("tabPageEditMethod", Page(p));
+                boxes.Reply = DialogResult.Yes;
+                Click(p, "buttonEditMethodCancel");
+                Assert.Equal("tabPageMethod", Page(p));
+                Assert.Contains("<Power>1000", File.ReadAllText(a));
+                // Edited and saved into its file, then saved as a copy with the radial view.
+                Click(p, "buttonMethodEdit");
+                power.Value = 1100;
+                Click(p, "buttonEditMethodSave");
+                Assert.Contains("<Power>1100", File.ReadAllText(a));
+                Click(p, "buttonMethodEdit");
+                Ui.Get<RadioButton>(p, "radioButtonMirrorRadialView").Checked = true;
+                Choose(p, "saveFileDialogMethod", b);
+                Click(p, "buttonEditMethodSaveAs");
+                Assert.Equal("Метод А копия", Ui.Get<TextBox>(p, "textBoxMethodName").Text);
+                // Opened with the radial view forbidden by the service settings: warned and set to axial.
+                Ui.Field(p, "serviceSettings").GetType().GetField("MirrorCalibration_AllowRadial").SetValue(Ui.Field(p, "serviceSettings"), false);
+                Choose(p, "openFileDialogMethod", b);
+                Click(p, "buttonMethodOpen");
+                var method = Ui.Field(p, "currentMethod");
+                Assert.Equal(b, method.GetType().GetField("FilePath").GetValue(method));
+                Assert.Equal(1100M, method.GetType().GetField("Power").GetValue(method));
+                Assert.True((bool)method.GetType().GetField("MirrorUseAxial").GetValue(method));
+                Assert.Contains(boxes.Texts, t => t.Contains("радиальный обзор плазмы"));
+            });
+        }
+
+        [Fact]
+        public void PlasmaWindowStartsStopsAndDrivesThePumpWithLiveStatusAndStatistics()
+        {
+            var config = Path.Combine(Application.StartupPath, "ini", "ICPSpectrometer.xml");
+            int starts = 0;
+            With((host, p, boxes) =>
+            {
+                NewQuickMethod(p, "quick");
+                QuickIgnition(p);
+                Click(p, "buttonShowPlasmaControl");
+                var form = (Form)Ui.Field(p, "formPlasmaControl");
+                Assert.True(form.Visible);
+                var status = Ui.Get<Label>(form, "labelStatusPlasma");
+                starts = (int)Ui.Field(Ui.Field(p, "config"), "Statistics_PlasmaStarts_Total");
+                var worked = (TimeSpan)Ui.Field(Ui.Field(p, "config"), "Statistics_PlasmaWorkingTime_Total");
+                // Started, then stopped while it ignites.
+                Click(form, "buttonPlasmaStart");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма поджигается")), status.Text);
+                Click(form, "buttonPlasmaStop");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма выключена")), status.Text);
+                // Started again until it burns; a second start is refused by the device, its error shown.
+                Click(form, "buttonPlasmaStart");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма горит"), 8000), status.Text);
+                Assert.NotEqual("—", Ui.Get<Label>(form, "labelStatusFlowPlasma").Text);
+                Click(form, "buttonPlasmaStart");
+                var log = Ui.Get<TextBox>(form, "textBoxLog");
+                Assert.True(Ui.WaitUntil(() => log.Text.Contains("Ошибка при поджиге (плазма не выключена)")), log.Text);
+                // The pump: fast, normal (the method's speed), stopped.
+                Func<decimal> pump = () => ((HardwareDevice_ICP.ICPStatus)Ui.Field(p, "deviceCurrentStatus")).Sensors.Pump1_SpeedVoltage;
+                Click(form, "buttonPumpSpeed_Fast");
+                Assert.True(Ui.WaitUntil(() => pump() == 5), pump().ToString());
+                Click(form, "buttonPumpSpeed_Normal");
+                Assert.True(Ui.WaitUntil(() => pump() == 2), pump().ToString());
+                Click(form, "buttonPumpSpeed_Stop");
+                Assert.True(Ui.WaitUntil(() => pump() == 0), pump().ToString());
+                Click(form, "buttonPlasmaStop");
+                Assert.True(Ui.WaitUntil(() => status.Text.StartsWith("Плазма выключена")), status.Text);
+                Assert.Equal((starts + 3).ToString(), Ui.Get<Label>(p, "labelServiceSettingsStatistics_PlasmaStarts_Total").Text);
+                Assert.True((TimeSpan)Ui.Field(Ui.Field(p, "config"), "Statistics_PlasmaWorkingTime_Total") > worked);
+            });
+            // The statistics are kept in the plug-in's config when the host closes.
+            Assert.Contains($"<total>{starts + 3}</total>", File.ReadAllText(config));
+        }
+
+        [Fact]
+        public void ServiceSettingsAreSavedAfterConfirmationAndReadBack()
+        {
+            var file = Path.Combine(Application.StartupPath, "ini", "ICPServiceSettings.xml");
+            string before = File.Exists(file) ? File.ReadAllText(file) : null;
+            try
+            {
+                With((host, p, boxes) =>
+                {
+                    Click(p, "buttonGoToPageServiceSettings");
+                    Assert.Contains(boxes.Texts, t => t.Contains("повреждению оборудования"));
+                    Ui.Get<NumericUpDown>(p, "numServiceSettings_Time3").Value = 9;
+                    Ui.Get<NumericUpDown>(p, "numServiceMirrorCalibrationAxial_DefaultValue").Value = 340;
+                    string saved = File.ReadAllText(file);
+                    boxes.Reply = DialogResult.No;
+                    Click(p, "buttonServiceSettingsOK");
+                    Assert.Equal("tabPageServiceSettings", Page(p));
+                    Assert.Equal(saved, File.ReadAllText(file));
+                    boxes.Reply = DialogResult.Yes;
+                    Click(p, "buttonServiceSettingsOK");
+                    Assert.Equal("tabPageAnalysis", Page(p));
+                });
+                // Read back by the plug-in of a new host.
+                With((host, p, boxes) =>
+                {
+                    var settings = Ui.Field(p, "serviceSettings");
+                    Assert.Equal(9M, Ui.Field(Ui.Field(settings, "PlasmaSettings"), "Time3"));
+                    Assert.Equal(340, Ui.Field(Ui.Field(settings, "MirrorCalibrationAxial"), "DefaultValue"));
+                    Click(p, "buttonGoToPageServiceSettings");
+                    Assert.Equal(9M, Ui.Get<NumericUpDown>(p, "numServiceSettings_Time3").Value);
+                });
+            }
+            finally
+            {
+                if (before == null) File.Delete(file); else File.WriteAllText(file, before);
+            }
+        }
+
+        [Fact]
+        public void MirrorMovesToThePlasmaViewsAndToTheTestPositions()
+        {
+            With((host, p, boxes) =>
+            {
+                var settings = Ui.Field(p, "serviceSettings");
+                settings.GetType().GetField("Mirror_Use").SetValue(settings, true);
+                Ui.Call(p, "ServiceSettings_OnChanged");
+                Func<int?> mirror = () => ((HardwareDevice_ICP.ICPStatus)Ui.Field(p, "deviceCurrentStatus")).Mirror?.Position;
+                // Views of a method: axial 2 mm (336 + 2 / 0.2 steps), radial 5 mm (255 - 5 / 0.25), set now.
+                Click(p, "buttonMethodNew");
+                Ui.Get<NumericUpDown>(p, "numMirrorAxialViewValue").Value = 2;
+                Press(p, "buttonMirrorAxialViewValueSetNow");
+                Assert.True(Ui.WaitUntil(() => mirror() == 346), mirror().ToString());
+                Ui.Get<RadioButton>(p, "radioButtonMirrorRadialView").Checked = true;
+                Ui.Get<NumericUpDown>(p, "numMirrorRadialViewValue").Value = 5;
+                Press(p, "buttonMirrorRadialViewValueSetNow");
+                Assert.True(Ui.WaitUntil(() => mirror() == 235), mirror().ToString());
+                // The calibration test on the service page: zero found, then a position in steps.
+                Click(p, "buttonGoToPageServiceSettings");
+                Press(p, "buttonMirrorTestFindZero");
+                Assert.True(Ui.WaitUntil(() => mirror() == 0), mirror().ToString());
+                Ui.Get<NumericUpDown>(p, "numMirrorTestSetPosition").Value = 120;
+                Press(p, "buttonMirrorTestSetPosition");
+                Assert.True(Ui.WaitUntil(() => mirror() == 120), mirror().ToString());
+            });
+        }
+
+        private static string[] Plan(Control p) =>
+            ((IEnumerable)Ui.Field(p, "probeList")).Cast<object>().Select(o => Ui.Field(o, "Name") + " " + Ui.Field(o, "ParallelsCount") + ((bool)Ui.Field(o, "IsBlank") ? " б" : "")).ToArray();
+
+        [Fact]
+        public void ProbePlanGridEditsChecksParallelsAndImportsFromTableAndClipboard()
+        {
+            With((host, p, boxes) =>
+            {
+                Click(p, "buttonGoToPageAnalysis");
+                var grid = Ui.Get<DataGridView>(p, "gridProbes");
+                Assert.Equal(10, grid.Rows.Count);
+                grid.CurrentCell = grid.Rows[0].Cells["ColumnName"];
+                Click(p, "buttonProbesAdd");
+                grid.EndEdit();
+                Click(p, "buttonProbesAddBlank");
+                Assert.Equal(new[] { "Бланк 1 б", "Новая проба 3" }, Plan(p).Skip(1).Take(2));
+                // The blank moved down and back up; two rows removed once the question is answered yes.
+                grid.ClearSelection();
+                grid.Rows[1].Selected = true;
+                Click(p, "buttonProbesMoveDown");
+                Assert.Equal("Бланк 1 б", Plan(p)[2]);
+                Click(p, "buttonProbesMoveUp");
+                Assert.Equal("Бланк 1 б", Plan(p)[1]);
+                grid.Rows[2].Selected = true;
+                boxes.Reply = DialogResult.No;
+                Click(p, "buttonProbesRemove");
+                Assert.Equal(12, grid.Rows.Count);
+                boxes.Reply = DialogResult.Yes;
+                Click(p, "buttonProbesRemove");
+                Assert.Contains(boxes.Texts, t => t.Contains("удалить 2 пробы"));
+                Assert.Equal(10, grid.Rows.Count);
+                // Parallels: 0 and 2.5 refused with a warning, 4 taken.
+                Func<string, bool> refused = value =>
+                {
+                    var e = (DataGridViewCellValidatingEventArgs)Activator.CreateInstance(typeof(DataGridViewCellValidatingEventArgs), BindingFlags.Instance | BindingFlags.NonPublic, null,
+                        new object[] { grid.Columns["ColumnParallelsCount"].Index, 0, value }, null);
+                    Ui.Call(p, "gridProbes_CellValidating", grid, e);
+                    return e.Cancel;
+                };
+                Assert.True(refused("0"));
+                Assert.True(refused("2.5"));
+                Assert.False(refused("4"));
+                Assert.True(Ui.WaitUntil(() => boxes.Texts.Any(t => t.Contains("не может быть меньше 1")) && boxes.Texts.Any(t => t.Contains("целым числом"))));
+                // From the host's table (a blank by its name) and from the clipboard (name TAB parallels).
+                var middleMan = new MiddleMan();
+                middleMan.TABLE_Add_Probe("Blank", true);
+                middleMan.TABLE_Add_Probe("Образец 7", true);
+                var table = middleMan.DATAITEM_Get_ProbeCollection().Cast<TProbe>().Select(t => t.Name).ToList();
+                ((ToolStripMenuItem)Ui.Field(p, "toolStripMenuItemProbeImport_FromTable")).PerformClick();
+                Assert.Equal(table.Count, Plan(p).Length);
+                Assert.Equal(new[] { "Blank 1 б", "Образец 7 3" }, Plan(p).Skip(table.Count - 2));
+                Clipboard.SetText("Сталь 1\t2\r\nБланк\t5\r\nЧугун");
+                ((ToolStripMenuItem)Ui.Field(p, "toolStripMenuItemProbeImport_FromClipboard")).PerformClick();
+                Assert.Equal(new[] { "Сталь 1 2", "Бланк 1 б", "Чугун 3" }, Plan(p));
+                Assert.Equal(3, grid.Rows.Count);
             });
         }
 
@@ -242,6 +580,18 @@ namespace Tests
                     }
                 }
                 finally { host.Close(); Marshal.FreeHGlobal(veto); }
+            });
+        }
+
+        [Fact]
+        public void WebCameraButtonStartsTheCameraPlugin()
+        {
+            With((host, p, boxes) =>
+            {
+                Click(p, "button5howWebCamera");
+                Assert.True(host.Camera.Visible);
+                Assert.NotSame(host, host.Camera.FindForm());
+                Assert.True(p.Visible);
             });
         }
 
