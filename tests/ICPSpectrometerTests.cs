@@ -475,7 +475,7 @@ namespace Tests
                         Assert.True((bool)Ui.Field(p, "autosamplerEnabled"));
 
                         // the analysis page opens the racks window the first time; the button hides and shows it
-                        var form = Application.OpenForms.Cast<Form>().Single(f => f.GetType().Name == "FormAutoSampler");
+                        var form = (Form)Ui.Field(p, "formAutosampler");
                         Assert.True(form.Visible);
                         Ui.Get<Button>(p, "buttonAutosampler").PerformClick();
                         Assert.False(form.Visible);
