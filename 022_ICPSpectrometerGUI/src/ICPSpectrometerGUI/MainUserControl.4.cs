@@ -685,6 +685,7 @@ return;
 }
 }
 
+measurementHelper.Set(MeasurementState.Measurement);
 GUI_UpdateAnalysis();
 
 bool is_blank = false;
