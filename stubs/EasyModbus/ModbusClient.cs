@@ -34,10 +34,18 @@ namespace EasyModbus
         {
             Disconnect ();
             var client = new TcpClient ();
-            if (!client.ConnectAsync (IPAddress, Port).Wait (ConnectionTimeout))
+            // A thread of its own waits for the connection, not the thread pool, which a busy host may keep waiting.
+            Exception error = null;
+            var connecting = new System.Threading.Thread (() =>
+            {
+                try { client.Connect (IPAddress, Port); }
+                catch (Exception e) { error = e; }
+            }) { IsBackground = true };
+            connecting.Start ();
+            if (!connecting.Join (ConnectionTimeout) || error != null)
             {
                 client.Close ();
-                throw new TimeoutException ("connection timed out: " + IPAddress + ":" + Port);
+                throw error ?? new TimeoutException ("connection timed out: " + IPAddress + ":" + Port);
             }
             client.ReceiveTimeout = client.SendTimeout = ConnectionTimeout;
             lock (sync)
