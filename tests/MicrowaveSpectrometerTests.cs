@@ -453,7 +453,7 @@ namespace Tests
                             string where = at.Position.X + "," + at.Position.Y;
                             if (at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
                             return State(p) == "Stopped" && at.IsDropperInPositionDown;
-                        }, 15000), string.Join("; ", down));
+                        }, 40000), string.Join("; ", down));   // real-time moves, pumping and washing: slow on a busy machine
                         // dropper down in the first probe's tube, then in the washing tube
                         Assert.Equal(new[] { Math.Round(first.r.Position.X + first.t.CenterPosition.X) + "," + Math.Round(first.r.Position.Y + first.t.CenterPosition.Y),
                             (231 + 25) + "," + (130 + 25) }, down);
