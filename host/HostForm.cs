@@ -368,14 +368,7 @@ namespace AtomHost
         /// <summary>The host's dark-signal reading as the plug-ins see it: 120 before it (a BOOL* they set to hold it back), 121 after.</summary>
         public void TakeDarkSignal()
         {
-            IntPtr veto = System.Runtime.InteropServices.Marshal.AllocHGlobal(4);
-            try
-            {
-                System.Runtime.InteropServices.Marshal.WriteInt32(veto, 0);
-                SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_START, veto);
-                if (System.Runtime.InteropServices.Marshal.ReadInt32(veto) != 0) { _status.Text = "Темновой сигнал отменён"; return; }
-            }
-            finally { System.Runtime.InteropServices.Marshal.FreeHGlobal(veto); }
+            if (MiddleMan.Vetoed(ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_START)) { _status.Text = "Темновой сигнал отменён"; return; }
             SendSupportEvent((ulong)ENUMS_ATOM.ATOM_CODE_SP.SP_CODE_DARK_SIGNAL_END, IntPtr.Zero);
             _status.Text = "Темновой сигнал снят";
         }

@@ -104,68 +104,64 @@ namespace Tests
             timer.Dispose();
         }
 
+        /// <summary>Starts the host, shows the plug-in, runs the body and closes the host.</summary>
+        private static void InHost(Action<HostForm, Control> body)
+        {
+            var host = Ui.StartHost();
+            try { body(host, Ui.Show(host, Name)); }
+            finally { host.Close(); }
+        }
+
         [Fact]
         public void ShowsTheChannelsAndThePolledSwitchState()
         {
             Fresh();
-            Ui.Run(() =>
+            Ui.Run(() => InHost((host, plugin) =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Ui.Show(host, Name);
-                    var label = Ui.Get<Label>(plugin, "labelStatus");
-                    Assert.Equal(new[] { "Канал 1", "Канал 2", "Канал 3", "Канал 4", "Канал 5", "Канал 6", "Канал 7", "Калибровочный" }, GridNames(plugin));
+                var label = Ui.Get<Label>(plugin, "labelStatus");
+                Assert.Equal(new[] { "Канал 1", "Канал 2", "Канал 3", "Канал 4", "Канал 5", "Канал 6", "Канал 7", "Калибровочный" }, GridNames(plugin));
 
-                    Device.MoveClockwise(1000);
-                    Assert.True(Ui.WaitUntil(() => label.Text == "Прибор остановлен, но канал не определён"));
-                    Device.SetPositionIndex(6);
-                    Assert.True(Ui.WaitUntil(() => label.Text == "Происходит смена текущего канала"));
-                    Assert.False(Ui.Get<Control>(plugin, "drawnLine7").Visible);
-                    Assert.True(Ui.WaitUntil(() => label.Text == "Прибор готов к измерениям"));
-                    Assert.True(Ui.Get<Control>(plugin, "drawnLine7").Visible);
-                    Assert.Equal("*7", Ui.Get<DataGridView>(plugin, "gridChannels").Rows[6].Cells["ColumnChannelsIndex"].FormattedValue);
-                }
-                finally { host.Close(); }
-            });
+                Device.MoveClockwise(1000);
+                Assert.True(Ui.WaitUntil(() => label.Text == "Прибор остановлен, но канал не определён"));
+                Device.SetPositionIndex(6);
+                Assert.True(Ui.WaitUntil(() => label.Text == "Происходит смена текущего канала"));
+                Assert.False(Ui.Get<Control>(plugin, "drawnLine7").Visible);
+                Assert.True(Ui.WaitUntil(() => label.Text == "Прибор готов к измерениям"));
+                Assert.True(Ui.Get<Control>(plugin, "drawnLine7").Visible);
+                Assert.Equal("*7", Ui.Get<DataGridView>(plugin, "gridChannels").Rows[6].Cells["ColumnChannelsIndex"].FormattedValue);
+            }));
         }
 
         [Fact]
         public void SwitchesByRowMarkButtonsAndMenuSkippingChannelsOutOfUse()
         {
             Fresh();
-            Ui.Run(() =>
+            Ui.Run(() => InHost((host, plugin) =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Ui.Show(host, Name);
-                    var grid = Ui.Get<DataGridView>(plugin, "gridChannels");
-                    Ui.Call(plugin, "gridChannels_CellDoubleClick", grid, new DataGridViewCellEventArgs(1, 1));
-                    Assert.True(At(plugin, 1));
-                    Ui.Call(Ui.Get<Control>(plugin, "channelsControl"), "connAny_DoubleClick", Ui.Get<Label>(plugin, "conn4"), EventArgs.Empty);
-                    Assert.True(At(plugin, 3));
+                var grid = Ui.Get<DataGridView>(plugin, "gridChannels");
+                Ui.Call(plugin, "gridChannels_CellDoubleClick", grid, new DataGridViewCellEventArgs(1, 1));
+                Assert.True(At(plugin, 1));
+                Ui.Call(Ui.Get<Control>(plugin, "channelsControl"), "connAny_DoubleClick", Ui.Get<Label>(plugin, "conn4"), EventArgs.Empty);
+                Assert.True(At(plugin, 3));
 
-                    // Channel 5 out of use (edit mode, the row's menu): "next" goes past it.
-                    Ui.Get<Button>(plugin, "buttonEditMode").PerformClick();
-                    RightClickRow(plugin, 4);
-                    var toggle = (ToolStripMenuItem)Ui.Field(plugin, "toolStripMenuItemChannelToggleDisable");
-                    toggle.Checked = true;
-                    Ui.Call(plugin, "toolStripMenuItemChannelToggleDisable_Click", toggle, EventArgs.Empty);
-                    Ui.Get<Button>(plugin, "buttonEditMode").PerformClick();
-                    Ui.Get<Button>(plugin, "buttonChannelsMoveToNext").PerformClick();
-                    Assert.True(At(plugin, 5));
+                // Channel 5 out of use (edit mode, the row's menu): "next" goes past it.
+                Ui.Get<Button>(plugin, "buttonEditMode").PerformClick();
+                RightClickRow(plugin, 4);
+                var toggle = (ToolStripMenuItem)Ui.Field(plugin, "toolStripMenuItemChannelToggleDisable");
+                toggle.Checked = true;
+                Ui.Call(plugin, "toolStripMenuItemChannelToggleDisable_Click", toggle, EventArgs.Empty);
+                Ui.Get<Button>(plugin, "buttonEditMode").PerformClick();
+                Ui.Get<Button>(plugin, "buttonChannelsMoveToNext").PerformClick();
+                Assert.True(At(plugin, 5));
 
-                    RightClickRow(plugin, 0);
-                    Ui.Call(plugin, "toolStripMenuItemMoveHere_Click", null, EventArgs.Empty);
-                    Assert.True(At(plugin, 0));
+                RightClickRow(plugin, 0);
+                Ui.Call(plugin, "toolStripMenuItemMoveHere_Click", null, EventArgs.Empty);
+                Assert.True(At(plugin, 0));
 
-                    Ui.Call(plugin, "channelsControl_MarkClicked", 6);
-                    Ui.Get<Button>(plugin, "buttonChannelsMoveToSelected").PerformClick();
-                    Assert.True(At(plugin, 6));
-                }
-                finally { host.Close(); }
-            });
+                Ui.Call(plugin, "channelsControl_MarkClicked", 6);
+                Ui.Get<Button>(plugin, "buttonChannelsMoveToSelected").PerformClick();
+                Assert.True(At(plugin, 6));
+            }));
         }
 
         [Fact]
@@ -174,10 +170,8 @@ namespace Tests
             Fresh();
             Ui.Run(() =>
             {
-                var host = Ui.StartHost();
-                try
+                InHost((host, plugin) =>
                 {
-                    var plugin = Ui.Show(host, Name);
                     var grid = Ui.Get<DataGridView>(plugin, "gridChannels");
                     Ui.Get<Button>(plugin, "buttonEditMode").PerformClick();
                     grid.CurrentCell = grid.Rows[0].Cells["ColumnChannelsName"];
@@ -187,34 +181,23 @@ namespace Tests
                     Ui.Call(plugin, "gridChannels_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["ColumnChannelsIsEnabled"].Index, 1));
                     RightClickRow(plugin, 2);
                     Ui.Call(plugin, "toolStripMenuItemChannelUseForCalibration_Click", null, EventArgs.Empty);
-                }
-                finally { host.Close(); }
+                });
 
                 var channels = XElement.Load(Ini("OptoSwitch_Channels.xml")).Element("Channels").Elements("Channel").ToList();
                 Assert.Equal("Образец А", channels[0].Element("Name").Value);
                 Assert.Equal(new[] { "1", "0", "1", "1", "1", "1", "1", "1" }, channels.Select(c => c.Element("IsEnabled").Value));
                 Assert.Equal(new[] { "0", "0", "1", "0", "0", "0", "0", "0" }, channels.Select(c => c.Element("UseForCalibration").Value));
 
-                host = Ui.StartHost();
-                try
-                {
-                    var plugin = Ui.Show(host, Name);
-                    Assert.Equal(new[] { "Образец А", "Калибровочный", "Канал 4", "Канал 5", "Канал 6", "Канал 7", "Канал 8" }, GridNames(plugin));
-                }
-                finally { host.Close(); }
+                InHost((host, plugin) => Assert.Equal(new[] { "Образец А", "Калибровочный", "Канал 4", "Канал 5", "Канал 6", "Канал 7", "Канал 8" }, GridNames(plugin)));
 
                 // A file that can't be read: said, and the default channels written in its place.
                 File.WriteAllText(Ini("OptoSwitch_Channels.xml"), "<main><Version>1</Version><Channels>");
                 using (var boxes = new MessageBoxes())
                 {
-                    host = Ui.StartHost();
+                    Ui.StartHost().Close();
                     Assert.Contains("Не удалось конфигурацию каналов из файла", boxes.Texts.Single());
                 }
-                try
-                {
-                    Assert.Equal("Калибровочный", GridNames(Ui.Show(host, Name)).Last());
-                }
-                finally { host.Close(); }
+                InHost((host, plugin) => Assert.Equal("Калибровочный", GridNames(plugin).Last()));
                 Assert.Equal(8, XElement.Load(Ini("OptoSwitch_Channels.xml")).Element("Channels").Elements().Count());
             });
         }
@@ -225,10 +208,8 @@ namespace Tests
             Fresh();
             Ui.Run(() =>
             {
-                var host = Ui.StartHost();
-                try
+                InHost((host, plugin) =>
                 {
-                    var plugin = Ui.Show(host, Name);
                     WithModal("SettingsForm", form =>
                     {
                         Ui.Get<CheckBox>(form, "checkBoxStartModuleOnAtomStart").Checked = false;
@@ -249,22 +230,19 @@ namespace Tests
                         Ui.Get<Button>(form, "buttonCancel").PerformClick();
                     }, () => Ui.Get<Button>(plugin, "buttonSettings").PerformClick());
                     Assert.True(device.EmulationMode);
-                }
-                finally { host.Close(); }
+                });
 
                 var saved = XElement.Load(Ini("OptoSwitch.xml")).Element("OptoSwitch");
                 Assert.Equal("0", saved.Element("StartModuleOnAtomStart").Value);
                 Assert.Equal("3", saved.Element("AutomationByMeasurementsCount_MeasurementsPerChannel").Value);
 
-                host = Ui.StartHost();
-                try
+                InHost((host, plugin) =>
                 {
-                    dynamic config = Backend(Ui.Show(host, Name)).Config;
+                    dynamic config = Backend(plugin).Config;
                     Assert.True(config.EmulationMode && config.EnableChannelAutomation && config.AutomationByMeasurementsCount_Use);
                     Assert.False(config.StartModuleOnAtomStart || config.AutomationFromDocument_Use);
                     Assert.Equal(3, config.AutomationByMeasurementsCount_MeasurementsPerChannel);
-                }
-                finally { host.Close(); }
+                });
 
                 // A newer format than the plug-in knows: said, and the defaults written in its place.
                 File.WriteAllText(Ini("OptoSwitch.xml"), "<main><Version>3</Version></main>");
@@ -281,64 +259,52 @@ namespace Tests
         public void MeasurementsAreCountedPerChannelWrittenToTheSpectrumAndTheSwitchAdvances()
         {
             Fresh();
-            Ui.Run(() =>
+            Ui.Run(() => InHost((host, plugin) =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    var plugin = Ui.Show(host, Name);
-                    Configure(plugin, c => { c.EnableChannelAutomation = true; c.AutomationByMeasurementsCount_Use = true; c.AutomationByMeasurementsCount_MeasurementsPerChannel = 2; });
-                    Move(plugin, 1);
-                    Move(plugin, 0);
+                Configure(plugin, c => { c.EnableChannelAutomation = true; c.AutomationByMeasurementsCount_Use = true; c.AutomationByMeasurementsCount_MeasurementsPerChannel = 2; });
+                Move(plugin, 1);
+                Move(plugin, 0);
 
-                    Assert.True(Measure(host, plugin));
-                    Assert.Equal("1", SpectrumValue(host, "optoswitch/current_channel/index"));
-                    Assert.Equal("Канал 1", SpectrumValue(host, "optoswitch/current_channel/name"));
-                    Assert.Equal("normal", SpectrumValue(host, "optoswitch/current_channel/type"));
-                    Assert.Equal("1", SpectrumValue(host, "optoswitch/current_channel/measurement"));
-                    Assert.Equal("2", SpectrumValue(host, "optoswitch/automation/measurements_per_channel"));
-                    Assert.Equal("0", SpectrumValue(host, "optoswitch/settings/emulation_mode"));
+                Assert.True(Measure(host, plugin));
+                Assert.Equal("1", SpectrumValue(host, "optoswitch/current_channel/index"));
+                Assert.Equal("Канал 1", SpectrumValue(host, "optoswitch/current_channel/name"));
+                Assert.Equal("normal", SpectrumValue(host, "optoswitch/current_channel/type"));
+                Assert.Equal("1", SpectrumValue(host, "optoswitch/current_channel/measurement"));
+                Assert.Equal("2", SpectrumValue(host, "optoswitch/automation/measurements_per_channel"));
+                Assert.Equal("0", SpectrumValue(host, "optoswitch/settings/emulation_mode"));
 
-                    Assert.True(Measure(host, plugin));
-                    Assert.Equal("2", SpectrumValue(host, "optoswitch/current_channel/measurement"));
-                    Assert.True(At(plugin, 1));
+                Assert.True(Measure(host, plugin));
+                Assert.Equal("2", SpectrumValue(host, "optoswitch/current_channel/measurement"));
+                Assert.True(At(plugin, 1));
 
-                    Assert.True(Measure(host, plugin));
-                    Assert.Equal("2", SpectrumValue(host, "optoswitch/current_channel/index"));
-                    Assert.Equal("1", SpectrumValue(host, "optoswitch/current_channel/measurement"));
-                }
-                finally { host.Close(); }
-            });
+                Assert.True(Measure(host, plugin));
+                Assert.Equal("2", SpectrumValue(host, "optoswitch/current_channel/index"));
+                Assert.Equal("1", SpectrumValue(host, "optoswitch/current_channel/measurement"));
+            }));
         }
 
         [Fact]
         public void MeasurementWaitsForTheMoveAndIsHeldBackWhereTheChannelIsUnknown()
         {
             Fresh();
-            Ui.Run(() =>
+            Ui.Run(() => InHost((host, plugin) =>
             {
-                var host = Ui.StartHost();
-                try
+                Configure(plugin, c => { c.EnableChannelAutomation = true; c.AutomationByMeasurementsCount_Use = true; });
+                Device.MoveCounterClockwise(1000);
+                Assert.True(Ui.WaitUntil(() => Status(plugin)?.MovingState == MovingState.Stopped && Status(plugin).Position == null));
+                using (var boxes = new MessageBoxes())
                 {
-                    var plugin = Ui.Show(host, Name);
-                    Configure(plugin, c => { c.EnableChannelAutomation = true; c.AutomationByMeasurementsCount_Use = true; });
-                    Device.MoveCounterClockwise(1000);
-                    Assert.True(Ui.WaitUntil(() => Status(plugin)?.MovingState == MovingState.Stopped && Status(plugin).Position == null));
-                    using (var boxes = new MessageBoxes())
-                    {
-                        Assert.False(Measure(host, plugin));
-                        Assert.Contains("Не определён текущий канал", boxes.Texts.Single());
-                    }
-
-                    Ui.Call(Backend(plugin), "Device_SetPosition", 4);
-                    Assert.True(Ui.WaitUntil(() => Status(plugin).MovingState != MovingState.Stopped));
-                    bool waited = false;
-                    WithModal("MovingForm", form => waited = true, () => Assert.True(Measure(host, plugin)));
-                    Assert.True(waited);
-                    Assert.Equal("5", SpectrumValue(host, "optoswitch/current_channel/index"));
+                    Assert.False(Measure(host, plugin));
+                    Assert.Contains("Не определён текущий канал", boxes.Texts.Single());
                 }
-                finally { host.Close(); }
-            });
+
+                Ui.Call(Backend(plugin), "Device_SetPosition", 4);
+                Assert.True(Ui.WaitUntil(() => Status(plugin).MovingState != MovingState.Stopped));
+                bool waited = false;
+                WithModal("MovingForm", form => waited = true, () => Assert.True(Measure(host, plugin)));
+                Assert.True(waited);
+                Assert.Equal("5", SpectrumValue(host, "optoswitch/current_channel/index"));
+            }));
         }
 
         [Fact]

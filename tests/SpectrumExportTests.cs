@@ -36,6 +36,22 @@ namespace Tests
             return folder;
         }
 
+        /// <summary>Runs the body with the host, its document filled with the given parallels of "P1", and a new export folder.</summary>
+        private static void WithFilled(int parallels, Action<HostForm, string> body)
+        {
+            string folder = Folder();
+            Ui.Run(() =>
+            {
+                var host = Ui.StartHost();
+                try
+                {
+                    Fill(host, parallels);
+                    body(host, folder);
+                }
+                finally { host.Close(); }
+            });
+        }
+
         private static AtomPluginNetBaseClass Open(HostForm host, string folder, int format)
         {
             var plugin = Ui.Show(host, Name);
@@ -75,112 +91,84 @@ namespace Tests
         [Fact]
         public void SelectedSpectrumIsExportedAsTextTable()
         {
-            string folder = Folder();
-            Ui.Run(() =>
+            WithFilled(2, (host, folder) =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    Fill(host, 2);
-                    var mm = host.MiddleMan;
-                    var probe = mm.DATAITEM_GetFirstProbeByName("P1", true);
-                    var second = mm.DATAITEM_GetParallelsOfProbeID(probe.ID)[1];
-                    mm.TABLE_Set_CurrentSelectedItemID(second.ID);
-                    var plugin = Open(host, folder, 0);
-                    Ui.Call(plugin, "buttonExportSpectrum_Click", null, EventArgs.Empty);
+                var mm = host.MiddleMan;
+                var probe = mm.DATAITEM_GetFirstProbeByName("P1", true);
+                var second = mm.DATAITEM_GetParallelsOfProbeID(probe.ID)[1];
+                mm.TABLE_Set_CurrentSelectedItemID(second.ID);
+                var plugin = Open(host, folder, 0);
+                Ui.Call(plugin, "buttonExportSpectrum_Click", null, EventArgs.Empty);
 
-                    Assert.Equal(new[] { "P1_2.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
-                    var lines = File.ReadAllLines(Path.Combine(folder, "P1_2.txt"));
-                    Assert.Equal("Параллель\t" + second.Name, lines[1]);
-                    var spe = mm.SPE_Get_FromTable(second.ID, probe.ID, true);
-                    Assert.Equal(3 + spe.NumLines * spe.NumDiodesInLine + 1, lines.Length);
-                    Assert.Equal(spe.GetWavelength(10).ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture), lines[4 + 10].Split('\t')[0]);
-                }
-                finally { host.Close(); }
+                Assert.Equal(new[] { "P1_2.txt" }, Directory.GetFiles(folder).Select(Path.GetFileName));
+                var lines = File.ReadAllLines(Path.Combine(folder, "P1_2.txt"));
+                Assert.Equal("Параллель\t" + second.Name, lines[1]);
+                var spe = mm.SPE_Get_FromTable(second.ID, probe.ID, true);
+                Assert.Equal(3 + spe.NumLines * spe.NumDiodesInLine + 1, lines.Length);
+                Assert.Equal(spe.GetWavelength(10).ToString("0.0000", System.Globalization.CultureInfo.InvariantCulture), lines[4 + 10].Split('\t')[0]);
             });
         }
 
         [Fact]
         public void SelectedProbeIsExportedParallelByParallelAsDat()
         {
-            string folder = Folder();
-            Ui.Run(() =>
+            WithFilled(3, (host, folder) =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    Fill(host, 3);
-                    var mm = host.MiddleMan;
-                    var probe = mm.DATAITEM_GetFirstProbeByName("P1", true);
-                    mm.TABLE_Set_CurrentSelectedItemID(mm.DATAITEM_GetParallelsOfProbeID(probe.ID)[0].ID);
-                    var plugin = Open(host, folder, 1);
-                    Ui.Call(plugin, "buttonExportProbe_Click", null, EventArgs.Empty);
+                var mm = host.MiddleMan;
+                var probe = mm.DATAITEM_GetFirstProbeByName("P1", true);
+                mm.TABLE_Set_CurrentSelectedItemID(mm.DATAITEM_GetParallelsOfProbeID(probe.ID)[0].ID);
+                var plugin = Open(host, folder, 1);
+                Ui.Call(plugin, "buttonExportProbe_Click", null, EventArgs.Empty);
 
-                    Assert.Equal(new[] { "P1_1.dat", "P1_2.dat", "P1_3.dat" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
-                    Assert.All(File.ReadAllLines(Path.Combine(folder, "P1_3.dat")), l => Assert.Equal(2, l.Split(' ').Length));
-                }
-                finally { host.Close(); }
+                Assert.Equal(new[] { "P1_1.dat", "P1_2.dat", "P1_3.dat" }, Directory.GetFiles(folder).Select(Path.GetFileName).OrderBy(n => n));
+                Assert.All(File.ReadAllLines(Path.Combine(folder, "P1_3.dat")), l => Assert.Equal(2, l.Split(' ').Length));
             });
         }
 
         [Fact]
         public void WholeTableGoesToTheDocumentsFolder_AbsorptionOfTheCurrentLine()
         {
-            string folder = Folder();
-            Ui.Run(() =>
+            WithFilled(2, (host, folder) =>
             {
-                var host = Ui.StartHost();
-                try
-                {
-                    Fill(host, 2);
-                    var mm = host.MiddleMan;
-                    var plugin = Open(host, folder, 2);
-                    Ui.Get<CheckBox>(plugin, "checkBoxExportCreateFilenameFolder").Checked = true;
-                    Ui.Call(plugin, "buttonExportWholeTable_Click", null, EventArgs.Empty);
+                var mm = host.MiddleMan;
+                var plugin = Open(host, folder, 2);
+                Ui.Get<CheckBox>(plugin, "checkBoxExportCreateFilenameFolder").Checked = true;
+                Ui.Call(plugin, "buttonExportWholeTable_Click", null, EventArgs.Empty);
 
-                    string documentFolder = Path.Combine(folder, Path.GetFileNameWithoutExtension(mm.MAIN_GetCurrentFilePath()));
-                    Assert.Equal(new[] { "P1_1_absorption.txt", "P1_2_absorption.txt", "P2_1_absorption.txt" },
-                        Directory.GetFiles(documentFolder).Select(Path.GetFileName).OrderBy(n => n));
-                    var probe = mm.DATAITEM_GetFirstProbeByName("P2", true);
-                    var kinetic = mm.SPE_Get_FromTable(mm.DATAITEM_GetParallelsOfProbeID(probe.ID)[0].ID, probe.ID, true).GetKinetic(mm.TABLE_Get_CurrentColumnID());
-                    Assert.Equal(3 + kinetic.GetCount(), File.ReadAllLines(Path.Combine(documentFolder, "P2_1_absorption.txt")).Length);
-                    Ui.Get<CheckBox>(plugin, "checkBoxExportCreateFilenameFolder").Checked = false;
-                }
-                finally { host.Close(); }
+                string documentFolder = Path.Combine(folder, Path.GetFileNameWithoutExtension(mm.MAIN_GetCurrentFilePath()));
+                Assert.Equal(new[] { "P1_1_absorption.txt", "P1_2_absorption.txt", "P2_1_absorption.txt" },
+                    Directory.GetFiles(documentFolder).Select(Path.GetFileName).OrderBy(n => n));
+                var probe = mm.DATAITEM_GetFirstProbeByName("P2", true);
+                var kinetic = mm.SPE_Get_FromTable(mm.DATAITEM_GetParallelsOfProbeID(probe.ID)[0].ID, probe.ID, true).GetKinetic(mm.TABLE_Get_CurrentColumnID());
+                Assert.Equal(3 + kinetic.GetCount(), File.ReadAllLines(Path.Combine(documentFolder, "P2_1_absorption.txt")).Length);
+                Ui.Get<CheckBox>(plugin, "checkBoxExportCreateFilenameFolder").Checked = false;
             });
         }
 
         [Fact]
         public void ExportCanBeCancelled_NoSpectrumSelectedIsReported()
         {
-            string folder = Folder();
-            Ui.Run(() =>
+            WithFilled(200, (host, folder) =>
             {
-                var host = Ui.StartHost();
-                try
+                var mm = host.MiddleMan;
+                var plugin = Open(host, folder, 0);
+                var cancel = new Timer { Interval = 20 };
+                cancel.Tick += (s, e) =>
                 {
-                    Fill(host, 200);
-                    var mm = host.MiddleMan;
-                    var plugin = Open(host, folder, 0);
-                    var cancel = new Timer { Interval = 20 };
-                    cancel.Tick += (s, e) =>
-                    {
-                        var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormProgress");
-                        if (form != null) { cancel.Stop(); Ui.Call(form, "buttonCancel_Click", null, EventArgs.Empty); }
-                    };
-                    cancel.Start();
-                    Ui.Call(plugin, "buttonExportWholeTable_Click", null, EventArgs.Empty);
-                    cancel.Dispose();
-                    Assert.InRange(Directory.GetFiles(folder).Length, 0, 200);
+                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "FormProgress");
+                    if (form != null) { cancel.Stop(); Ui.Call(form, "buttonCancel_Click", null, EventArgs.Empty); }
+                };
+                cancel.Start();
+                Ui.Call(plugin, "buttonExportWholeTable_Click", null, EventArgs.Empty);
+                cancel.Dispose();
+                Assert.InRange(Directory.GetFiles(folder).Length, 0, 200);
 
-                    MiddleMan.NewDocument();
-                    using (var boxes = new MessageBoxes())
-                    {
-                        Ui.Call(plugin, "buttonExportSpectrum_Click", null, EventArgs.Empty);
-                        Assert.Contains("Необходим выбранный спектр для экспорта", boxes.Texts.Single());
-                    }
+                MiddleMan.NewDocument();
+                using (var boxes = new MessageBoxes())
+                {
+                    Ui.Call(plugin, "buttonExportSpectrum_Click", null, EventArgs.Empty);
+                    Assert.Contains("Необходим выбранный спектр для экспорта", boxes.Texts.Single());
                 }
-                finally { host.Close(); }
             });
         }
     }

@@ -87,18 +87,11 @@ namespace AtomNET
         public bool MAIN_StartMeasurement(MeasurementStartType type)
         {
             if (_measuring) return false;
-            IntPtr veto = Marshal.AllocHGlobal(4);
-            try
+            if (Vetoed(ATOM_CODE_SP.SP_CODE_ABOUT_TO_START_EXPOSITION))
             {
-                Marshal.WriteInt32(veto, 0);
-                Send(ATOM_CODE_SP.SP_CODE_ABOUT_TO_START_EXPOSITION, veto);
-                if (Marshal.ReadInt32(veto) != 0)
-                {
-                    Send(ATOM_CODE_SP.SP_CODE_END_EXPOSITION_ABORT, IntPtr.Zero);
-                    return false;
-                }
+                Send(ATOM_CODE_SP.SP_CODE_END_EXPOSITION_ABORT, IntPtr.Zero);
+                return false;
             }
-            finally { Marshal.FreeHGlobal(veto); }
 
             _measuring = true;
             var spe = new TSPE_Net(Calibration.Crystals, Calibration.PixelsPerCrystal, Calibration) { Exposition = ExpositionMilliseconds };
@@ -195,6 +188,19 @@ namespace AtomNET
         }
 
         private static void Send(ATOM_CODE_SP code, IntPtr pv) { Host?.SendSupportEvent((ulong)code, pv); }
+
+        /// <summary>Sends an event whose BOOL* the plug-ins may set to refuse what it announces; true when one did.</summary>
+        public static bool Vetoed(ATOM_CODE_SP code)
+        {
+            IntPtr veto = Marshal.AllocHGlobal(4);
+            try
+            {
+                Marshal.WriteInt32(veto, 0);
+                Send(code, veto);
+                return Marshal.ReadInt32(veto) != 0;
+            }
+            finally { Marshal.FreeHGlobal(veto); }
+        }
 
         public static void Stuff_FillPointerFromBOOL(IntPtr pv, bool value) { Marshal.WriteInt32(pv, value ? 1 : 0); }
 

@@ -33,20 +33,7 @@ namespace EasyModbus
         public void Connect ()
         {
             Disconnect ();
-            var client = new TcpClient ();
-            // A thread of its own waits for the connection, not the thread pool, which a busy host may keep waiting.
-            Exception error = null;
-            var connecting = new System.Threading.Thread (() =>
-            {
-                try { client.Connect (IPAddress, Port); }
-                catch (Exception e) { error = e; }
-            }) { IsBackground = true };
-            connecting.Start ();
-            if (!connecting.Join (ConnectionTimeout) || error != null)
-            {
-                client.Close ();
-                throw error ?? new TimeoutException ("connection timed out: " + IPAddress + ":" + Port);
-            }
+            var client = ConnectWithin (ConnectionTimeout);
             client.ReceiveTimeout = client.SendTimeout = ConnectionTimeout;
             lock (sync)
             {
@@ -90,11 +77,27 @@ namespace EasyModbus
         /// <summary>Whether IPAddress:Port accepts a connection within timeout ms.</summary>
         public bool Available (int timeout)
         {
-            using (var probe = new TcpClient ())
+            try { ConnectWithin (timeout).Close (); return true; }
+            catch (Exception e) when (e is SocketException || e is TimeoutException) { return false; }
+        }
+
+        // A thread of its own waits for the connection, not the thread pool, which a busy host may keep waiting.
+        private TcpClient ConnectWithin (int timeout)
+        {
+            var client = new TcpClient ();
+            Exception error = null;
+            var connecting = new System.Threading.Thread (() =>
             {
-                try { return probe.ConnectAsync (IPAddress, Port).Wait (timeout) && probe.Connected; }
-                catch (AggregateException) { return false; }
+                try { client.Connect (IPAddress, Port); }
+                catch (Exception e) { error = e; }
+            }) { IsBackground = true };
+            connecting.Start ();
+            if (!connecting.Join (timeout) || error != null)
+            {
+                client.Close ();
+                throw error ?? new TimeoutException ("connection timed out: " + IPAddress + ":" + Port);
             }
+            return client;
         }
 
         public int[] ReadHoldingRegisters (int startingAddress, int quantity)
