@@ -525,6 +525,7 @@ namespace Tests
                 }
                 finally
                 {
+                    Ui.Call(host.Find(Name), "Autosampler_Disable");   // its status thread would outlive the host in this process
                     host.Close();
                     if (kept == null) File.Delete(settingsFile); else File.WriteAllText(settingsFile, kept);
                 }

@@ -193,12 +193,13 @@ namespace Tests
                 Assert.Equal("Продолжить", Ui.Get<Button>(p, "buttonMeasurementsStart").Text);
                 Ui.Call(p, "buttonAnalysisCommandButton_Click", p, EventArgs.Empty);
                 var seen = new List<string> { State(p) };
+                Action note = () => { if (State(p) != seen[seen.Count - 1]) seen.Add(State(p)); };
                 Assert.True(Ui.WaitUntil(() =>
                 {
-                    string s = State(p);
-                    if (s != seen[seen.Count - 1]) seen.Add(s);
-                    if (s.EndsWith("_Placement")) Ui.Call(p, "buttonAnalysisCommandButton_Click", p, EventArgs.Empty);
-                    return s == "Stopped";
+                    note();
+                    // the pump phase the click starts may end at the next tick, before the next look
+                    if (State(p).EndsWith("_Placement")) { Ui.Call(p, "buttonAnalysisCommandButton_Click", p, EventArgs.Empty); note(); }
+                    return State(p) == "Stopped";
                 }, 20000), string.Join(",", seen));
                 Assert.Equal(new[] { "Probe_Placement", "Probe_Pump", "Stabilization", "Measurement", "Clean_Placement", "Clean_Pump",
                     "Probe_Placement", "Probe_Pump", "Stabilization", "Measurement", "WaitingForNextMeasurement", "Measurement",
@@ -415,50 +416,56 @@ namespace Tests
                         Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
                         Assert.True(File.ReadAllText(settingsFile).Contains("<ip_port>" + server.Port + "</ip_port>"));
                         var backend = Ui.Field(p, "autosamplerBackend");
-                        Assert.Equal(server.Port, Ui.Call(backend, "get_IPPort"));
-                        var form = (Form)Ui.Field(p, "formAutosampler");
-                        Assert.True(form.Visible);
-                        Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
-                        Assert.False(form.Visible);
-                        Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
-                        Assert.True(form.Visible);
-                        var field = (AutoSampler2D.Field)Ui.Field(backend, "field");
-                        Assert.Equal(new[] { "kartell_565_60", "test_show", "washing" }, field.Racks.Select(r => r.ID).OrderBy(x => x));
-                        Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForCalibrationSequence")), "status");
-                        Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
-                        Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForNewCommandSequence"), 8000), "calibrated");
-
-                        var grid = Ui.Get<DataGridView>(p, "gridProbes");
-                        grid.ClearSelection();
-                        grid.Rows[1].Selected = true;
-                        var tubes = field.Racks.SelectMany(r => r.Tubes).ToList();
-                        Assert.Equal(new[] { 1 }, tubes.Where(t => t.IsSelected).Select(t => t.ProbeIndex));
-                        tubes.ForEach(t => t.IsSelected = t.ProbeIndex == 2);
-                        Ui.Call(p, "formAutoSampler_SelectionChanged", form, EventArgs.Empty);
-                        Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
-
-                        NewQuickMethod(p, "autosampler.method");
-                        Clipboard.SetText("Сталь\t1");
-                        Ui.Call(p, "toolStripMenuItemProbeImport_FromClipboard_Click", p, EventArgs.Empty);
-                        Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
-                        PlasmaOn(p);
-                        Func<AutoSampler2D.AutoSampler2DStatus> status = () => (AutoSampler2D.AutoSampler2DStatus)Ui.Field(backend, "cachedStatus");
-                        var first = field.Racks.SelectMany(r => r.Tubes.Select(t => new { r, t })).Single(x => x.t.ProbeIndex == 0);
-                        Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
-                        Assert.Equal("Probe_Placement", State(p));
-                        var down = new List<string>();
-                        Assert.True(Ui.WaitUntil(() =>
+                        try
                         {
-                            var at = status();
-                            string where = at.Position.X + "," + at.Position.Y;
-                            if (at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
-                            return State(p) == "Stopped" && at.IsDropperInPositionDown;
-                        }, 40000), string.Join("; ", down));   // real-time moves, pumping and washing: slow on a busy machine
-                        // dropper down in the first probe's tube, then in the washing tube
-                        Assert.Equal(new[] { Math.Round(first.r.Position.X + first.t.CenterPosition.X) + "," + Math.Round(first.r.Position.Y + first.t.CenterPosition.Y),
-                            (231 + 25) + "," + (130 + 25) }, down);
-                        Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
-                        Ui.Call(p, "OnPlasmaStopDelegate");
+                            Assert.Equal(server.Port, Ui.Call(backend, "get_IPPort"));
+                            var form = (Form)Ui.Field(p, "formAutosampler");
+                            Assert.True(form.Visible);
+                            Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
+                            Assert.False(form.Visible);
+                            Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
+                            Assert.True(form.Visible);
+                            var field = (AutoSampler2D.Field)Ui.Field(backend, "field");
+                            Assert.Equal(new[] { "kartell_565_60", "test_show", "washing" }, field.Racks.Select(r => r.ID).OrderBy(x => x));
+                            Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForCalibrationSequence")), "status");
+                            Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
+                            Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForNewCommandSequence"), 8000), "calibrated");
+
+                            var grid = Ui.Get<DataGridView>(p, "gridProbes");
+                            grid.ClearSelection();
+                            grid.Rows[1].Selected = true;
+                            var tubes = field.Racks.SelectMany(r => r.Tubes).ToList();
+                            Assert.Equal(new[] { 1 }, tubes.Where(t => t.IsSelected).Select(t => t.ProbeIndex));
+                            tubes.ForEach(t => t.IsSelected = t.ProbeIndex == 2);
+                            Ui.Call(p, "formAutoSampler_SelectionChanged", form, EventArgs.Empty);
+                            Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+
+                            NewQuickMethod(p, "autosampler.method");
+                            Clipboard.SetText("Сталь\t1");
+                            Ui.Call(p, "toolStripMenuItemProbeImport_FromClipboard_Click", p, EventArgs.Empty);
+                            Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
+                            PlasmaOn(p);
+                            Func<AutoSampler2D.AutoSampler2DStatus> status = () => (AutoSampler2D.AutoSampler2DStatus)Ui.Field(backend, "cachedStatus");
+                            var first = field.Racks.SelectMany(r => r.Tubes.Select(t => new { r, t })).Single(x => x.t.ProbeIndex == 0);
+                            Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
+                            Assert.Equal("Probe_Placement", State(p));
+                            var down = new List<string>();
+                            Assert.True(Ui.WaitUntil(() =>
+                            {
+                                var at = status();
+                                string where = at.Position.X + "," + at.Position.Y;
+                                if (at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
+                                return State(p) == "Stopped";
+                            }, 40000), string.Join("; ", down) + "; " + State(p));   // real-time moves, pumping and washing: slow on a busy machine
+                            // dropper down in the first probe's tube, then in the washing tube; raised when the run stops
+                            Assert.Equal(new[] { Math.Round(first.r.Position.X + first.t.CenterPosition.X) + "," + Math.Round(first.r.Position.Y + first.t.CenterPosition.Y),
+                                (231 + 25) + "," + (130 + 25) }, down);
+                            Assert.True(Ui.WaitUntil(() => status().IsDropperInPositionUp, 8000), "raised");
+                            Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
+                            Ui.Call(p, "OnPlasmaStopDelegate");
+                        }
+                        // The host's plug-ins live on in this process: its status thread is stopped, as it would end with the host's process.
+                        finally { Ui.Call(p, "Autosampler_Disable"); }
                     });
                 }
                 finally
