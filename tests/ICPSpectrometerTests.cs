@@ -489,15 +489,7 @@ namespace Tests
                         Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
                         Assert.True(Ui.WaitUntil(() => (bool)Get(backend, "IsReadyForNewCommandSequence"), 8000), "calibrated");
 
-                        // grid row 1 selected: its tube is selected on the field, and back
-                        var grid = Ui.Get<DataGridView>(p, "gridProbes");
-                        grid.ClearSelection();
-                        grid.Rows[1].Selected = true;
-                        var tubes = field.Racks.SelectMany(r => r.Tubes).ToList();
-                        Assert.Equal(new[] { 1 }, tubes.Where(t => t.IsSelected).Select(t => t.ProbeIndex));
-                        tubes.ForEach(t => t.IsSelected = t.ProbeIndex == 2);
-                        Ui.Call(p, "formAutoSampler_SelectionChanged", form, EventArgs.Empty);
-                        Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+                        MicrowaveSpectrometerTests.GridAndRacksSelectEachOthersProbe(p, form, field);
 
                         // probe placement: into the tube of the first probe; clean placement: into the washing tube
                         var method = Ui.Field(p, "currentMethod");

@@ -397,6 +397,19 @@ namespace Tests
             });
         }
 
+        /// <summary>The probe grid's row 1 selects its tube on the racks; a tube selected there selects its row (006 and 022 alike).</summary>
+        internal static void GridAndRacksSelectEachOthersProbe(Control p, Form form, AutoSampler2D.Field field)
+        {
+            var grid = Ui.Get<DataGridView>(p, "gridProbes");
+            grid.ClearSelection();
+            grid.Rows[1].Selected = true;
+            var tubes = field.Racks.SelectMany(r => r.Tubes).ToList();
+            Assert.Equal(new[] { 1 }, tubes.Where(t => t.IsSelected).Select(t => t.ProbeIndex));
+            tubes.ForEach(t => t.IsSelected = t.ProbeIndex == 2);
+            Ui.Call(p, "formAutoSampler_SelectionChanged", form, EventArgs.Empty);
+            Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+        }
+
         [Fact]
         public void AutosamplerFromServiceSettingsShowsRacksFollowsTheGridAndMovesPerPhase()
         {
@@ -431,14 +444,7 @@ namespace Tests
                             Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
                             Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForNewCommandSequence"), 8000), "calibrated");
 
-                            var grid = Ui.Get<DataGridView>(p, "gridProbes");
-                            grid.ClearSelection();
-                            grid.Rows[1].Selected = true;
-                            var tubes = field.Racks.SelectMany(r => r.Tubes).ToList();
-                            Assert.Equal(new[] { 1 }, tubes.Where(t => t.IsSelected).Select(t => t.ProbeIndex));
-                            tubes.ForEach(t => t.IsSelected = t.ProbeIndex == 2);
-                            Ui.Call(p, "formAutoSampler_SelectionChanged", form, EventArgs.Empty);
-                            Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
+                            GridAndRacksSelectEachOthersProbe(p, form, field);
 
                             NewQuickMethod(p, "autosampler.method");
                             Clipboard.SetText("Сталь\t1");
