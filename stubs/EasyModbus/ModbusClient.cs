@@ -78,7 +78,7 @@ namespace EasyModbus
         public bool Available (int timeout)
         {
             try { ConnectWithin (timeout).Close (); return true; }
-            catch (Exception e) when (e is SocketException || e is TimeoutException) { return false; }
+            catch (Exception) { return false; }
         }
 
         // A thread of its own waits for the connection, not the thread pool, which a busy host may keep waiting.
