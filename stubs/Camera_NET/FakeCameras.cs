@@ -1,6 +1,8 @@
 // Stand-in: the video devices of this machine as Camera_NET sees them. A camera is a device, so
 // these are fake cameras: each has a name, the frame sizes it offers, and draws its frames from
-// the clock (a grid of tenths, a disc moving round the frame, the time and the device name).
+// the clock (a grid of tenths, a disc moving round the frame, a clock face with the time). The
+// frames hold no text: snapshots are taken on the frame requester's own thread, and libgdiplus
+// lays out text through pango, which is not safe beside the window thread's text.
 using System;
 using System.Drawing;
 using System.Drawing.Imaging;
@@ -28,7 +30,7 @@ namespace Camera_NET
             return list;
         }
 
-        /// <summary>The device's frame at the given moment (a new bitmap; safe from any thread).</summary>
+        /// <summary>The device's frame at the given moment (a new bitmap).</summary>
         public static Bitmap Frame(int device, Resolution resolution, DateTime time)
         {
             int w = resolution.Width, h = resolution.Height;
@@ -36,8 +38,7 @@ namespace Camera_NET
             using (Graphics g = Graphics.FromImage(frame))
             using (var grid = new Pen(Color.FromArgb(90, 110, 150)))
             using (var disc = new SolidBrush(Color.Orange))
-            using (var text = new SolidBrush(Color.White))
-            using (var font = new Font(FontFamily.GenericSansSerif, h / 14f, GraphicsUnit.Pixel))
+            using (var hands = new Pen(Color.White, Math.Max(1, h / 160f)))
             {
                 g.Clear(Backgrounds[device]);
                 for (int i = 1; i < 10; i++)
@@ -50,8 +51,10 @@ namespace Camera_NET
                 float x = (float)(w / 2.0 + w / 3.0 * Math.Cos(t * 0.9));
                 float y = (float)(h / 2.0 + h / 3.0 * Math.Sin(t * 1.3));
                 g.FillEllipse(disc, x - r, y - r, 2 * r, 2 * r);
-                g.DrawString(time.ToString("HH:mm:ss.fff"), font, text, 6, 6);
-                g.DrawString(Names[device] + ", " + resolution, font, text, 6, 6 + font.Height);
+                float c = h / 10f + 6;
+                g.DrawEllipse(hands, 6, 6, 2 * c - 12, 2 * c - 12);
+                foreach (var (turns, length) in new[] { (time.TimeOfDay.TotalHours / 12, 0.5f), (time.TimeOfDay.TotalHours % 1, 0.8f), (t / 60 % 1, 0.95f) })
+                    g.DrawLine(hands, c, c, c + (float)Math.Sin(turns * 2 * Math.PI) * length * (c - 6), c - (float)Math.Cos(turns * 2 * Math.PI) * length * (c - 6));
             }
             return frame;
         }
