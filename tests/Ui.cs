@@ -50,11 +50,21 @@ namespace Tests
             Marshaller = created;
         }
 
-        /// <summary>Runs the test body on the WinForms thread.</summary>
+        /// <summary>
+        /// Runs the test body on the WinForms thread. The garbage of the tests before is finalized
+        /// first, while this thread waits: the closed hosts leave many fonts behind, and the finalizer
+        /// thread freeing them beside the window thread has aborted the test host inside libgdiplus
+        /// (a double free in fontconfig).
+        /// </summary>
         public static void Run(Action body)
         {
             Exception error = null;
-            Marshaller.Invoke(new Action(() => { try { body(); } catch (Exception e) { error = e; } }));
+            Marshaller.Invoke(new Action(() =>
+            {
+                GC.Collect();
+                GC.WaitForPendingFinalizers();
+                try { body(); } catch (Exception e) { error = e; }
+            }));
             if (error != null) throw new Exception(error.Message, error);
         }
 
