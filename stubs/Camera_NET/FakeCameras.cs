@@ -51,10 +51,10 @@ namespace Camera_NET
                 float x = (float)(w / 2.0 + w / 3.0 * Math.Cos(t * 0.9));
                 float y = (float)(h / 2.0 + h / 3.0 * Math.Sin(t * 1.3));
                 g.FillEllipse(disc, x - r, y - r, 2 * r, 2 * r);
-                float c = h / 10f + 6;
-                g.DrawEllipse(hands, 6, 6, 2 * c - 12, 2 * c - 12);
+                float dial = h / 10f, c = dial + 6;
+                g.DrawEllipse(hands, 6, 6, 2 * dial, 2 * dial);
                 foreach (var (turns, length) in new[] { (time.TimeOfDay.TotalHours / 12, 0.5f), (time.TimeOfDay.TotalHours % 1, 0.8f), (t / 60 % 1, 0.95f) })
-                    g.DrawLine(hands, c, c, c + (float)Math.Sin(turns * 2 * Math.PI) * length * (c - 6), c - (float)Math.Cos(turns * 2 * Math.PI) * length * (c - 6));
+                    g.DrawLine(hands, c, c, c + (float)Math.Sin(turns * 2 * Math.PI) * length * dial, c - (float)Math.Cos(turns * 2 * Math.PI) * length * dial);
             }
             return frame;
         }
