@@ -93,6 +93,8 @@ namespace Tests
             try
             {
                 Calibrator calibrator = Prepare(mm, AllElements, AllElements);
+                // The host's WL holds no crystal information yet: no crystal starts computed.
+                Assert.Equal(0, calibrator.Context.States.CheckedCrystalsLength);
                 string chart2D = null;
                 calibrator.SaveChart2D += (file, grid, min, max) => chart2D = file;
                 calibrator.Calibrate(CalibrationMode.Recalibrate);
@@ -114,6 +116,13 @@ namespace Tests
                 for (int i = 0; i < Truth.Length; i++)
                     foreach (int x in new[] { 0, Pixels / 2, Pixels - 1 })
                         Assert.InRange(measured.GetWavelength(i * Pixels + x) - Wavelength(Truth[i], x), -0.03, 0.03);
+
+                // A second run on the device starts from the applied crystals (on a copy of their
+                // information), so the computing window asks "Recalibrate / Calibrate up".
+                CalibrationContext second = Prepare(mm, AllElements, AllElements).Context;
+                Assert.All(second.States, s => Assert.IsType<AlreadySuccessAwCrystalState>(s.State));
+                Assert.Equal(2, second.States.CheckedCrystalsLength);
+                Assert.NotSame(wl.GetInfo().Crystals[0], second.WLInfo.Crystals[0]);
             }
             finally { mm.WL_Apply(before); }
         }

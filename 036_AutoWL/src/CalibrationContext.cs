@@ -70,9 +70,19 @@ namespace AutoWL
             ElementLinesForColibri = Utility.FilterSortedLines(lines, colibri.StandardLinesMaxNumberPerSector,
                 colibri.StandardLinesSectorLengthDiodes * pixelInWavelength);
 
-            // The host's WL gives no access to its crystal information (see README), so every
-            // crystal starts from an empty one.
-            WLInfo = CalibrationResult.CreateWLInfo(device);
+            // The crystal information of the host's WL, copied so that this run does not change the
+            // host's before it is applied; an empty one where it does not fit the device.
+            TWL_Net.WLInfo info = wl.GetInfo();
+            WLInfo = CalibrationResult.IsValidWLInfo(info, Crystals)
+                ? new TWL_Net.WLInfo
+                {
+                    Crystals = info.Crystals.Select(c => new TWL_Net.WLCrystal
+                    {
+                        Quality = c.Quality, Type = c.Type, Modified = c.Modified, Elements = c.Elements,
+                        GroupIndex = c.GroupIndex, PixelsLength = c.PixelsLength,
+                    }).ToArray(),
+                }
+                : CalibrationResult.CreateWLInfo(device);
 
             Result = new CalibrationResult(this);
         }

@@ -60,6 +60,7 @@ namespace AtomNET
         }
 
         public void SetInfo(WLInfo info) { Info = info; }
+        public WLInfo GetInfo() => Info;
 
         public double GetCrystalStartPixelWithShift(int crystal) => crystal * PixelsPerCrystal + Shifts[crystal];
         public double[] GetCrystalCoeffs(int crystal) => Coeffs.Skip(crystal * (Pow + 1)).Take(Pow + 1).ToArray();
