@@ -592,7 +592,7 @@ namespace ICPSpectrometerGUI
             this.tablePumps.ColumnStyles.Add(new System.Windows.Forms.ColumnStyle(System.Windows.Forms.SizeType.Absolute, 20F));
             this.tablePumps.Controls.Add(this.tablePump_TwoPumps, 0, 0);
             this.tablePumps.Controls.Add(this.tablePump_Normal, 0, 1);
-            this.tablePumps.Dock = System.Windows.Forms.DockStyle.Fill;
+            this.tablePumps.Dock = System.Windows.Forms.DockStyle.Top;
             this.tablePumps.Location = new System.Drawing.Point(0, 19);
             this.tablePumps.Name = "tablePumps";
             this.tablePumps.RowCount = 2;

@@ -15,7 +15,7 @@ namespace ICPSpectrometerGUI
 		public static readonly int FormatVersion_3 = 3;
 		public static readonly int FormatVersion_4 = 4;
 
-		public static readonly int CurrentFormatVersion = FormatVersion_2;
+		public static readonly int CurrentFormatVersion = FormatVersion_3;
 
 		public ServiceSettingsXMLConverter()
 		{
@@ -50,6 +50,7 @@ namespace ICPSpectrometerGUI
 					xml_doc.SetRaw("plasma_settings/power4", (long)settings.PlasmaSettings.Power4);
 					xml_doc.SetRaw("plasma_settings/power5", (long)settings.PlasmaSettings.Power5);
 					xml_doc.SetRaw("plasma_settings/power6", (long)settings.PlasmaSettings.Power6);
+					xml_doc.SetRaw("vezuvii/use", settings.UseVezuvii);
 
 					ICPStageList burn_stages = settings.PlasmaSettings.Stages;
 					for (int i = 0; i < burn_stages.Count; ++i)
@@ -82,10 +83,14 @@ namespace ICPSpectrometerGUI
 				// Блок настроек, связанных с автосамплером
 				{
 					xml_doc.SetRaw("autosampler/use", settings.Autosampler_Use);
+					xml_doc.SetRaw("autosampler/ip_address", settings.Autosampler_IPAddress);
+					xml_doc.SetRaw("autosampler/ip_port", settings.Autosampler_IPPort);
 				}
 
 				// Блок настроек, связанных с системой перемещения зеркала
 				{
+					xml_doc.SetRaw("mirror/use", settings.Mirror_Use);
+					xml_doc.SetRaw("mirror/use_different_plasma_view_positions", settings.Mirror_UseDifferentPlasmaViewPositions);
 					xml_doc.SetRaw("mirror/calibration/axial/from", settings.MirrorCalibrationAxial.From);
 					xml_doc.SetRaw("mirror/calibration/axial/to", settings.MirrorCalibrationAxial.To);
 					xml_doc.SetRaw("mirror/calibration/axial/zero_value", settings.MirrorCalibrationAxial.ZeroValue);
@@ -143,6 +148,8 @@ namespace ICPSpectrometerGUI
 					settings.PlasmaSettings.Power4 = (uint)xml_doc.GetInt64("plasma_settings/power4");
 					settings.PlasmaSettings.Power5 = (uint)xml_doc.GetInt64("plasma_settings/power5");
 					settings.PlasmaSettings.Power6 = (uint)xml_doc.GetInt64("plasma_settings/power6");
+					if (version >= FormatVersion_3)
+						settings.UseVezuvii = xml_doc.GetBool("vezuvii/use");
 
 					ICPStageList burn_stages = settings.PlasmaSettings.Stages;
 					for (int i = 0; i < burn_stages.Count; ++i)
@@ -175,6 +182,11 @@ namespace ICPSpectrometerGUI
 				// Настройки, связанные с автосамплером
 				{
 					settings.Autosampler_Use = xml_doc.GetBool("autosampler/use");
+					if (version >= FormatVersion_3)
+					{
+						settings.Autosampler_IPAddress = xml_doc.GetString("autosampler/ip_address");
+						settings.Autosampler_IPPort = xml_doc.GetInt("autosampler/ip_port");
+					}
 				}
 
 				// Настройки, связанные с системой перемещения зеркала
@@ -192,6 +204,12 @@ namespace ICPSpectrometerGUI
 					settings.MirrorCalibrationRadial.StepSize = xml_doc.GetDecimal("mirror/calibration/radial/step_size");
 
 					settings.MirrorCalibration_AllowRadial = xml_doc.GetBool("mirror/calibration/radial/allow");
+
+					if (version >= FormatVersion_3)
+					{
+						settings.Mirror_Use = xml_doc.GetBool("mirror/use");
+						settings.Mirror_UseDifferentPlasmaViewPositions = xml_doc.GetBool("mirror/use_different_plasma_view_positions");
+					}
 				}
 
 				// Настройки, связанные с измерениями темнового фона
