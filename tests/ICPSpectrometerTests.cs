@@ -314,6 +314,12 @@ namespace Tests
                     Assert.Contains(boxes.Texts, t => t.Contains("повреждению оборудования"));
                     Ui.Get<NumericUpDown>(p, "numServiceSettings_Time3").Value = 9;
                     Ui.Get<NumericUpDown>(p, "numServiceMirrorCalibrationAxial_DefaultValue").Value = 340;
+                    Ui.Get<CheckBox>(p, "checkBoxMirror_Use").Checked = true;
+                    Ui.Get<CheckBox>(p, "checkBoxMirror_UseDifferentPlasmaViewPositions").Checked = true;
+                    // Vezuvii use and the autosampler's port have no box on the page: set on the settings it saves.
+                    var live = Ui.Field(p, "serviceSettings");
+                    live.GetType().GetField("UseVezuvii").SetValue(live, false);
+                    live.GetType().GetField("Autosampler_IPPort").SetValue(live, 5020);
                     string saved = File.ReadAllText(file);
                     boxes.Reply = DialogResult.No;
                     Click(p, "buttonServiceSettingsOK");
@@ -329,6 +335,7 @@ namespace Tests
                     var settings = Ui.Field(p, "serviceSettings");
                     Assert.Equal(9M, Ui.Field(Ui.Field(settings, "PlasmaSettings"), "Time3"));
                     Assert.Equal(340, Ui.Field(Ui.Field(settings, "MirrorCalibrationAxial"), "DefaultValue"));
+                    Assert.Equal(new object[] { true, true, false, 5020 }, new[] { "Mirror_Use", "Mirror_UseDifferentPlasmaViewPositions", "UseVezuvii", "Autosampler_IPPort" }.Select(f => Ui.Field(settings, f)));
                     Click(p, "buttonGoToPageServiceSettings");
                     Assert.Equal(9M, Ui.Get<NumericUpDown>(p, "numServiceSettings_Time3").Value);
                 });
