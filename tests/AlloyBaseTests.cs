@@ -142,6 +142,7 @@ namespace Tests
         {
             RunShown((panel, tree) =>
             {
+                tree.SelectedNode = Alloy(tree, "12Х18Н10Т");
                 Ui.Get<TextBox>(panel, "textBoxMask").Text = "сталь*";
                 Click(panel, "timerMaskApply_Tick");
                 Assert.Equal(new[] { "Сталь 45" }, tree.Nodes.Cast<TreeNode>().SelectMany(f => f.Nodes.Cast<TreeNode>()).Select(n => n.Text));
@@ -153,6 +154,7 @@ namespace Tests
                     Ui.WaitUntil(() => boxes.Texts.Count > 0);
                     Assert.Contains("Не задано ни одного условия поиска", boxes.Texts.Single());
                 }
+                tree.SelectedNode = Alloy(tree, "Сталь 45");
                 Ui.Get<TextBox>(panel, "textBoxConditionNameContains").Text = "18н10";
                 var grid = Ui.Get<DataGridView>(panel, "dataGridSearchElements");
                 grid.Rows.Add(true, "Ti", "в диапазоне", "0.3", "1.5");

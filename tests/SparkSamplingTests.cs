@@ -100,6 +100,21 @@ namespace Tests
         }
 
         [Fact]
+        public void PeriodicAutoBlowEveryHalfOfTheDevicesTimeBeforeSleep()
+        {
+            Run((host, plugin) =>
+            {
+                var last = plugin.GetType().GetField("_LastAutoBlowTime", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                last.SetValue(plugin, DateTime.Now.AddSeconds(-90));   // the rack sleeps after 5 min: a purge every 150 s
+                Config(plugin).PeriodicAutoBlow = true;
+                Ui.Pump(1500);
+                Assert.Equal(VacuumDeviceControllerState.WaitingForMeasurement, State(plugin).ControllerState);
+                last.SetValue(plugin, DateTime.Now.AddSeconds(-150));
+                Assert.True(Ui.WaitUntil(() => State(plugin).ControllerState == VacuumDeviceControllerState.StrongBlow));
+            });
+        }
+
+        [Fact]
         public void StartWhilePurging_DialogCancelVetoes_StartAnywayAppliesTheGeneratorConfiguration()
         {
             Run((host, plugin) =>

@@ -2594,6 +2594,7 @@ namespace NET_AlloyBase
 			bool bSearch = m_bSearchIsActive && checkBoxShowSearchResults.Checked;
 
 			MainTree.BeginUpdate();
+			MainTree.SelectedNode = null;
 			MainTree.Nodes.Clear();
 			m_nSteelsTotal = list.SelectNodes(".//alloy").Count;
 			int nShown = 0;

@@ -168,6 +168,7 @@ namespace BarcodeScannerGUI
 
 
         protected void FocusBarcodeEnteringField() {
+            textBoxBarcodeRead.Focus();
         }
 
         private void SaveConfig()

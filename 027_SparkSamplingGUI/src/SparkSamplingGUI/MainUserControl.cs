@@ -645,10 +645,9 @@ public class MainUserControl : AtomPluginNetBaseClass {
 		
 		CreateVacuumDevice();
 		InitDefaultDeviceSettings();
+		InitDetectorVisualizationHelpers();
 		ReadSettingsFromDevice();
 		SuppressBMKhwareErrorMessages();
-		
-		InitDetectorVisualizationHelpers();
 		
 		try {
 			LoadGeneratorTemplate();
