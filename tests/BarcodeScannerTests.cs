@@ -40,6 +40,7 @@ namespace Tests
                     Assert.NotNull(plugin.ATOM_Icon_GetIcon());
                     Ui.Show(host, Name);
                     Assert.True(plugin.Visible);
+                    Assert.True(Ui.Get<TextBox>(plugin, "textBoxBarcodeRead").Focused, "a keyboard scanner's code goes to the field");
                     foreach (var name in new[] { "label1", "checkBoxStartMeasurement", "checkBoxCloseOnMeasurementFinish", "checkBoxUseSerialPort", "buttonCOMPortSettings", "buttonBarcodeConfiguration" })
                         Assert.False(string.IsNullOrEmpty(Ui.Get<Control>(plugin, name).Text), name);
                 }
