@@ -482,6 +482,49 @@ namespace Tests
         }
 
         [Fact]
+        public void AutosamplerTabShowsTheFilesAddressSavesAChangedPortAndConnectsToIt()
+        {
+            var settingsFile = Path.Combine(Application.StartupPath, "ini", "MicrowaveServiceSettings.xml");
+            File.Delete(settingsFile);
+            using (var server = new AutoSampler2DServer.AutoSampler2DServer(0))
+            {
+                try
+                {
+                    With((host, p, boxes) =>
+                    {
+                        boxes.Reply = DialogResult.Yes;
+                        Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                        Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab = Ui.Get<TabPage>(p, "tabPageServiceSettingsAutoSampler");
+                        Assert.Equal("127.0.0.1", Ui.Get<ComboBox>(p, "comboBoxAddressIP").Text);
+                        Assert.False(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);
+                        Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
+                        Ui.Get<NumericUpDown>(p, "numAddressPort").Value = server.Port;
+                        Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+                        Assert.Contains("<ip_port>" + server.Port + "</ip_port>", File.ReadAllText(settingsFile));
+                    });
+                    With((host, p, boxes) =>
+                    {
+                        Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                        Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab = Ui.Get<TabPage>(p, "tabPageServiceSettingsAutoSampler");
+                        Assert.Equal(server.Port, Ui.Get<NumericUpDown>(p, "numAddressPort").Value);
+                        try
+                        {
+                            Ui.Get<Button>(p, "buttonConnect").PerformClick();
+                            Assert.Equal(server.Port, Ui.Call(Ui.Field(p, "autosamplerBackend"), "get_IPPort"));
+                            Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);
+                            Assert.False(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
+                        }
+                        finally { Ui.Call(p, "Autosampler_Disable"); }
+                    });
+                }
+                finally
+                {
+                    File.Delete(settingsFile);
+                }
+            }
+        }
+
+        [Fact]
         public void WebCameraButtonStartsTheCameraPlugin()
         {
             With((host, p, boxes) =>

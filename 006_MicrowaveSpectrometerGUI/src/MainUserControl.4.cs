@@ -454,6 +454,7 @@ namespace MicrowaveSpectrometerGUI
                 // The window gets a clone of every status, whether or not a measurement is
                 // running, and a null status passes on as null.
                 formAutosampler?.UpdateStatus(status?.Clone());
+                GUI_UpdateAutosamplerConnection();
             }
             catch (Exception ex)
             {

@@ -3090,6 +3090,7 @@ namespace MicrowaveSpectrometerGUI
             this.buttonConnect.ImageList = this.imagesMain;
             this.buttonConnect.Name = "buttonConnect";
             this.buttonConnect.UseVisualStyleBackColor = true;
+            this.buttonConnect.Click += new System.EventHandler(this.buttonConnect_Click);
             // 
             // label36
             // 

@@ -53,9 +53,8 @@ namespace MicrowaveSpectrometerGUI
         }
 
         /// <summary>
-        /// Builds a fresh ServiceSettings from the controls; only the autosampler address, which
-        /// has no control, is taken from the current serviceSettings. Any field not set here keeps
-        /// the value a newly constructed ServiceSettings has.
+        /// Builds a fresh ServiceSettings from the controls. Any field not set here keeps the value
+        /// a newly constructed ServiceSettings has.
         /// </summary>
         private ServiceSettings ServiceSettings_FromGUI()
         {
@@ -115,9 +114,8 @@ namespace MicrowaveSpectrometerGUI
             settings.MirrorCalibrationRadial.DefaultValue = (int)this.numServiceMirrorCalibrationRadial_DefaultValue.Value;
 
             settings.Autosampler_Use = checkBoxServiceAutosamplerUse.Checked;
-            // The address has no control on the page: it is kept from the settings file.
-            settings.Autosampler_IPAddress = this.serviceSettings.Autosampler_IPAddress;
-            settings.Autosampler_IPPort = this.serviceSettings.Autosampler_IPPort;
+            settings.Autosampler_IPAddress = this.comboBoxAddressIP.Text;
+            settings.Autosampler_IPPort = (int)this.numAddressPort.Value;
 
             return settings;
         }
@@ -180,6 +178,9 @@ namespace MicrowaveSpectrometerGUI
             this.numServiceMirrorCalibrationRadial_DefaultValue.Value = settings.MirrorCalibrationRadial.DefaultValue;
 
             this.checkBoxServiceAutosamplerUse.Checked = settings.Autosampler_Use;
+            this.comboBoxAddressIP.Text = settings.Autosampler_IPAddress;
+            this.numAddressPort.Value = settings.Autosampler_IPPort;
+            this.GUI_UpdateAutosamplerConnection();
         }
 
         /// <summary>
@@ -222,6 +223,26 @@ namespace MicrowaveSpectrometerGUI
         private void GUI_UpdateAutosamplerButton()
         {
             this.buttonAutosampler.Visible = this.Autosampler_IsEnabled;
+        }
+
+        private void GUI_UpdateAutosamplerConnection()
+        {
+            var connected = this.autosamplerBackend?.IsConnected ?? false;
+            this.tableConnectionStatusOn.Visible = connected;
+            this.tableConnectionStatusOff.Visible = !connected;
+        }
+
+        /// <summary>
+        /// The backend takes its address from serviceSettings when it is built, so the address on
+        /// the page goes there and the backend is built again. Only "Применить" writes the file.
+        /// </summary>
+        private void buttonConnect_Click(object sender, EventArgs e)
+        {
+            this.serviceSettings.Autosampler_IPAddress = this.comboBoxAddressIP.Text;
+            this.serviceSettings.Autosampler_IPPort = (int)this.numAddressPort.Value;
+            this.Autosampler_Disable();
+            this.Autosampler_Enable();
+            this.GUI_UpdateAutosamplerConnection();
         }
 
         /// <summary>
