@@ -1117,7 +1117,6 @@ namespace MicrowaveSpectrometerGUI
 			// 
 			// groupBoxPumpSpeed
 			// 
-			this.groupBoxPumpSpeed.AutoSize = true;
 			this.groupBoxPumpSpeed.AutoSizeMode = System.Windows.Forms.AutoSizeMode.GrowAndShrink;
 			this.groupBoxPumpSpeed.Controls.Add(this.tablePumpSpeed);
 			this.groupBoxPumpSpeed.Dock = System.Windows.Forms.DockStyle.Fill;
