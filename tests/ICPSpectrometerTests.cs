@@ -316,10 +316,10 @@ namespace Tests
                     Ui.Get<NumericUpDown>(p, "numServiceMirrorCalibrationAxial_DefaultValue").Value = 340;
                     Ui.Get<CheckBox>(p, "checkBoxMirror_Use").Checked = true;
                     Ui.Get<CheckBox>(p, "checkBoxMirror_UseDifferentPlasmaViewPositions").Checked = true;
-                    // Vezuvii use and the autosampler's port have no box on the page: set on the settings it saves.
+                    Ui.Get<NumericUpDown>(p, "numAddressPort").Value = 5020;
+                    // Vezuvii use has no box on the page: set on the settings it saves.
                     var live = Ui.Field(p, "serviceSettings");
                     live.GetType().GetField("UseVezuvii").SetValue(live, false);
-                    live.GetType().GetField("Autosampler_IPPort").SetValue(live, 5020);
                     string saved = File.ReadAllText(file);
                     boxes.Reply = DialogResult.No;
                     Click(p, "buttonServiceSettingsOK");
@@ -338,6 +338,7 @@ namespace Tests
                     Assert.Equal(new object[] { true, true, false, 5020 }, new[] { "Mirror_Use", "Mirror_UseDifferentPlasmaViewPositions", "UseVezuvii", "Autosampler_IPPort" }.Select(f => Ui.Field(settings, f)));
                     Click(p, "buttonGoToPageServiceSettings");
                     Assert.Equal(9M, Ui.Get<NumericUpDown>(p, "numServiceSettings_Time3").Value);
+                    Assert.Equal(5020M, Ui.Get<NumericUpDown>(p, "numAddressPort").Value);
                 });
             }
             finally

@@ -628,6 +628,8 @@ public partial class MainUserControl : AtomPluginNet.AtomPluginNetBaseClass,
 			serviceSettings.MirrorCalibrationRadial.DefaultValue = (int)numServiceMirrorCalibrationRadial_DefaultValue.Value;
 
 			serviceSettings.Autosampler_Use = checkBoxServiceAutosamplerUse.Checked;
+			serviceSettings.Autosampler_IPAddress = comboBoxAddressIP.Text;
+			serviceSettings.Autosampler_IPPort = (int)numAddressPort.Value;
 			serviceSettings.Mirror_Use = checkBoxMirror_Use.Checked;
 			serviceSettings.Mirror_UseForDarkSignalMeasurement = checkBoxMirror_UseForDarkSignalMeasurement.Checked;
 			serviceSettings.Mirror_UseDifferentPlasmaViewPositions = checkBoxMirror_UseDifferentPlasmaViewPositions.Checked;
@@ -700,6 +702,8 @@ public partial class MainUserControl : AtomPluginNet.AtomPluginNetBaseClass,
 			numServiceMirrorCalibrationRadial_DefaultValue.Value = settings.MirrorCalibrationRadial.DefaultValue;
 
 			checkBoxServiceAutosamplerUse.Checked = settings.Autosampler_Use;
+			comboBoxAddressIP.Text = settings.Autosampler_IPAddress;
+			numAddressPort.Value = settings.Autosampler_IPPort;
 			checkBoxMirror_Use.Checked = serviceSettings.Mirror_Use;
 			checkBoxMirror_UseForDarkSignalMeasurement.Checked = settings.Mirror_UseForDarkSignalMeasurement;
 			checkBoxMirror_UseDifferentPlasmaViewPositions.Checked = settings.Mirror_UseDifferentPlasmaViewPositions;
