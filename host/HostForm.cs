@@ -266,12 +266,14 @@ namespace AtomHost
 
         /// <summary>
         /// What the host told the older panels when its document changed: the sample-order panel a new
-        /// current probe (unless the panel set it itself), the picture viewer the current spectrum's pictures.
+        /// current probe or else a change of the table (unless the panel set the probe itself), the picture
+        /// viewer the current spectrum's pictures.
         /// </summary>
         private void TellOlderPanels()
         {
             int probe = MiddleMan.TABLE_Get_CurrentProbeID();
             if (probe != _currentProbeId && SampleOrder.m_bRefillOnProbeChanged) SampleOrder.OnCurrentProbeChange();
+            else if (SampleOrder.m_bRefillOnProbeChanged) SampleOrder.SampleList_ReFill();
             _currentProbeId = probe;
             if (MediaVisualizer.m_bFormLoaded) MediaVisualizer.RemakeFilteredIndexes();
         }

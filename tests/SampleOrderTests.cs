@@ -94,6 +94,17 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void AMeasurementIntoTheCurrentProbeCountsInTheList()
+        {
+            RunShown(v =>
+            {
+                Assert.True(v.Host.MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Automatic));
+                Assert.Equal(v.Ids[2], v.Host.MiddleMan.TABLE_Get_CurrentProbeID());
+                Assert.Equal("1 / 3", v.Grid.Rows[2].Cells[2].Value);
+            });
+        }
+
         /// <summary>Presses the options button; the dialog, once shown, is edited and closed with OK or Cancel.</summary>
         private static void Options(MyUserControl panel, Action<OptionsForm> edit, bool ok)
         {
@@ -137,9 +148,14 @@ namespace Tests
                 Assert.Equal(20f, next.m_Options.m_Font.Size);
 
                 string saved = File.ReadAllText(OptionsPath);
-                Options(v.Panel, form => Ui.Get<NumericUpDown>(form, "numericUpDownFontSize").Value = 9, false);
+                Options(v.Panel, form =>
+                {
+                    Ui.Call(form, "buttonReset_Click", form, EventArgs.Empty);
+                    Ui.Get<NumericUpDown>(form, "numericUpDownFontSize").Value = 9;
+                }, false);
                 Assert.Equal(saved, File.ReadAllText(OptionsPath));
                 Assert.Equal(20f, v.Grid.RowsDefaultCellStyle.Font.Size);
+                Assert.Equal(Color.Red.ToArgb(), v.Back(0).ToArgb());   // Cancel after "Цвета по умолчанию": the saved colours
 
                 // An options file that can't be read: the panel starts with the default colours.
                 File.WriteAllText(OptionsPath, "<root><Colors><BackClear>белый</BackClear></Colors></root>");

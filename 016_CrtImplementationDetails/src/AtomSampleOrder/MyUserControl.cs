@@ -66,6 +66,18 @@ namespace AtomSampleOrder
                 m_Options.m_ColorForeFinished = m_pOptionsForm.m_ColorForeFinished;
                 SaveOptions();
             }
+            else
+            {
+                // "Цвета по умолчанию" wrote the defaults into the options: Cancel puts back the saved ones.
+                try
+                {
+                    LoadOptions();
+                }
+                catch (Exception)
+                {
+                    ResetColors();
+                }
+            }
             m_pOptionsForm.Dispose();
             m_pOptionsForm = null;
             ReFontTable(false);
