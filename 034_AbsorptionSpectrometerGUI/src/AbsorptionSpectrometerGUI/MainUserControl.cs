@@ -875,6 +875,7 @@ namespace AbsorptionSpectrometerGUI
                 cell.Style.BackColor = backcolor;
                 cell.Style.ForeColor = forecolor;
             }
+            gridSteps.InvalidateRow(row.Index); // Mono does not repaint a cell whose style changes
         }
 
         #region Status tab
