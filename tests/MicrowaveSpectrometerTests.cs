@@ -410,8 +410,8 @@ namespace Tests
             Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
         }
 
-        [Fact]
-        public void AutosamplerFromServiceSettingsShowsRacksFollowsTheGridAndMovesPerPhase()
+        /// <summary>Runs the body with the autosampler stand-in on a free port and no service settings file before or after.</summary>
+        private static void WithAutosamplerServer(Action<AutoSampler2DServer.AutoSampler2DServer, string> body)
         {
             var settingsFile = Path.Combine(Application.StartupPath, "ini", "MicrowaveServiceSettings.xml");
             File.Delete(settingsFile);
@@ -419,60 +419,7 @@ namespace Tests
             {
                 try
                 {
-                    With((host, p, boxes) =>
-                    {
-                        boxes.Reply = DialogResult.Yes;
-                        var settings = Ui.Field(p, "serviceSettings");
-                        settings.GetType().GetField("Autosampler_IPPort").SetValue(settings, server.Port);
-                        Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
-                        Ui.Get<CheckBox>(p, "checkBoxServiceAutosamplerUse").Checked = true;
-                        Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
-                        Assert.True(File.ReadAllText(settingsFile).Contains("<ip_port>" + server.Port + "</ip_port>"));
-                        var backend = Ui.Field(p, "autosamplerBackend");
-                        try
-                        {
-                            Assert.Equal(server.Port, Ui.Call(backend, "get_IPPort"));
-                            var form = (Form)Ui.Field(p, "formAutosampler");
-                            Assert.True(form.Visible);
-                            Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
-                            Assert.False(form.Visible);
-                            Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
-                            Assert.True(form.Visible);
-                            var field = (AutoSampler2D.Field)Ui.Field(backend, "field");
-                            Assert.Equal(new[] { "kartell_565_60", "test_show", "washing" }, field.Racks.Select(r => r.ID).OrderBy(x => x));
-                            Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForCalibrationSequence")), "status");
-                            Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
-                            Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForNewCommandSequence"), 8000), "calibrated");
-
-                            GridAndRacksSelectEachOthersProbe(p, form, field);
-
-                            NewQuickMethod(p, "autosampler.method");
-                            Clipboard.SetText("Сталь\t1");
-                            Ui.Call(p, "toolStripMenuItemProbeImport_FromClipboard_Click", p, EventArgs.Empty);
-                            Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
-                            PlasmaOn(p);
-                            Func<AutoSampler2D.AutoSampler2DStatus> status = () => (AutoSampler2D.AutoSampler2DStatus)Ui.Field(backend, "cachedStatus");
-                            var first = field.Racks.SelectMany(r => r.Tubes.Select(t => new { r, t })).Single(x => x.t.ProbeIndex == 0);
-                            Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
-                            Assert.Equal("Probe_Placement", State(p));
-                            var down = new List<string>();
-                            Assert.True(Ui.WaitUntil(() =>
-                            {
-                                var at = status();
-                                string where = at.Position.X + "," + at.Position.Y;
-                                if (at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
-                                return State(p) == "Stopped";
-                            }, 40000), string.Join("; ", down) + "; " + State(p));   // real-time moves, pumping and washing: slow on a busy machine
-                            // dropper down in the first probe's tube, then in the washing tube; raised when the run stops
-                            Assert.Equal(new[] { Math.Round(first.r.Position.X + first.t.CenterPosition.X) + "," + Math.Round(first.r.Position.Y + first.t.CenterPosition.Y),
-                                (231 + 25) + "," + (130 + 25) }, down);
-                            Assert.True(Ui.WaitUntil(() => status().IsDropperInPositionUp, 8000), "raised");
-                            Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
-                            Ui.Call(p, "OnPlasmaStopDelegate");
-                        }
-                        // The host's plug-ins live on in this process: its status thread is stopped, as it would end with the host's process.
-                        finally { Ui.Call(p, "Autosampler_Disable"); }
-                    });
+                    body(server, settingsFile);
                 }
                 finally
                 {
@@ -482,46 +429,99 @@ namespace Tests
         }
 
         [Fact]
+        public void AutosamplerFromServiceSettingsShowsRacksFollowsTheGridAndMovesPerPhase()
+        {
+            WithAutosamplerServer((server, settingsFile) =>
+            {
+                With((host, p, boxes) =>
+                {
+                    boxes.Reply = DialogResult.Yes;
+                    var settings = Ui.Field(p, "serviceSettings");
+                    settings.GetType().GetField("Autosampler_IPPort").SetValue(settings, server.Port);
+                    Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                    Ui.Get<CheckBox>(p, "checkBoxServiceAutosamplerUse").Checked = true;
+                    Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+                    Assert.True(File.ReadAllText(settingsFile).Contains("<ip_port>" + server.Port + "</ip_port>"));
+                    var backend = Ui.Field(p, "autosamplerBackend");
+                    try
+                    {
+                        Assert.Equal(server.Port, Ui.Call(backend, "get_IPPort"));
+                        var form = (Form)Ui.Field(p, "formAutosampler");
+                        Assert.True(form.Visible);
+                        Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
+                        Assert.False(form.Visible);
+                        Ui.Call(p, "buttonAutosampler_Click", p, EventArgs.Empty);
+                        Assert.True(form.Visible);
+                        var field = (AutoSampler2D.Field)Ui.Field(backend, "field");
+                        Assert.Equal(new[] { "kartell_565_60", "test_show", "washing" }, field.Racks.Select(r => r.ID).OrderBy(x => x));
+                        Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForCalibrationSequence")), "status");
+                        Ui.Call(form, "buttonCalibrate_Click", form, EventArgs.Empty);
+                        Assert.True(Ui.WaitUntil(() => (bool)Ui.Call(backend, "get_IsReadyForNewCommandSequence"), 8000), "calibrated");
+
+                        GridAndRacksSelectEachOthersProbe(p, form, field);
+
+                        NewQuickMethod(p, "autosampler.method");
+                        Clipboard.SetText("Сталь\t1");
+                        Ui.Call(p, "toolStripMenuItemProbeImport_FromClipboard_Click", p, EventArgs.Empty);
+                        Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
+                        PlasmaOn(p);
+                        Func<AutoSampler2D.AutoSampler2DStatus> status = () => (AutoSampler2D.AutoSampler2DStatus)Ui.Field(backend, "cachedStatus");
+                        var first = field.Racks.SelectMany(r => r.Tubes.Select(t => new { r, t })).Single(x => x.t.ProbeIndex == 0);
+                        Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
+                        Assert.Equal("Probe_Placement", State(p));
+                        var down = new List<string>();
+                        Assert.True(Ui.WaitUntil(() =>
+                        {
+                            var at = status();
+                            string where = at.Position.X + "," + at.Position.Y;
+                            if (at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
+                            return State(p) == "Stopped";
+                        }, 40000), string.Join("; ", down) + "; " + State(p));   // real-time moves, pumping and washing: slow on a busy machine
+                        // dropper down in the first probe's tube, then in the washing tube; raised when the run stops
+                        Assert.Equal(new[] { Math.Round(first.r.Position.X + first.t.CenterPosition.X) + "," + Math.Round(first.r.Position.Y + first.t.CenterPosition.Y),
+                            (231 + 25) + "," + (130 + 25) }, down);
+                        Assert.True(Ui.WaitUntil(() => status().IsDropperInPositionUp, 8000), "raised");
+                        Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
+                        Ui.Call(p, "OnPlasmaStopDelegate");
+                    }
+                    // The host's plug-ins live on in this process: its status thread is stopped, as it would end with the host's process.
+                    finally { Ui.Call(p, "Autosampler_Disable"); }
+                });
+            });
+        }
+
+        [Fact]
         public void AutosamplerTabShowsTheFilesAddressSavesAChangedPortAndConnectsToIt()
         {
-            var settingsFile = Path.Combine(Application.StartupPath, "ini", "MicrowaveServiceSettings.xml");
-            File.Delete(settingsFile);
-            using (var server = new AutoSampler2DServer.AutoSampler2DServer(0))
+            WithAutosamplerServer((server, settingsFile) =>
             {
-                try
+                With((host, p, boxes) =>
                 {
-                    With((host, p, boxes) =>
-                    {
-                        boxes.Reply = DialogResult.Yes;
-                        Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
-                        Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab = Ui.Get<TabPage>(p, "tabPageServiceSettingsAutoSampler");
-                        Assert.Equal("127.0.0.1", Ui.Get<ComboBox>(p, "comboBoxAddressIP").Text);
-                        Assert.False(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);
-                        Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
-                        Ui.Get<NumericUpDown>(p, "numAddressPort").Value = server.Port;
-                        Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
-                        Assert.Contains("<ip_port>" + server.Port + "</ip_port>", File.ReadAllText(settingsFile));
-                    });
-                    With((host, p, boxes) =>
-                    {
-                        Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
-                        Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab = Ui.Get<TabPage>(p, "tabPageServiceSettingsAutoSampler");
-                        Assert.Equal(server.Port, Ui.Get<NumericUpDown>(p, "numAddressPort").Value);
-                        try
-                        {
-                            Ui.Get<Button>(p, "buttonConnect").PerformClick();
-                            Assert.Equal(server.Port, Ui.Call(Ui.Field(p, "autosamplerBackend"), "get_IPPort"));
-                            Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);
-                            Assert.False(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
-                        }
-                        finally { Ui.Call(p, "Autosampler_Disable"); }
-                    });
-                }
-                finally
+                    boxes.Reply = DialogResult.Yes;
+                    Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                    Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab = Ui.Get<TabPage>(p, "tabPageServiceSettingsAutoSampler");
+                    Assert.Equal("127.0.0.1", Ui.Get<ComboBox>(p, "comboBoxAddressIP").Text);
+                    Assert.False(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);
+                    Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
+                    Ui.Get<NumericUpDown>(p, "numAddressPort").Value = server.Port;
+                    Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+                    Assert.Contains("<ip_port>" + server.Port + "</ip_port>", File.ReadAllText(settingsFile));
+                });
+                With((host, p, boxes) =>
                 {
-                    File.Delete(settingsFile);
-                }
-            }
+                    Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                    Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab = Ui.Get<TabPage>(p, "tabPageServiceSettingsAutoSampler");
+                    Assert.Equal(server.Port, Ui.Get<NumericUpDown>(p, "numAddressPort").Value);
+                    try
+                    {
+                        Ui.Get<Button>(p, "buttonConnect").PerformClick();
+                        Assert.Equal(server.Port, Ui.Call(Ui.Field(p, "autosamplerBackend"), "get_IPPort"));
+                        Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);
+                        Assert.False(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
+                    }
+                    finally { Ui.Call(p, "Autosampler_Disable"); }
+                });
+            });
         }
 
         [Fact]
