@@ -532,6 +532,32 @@ namespace Tests
             });
         }
 
+        [Fact]
+        public void AutosamplerTabConnectsTheAutosamplerInUseToThePortOnThePageAndShowsOneStatus()
+        {
+            MicrowaveSpectrometerTests.WithAutosamplerServer((server, settingsFile) => With((host, p, boxes) =>
+            {
+                boxes.Reply = DialogResult.Yes;
+                Click(p, "buttonGoToPageServiceSettings");
+                Ui.Get<CheckBox>(p, "checkBoxServiceAutosamplerUse").Checked = true;
+                Click(p, "buttonServiceSettingsOK");
+                try
+                {
+                    Click(p, "buttonGoToPageServiceSettings");
+                    Ui.Get<TabControl>(p, "tabControlServiceSettings").SelectedTab = Ui.Get<TabPage>(p, "tabPageServiceSettingsAutoSampler");
+                    Func<bool[]> shown = () => new[] { "tableConnectionStatusOn", "tableConnectionStatusOff" }.Select(t => Ui.Get<TableLayoutPanel>(p, t).Visible).ToArray();
+                    Ui.Get<NumericUpDown>(p, "numAddressPort").Value = server.Port;
+                    Click(p, "buttonConnect");
+                    Assert.Equal(server.Port, Get(Ui.Field(p, "autosamplerBackend"), "IPPort"));
+                    Assert.Equal(new[] { true, false }, shown());
+                    using (var gone = new Server(0)) Ui.Get<NumericUpDown>(p, "numAddressPort").Value = gone.Port;   // nothing listens there
+                    Click(p, "buttonConnect");
+                    Assert.Equal(new[] { false, true }, shown());
+                }
+                finally { Ui.Call(p, "Autosampler_Disable"); }   // its status thread would outlive the host in this process
+            }), "ICPServiceSettings.xml");
+        }
+
         /// <summary>The plug-in with the mirror in use (for the dark signal too), the mirror at zero, and a method whose axial view is at 100 steps, radial at 40 (the mirror
         /// moves 1000 steps/s and refuses a move while it moves: both within one of the host's 150 ms exposures).</summary>
         private static AtomPluginNetBaseClass WithMirror(AtomHost.HostForm host, bool darkSignal)

@@ -410,10 +410,10 @@ namespace Tests
             Assert.Equal(new[] { 2 }, grid.SelectedRows.Cast<DataGridViewRow>().Select(r => r.Index));
         }
 
-        /// <summary>Runs the body with the autosampler stand-in on a free port and no service settings file before or after.</summary>
-        private static void WithAutosamplerServer(Action<AutoSampler2DServer.AutoSampler2DServer, string> body)
+        /// <summary>Runs the body with the autosampler stand-in on a free port and no service settings file before or after (006 and 022 alike).</summary>
+        internal static void WithAutosamplerServer(Action<AutoSampler2DServer.AutoSampler2DServer, string> body, string settingsName = "MicrowaveServiceSettings.xml")
         {
-            var settingsFile = Path.Combine(Application.StartupPath, "ini", "MicrowaveServiceSettings.xml");
+            var settingsFile = Path.Combine(Application.StartupPath, "ini", settingsName);
             File.Delete(settingsFile);
             using (var server = new AutoSampler2DServer.AutoSampler2DServer(0))
             {
@@ -504,6 +504,8 @@ namespace Tests
                     Assert.False(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);
                     Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
                     Ui.Get<NumericUpDown>(p, "numAddressPort").Value = server.Port;
+                    Ui.Get<Button>(p, "buttonConnect").PerformClick();   // not in use: nothing is switched on
+                    Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOff").Visible);
                     Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
                     Assert.Contains("<ip_port>" + server.Port + "</ip_port>", File.ReadAllText(settingsFile));
                 });
@@ -514,6 +516,13 @@ namespace Tests
                     Assert.Equal(server.Port, Ui.Get<NumericUpDown>(p, "numAddressPort").Value);
                     try
                     {
+                        // in use, applied with a port where nothing listens; then the stand-in's port set on the page
+                        boxes.Reply = DialogResult.Yes;
+                        Ui.Get<CheckBox>(p, "checkBoxServiceAutosamplerUse").Checked = true;
+                        using (var gone = new AutoSampler2DServer.AutoSampler2DServer(0)) Ui.Get<NumericUpDown>(p, "numAddressPort").Value = gone.Port;
+                        Ui.Call(p, "buttonServiceSettingsOK_Click", p, EventArgs.Empty);
+                        Ui.Call(p, "buttonPageServiceSettings_Click", p, EventArgs.Empty);
+                        Ui.Get<NumericUpDown>(p, "numAddressPort").Value = server.Port;
                         Ui.Get<Button>(p, "buttonConnect").PerformClick();
                         Assert.Equal(server.Port, Ui.Call(Ui.Field(p, "autosamplerBackend"), "get_IPPort"));
                         Assert.True(Ui.Get<TableLayoutPanel>(p, "tableConnectionStatusOn").Visible);

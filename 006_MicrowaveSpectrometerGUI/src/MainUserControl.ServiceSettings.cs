@@ -234,10 +234,16 @@ namespace MicrowaveSpectrometerGUI
 
         /// <summary>
         /// The backend takes its address from serviceSettings when it is built, so the address on
-        /// the page goes there and the backend is built again. Only "Применить" writes the file.
+        /// the page goes there and the backend is built again. Only "Применить" writes the file. An
+        /// autosampler not in use (the applied settings) is not switched on.
         /// </summary>
         private void buttonConnect_Click(object sender, EventArgs e)
         {
+            if (!this.Autosampler_IsEnabled)
+            {
+                return;
+            }
+
             this.serviceSettings.Autosampler_IPAddress = this.comboBoxAddressIP.Text;
             this.serviceSettings.Autosampler_IPPort = (int)this.numAddressPort.Value;
             this.Autosampler_Disable();

@@ -710,6 +710,7 @@ public partial class MainUserControl : AtomPluginNet.AtomPluginNetBaseClass,
 
 			guiStagesForEditing = serviceSettings.PlasmaSettings.Stages?.Clone();
 			ServiceSettings_SelectedStage_ToGUI();
+			GUI_UpdateAutosamplerConnection();
 		}
 		
 		private void ServiceSettings_SelectedStage_ToGUI()
@@ -774,6 +775,27 @@ public partial class MainUserControl : AtomPluginNet.AtomPluginNetBaseClass,
 		private void GUI_UpdateAutosamplerButton()
 		{
 			this.buttonAutosampler.Visible = Autosampler_IsEnabled;
+		}
+
+		private void GUI_UpdateAutosamplerConnection()
+		{
+			bool connected = autosamplerBackend?.IsConnected ?? false;
+			tableConnectionStatusOn.Visible = connected;
+			tableConnectionStatusOff.Visible = !connected;
+		}
+
+		// The backend takes its address from serviceSettings when it is built, so the address on the page goes there
+		// and the backend is built again; only "Применить" writes the file. An autosampler not in use is not switched on.
+		private void buttonConnect_Click(object sender, EventArgs e)
+		{
+			if (!Autosampler_IsEnabled)
+				return;
+
+			serviceSettings.Autosampler_IPAddress = comboBoxAddressIP.Text;
+			serviceSettings.Autosampler_IPPort = (int)numAddressPort.Value;
+			Autosampler_Disable();
+			Autosampler_Enable();
+			GUI_UpdateAutosamplerConnection();
 		}
 
 		#endregion

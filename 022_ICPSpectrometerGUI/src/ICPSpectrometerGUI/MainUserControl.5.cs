@@ -1040,6 +1040,7 @@ namespace ICPSpectrometerGUI
 				}
 
 				formAutosampler?.UpdateStatus(status?.Clone());
+				GUI_UpdateAutosamplerConnection();
 			}
 			catch (Exception ex)
 			{

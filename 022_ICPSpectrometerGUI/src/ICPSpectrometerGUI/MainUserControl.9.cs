@@ -195,6 +195,7 @@ namespace ICPSpectrometerGUI
             this.buttonConnect.ImageList = this.imagesMain;
             this.buttonConnect.Name = "buttonConnect";
             this.buttonConnect.UseVisualStyleBackColor = true;
+            this.buttonConnect.Click += new System.EventHandler(this.buttonConnect_Click);
             // 
             // label36
             // 
