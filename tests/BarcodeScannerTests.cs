@@ -17,7 +17,7 @@ namespace Tests
         private static void Enter(Control plugin, string code)
         {
             var box = Ui.Get<TextBox>(plugin, "textBoxBarcodeRead");
-            box.Text = code;
+            box.SelectedText = code;    // typed as keys: replaces the selection, else goes in at the caret
             Ui.Call(plugin, "textBoxBarcodeRead_KeyPress", box, new KeyPressEventArgs('\r'));
         }
 
@@ -87,6 +87,8 @@ namespace Tests
                     Assert.True(Ui.WaitUntil(() => Parallels("WEDGE-OPEN") == 1));
                     Ui.Pump(200);
                     Assert.True(plugin.Visible);
+                    Enter(plugin, "WEDGE-NEXT");
+                    Assert.True(Ui.WaitUntil(() => Parallels("WEDGE-NEXT") == 1), "the next code replaces the last one");
 
                     Ui.Get<CheckBox>(plugin, "checkBoxStartMeasurement").Checked = false;
                     Enter(plugin, "WEDGE-NONE");

@@ -169,6 +169,7 @@ namespace BarcodeScannerGUI
 
         protected void FocusBarcodeEnteringField() {
             textBoxBarcodeRead.Focus();
+            textBoxBarcodeRead.SelectAll();
         }
 
         private void SaveConfig()
@@ -240,6 +241,7 @@ namespace BarcodeScannerGUI
                         MessageBoxButtons.OK,
                         MessageBoxIcon.Error);
                 }
+                FocusBarcodeEnteringField();
             }
         }
 
