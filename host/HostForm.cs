@@ -29,7 +29,6 @@ namespace AtomHost
         public readonly AtomMediaVisualizer.MyUserControl MediaVisualizer;
         /// <summary>The older alloy-catalogue panel (007): the host created it and handed it the parsed catalogue.</summary>
         public readonly NET_AlloyBase.MyUserControl AlloyBase = new NET_AlloyBase.MyUserControl();
-        private int _currentProbeId = MiddleMan.IncorrectProbeID;
 
         private readonly HashSet<AtomPluginNetBaseClass> _created = new HashSet<AtomPluginNetBaseClass>();
         private readonly ListView _list = new ListView();
@@ -266,15 +265,12 @@ namespace AtomHost
 
         /// <summary>
         /// What the host told the older panels when its document changed: the sample-order panel a new
-        /// current probe or else a change of the table (unless the panel set the probe itself), the picture
-        /// viewer the current spectrum's pictures.
+        /// current probe or a change of the table, which both refill its list (unless the panel set the
+        /// probe itself), the picture viewer the current spectrum's pictures.
         /// </summary>
         private void TellOlderPanels()
         {
-            int probe = MiddleMan.TABLE_Get_CurrentProbeID();
-            if (probe != _currentProbeId && SampleOrder.m_bRefillOnProbeChanged) SampleOrder.OnCurrentProbeChange();
-            else if (SampleOrder.m_bRefillOnProbeChanged) SampleOrder.SampleList_ReFill();
-            _currentProbeId = probe;
+            if (SampleOrder.m_bRefillOnProbeChanged) SampleOrder.OnCurrentProbeChange();
             if (MediaVisualizer.m_bFormLoaded) MediaVisualizer.RemakeFilteredIndexes();
         }
 
