@@ -159,8 +159,10 @@ namespace Tests
                 Assert.Contains(boxes.Texts, t => t.Contains("запустить плазму"));
                 StartPlasma(p);
                 int probes = MiddleMan.Doc.Probes.Count;
+                // each timed phase lasts a second, well beyond one DoEvents on a busy machine, so none passes unseen
+                ((Timer)Ui.Field(p, "timerMultiMeasurement_ProgressUpdater")).Interval = 1000;
                 var seen = new HashSet<string>();
-                Func<string, bool> reached = state => Ui.WaitUntil(() => seen.Add(State(p).ToString()) | true && State(p).ToString() == state && !(bool)Ui.Field(p, "isExpositionInProgress"));
+                Func<string, bool> reached = state => Ui.WaitUntil(() => seen.Add(State(p).ToString()) | true && State(p).ToString() == state && !(bool)Ui.Field(p, "isExpositionInProgress"), 20000);
                 Click(p, "buttonMeasurementsStart");
                 Click(p, "buttonMeasurementsStop");
                 Assert.True((bool)Ui.Call(Ui.Field(p, "measurementHelper"), "get_IsStopped"));

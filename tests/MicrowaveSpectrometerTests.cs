@@ -186,6 +186,8 @@ namespace Tests
                 Ui.Call(p, "toolStripMenuItemProbeImport_FromClipboard_Click", p, EventArgs.Empty);
                 Ui.Call(p, "buttonPageAnalysis_Click", p, EventArgs.Empty);
                 PlasmaOn(p);
+                // each timed phase lasts a second, well beyond one DoEvents on a busy machine, so none passes unseen
+                ((Timer)Ui.Field(p, "timerMultiMeasurement_ProgressUpdater")).Interval = 1000;
                 Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
                 Assert.Equal("Probe_Placement", State(p));
                 Ui.Call(p, "buttonMeasurementsStart_Click", p, EventArgs.Empty);
