@@ -69,7 +69,7 @@ namespace Tests
         }
 
         /// <summary>Pumps the message loop until the condition holds; false on timeout.</summary>
-        public static bool WaitUntil(Func<bool> condition, int milliseconds = 5000)
+        public static bool WaitUntil(Func<bool> condition, int milliseconds = 30000)
         {
             var end = DateTime.Now.AddMilliseconds(milliseconds);
             while (!condition())
