@@ -474,15 +474,15 @@ namespace Tests
                         var down = new List<string>();
                         Assert.True(Ui.WaitUntil(() =>
                         {
-                            var at = status();
-                            string where = at.Position.X + "," + at.Position.Y;
-                            if (at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
+                            var at = status();   // a read that timed out (a busy machine) leaves no status or no position: the next read is looked at
+                            string where = at?.Position == null ? null : at.Position.X + "," + at.Position.Y;
+                            if (where != null && at.IsDropperInPositionDown && !down.Contains(where)) down.Add(where);
                             return State(p) == "Stopped";
                         }, 40000), string.Join("; ", down) + "; " + State(p));   // real-time moves, pumping and washing: slow on a busy machine
                         // dropper down in the first probe's tube, then in the washing tube; raised when the run stops
                         Assert.Equal(new[] { Math.Round(first.r.Position.X + first.t.CenterPosition.X) + "," + Math.Round(first.r.Position.Y + first.t.CenterPosition.Y),
                             (231 + 25) + "," + (130 + 25) }, down);
-                        Assert.True(Ui.WaitUntil(() => status().IsDropperInPositionUp, 8000), "raised");
+                        Assert.True(Ui.WaitUntil(() => status()?.IsDropperInPositionUp == true, 8000), "raised");
                         Assert.Contains(boxes.Texts, t => t.Contains("Все измерения успешно завершены"));
                         Ui.Call(p, "OnPlasmaStopDelegate");
                     }
