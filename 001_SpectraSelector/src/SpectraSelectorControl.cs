@@ -243,7 +243,7 @@ namespace SpectraSelector
 
                 if (parallel_coll == null)
                 {
-                    return;
+                    continue;
                 }
 
                 for (int j = 0; j < parallel_coll.Count; j++)
