@@ -449,9 +449,9 @@ namespace HardwareDevices
 		{
 			int num = ProbeTaken + amount_steps;
 
-			if (num > 1550)
+			if (num > Dispenser_MaximumStepsToTakeProbe)
 			{
-				throw new ArgumentOutOfRangeException("amount_steps", string.Format("AutoSampler: Maximum amount of total steps for taking probe {0} is bigger than the limit {1}", num, 1550));
+				throw new ArgumentOutOfRangeException("amount_steps", string.Format("AutoSampler: Maximum amount of total steps for taking probe {0} is bigger than the limit {1}", num, Dispenser_MaximumStepsToTakeProbe));
 			}
 
 			if (isAutosamplerEmulated)
