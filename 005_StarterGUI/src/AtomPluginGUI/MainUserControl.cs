@@ -460,7 +460,7 @@ namespace AtomPluginGUI
                 }
                 else
                 {
-                    part_current = string.Format("Измеряется параллельная номер {0}", modeSimple_CurrentProbeIndex + 1);
+                    part_current = string.Format("Измеряется параллельная номер {0}", modeSimple_CurrentParallelIndex + 1);
                 }
 
                 part_current += " ";
@@ -1595,7 +1595,7 @@ namespace AtomPluginGUI
             else if (e.ColumnIndex == ColumnName.Index)
             {
                 string val = cell.Value as string;
-                probe_for_list.Name = val;
+                probe_for_list.Name = val ?? string.Empty;
             }
         }
 
