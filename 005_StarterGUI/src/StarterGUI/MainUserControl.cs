@@ -312,7 +312,7 @@ namespace StarterGUI
 				}
 				else
 				{
-					message = string.Format("Измеряется параллельная номер {0}", 1 + this.modeSimple_CurrentProbeIndex);
+					message = string.Format("Измеряется параллельная номер {0}", 1 + this.modeSimple_CurrentParallelIndex);
 				}
 				message += " ";
 				message += Properties.Resources.MESSAGE_MEASUREMENTS_DONE;
@@ -372,7 +372,10 @@ namespace StarterGUI
 		protected void OnExpositionCanceledBeforeStart()
 		{
 			this.AtomAutomationMode_ReturnBack();
-			this.Pause();
+			if (this.isAutoInProgressAndNotPaused)
+			{
+				this.Pause();
+			}
 		}
 
 
@@ -1167,6 +1170,7 @@ namespace StarterGUI
 				this.probeList = sett.ProbeList;
 				this.Config_OnChanged();
 			}
+			sett.Dispose();
 			sett = null;
 		}
 
