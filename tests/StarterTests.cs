@@ -248,6 +248,30 @@ namespace Tests
         }
 
         [Fact]
+        public void SettingsDialogCarriesSecondsIntoTheMinutesAlreadySet()
+        {
+            Ui.Run(() => WithStarter((host, plugin, config) =>
+            {
+                var timer = new Timer { Interval = 50 };
+                timer.Tick += (s, e) =>
+                {
+                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Settings");
+                    if (form == null) return;
+                    timer.Stop();
+                    Ui.Get<NumericUpDown>(form, "numDelayMinutes").Value = 1;
+                    Ui.Get<NumericUpDown>(form, "numDelaySeconds").Value = 90;
+                    Ui.Get<Button>(form, "buttonOK").PerformClick();
+                };
+                timer.Start();
+                Click(plugin, "buttonSettings");
+                timer.Dispose();
+                config = Config(plugin);
+                Assert.Equal(2, Ui.Field(config, "DelayMinutes"));
+                Assert.Equal(30, Ui.Field(config, "DelaySeconds"));
+            }));
+        }
+
+        [Fact]
         public void ConfigXmlRoundTripKeepsEveryValue_NewerFormatRefusedAndReplaced()
         {
             Ui.Run(() =>

@@ -122,9 +122,9 @@ namespace StarterGUI
                 return;
 
             TimeSpan span = TimeSpan.FromSeconds((double)numDelaySeconds.Value);
-            if (span.Minutes > 0)
+            if (span.TotalMinutes >= 1 && numDelayMinutes.Value + (int)span.TotalMinutes <= numDelayMinutes.Maximum)
             {
-                numDelayMinutes.Value = span.Minutes;
+                numDelayMinutes.Value = numDelayMinutes.Value + (int)span.TotalMinutes;
                 numDelaySeconds.Value = span.Seconds;
             }
 
@@ -475,7 +475,7 @@ namespace StarterGUI
             else if (e.ColumnIndex == this.ColumnName.Index)
             {
                 string new_str = cell.Value as string;
-                planItem.Name = new_str;
+                planItem.Name = new_str ?? string.Empty;
             }
         }
 
