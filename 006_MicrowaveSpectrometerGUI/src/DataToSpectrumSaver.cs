@@ -166,6 +166,7 @@ namespace MicrowaveSpectrometerGUI
             // The tree is serialised from the spe root and written back; a false result from the
             // put becomes an exception, so the caller learns the spectrum was not updated.
             string xml_string_to_save = xml.SaveToString("spe");
+            xml.Destroy();
             if (!middleman.STORAGE_PutXML_ToCurrentStorage(1329, xml_string_to_save))
             {
                 throw new System.ApplicationException("Failed to save modified XMLAdvancedNet to the current storage");
