@@ -259,6 +259,7 @@ namespace MicrowaveSpectrometerGUI
 
 
         #region Autosampler
+        private System.Windows.Forms.NativeWindow autosamplerParentWindow;
         /// <summary>
         /// Does nothing until the autosampler has been enabled. After that it creates the window,
         /// or shows or hides it.
@@ -551,7 +552,9 @@ namespace MicrowaveSpectrometerGUI
                 formAutosampler.MoveOrderChanged += formAutoSampler_MoveOrderChanged;
             }
 
+            autosamplerParentWindow?.ReleaseHandle();
             System.Windows.Forms.NativeWindow parentWindow = new System.Windows.Forms.NativeWindow();
+            autosamplerParentWindow = parentWindow;
             IntPtr handler = atomWindowWrapper.GetHandler();
             parentWindow.AssignHandle(handler);
 
