@@ -19,6 +19,7 @@ namespace MicrowaveSpectrometerGUI
         /// </summary>
         public MyTabControl()
         {
+            this.ShowTabHeaders = true;
         }
         #endregion
 
