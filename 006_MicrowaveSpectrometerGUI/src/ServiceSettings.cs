@@ -37,7 +37,7 @@ namespace MicrowaveSpectrometerGUI
         /// <summary>
         /// Состояние клапанов, до розжига
         /// </summary>
-        public bool[] Burning_Valves = DefaultGasFlows_Start;
+        public bool[] Burning_Valves = (bool[])DefaultGasFlows_Start.Clone();
 
         /// <summary>
         /// Использование Vezuvii
