@@ -188,7 +188,7 @@ namespace MicrowaveSpectrometerGUI
                 // true once it has ended.
                 return workTask.Wait(TimeSpan.FromMilliseconds(timeout_milliseconds));
             }
-            catch (OperationCanceledException)
+            catch (AggregateException ae) when (ae.InnerException is OperationCanceledException)
             {
                 wasCancelled = true;
                 cancelledByException = null;
