@@ -2476,13 +2476,13 @@ namespace NET_AlloyBase
 					bool bIsEnabled = (bool)((DataGridViewCheckBoxCell)dataGridSearchElements.Rows[e.RowIndex].Cells[e.ColumnIndex]).Value;
 					if (bIsEnabled==false)
 					{
-						dataGridSearchElements.Rows[e.RowIndex].Cells[3].Style.Font = new Font(dataGridSearchElements.DefaultCellStyle.Font, FontStyle.Strikeout);
-						dataGridSearchElements.Rows[e.RowIndex].Cells[4].Style.Font = new Font(dataGridSearchElements.DefaultCellStyle.Font, FontStyle.Strikeout);
+						SetSearchCellFont(dataGridSearchElements.Rows[e.RowIndex].Cells[3], FontStyle.Strikeout);
+						SetSearchCellFont(dataGridSearchElements.Rows[e.RowIndex].Cells[4], FontStyle.Strikeout);
 					}
 					else
 					{
-						dataGridSearchElements.Rows[e.RowIndex].Cells[3].Style.Font = new Font(dataGridSearchElements.DefaultCellStyle.Font, FontStyle.Regular);
-						dataGridSearchElements.Rows[e.RowIndex].Cells[4].Style.Font = new Font(dataGridSearchElements.DefaultCellStyle.Font, FontStyle.Regular);
+						SetSearchCellFont(dataGridSearchElements.Rows[e.RowIndex].Cells[3], FontStyle.Regular);
+						SetSearchCellFont(dataGridSearchElements.Rows[e.RowIndex].Cells[4], FontStyle.Regular);
 					}
 					CheckSearchGridString(e.RowIndex);
 				}
@@ -2493,6 +2493,14 @@ namespace NET_AlloyBase
 
 			dataGridSearchElements_My_CellErrorCheck(e.RowIndex, e.ColumnIndex);
 			this.dataGridSearchElements.Tag = null;
+		}
+		//--------------------------------------------------------------------------
+		private void SetSearchCellFont(DataGridViewCell cell, FontStyle style)
+		{
+			Font oldFont = cell.Style.Font;
+			cell.Style.Font = new Font(dataGridSearchElements.DefaultCellStyle.Font, style);
+			if (oldFont != null && oldFont != dataGridSearchElements.DefaultCellStyle.Font)
+				oldFont.Dispose();
 		}
 		//--------------------------------------------------------------------------
 		private void dataGridSearchElements_CurrentCellDirtyStateChanged(object sender, EventArgs e)
