@@ -899,12 +899,12 @@ namespace ArgonRackGUI
                 return;
             }
 
+            DeviceSettingsReaderHelper(status);
             deviceStateCurrent = status.Clone();
 
             // UPDATES MODEL - START.
 
             StrongBlowModeHelper(deviceStateCurrent);
-            DeviceSettingsReaderHelper(deviceStateCurrent);
             autoBlowHelper.OnStatusRead(deviceStateCurrent);
 
             // UPDATES MODEL - END.
@@ -1407,11 +1407,11 @@ namespace ArgonRackGUI
 
                 if (!string.IsNullOrEmpty(this.panelString_GasConsumption))
                 {
-                    g.DrawString(this.panelString_GasConsumption, font, new SolidBrush(Color.White), miniIconLeftOffset + miniIconBitmap.Width + 2, (panelAtomBitmap.Height / 2 - heightPerLine) / 2 - 1);
+                    g.DrawString(this.panelString_GasConsumption, font, Brushes.White, miniIconLeftOffset + miniIconBitmap.Width + 2, (panelAtomBitmap.Height / 2 - heightPerLine) / 2 - 1);
                 }
                 if (!string.IsNullOrEmpty(this.panelString_GasConsumption))
                 {
-                    g.DrawString(this.panelString_Pressure, font, new SolidBrush(Color.White), miniIconLeftOffset + miniIconBitmap.Width + 2, panelAtomBitmap.Height / 2 + (panelAtomBitmap.Height / 2 - heightPerLine) / 2 - 1);
+                    g.DrawString(this.panelString_Pressure, font, Brushes.White, miniIconLeftOffset + miniIconBitmap.Width + 2, panelAtomBitmap.Height / 2 + (panelAtomBitmap.Height / 2 - heightPerLine) / 2 - 1);
                 }
                 g.Dispose();
                 font.Dispose();
@@ -1585,15 +1585,15 @@ namespace ArgonRackGUI
             bool show = this.pumpStatistics.IsAdequate;
             if (show)
             {
-                if (Math.Round(pumpStatistics.OnPercentage) < 0.05)
+                if (pumpStatistics.OnPercentage < 0.05)
                 {
                     labelPumpStatistics.Text = string.Format("{0:0.000}% из {1:0.0} ч", pumpStatistics.OnPercentage, pumpStatistics.Total.TotalHours);
                 }
-                else if (Math.Round(pumpStatistics.OnPercentage) < 0.5)
+                else if (pumpStatistics.OnPercentage < 0.5)
                 {
                     labelPumpStatistics.Text = string.Format("{0:0.00}% из {1:0.0} ч", pumpStatistics.OnPercentage, pumpStatistics.Total.TotalHours);
                 }
-                else if (Math.Round(pumpStatistics.OnPercentage) < 5)
+                else if (pumpStatistics.OnPercentage < 5)
                 {
                     labelPumpStatistics.Text = string.Format("{0:0.0}% из {1:0.0} ч", pumpStatistics.OnPercentage, pumpStatistics.Total.TotalHours);
                 }
@@ -1643,6 +1643,7 @@ namespace ArgonRackGUI
 
                 // Получаем.
                 string saveNewXML = xml.SaveToString("spe");
+                xml.Destroy();
 
                 // Сохраняем.
                 middleMan.STORAGE_PutXML_ToCurrentStorage(PressureOfVacuumHardwareType, saveNewXML);
