@@ -296,6 +296,25 @@ namespace Tests
         }
 
         [Fact]
+        public void DirtTimeCountsOnAfterAMeasurementWhileTheRackStaysOpenToDirt()
+        {
+            Run(host =>
+            {
+                var plugin = Start(host);
+                Device(plugin).Emulation_CheckGasInside = true;
+                var dirty = Ui.Get<Label>(plugin, "labelGettingDirtyTimer");
+                Assert.True(Ui.WaitUntil(() => dirty.Visible));
+                bool asked = false;
+                WhenShown("FormErrorMessage", form => { asked = true; Press(form, "buttonStart"); });
+                Assert.True(host.MiddleMan.MAIN_StartMeasurement(MeasurementStartType.Normal));
+                Assert.True(asked);
+                Assert.True(Ui.WaitUntil(() => !(bool)Ui.Field(plugin, "isInExposition")));
+                Ui.Pump(1500);
+                Assert.True(dirty.Visible, "the count starts again from the measurement's end");
+            });
+        }
+
+        [Fact]
         public void MeasurementOpensAndClosesThePanel_MarksGraphs_PressureGoesToSpectrum()
         {
             Run(host =>

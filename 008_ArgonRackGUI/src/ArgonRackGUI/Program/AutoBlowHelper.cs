@@ -109,6 +109,10 @@ namespace ArgonRackGUI.Program
     {
       this.isInExposition = false;
       OnAllCleaned();
+      if ( previousStatus != null && IsStatusAllowingGettingDirty( previousStatus ) )
+      {
+        startedGettingDirty = DateTime.Now;
+      }
     }
   }
 }
