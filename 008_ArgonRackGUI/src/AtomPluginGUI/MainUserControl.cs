@@ -108,6 +108,7 @@ namespace AtomPluginGUI {
         public override void ATOM_PluginUnload() {
             // Called when the host unloads the plugin; after this the device field is null, so the
             // timer and all buttons become no-ops.
+            Application.ThreadException -= new System.Threading.ThreadExceptionEventHandler(m_MyExceptionManager.OnThreadException);
             ReleaseVacuumDevice();
         }
 
@@ -331,6 +332,10 @@ namespace AtomPluginGUI {
             var result = false;
             reason = string.Empty;
 
+            if (_DeviceStateCurrent == null) {
+                return true;
+            }
+
             // A purge counts as in progress while the controller reports StrongBlow, or while
             // queued purges remain in _LongBlowTimesLeft between runs.
             var longBlowInProgress = _DeviceStateCurrent.ControllerState == VacuumDeviceControllerState.StrongBlow;
@@ -363,8 +368,6 @@ namespace AtomPluginGUI {
 
         private bool _CheckAndAskIfExpositionShould() {
             var reason = string.Empty;
-            // Reads _DeviceStateCurrent, so at least one timer tick must have stored a state
-            // before a measurement is requested.
             var canBeginMeasurement = !_MakeOrUpdateErrorMessage(out reason);
             if (canBeginMeasurement) {
                 // Всёо OK
@@ -531,6 +534,7 @@ namespace AtomPluginGUI {
                 SaveConfig();
             }
 
+            formSettings.Dispose();
             formSettings = null;
         }
 
@@ -1004,19 +1008,21 @@ namespace AtomPluginGUI {
                 var textHeight = font.GetHeight(graph);
 
                 graph.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
+                var brush = new SolidBrush(Color.White);
 
                 // First Text
                 if (!string.IsNullOrEmpty(_PanelString_GasConsumption)) {
-                    graph.DrawString(_PanelString_GasConsumption, font, new SolidBrush(Color.White), interval + icon.Width + 2f, ((outputIconHeight / 2) - textHeight) / 2f - 1);
+                    graph.DrawString(_PanelString_GasConsumption, font, brush, interval + icon.Width + 2f, ((outputIconHeight / 2) - textHeight) / 2f - 1);
                 }
 
                 // Second Text
                 if (!string.IsNullOrEmpty(_PanelString_GasConsumption)) {
-                    graph.DrawString(_PanelString_Pressure, font, new SolidBrush(Color.White), interval + icon.Width + 2f, ((outputIconHeight / 2) + ((outputIconHeight / 2) - textHeight) / 2f - 1));
+                    graph.DrawString(_PanelString_Pressure, font, brush, interval + icon.Width + 2f, ((outputIconHeight / 2) + ((outputIconHeight / 2) - textHeight) / 2f - 1));
                 }
 
                 graph.Dispose();
                 font.Dispose();
+                brush.Dispose();
 
             } catch (Exception ex) {
                 // Any drawing failure is caught here, so a bad bitmap never reaches the host
@@ -1237,6 +1243,7 @@ namespace AtomPluginGUI {
             // Opens the pump log as a modal dialog; the timer keeps updating the panel behind it.
             var form = new FormVacuumLog(_PumpStatistics.VacuumLog);
             form.ShowDialog();
+            form.Dispose();
         }
     }
 }
