@@ -126,9 +126,11 @@ namespace Tests
                 Assert.Equal(result.ID, mm.TABLE_DataItem_Get_CurrentSelectedID());
                 Near(Intensities(host, p[1]), Intensities(host, result.ID));   // 3a - a = 2a
 
-                operation.SelectedIndex = 6;   // log to a base: base 1 is refused
+                operation.SelectedIndex = 6;   // log to a base: bases 1 and 0 are refused
                 var logBase = Ui.Get<NumericUpDown>(panel, "numericUpDownLogBase");
                 logBase.Value = 1;
+                Assert.False(Ui.Get<Button>(panel, "buttonEvaluate").Enabled);
+                logBase.Value = 0;
                 Assert.False(Ui.Get<Button>(panel, "buttonEvaluate").Enabled);
                 logBase.Value = 10;
                 Assert.Equal("{Log_[10] (A_" + mm.TABLE_DataItem_Get_Name(p[2], a) + ")}", Ui.Get<TextBox>(panel, "textBoxResName").Text);

@@ -658,7 +658,7 @@ namespace AtomSpeOperations
 			{
 				spectraSelected = true;
 			}
-			return spectraSelected && this.IsResProbeSelected() && (!this.IsResParallelNameRequired() || this.IsResParallelNameSet()) && (this.comboBoxOperation.SelectedIndex != 6 || global::System.Math.Abs(global::System.Decimal.ToDouble(this.numericUpDownLogBase.Value) - 1.0) >= 1.401298464324817E-45);
+			return spectraSelected && this.IsResProbeSelected() && (!this.IsResParallelNameRequired() || this.IsResParallelNameSet()) && (this.comboBoxOperation.SelectedIndex != 6 || (this.numericUpDownLogBase.Value > 0m && global::System.Math.Abs(global::System.Decimal.ToDouble(this.numericUpDownLogBase.Value) - 1.0) >= 1.401298464324817E-45));
 		}
 		private bool IsOperationSelected()
 		{
