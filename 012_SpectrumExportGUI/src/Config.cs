@@ -43,10 +43,11 @@ namespace SpectrumExportGUI
 		// Сохраняем в XML
 		public void SaveToFile(string sFilename)
 		{
+			XmlTextWriter xml = null;
 			try
 			{
 				//XML-документ
-				XmlTextWriter xml = new XmlTextWriter(sFilename, Encoding.UTF8);
+				xml = new XmlTextWriter(sFilename, Encoding.UTF8);
 				//Устанавливаем свойства форматирования документа
 				xml.Formatting = Formatting.Indented;
 				//Начинаем создавать документ
@@ -77,6 +78,10 @@ namespace SpectrumExportGUI
 			}
 			catch (Exception exc)
 			{
+				if (xml != null)
+				{
+					try { xml.Close(); } catch { }
+				}
 				throw exc;
 			}
 		}
