@@ -112,6 +112,11 @@ internal partial class Module1 {
     [ReliabilityContract(Consistency.WillNotCorruptState, Cer.Success)]
     public static extern unsafe void* EncodePointer(void* _Ptr);
 
+    [DllImport("KERNEL32.dll", EntryPoint = "CloseHandle")]
+    [SuppressUnmanagedCodeSecurity]
+    [SecurityCritical]
+    private static extern unsafe int CloseHandle(void* hObject);
+
     /// <summary>
     /// Each extern declaration from here on forwards to a native function. The managed helpers
     /// further down are thin wrappers over them and often cast MFC object pointers to the raw Win32
@@ -2505,6 +2510,9 @@ internal partial class Module1 {
 
     [System.Runtime.CompilerServices.SpecialName]
     internal static unsafe ATL.CHandle* HandleAssign(ATL.CHandle* self, ATL.CHandle* h) {
+        if (self != h && *(void**)self != null) {
+            CloseHandle(*(void**)self);
+        }
         void* handle = *(void**)h;
         *(void**)h = null;
         *(void**)self = handle;
