@@ -430,7 +430,15 @@ namespace Tests
                 AutoSamplerConfig(3, 1, 0);
                 Ui.Call(plugin, "SetAbsorptionProgram", Program((Regime.Drying, 1000, 120), (Regime.Atomization, 500, 2000)));
                 var form = OpenAutoSampler(plugin, "radioAutoSampler");
+                Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty); // no plan yet: nothing starts
+                Assert.False(host.MiddleMan.APPLICATION_IsMeasurementMode().Value);
                 Ui.Call(form, "buttonCreatePlan_Click", null, EventArgs.Empty);
+                var grid = Ui.Get<DataGridView>(form, "gridProbes");
+                var probes = (System.Collections.IList)Ui.Field(form, "probeList");
+                Ui.Call(form, "gridProbes_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["ColumnType"].Index, 0));
+                Assert.Equal("Specimen", probes[0].GetType().GetField("Type").GetValue(probes[0]).ToString());
+                Ui.Call(form, "gridProbes_CellClick", grid, new DataGridViewCellEventArgs(grid.Columns["ColumnType"].Index, 0));
+                Assert.Equal("Probe", probes[0].GetType().GetField("Type").GetValue(probes[0]).ToString());
                 Ui.Call(form, "buttonStart_Click", null, EventArgs.Empty);
                 Assert.True(Ui.WaitUntil(() => Ui.Get<Label>(form, "labelAutoStatus").Text == "Автодозатор работает"));
                 Ui.Call(form, "buttonPause_Click", null, EventArgs.Empty);

@@ -554,7 +554,7 @@ namespace AbsorptionSpectrometerGUI_2020
 
             if (e.ColumnIndex == ColumnType.Index)
             {
-                if (probe.Type == AutoSamplerProbe.ProbeType.Nothing) {
+                if (probe.Type == AutoSamplerProbe.ProbeType.Nothing || probe.Type == AutoSamplerProbe.ProbeType.Probe) {
                     probe.Type = AutoSamplerProbe.ProbeType.Specimen;
                 }
                 else if (probe.Type == AutoSamplerProbe.ProbeType.Specimen){
@@ -798,12 +798,13 @@ namespace AbsorptionSpectrometerGUI_2020
                 UInt16 result = this.absorptionDevice.AutoSampler_GetVerticalPosition();
                 this.numReadValue.Value = result;
                 this.ReportOK();
+                this.SetReadWriteValueAllowed(true);
             }
             catch (Exception exc)
             {
                 this.ReportException(exc);
+                this.SetReadWriteValueAllowed(false);
             }
-            this.SetReadWriteValueAllowed(true);
         } //buttonReadVerticalPosition_Click
 
         private void buttonWriteVerticalPosition_Click(object sender, EventArgs e)
@@ -1405,8 +1406,8 @@ namespace AbsorptionSpectrometerGUI_2020
                     if (this.FindCurrentParallelForStart())
                     {
                         this.StartAutoCurrentProbe();
+                        this.MeasurementMode_Start();
                     }
-                    this.MeasurementMode_Start();
                 }
             }
             this.GUI_UpdateAll();
@@ -2013,9 +2014,9 @@ namespace AbsorptionSpectrometerGUI_2020
             decimal cmin_for_cmax = this.numDilutionCmax.Value / minimalCminForCmax;
             if (this.numDilutionCmin.Value > cmin_for_cmax)
             {
-                if (this.numDilutionCmax.Minimum < cmin_for_cmax)
+                if (cmin_for_cmax < this.numDilutionCmin.Minimum)
                 {
-                    this.numDilutionCmax.Value = this.numDilutionCmax.Minimum * minimalCminForCmax;
+                    this.numDilutionCmax.Value = this.numDilutionCmin.Minimum * minimalCminForCmax;
                 }
                 else
                 {
