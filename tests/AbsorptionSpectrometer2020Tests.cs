@@ -250,6 +250,9 @@ namespace Tests
                     Assert.Equal("Absorption.Temperature.Atomization", plot.Name);
                     Assert.Contains(plot.Points, p => p.Y > 300);
                     Assert.Equal(1, GetConfig(plugin, "CuvetteCyclesUsed"));
+                    var saved = Activator.CreateInstance(Ui.Field(plugin, "config").GetType());
+                    Ui.Call(saved, "LoadFromFile", Ini("AbsorptionSpectrometer.xml"));
+                    Assert.Equal(1, saved.GetType().GetField("CuvetteCyclesUsed").GetValue(saved)); // kept for the next start
                     Assert.Contains(boxes.Texts, t => t.Contains("Число циклов нагрева достигло 1"));
                     Assert.Single(Directory.GetFiles(logs, "Тест (*).txt"));
                 }

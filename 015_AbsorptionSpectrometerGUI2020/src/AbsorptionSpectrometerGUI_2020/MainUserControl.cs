@@ -355,6 +355,13 @@ namespace AbsorptionSpectrometerGUI_2020
             {
                 statusRequester.FinishAskAndGo();
             }
+
+            if (graphRequester != null && graphRequester.IsWorking)
+            {
+                graphRequester.FinishAskAndWait();
+            }
+
+            ReleaseVacuumDevice();
         }
 
         public override bool ATOM_Event_Window(ulong code, IntPtr pv)
@@ -1123,7 +1130,7 @@ namespace AbsorptionSpectrometerGUI_2020
                 System.Nullable<uint> step_index = null;
                 {
                     uint index = 0;
-                    foreach (AbsorptionStep step in this.absorptionProgram.Steps)
+                    foreach (AbsorptionStep step in this.CurrentExpositionAbsorptionProgram.Steps)
                     {
                         if (step.Regime == AbsorptionStep.AbsorptionUserRegime.Atomization)
                         {
@@ -1234,6 +1241,7 @@ namespace AbsorptionSpectrometerGUI_2020
             if (!oneTimeCalibrationMeasurement && !was_yellow_measurement_without_temperature)
             {
                 ++config.CuvetteCyclesUsed;
+                SaveConfig();
 
                 if (autoSamplerForm == null || !autoSamplerForm.IsAutoInProgress)
                 {
@@ -1545,7 +1553,7 @@ namespace AbsorptionSpectrometerGUI_2020
             }
             catch (Exception ex)
             {
-                string msg = ex.Message;
+                MyExceptionManager.ExceptionShowMessage(ex);
             }
         }
 
@@ -2214,7 +2222,7 @@ namespace AbsorptionSpectrometerGUI_2020
 
             string new_str = str.Replace(',', '.');
             new_str = new_str.Trim();
-            if (new_str[0] == '.')
+            if (new_str.Length > 0 && new_str[0] == '.')
             {
                 new_str = "0" + new_str;
             }
@@ -2852,8 +2860,9 @@ namespace AbsorptionSpectrometerGUI_2020
                 int total_seconds = CalculateDelayedStart(this.CurrentExpositionAbsorptionProgram);
                 this.absorptionDevice.SetDelayedStart(total_seconds);
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                MessageBox_CommandToDeviceFailed(ex);
                 return false;
             }
 
