@@ -135,6 +135,11 @@ namespace AbsorptionSpectrometerGUI_2020.Program
                 this.wasCancelled = true;
                 this.cancelledByException = null;
             }
+            catch (AggregateException ae)
+            {
+                this.wasCancelled = ae.InnerException is OperationCanceledException;
+                this.cancelledByException = this.wasCancelled ? null : ae;
+            }
             catch (Exception e)
             {
                 this.wasCancelled = false;
