@@ -336,6 +336,11 @@ namespace AutoSampler {
             {
                 return workTask.Wait(TimeSpan.FromMilliseconds(timeout_milliseconds));
             }
+            catch (AggregateException ae) when (ae.InnerException is OperationCanceledException)
+            {
+                this.wasCancelled = true;
+                this.cancelledByException = null;
+            }
             catch (OperationCanceledException)
             {
                 this.wasCancelled = true;
