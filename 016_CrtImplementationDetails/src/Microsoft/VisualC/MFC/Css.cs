@@ -50,6 +50,8 @@ namespace AtomSampleOrder
 			// file.
 			File.Delete(filename);
 			XmlTextWriter xmlTextWriter = new XmlTextWriter(filename, Encoding.UTF8);
+			try
+			{
 			xmlTextWriter.Formatting = Formatting.Indented;
 			xmlTextWriter.WriteStartDocument();
 			xmlTextWriter.WriteStartElement("root");
@@ -77,7 +79,11 @@ namespace AtomSampleOrder
 			xmlTextWriter.WriteEndElement();
 			xmlTextWriter.WriteEndElement();
 			xmlTextWriter.WriteEndDocument();
-			xmlTextWriter.Close();
+			}
+			finally
+			{
+				xmlTextWriter.Close();
+			}
 		}
 
 		public void LoadOptions(string filename)
