@@ -437,6 +437,7 @@ namespace ProbeChangerGUI
                 }
             }
             UpdateAll();
+            OnElectrodeOptionsChanged();
         }
 
         private void toolStripMenuItemMarkPlaced_Click(object sender, EventArgs e)
