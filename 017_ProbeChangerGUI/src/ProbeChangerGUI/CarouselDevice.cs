@@ -60,31 +60,35 @@ namespace ProbeChangerGUI
             if (command == null)
                 throw new NullReferenceException("command");
 
+            bool ok = true;
+
             switch (command.CommandID)
             {
                 case CarouselCommandID.None:
                     break;
                 case CarouselCommandID.Calibrate:
-                    ForceCalibrate();
+                    ok = ForceCalibrate();
                     break;
                 case CarouselCommandID.SetPosition:
-                    SetPosition(command.Position);
+                    ok = SetPosition(command.Position);
                     break;
                 case CarouselCommandID.MoveGaugeIn:
-                    MoveGauge(true);
+                    ok = MoveGauge(true);
                     break;
                 case CarouselCommandID.MoveGaugeOut:
-                    MoveGauge(false);
+                    ok = MoveGauge(false);
                     break;
                 case CarouselCommandID.DropElectrodeIn:
-                    DropElectrode(true);
+                    ok = DropElectrode(true);
                     break;
                 case CarouselCommandID.DropElectrodeOut:
-                    DropElectrode(false);
+                    ok = DropElectrode(false);
                     break;
                 default:
                     break;
             }
+            if (!ok)
+                throw new InvalidOperationException("Carousel command failed: " + command.CommandID);
         }
         public bool ProcessCommands(CarouselStatus status)
         {
@@ -129,6 +133,7 @@ namespace ProbeChangerGUI
             catch(Exception ex)
             {
                 lastException = ex;
+                commandWasSent = false;
                 return false;
             }
             
