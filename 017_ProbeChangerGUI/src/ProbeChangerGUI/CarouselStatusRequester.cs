@@ -99,7 +99,7 @@ namespace ProbeChangerGUI
             {
                 return workTask.Wait(TimeSpan.FromMilliseconds(timeout_milliseconds));
             }
-            catch (OperationCanceledException)
+            catch (Exception cancel_ex) when (cancel_ex is OperationCanceledException || cancel_ex.InnerException is OperationCanceledException)
             {
                 wasCancelled = true;
                 cancelledByException = null;
