@@ -107,6 +107,7 @@ namespace ProbeChangerGUI {
             {
                 config.CameraImage_Analyze_MaxGreySignal = cfrm.CameraImage_Analyze_MaxGreySignal;
             }
+            cfrm.Dispose();
             cfrm = null;
         }
 
