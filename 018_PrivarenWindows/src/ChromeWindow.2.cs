@@ -508,19 +508,44 @@ namespace Privaren.Windows
 
 
 
+        private EventHandler windowStyleValueChangedHandler;
+        private EventHandler windowStateValueChangedHandler;
+        private EventHandler resizeModeValueChangedHandler;
+
         private void SubscribeToForeignDependencyPropertiesChanges()
         {
+            windowStyleValueChangedHandler = delegate(object d, EventArgs e) { OnWindowStyleChanged(); };
+            windowStateValueChangedHandler = delegate(object d, EventArgs e) { OnWindowStateChanged(); };
+            resizeModeValueChangedHandler = delegate(object d, EventArgs e) { OnResizeModeChanged(); };
+
             DependencyPropertyDescriptor
                 .FromProperty(WindowStyleProperty, typeof(Window))
-                .AddValueChanged(this, delegate(object d, EventArgs e) { OnWindowStyleChanged(); });
+                .AddValueChanged(this, windowStyleValueChangedHandler);
 
             DependencyPropertyDescriptor
                 .FromProperty(WindowStateProperty, typeof(Window))
-                .AddValueChanged(this, delegate(object d, EventArgs e) { OnWindowStateChanged(); });
+                .AddValueChanged(this, windowStateValueChangedHandler);
 
             DependencyPropertyDescriptor
                 .FromProperty(ResizeModeProperty, typeof(Window))
-                .AddValueChanged(this, delegate(object d, EventArgs e) { OnResizeModeChanged(); });
+                .AddValueChanged(this, resizeModeValueChangedHandler);
+        }
+
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+
+            DependencyPropertyDescriptor
+                .FromProperty(WindowStyleProperty, typeof(Window))
+                .RemoveValueChanged(this, windowStyleValueChangedHandler);
+
+            DependencyPropertyDescriptor
+                .FromProperty(WindowStateProperty, typeof(Window))
+                .RemoveValueChanged(this, windowStateValueChangedHandler);
+
+            DependencyPropertyDescriptor
+                .FromProperty(ResizeModeProperty, typeof(Window))
+                .RemoveValueChanged(this, resizeModeValueChangedHandler);
         }
 
         private void OnWindowStyleChanged()
