@@ -47,7 +47,7 @@ namespace Privaren.Windows
         /// resolves.
         /// </summary>
         public static readonly DependencyProperty SystemWorkAreaProperty =
-            DependencyProperty.Register("SystemWorkArea", typeof (Rect), typeof (AutoFittedWindow),
+            DependencyProperty.Register("SystemWorkArea", typeof (Rect), typeof (ChromeWindow),
                 new UIPropertyMetadata(Rect.Empty, OnSystemWorkAreaChanged));
 
         public Rect SystemWorkArea
@@ -468,17 +468,42 @@ namespace Privaren.Windows
         /// </summary>
         private void SubscribeToForeignDependencyPropertiesChanges()
         {
+            windowStyleChangedHandler = (d, e) => OnWindowStyleChanged();
+            windowStateChangedHandler = (d, e) => OnWindowStateChanged();
+            resizeModeChangedHandler = (d, e) => OnResizeModeChanged();
+
             DependencyPropertyDescriptor
                 .FromProperty(Window.WindowStyleProperty, typeof (Window))
-                .AddValueChanged(this, (d, e) => OnWindowStyleChanged());
+                .AddValueChanged(this, windowStyleChangedHandler);
 
             DependencyPropertyDescriptor
                 .FromProperty(Window.WindowStateProperty, typeof (Window))
-                .AddValueChanged(this, (d, e) => OnWindowStateChanged());
+                .AddValueChanged(this, windowStateChangedHandler);
 
             DependencyPropertyDescriptor
                 .FromProperty(Window.ResizeModeProperty, typeof (Window))
-                .AddValueChanged(this, (d, e) => OnResizeModeChanged());
+                .AddValueChanged(this, resizeModeChangedHandler);
+        }
+
+        private EventHandler windowStyleChangedHandler;
+        private EventHandler windowStateChangedHandler;
+        private EventHandler resizeModeChangedHandler;
+
+        protected override void OnClosed(EventArgs e)
+        {
+            base.OnClosed(e);
+
+            DependencyPropertyDescriptor
+                .FromProperty(Window.WindowStyleProperty, typeof (Window))
+                .RemoveValueChanged(this, windowStyleChangedHandler);
+
+            DependencyPropertyDescriptor
+                .FromProperty(Window.WindowStateProperty, typeof (Window))
+                .RemoveValueChanged(this, windowStateChangedHandler);
+
+            DependencyPropertyDescriptor
+                .FromProperty(Window.ResizeModeProperty, typeof (Window))
+                .RemoveValueChanged(this, resizeModeChangedHandler);
         }
 
         /// <summary>
