@@ -12,5 +12,12 @@ namespace OptoSwitchGUI.Exceptions
         public MyException_Protocol_MessageError(char type, string message) : base(message) { Type = type; }
         public MyException_Protocol_MessageError(char type, string message, Exception innerException) : base(message, innerException) { Type = type; }
         protected MyException_Protocol_MessageError(char type, SerializationInfo info, StreamingContext context) : base(info, context) { Type = type; }
+        protected MyException_Protocol_MessageError(SerializationInfo info, StreamingContext context) : base(info, context) { Type = info.GetChar("Type"); }
+
+        public override void GetObjectData(SerializationInfo info, StreamingContext context)
+        {
+            base.GetObjectData(info, context);
+            info.AddValue("Type", Type);
+        }
     }
 }
