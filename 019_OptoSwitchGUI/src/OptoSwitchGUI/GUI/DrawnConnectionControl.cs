@@ -52,7 +52,7 @@ namespace OptoSwitchGUI.GUI
 
             Color LineColor = ForeColor;
 
-            Pen pen;
+            Pen pen = null;
 
             switch (DirectionToDraw)
             {
@@ -99,6 +99,7 @@ namespace OptoSwitchGUI.GUI
                     gr.DrawLine(pen, -linewidth1_1, height + linewidth1_1, width + linewidth1_1, -linewidth1_1);
                     break;
             }
+            pen?.Dispose();
         }
     }
 }
