@@ -272,41 +272,48 @@ namespace OptoSwitchGUI.Logic
                 throw new ApplicationException("Failed to init XMLAdvancedNet with the XML of current storage");
             }
 
-            int? position = deviceCurrentStatus?.Position;
-            if (!position.HasValue)
+            try
             {
-                xml.SetRaw("spe/optoswitch/current_channel/index", InvalidChannel);
-            }
-            else
-            {
-                int channel_index = position.Value;
-                if (channel_index >= 0 && channel_index < ChannelConfig.Channels.Count)
+                int? position = deviceCurrentStatus?.Position;
+                if (!position.HasValue)
                 {
-                    Channel channel = ChannelConfig.Channels[channel_index];
-                    xml.SetRaw("spe/optoswitch/current_channel/index", channel_index + 1);
-                    xml.SetRaw("spe/optoswitch/current_channel/name", channel.Name);
-                    xml.SetRaw("spe/optoswitch/current_channel/type", channel.UseForCalibration ? "calibration" : "normal");
-                    xml.SetRaw("spe/optoswitch/current_channel/measurement", measurementsDoneForCurrentChannel + 1);
+                    xml.SetRaw("spe/optoswitch/current_channel/index", InvalidChannel);
                 }
-            }
-            if (config.EnableChannelAutomation)
-            {
-                if (config.AutomationFromDocument_Use)
+                else
                 {
-                    int? fixed_channel = DocumentFixedChannel;
-                    xml.SetRaw("spe/optoswitch/automation/document_fixed_channel", fixed_channel.HasValue ? fixed_channel.Value : InvalidChannel);
+                    int channel_index = position.Value;
+                    if (channel_index >= 0 && channel_index < ChannelConfig.Channels.Count)
+                    {
+                        Channel channel = ChannelConfig.Channels[channel_index];
+                        xml.SetRaw("spe/optoswitch/current_channel/index", channel_index + 1);
+                        xml.SetRaw("spe/optoswitch/current_channel/name", channel.Name);
+                        xml.SetRaw("spe/optoswitch/current_channel/type", channel.UseForCalibration ? "calibration" : "normal");
+                        xml.SetRaw("spe/optoswitch/current_channel/measurement", measurementsDoneForCurrentChannel + 1);
+                    }
                 }
-                if (config.AutomationByMeasurementsCount_Use)
+                if (config.EnableChannelAutomation)
                 {
-                    xml.SetRaw("spe/optoswitch/automation/measurements_per_channel", config.AutomationByMeasurementsCount_MeasurementsPerChannel);
+                    if (config.AutomationFromDocument_Use)
+                    {
+                        int? fixed_channel = DocumentFixedChannel;
+                        xml.SetRaw("spe/optoswitch/automation/document_fixed_channel", fixed_channel.HasValue ? fixed_channel.Value : InvalidChannel);
+                    }
+                    if (config.AutomationByMeasurementsCount_Use)
+                    {
+                        xml.SetRaw("spe/optoswitch/automation/measurements_per_channel", config.AutomationByMeasurementsCount_MeasurementsPerChannel);
+                    }
                 }
-            }
-            xml.SetRaw("spe/optoswitch/settings/emulation_mode", config.EmulationMode);
+                xml.SetRaw("spe/optoswitch/settings/emulation_mode", config.EmulationMode);
 
-            xml_string = xml.SaveToString("spe");
-            if (!middleMan.STORAGE_PutXML_ToCurrentStorage(1329, xml_string))
+                xml_string = xml.SaveToString("spe");
+                if (!middleMan.STORAGE_PutXML_ToCurrentStorage(1329, xml_string))
+                {
+                    throw new ApplicationException("Failed to save modified XMLAdvancedNet to the current storage");
+                }
+            }
+            finally
             {
-                throw new ApplicationException("Failed to save modified XMLAdvancedNet to the current storage");
+                xml.Destroy();
             }
         }
 
@@ -596,6 +603,11 @@ namespace OptoSwitchGUI.Logic
         {
             byte[] buffer = null;
             document_fixed_channel = null;
+
+            if (middleMan == null)
+            {
+                return false;
+            }
 
             if (!middleMan.SERIALIZER_LoadFromCurrentDocument(ref buffer, HardwareDevice_OptoSwitch.OptoSwitchDevice.ISTORAGE_TAG_OPTOSWITCH_FILE_OPTIONS))
             {
