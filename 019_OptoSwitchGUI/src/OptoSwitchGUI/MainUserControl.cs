@@ -61,6 +61,11 @@ namespace OptoSwitchGUI
 		/// </summary>
 		private int rowIndexOfGridChannelsContextMenuStrip;
 
+		/// <summary>
+		/// Bold font for the current channel row in the channels grid.
+		/// </summary>
+		private Font gridBoldFont;
+
 		#endregion
 
 		#region main stuff
@@ -583,6 +588,8 @@ namespace OptoSwitchGUI
                 this.backend.Config = frm_Settings.Config;
                 this.OnConfigChanged();                
 			}
+
+			frm_Settings.Dispose();
 		}
 
 		private void OnConfigChanged()
@@ -867,7 +874,7 @@ namespace OptoSwitchGUI
 
                         // font stuff
                         var defaultFont = this.gridChannels.DefaultCellStyle.Font;
-                        var boldFont = new Font(defaultFont, FontStyle.Bold);
+                        var boldFont = this.gridBoldFont ?? (this.gridBoldFont = new Font(defaultFont, FontStyle.Bold));
 
                         // select if selected
                         if (chn.IsSelected)
@@ -1370,6 +1377,10 @@ namespace OptoSwitchGUI
 			if (disposing && (this.components != null))
 			{
 				this.components.Dispose();
+			}
+			if (disposing && (this.gridBoldFont != null))
+			{
+				this.gridBoldFont.Dispose();
 			}
 			base.Dispose(disposing);
 		}
