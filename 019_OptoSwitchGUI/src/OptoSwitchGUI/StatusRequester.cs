@@ -97,8 +97,8 @@ namespace OptoSwitchGUI
 			}
 			catch (Exception ex)
 			{
-				wasCancelled = false;
-				cancelledByException = ex;
+				wasCancelled = workTask.IsCanceled;
+				cancelledByException = wasCancelled ? null : ex;
 			}
 
 			return true;
