@@ -170,7 +170,7 @@ namespace AtomPluginGUI
 		{
 			if (this.InvokeRequired)
 			{
-				this.BeginInvoke((MethodInvoker)(() => Program.AtomReportBackend.SendViaEmail(hwnd, worker, pack_state, data_storage)));
+				this.Invoke((MethodInvoker)(() => Program.AtomReportBackend.SendViaEmail(hwnd, worker, pack_state, data_storage)));
 			}
 			else
 			{
