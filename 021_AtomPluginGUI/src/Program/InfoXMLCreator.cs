@@ -14,7 +14,7 @@ namespace AtomPluginGUI.Program
 				using ( var stream = new System.IO.MemoryStream() )
 				{
 					var settings = new System.Xml.XmlWriterSettings();
-					settings.Encoding = Encoding.UTF8;
+					settings.Encoding = new UTF8Encoding( false );
 					settings.Indent = true;
 
 					using ( var writer = System.Xml.XmlWriter.Create( output: stream, settings: settings ) )
