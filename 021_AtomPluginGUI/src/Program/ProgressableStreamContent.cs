@@ -51,7 +51,7 @@ namespace AtomPluginGUI.Program
 				var buffer = new Byte[ this.bufferSize ];
 				long size;
 				TryComputeLength( out size );
-				var uploaded = 0;
+				long uploaded = 0;
 
 				using ( var sinput = await content.ReadAsStreamAsync() )
 				{
