@@ -51,7 +51,8 @@ namespace AtomPluginGUI
 				};
 				foreach (string main_key in keys_to_search)
 				{
-					var main_subkey = Registry.LocalMachine.OpenSubKey(main_key);
+					using (var main_subkey = Registry.LocalMachine.OpenSubKey(main_key))
+					{
 					if (main_subkey == null)
 						continue;
 					string tmp = null;
@@ -59,11 +60,14 @@ namespace AtomPluginGUI
 					foreach (var item in main_subkey_keys_names)
 					{
 						tmp = item;
-						var versions = GetRuntimeVersions(main_subkey.OpenSubKey(tmp), tmp);
+						List<VersionInfo> versions;
+						using (var version_key = main_subkey.OpenSubKey(tmp))
+							versions = GetRuntimeVersions(version_key, tmp);
 						// Не добавляем повторно, если в системе два раза установлено одной и той же версии.
 						foreach (var new_ver in versions)
 							if (retval.Find(p => p.IsTheSame(new_ver)) == null)
 								retval.Add(new_ver);
+					}
 					}
 				}
 				return retval;
@@ -99,7 +103,7 @@ namespace AtomPluginGUI
 				{
 					try
 					{
-						var subkey = vs_key.OpenSubKey(cts + @"\" + p);
+						using (var subkey = vs_key.OpenSubKey(cts + @"\" + p))
 						if (subkey != null)
 						{
 							var item = new VersionInfo();
