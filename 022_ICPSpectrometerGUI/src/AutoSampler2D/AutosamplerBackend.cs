@@ -23,7 +23,7 @@ namespace Autosampler2D
 			new DecimalSize(300, 200)
 		);
 		private bool initialized;
-		private bool isInMeasurements = true;
+		private bool isInMeasurements = false;
 		#endregion
 
 		#region Utils
@@ -64,9 +64,6 @@ namespace Autosampler2D
 			catch (Exception ex)
 			{
 				MyMessageBox.ShowException(ex, "Не удалось сохранить информацию о поле автосэмплера");
-				field = new AutoSampler2D.Field(
-					new DecimalSize(300, 200)
-				);
 			}
 		}
 		public void _LoadDefaultField()
