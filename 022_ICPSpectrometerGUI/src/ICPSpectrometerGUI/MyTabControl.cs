@@ -17,6 +17,7 @@ namespace ICPSpectrometerGUI
         /// </summary>
         public MyTabControl() : base()
         {
+            ShowTabHeaders = true;
         }
 
         /// <summary>
