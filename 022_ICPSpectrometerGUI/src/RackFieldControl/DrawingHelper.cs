@@ -104,7 +104,7 @@ namespace RackFieldControl
                 float bitmap_H = bitmap_aspect * ImgH;
                 float bitmap_space = PBoxH - bitmap_H;
                 bitmap_space /= 2f;
-                control_Y /= bitmap_aspect;
+                control_Y *= bitmap_aspect;
                 control_Y += bitmap_space;
             }
             else
@@ -117,7 +117,7 @@ namespace RackFieldControl
                 float bitmap_W = bitmap_aspect * ImgW;
                 float bitmap_space = PBoxW - bitmap_W;
                 bitmap_space /= 2f;
-                control_X /= bitmap_aspect;
+                control_X *= bitmap_aspect;
                 control_X += bitmap_space;
             }
 
@@ -213,7 +213,9 @@ namespace RackFieldControl
 
                 DrawDevicePosition(gfx, device_position, device_dropped);
             }
+            Image old_image = control.Image;
             control.Image = bitmap;
+            old_image?.Dispose();
         }
 
         private void DrawField(Graphics gfx, AutoSampler2D.Field field)
