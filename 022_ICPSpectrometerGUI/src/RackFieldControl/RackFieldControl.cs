@@ -415,6 +415,11 @@ namespace RackFieldControl
             toolTipTubes.Show(probe_name, picField, DrawingHelper.IntRound(tube_center.X), DrawingHelper.IntRound(tube_center.Y));
             lastTooltipTube = found.Tube;
           }
+          else
+          {
+            toolTipTubes.Hide(picField);
+            lastTooltipTube = found.Tube;
+          }
         }
       }
       else
