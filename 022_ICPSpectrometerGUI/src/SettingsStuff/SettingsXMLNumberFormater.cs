@@ -22,6 +22,11 @@ namespace SettingsStuff
                 return Convert.ToString((decimal)obj, m_NumberFormater);
             }
 
+            if(obj is double)
+            {
+                return Convert.ToString((double)obj, m_NumberFormater);
+            }
+
             return obj.ToString();
         }
 
@@ -32,6 +37,10 @@ namespace SettingsStuff
                 if(obj is decimal)
                 {
                     obj = Convert.ToDecimal(str, m_NumberFormater);
+                }
+                else if(obj is double)
+                {
+                    obj = Convert.ToDouble(str, m_NumberFormater);
                 }
                 else
                 {
