@@ -217,7 +217,14 @@ namespace HardwareDevice_Microwave {
         public bool Working_CheckFlowUAX = true;
 
         public PlasmaSettings Clone() {
-            return ((PlasmaSettings)(this.MemberwiseClone()));
+            var copy = ((PlasmaSettings)(this.MemberwiseClone()));
+            if ((this.Burning_Valves != null)) {
+                copy.Burning_Valves = ((bool[])(this.Burning_Valves.Clone()));
+            }
+            if ((this.Working_Valves != null)) {
+                copy.Working_Valves = ((bool[])(this.Working_Valves.Clone()));
+            }
+            return copy;
         }
     }
 
