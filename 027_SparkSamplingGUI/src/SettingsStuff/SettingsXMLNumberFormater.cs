@@ -17,9 +17,9 @@ namespace SettingsStuff
         /// </summary>
         static public string ToStr(object obj)
         {
-            if (obj is decimal)
+            if (obj is decimal || obj is double || obj is float)
             {
-                return Convert.ToString((decimal)obj, m_NumberFormater);
+                return Convert.ToString(obj, m_NumberFormater);
             }
             return obj.ToString();
         }
@@ -35,6 +35,8 @@ namespace SettingsStuff
                 {
                     obj = Convert.ToDecimal(str, m_NumberFormater);
                 }
+                else if (obj is double || obj is float)
+                    obj = Convert.ChangeType(str, obj.GetType(), m_NumberFormater);
                 else
                     obj = Convert.ChangeType(str, obj.GetType());
             }
