@@ -745,7 +745,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 				_FlowSpeedHelper.AddMeasurementFinish(now);
 				
 				// если устройство не готово, то мы решаем что нужно открыть плагин
-				if (_VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Error
+				if (_VacuumStateCurrent != null && _VacuumStateCurrent.ControllerState == VacuumDeviceControllerState.Error
 				    && !_PluginIsVisible) {
 					// открываем для информирования
 					m_pMiddleMan.MAIN_StartPlugin(_InternalName);
@@ -871,6 +871,10 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	private bool _MakeOrUpdateErrorMessage(out string reason) {
 		bool errorWasDetected = false;
 		reason = string.Empty;
+		
+		if (_VacuumStateCurrent == null) {
+			return false;
+		}
 		
 		// признак того, что нужно просить подождать окончания продувки
 		bool restartOrBlowStarted =
@@ -1085,6 +1089,8 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	        if (trackBarFrequency.Value != _Config.GeneratorFrequencyPosition) {
 	            trackBarFrequency.Value = _Config.GeneratorFrequencyPosition;
 	        }
+	        _GUI_UpdateGeneratorGUI();
+	        _SetGeneratorConfiguration();
 	        tableGeneratorFreqPower.Visible = true;
 	        tableGeneratorRegimeChoice.Visible = false;
 	        
@@ -1693,6 +1699,8 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	
 	// обновляет внешний вид управляющих компонентов для соответствия состоянию
 	private void GUI_UpdateAll() {
+		if (_VacuumStateCurrent == null || _GeneratorStatusCurrent == null)
+			return;
 		GUI_UpdateVacuumStatus();
 		GUI_UpdateGeneratorStatus();
 		GUI_UpdateBlowButton();
