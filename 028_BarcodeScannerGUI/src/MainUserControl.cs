@@ -214,7 +214,13 @@ namespace BarcodeScannerGUI
             _MeasurementWasStartedByUs = true;
 
             AutomationSaveAndTurnOff();
-            return StartMeasurementInternal();
+            if (StartMeasurementInternal()) {
+                return true;
+            }
+
+            _MeasurementWasStartedByUs = false;
+            AutomationRestore();
+            return false;
         }
 
         protected void AutomationSaveAndTurnOff() {
@@ -313,9 +319,10 @@ namespace BarcodeScannerGUI
 
         private void buttonBarcodeConfiguration_Click(object sender, EventArgs e)
         {
-            ZebraBarcodeConfiguration zebra = new ZebraBarcodeConfiguration();
-
-            zebra.ShowDialog();
+            using (ZebraBarcodeConfiguration zebra = new ZebraBarcodeConfiguration())
+            {
+                zebra.ShowDialog();
+            }
         }
 
         private void serialPortMain_DataReceived(object sender, SerialDataReceivedEventArgs e) {
@@ -340,7 +347,11 @@ namespace BarcodeScannerGUI
                     }
                 }
             } catch {
-                // whatever
+                // partial reads are discarded
+                return;
+            }
+            if (barcode.Count == 0) {
+                return;
             }
             
             BarCodeProcess(barcode.ToArray());
@@ -375,12 +386,13 @@ namespace BarcodeScannerGUI
         }
 
         private void buttonSettings_Click(object sender, EventArgs e) {
-            Settings settings = new Settings(config.SerialPortConfig.Clone());
-            var result = settings.ShowDialog();
-            if (DialogResult.OK == result) {
-                config.SerialPortConfig = settings.serialPortConfig;
-                SaveConfig();
-                SerialPortReconnect();
+            using (Settings settings = new Settings(config.SerialPortConfig.Clone())) {
+                var result = settings.ShowDialog();
+                if (DialogResult.OK == result) {
+                    config.SerialPortConfig = settings.serialPortConfig;
+                    SaveConfig();
+                    SerialPortReconnect();
+                }
             }
         }
 
