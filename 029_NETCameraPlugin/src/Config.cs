@@ -160,7 +160,7 @@ namespace NET_CameraPlugin {
         /// </summary>
         /// <param name="sFilename">Имя файла</param>        
         public void SaveToFile(String sFilename) {
-            XmlTextWriter pWriter;
+            XmlTextWriter pWriter = null;
             Exception pException = null;
             try {
                 // An existing file is overwritten. Elements are nested root / cameras /
@@ -229,6 +229,9 @@ namespace NET_CameraPlugin {
                 pWriter.Close();
             } catch (Exception ex) {
                 pException = ex;
+                if (pWriter != null) {
+                    pWriter.Close();
+                }
                 throw pException;
             }
         }
