@@ -309,7 +309,7 @@ namespace NET_CameraPlugin
                         // For example, with a list of 640x480 and 1280x720 and a configured
                         // 1280x720, iCurrentSize ends at 1. With no match it stays -1 and nothing
                         // is selected.
-                        if (m_pConfig.m_pCameraResolution.CompareTo(pResolution) == 0)
+                        if (m_pConfig.m_pCameraResolution != null && m_pConfig.m_pCameraResolution.CompareTo(pResolution) == 0)
                         {
                             iCurrentSize = i;
                         }
