@@ -137,6 +137,8 @@ namespace LaserControlGUI
             if (DesignMode)
                 return;
             m_CurrentCameraIndex = m_OldCameraIndex;
+            if (m_CurrentCameraIndex >= m_pCameraChoice.Devices.Count)
+                m_CurrentCameraIndex = -1;
             m_CurrentResolution = m_OldResolution;
 
             GUI_UpdateCameraList();
