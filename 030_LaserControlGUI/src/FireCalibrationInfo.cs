@@ -356,9 +356,10 @@ namespace LaserControlGUI
         
         public void SaveToFile( string sFilename )
         {
+            System.Xml.XmlTextWriter xmlSFilename = null;
             try
             {
-                System.Xml.XmlTextWriter xmlSFilename = new System.Xml.XmlTextWriter( sFilename, System.Text.Encoding.UTF8 );
+                xmlSFilename = new System.Xml.XmlTextWriter( sFilename, System.Text.Encoding.UTF8 );
                 xmlSFilename.Formatting = System.Xml.Formatting.Indented;
 
                 xmlSFilename.WriteStartDocument();
@@ -446,11 +447,17 @@ namespace LaserControlGUI
 
 				xmlSFilename.WriteEndElement();
                 
-                xmlSFilename.Close();
             }
             catch ( System.Exception ex )
             {
                 throw ex;
+            }
+            finally
+            {
+                if ( xmlSFilename != null )
+                {
+                    xmlSFilename.Close();
+                }
             }
         }
 
