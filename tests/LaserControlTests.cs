@@ -311,6 +311,26 @@ namespace Tests
         }
 
         [Fact]
+        public void ShotsCutAroundAFirePositionAtTheFrameEdgeKeepTheirPartInsideTheFrame()
+        {
+            WriteConfig();
+            WithPlugin(plugin =>
+            {
+                Mouse(plugin, "cameraControl_MouseDoubleClick", MouseButtons.Right, Frame(plugin, 620, 240), 2);
+                Mode(plugin, "checkBoxDots");
+                Mouse(plugin, "cameraControl_MouseDown", MouseButtons.Left, Frame(plugin, 620, 240));
+
+                using (AnswerProbeName("Лазер Край"))
+                    Ui.Call(plugin, "buttonStartTrajectory_Click", plugin, EventArgs.Empty);
+                Assert.True(Ui.WaitUntil(() => State(plugin) == "STATE_Main", 8000));
+
+                var shots = Pictures(Probe("Лазер Край").Parallels.Single().Spectrum.Storage);
+                Assert.Equal(new[] { "FirePoint.Before", "FirePoint.After" }, shots.Select(p => p.GroupName));
+                Assert.Equal(new Size(126, 160), shots[0].Bitmap.Size);
+            });
+        }
+
+        [Fact]
         public void StopEndsTheRunAfterTheShotsTakenAndRestoresAutomation()
         {
             WriteConfig();

@@ -1043,6 +1043,7 @@ namespace LaserControlGUI
                 UpdateAll();
             }
 
+            options.Dispose();
             options = null;
         }
 
@@ -1842,7 +1843,9 @@ namespace LaserControlGUI
             DecimalPoint cutRectCenter = new DecimalPoint(m_pConfig.m_FirePositionInCamera.x * (Decimal)cameraControl.Resolution.Width, m_pConfig.m_FirePositionInCamera.y * (Decimal)cameraControl.Resolution.Height);
             Size cutSizeFromCenter = new Size(cameraControl.Resolution.Width / 3, cameraControl.Resolution.Height / 3);
 
-            return new Rectangle((int)(cutRectCenter.x - cutSizeFromCenter.Width / 2), (int)(cutRectCenter.y - cutSizeFromCenter.Height / 2), cutSizeFromCenter.Width, cutSizeFromCenter.Height);
+            Rectangle cutRect = new Rectangle((int)(cutRectCenter.x - cutSizeFromCenter.Width / 2), (int)(cutRectCenter.y - cutSizeFromCenter.Height / 2), cutSizeFromCenter.Width, cutSizeFromCenter.Height);
+
+            return Rectangle.Intersect(cutRect, new Rectangle(0, 0, cameraControl.Resolution.Width, cameraControl.Resolution.Height));
         }
 
         /// <summary>
@@ -2958,6 +2961,7 @@ namespace LaserControlGUI
                         // перерисовка
                         UpdateAll();
                     }
+                    asker.Dispose();
                 }
             }
         }
