@@ -105,11 +105,12 @@ namespace LaserControlGUI
 
 		private void InitializeComponent()
 		{
+			this.components = new System.ComponentModel.Container();
 			System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager( typeof( ProbeNameAsker ) );
 			this.label1 = new Label();
 			this.labelFireplacesCount = new Label();
 			this.buttonFire = new Button();
-			this.imageListButtons = new ImageList();
+			this.imageListButtons = new ImageList( this.components );
 			this.buttonCancel = new Button();
 			this.label3 = new Label();
 			this.comboBoxProbe = new ComboBox();
