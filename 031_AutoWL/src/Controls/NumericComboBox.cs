@@ -64,7 +64,8 @@ namespace AutoWL.Controls
             // Clearing first forces the items to rebuild even when the same array instance is
             // assigned again, because assigning an equal reference raises no change.
             numericTextBox.ItemsSource = null;
-            numericTextBox.ItemsSource = CreateItemsSource(values);
+            numericTextBox.UpdateItemsSource(numericTextBox.Value);
+            numericTextBox.SelectedItem = numericTextBox.Value;
         }
 
         #endregion
@@ -148,7 +149,9 @@ namespace AutoWL.Controls
         {
             // Limit the text box to numeric-only
             var editableTextBox = (TextBox)GetTemplateChild("PART_EditableTextBox");
+            editableTextBox.TextChanged -= Privaren.NumericTextBoxUtility.TextChanged;
             editableTextBox.TextChanged += Privaren.NumericTextBoxUtility.TextChanged;
+            editableTextBox.LostFocus -= EditableTextBox_LostFocus;
             editableTextBox.LostFocus += EditableTextBox_LostFocus;
         }
 
