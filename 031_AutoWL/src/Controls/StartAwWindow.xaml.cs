@@ -426,14 +426,14 @@ namespace AutoWL.Controls
 		private void SaveChart1DCore(string fileName, double[] xArray, double[] yArray)
 		{
 			SetData(_zedGraphControl, xArray, yArray);
-			Image image = _zedGraphControl.GetImage();
-			image.Save(fileName);
+			using (Image image = _zedGraphControl.GetImage())
+				image.Save(fileName);
 		}
 		
 		private void SaveChart2DCore(string fileName, double[,] grid, double min, double max)
 		{
-			Image image = CalibrationStatusDrawer.Draw2D(grid, min, max);
-			image.Save(fileName);
+			using (Image image = CalibrationStatusDrawer.Draw2D(grid, min, max))
+				image.Save(fileName);
 		}
 		
 		// Chart1D, Chart2D can be saved from another thread => Dispatcher.Invoke
@@ -588,7 +588,7 @@ namespace AutoWL.Controls
 					checkedAtomicNumbers,
 					Diffraction2CheckBox.IsChecked.GetValueOrDefault(),
 					Diffraction3CheckBox.IsChecked.GetValueOrDefault());
-			peaks = Utility.FilterLines(peaks, AutoWLConstants.CalibrationSettings, device);
+			peaks = Utility.FilterLines(peaks, AutoWLConstants.CalibrationSettings, deviceFix);
 			
 			#region IF: Standard lines count too low
 			// Any non-empty set of filtered lines goes ahead; only an empty set stops the run
