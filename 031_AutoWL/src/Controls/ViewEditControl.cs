@@ -84,7 +84,7 @@ namespace AutoWL.Controls
 
       public void RefreshContent()
       {
-         ControlMode mode = ControlMode.Edit;
+         ControlMode mode = Mode;
          if (mode == ControlMode.View)
          {
             _viewPlaceholder.Visibility = Visibility.Visible;
