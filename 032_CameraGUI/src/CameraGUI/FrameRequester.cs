@@ -112,8 +112,8 @@ namespace CameraGUI
                 wasCancelled = true;
                 cancelledByException = null;
             } catch (Exception ex) {
-                wasCancelled = false;
-                cancelledByException = ex;
+                wasCancelled = workTask.IsCanceled;
+                cancelledByException = workTask.IsCanceled ? null : ex;
             }
             return true;
         }
