@@ -140,7 +140,7 @@ namespace CameraGUI
                 {
                     Resolution resol = currentCamera.ResolutionListRGB[i];
                     comboBoxResolutionList.Items.Add(resol);
-                    if (config.CameraResolution.CompareTo(resol) == 0)
+                    if (config.CameraResolution != null && config.CameraResolution.CompareTo(resol) == 0)
                     {
                         selected = i;
                     }
