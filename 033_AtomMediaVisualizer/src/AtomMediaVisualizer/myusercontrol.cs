@@ -70,7 +70,7 @@ namespace AtomMediaVisualizer
         private System.Windows.Forms.TableLayoutPanel tableLayoutPanel4;
         private System.Windows.Forms.ImageList imageListButtons;
 
-        public string sExePath = System.IO.Directory.GetCurrentDirectory() + '\\';
+        public string sExePath = System.Windows.Forms.Application.StartupPath + '\\';
         public System.Globalization.NumberFormatInfo m_NumberProvider;
 
         public readonly TOptions m_Options = new TOptions();
