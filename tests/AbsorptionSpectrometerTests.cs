@@ -82,6 +82,8 @@ namespace Tests
                     Assert.Empty(boxes.Texts);
                 }
                 // The log file of the run, the atomization plot and the program in the spectrum.
+                // The heat cycle is counted in the saved config, not only in memory.
+                Assert.Contains("<cuvette_cycles_used>1</cuvette_cycles_used>", File.ReadAllText(Ini("AbsorptionSpectrometer_v2.xml")));
                 Assert.Single(Directory.GetFiles(logs));
                 var plots = MiddleMan.Doc.CurrentSpectrum.Storage.Items.OfType<PlotForStorage_Net>().ToList();
                 Assert.Contains(plots, p => p.Name == "Absorption.Temperature.Atomization" && p.Points.Any(pt => pt.Y > 300));

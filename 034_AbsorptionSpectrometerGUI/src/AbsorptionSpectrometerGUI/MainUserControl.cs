@@ -831,7 +831,10 @@ namespace AbsorptionSpectrometerGUI
                         {
                             if (cell.Style.Font != null)
                             {
-                                cell.Style.Font = new Font(cell.Style.Font, FontStyle.Regular);
+                                if (cell.Style.Font.Style != FontStyle.Regular)
+                                {
+                                    cell.Style.Font = new Font(cell.Style.Font, FontStyle.Regular);
+                                }
                             }
                             else
                             {
@@ -1216,6 +1219,7 @@ namespace AbsorptionSpectrometerGUI
             {
                 // increase cuvette using cycles number
                 config.CuvetteCyclesUsed++;
+                SaveConfig();
                 if (autoSamplerForm == null || !autoSamplerForm.IsAutoInProgress)
                 {
                     if (config.CuvetteCyclesUsed >= config.CuvetteCyclesLifetime)
@@ -2045,7 +2049,7 @@ namespace AbsorptionSpectrometerGUI
             }
             string res = str.Replace(',', '.');
             res = res.Trim();
-            if (res[0] == '.')
+            if (res.Length > 0 && res[0] == '.')
             {
                 res = "0" + res;
             }
@@ -2286,6 +2290,7 @@ namespace AbsorptionSpectrometerGUI
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, OnError);
+                return;
             }
 
             absorptionProgram.Title = Path.GetFileNameWithoutExtension(path);
@@ -2611,7 +2616,7 @@ namespace AbsorptionSpectrometerGUI
             AbsorptionStep atomisationStep = null;
             int atomisationStepStartMs = 0;
             
-            foreach (AbsorptionStep step in absorptionProgram.Steps)
+            foreach (AbsorptionStep step in CurrentExpositionAbsorptionProgram.Steps)
             {
                 if (step.Regime == AbsorptionStep.AbsorptionUserRegime.Atomization)
                 {
@@ -3141,6 +3146,7 @@ namespace AbsorptionSpectrometerGUI
                 if (e.CloseReason == CloseReason.FormOwnerClosing)
                 {
                     autoSamplerForm.Close();
+                    e.Cancel = false;
                     autoSamplerForm = null;
                 }
                 if (e.CloseReason == CloseReason.UserClosing)
