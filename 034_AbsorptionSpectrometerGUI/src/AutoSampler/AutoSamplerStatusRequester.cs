@@ -97,6 +97,12 @@ namespace AutoSampler
                 this.cancelledByException = null;
                 return true;
             }
+            catch (AggregateException ae) when (ae.InnerException is OperationCanceledException)
+            {
+                this.wasCancelled = true;
+                this.cancelledByException = null;
+                return true;
+            }
             catch (Exception ex)
             {
                 this.wasCancelled = false;
