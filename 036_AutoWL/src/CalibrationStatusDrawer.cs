@@ -236,6 +236,7 @@ namespace AutoWL
                     _wbFor1D = new System.Windows.Media.Imaging.WriteableBitmap(Image1DWidth, Image1DHeight, 96, 96, System.Windows.Media.PixelFormats.Pbgra32, null);
                     _bitmapFor1D = new Bitmap(_wbFor1D.PixelWidth, _wbFor1D.PixelHeight, _wbFor1D.BackBufferStride, PixelFormat.Format32bppPArgb, _wbFor1D.BackBuffer);
                 }
+                if (_g != null) _g.Dispose();
                 _g = Graphics.FromImage(_bitmapFor1D);
                 _g.Clear(BackColor);
                 _image.Source = _wbFor1D;
@@ -250,6 +251,7 @@ namespace AutoWL
                     _wbFor2D = new System.Windows.Media.Imaging.WriteableBitmap(_status2D.Values.GetLength(0), _status2D.Values.GetLength(1), 96, 96, Image2DPixelFormat, null);
                     _bitmapFor2D = new Bitmap(_wbFor2D.PixelWidth, _wbFor2D.PixelHeight, _wbFor2D.BackBufferStride, PixelFormat.Format32bppPArgb, _wbFor2D.BackBuffer);
                 }
+                if (_g != null) _g.Dispose();
                 _g = Graphics.FromImage(_bitmapFor2D);
                 _g.Clear(BackColor);
                 _image.Source = _wbFor2D;
@@ -260,7 +262,8 @@ namespace AutoWL
             {
                 if (double.IsNaN(_status1D.RoughMedian))
                 {
-                    _g.DrawString("median", new Font("Arial", 30), Brushes.White, 20, 20);
+                    using (var font = new Font("Arial", 30))
+                        _g.DrawString("median", font, Brushes.White, 20, 20);
                 }
                 else
                 {
