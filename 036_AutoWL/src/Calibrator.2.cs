@@ -295,6 +295,7 @@ namespace AutoWL
             catch (Exception ex)
             {
                 MessageBox.Show(ex.ToString());
+                OnFinishCalibration();
             }
         }
 
@@ -634,7 +635,7 @@ namespace AutoWL
                 resultValues.Insert(position, secondCrystal.Peaks.Values[i]);
                 resultDeviations.Insert(position, secondCrystal.Peaks.Deviations[i]);
                 resultWidths.Insert(position, secondCrystal.Peaks.Widths[i]);
-                resultFlags.Insert(position, (CrystalPeakFlags)(secondCrystal.Peaks.Flags[i] |= CrystalPeakFlags.OverlapsWithPrevious));
+                resultFlags.Insert(position, (CrystalPeakFlags)(secondCrystal.Peaks.Flags[i] | CrystalPeakFlags.OverlapsWithPrevious));
                 resultAverageWidths.Insert(position, secondCrystal.Peaks.AverageCrystalPeakWidths[i]);
 
                 resultBeforeDiodes.Insert(position, secondCrystal.Peaks.LeftDiodes[i]);
