@@ -338,16 +338,22 @@ namespace AutoWL
         public void Calibrate(CalibrationMode mode)
         {
             OnBeginCalibration();
-            // Results are reset for the chosen mode before any group runs; the state check in
-            // CalibrateCrystalCollection then decides which crystals are started.
-            _context.Result.UpdateBeforeCalibration(mode);
-            // Groups run strictly one after another, each as a first-iteration pass with the
-            // reordered crystal list.
-            foreach (var group in _context.GroupsIndices)
+            try
             {
-                CalibrateCrystalCollection(group, true);
+                // Results are reset for the chosen mode before any group runs; the state check in
+                // CalibrateCrystalCollection then decides which crystals are started.
+                _context.Result.UpdateBeforeCalibration(mode);
+                // Groups run strictly one after another, each as a first-iteration pass with the
+                // reordered crystal list.
+                foreach (var group in _context.GroupsIndices)
+                {
+                    CalibrateCrystalCollection(group, true);
+                }
             }
-            OnFinishCalibration();
+            finally
+            {
+                OnFinishCalibration();
+            }
         }
 
         /// <summary>
