@@ -214,7 +214,7 @@ namespace AutoWL
             var rightPointFloatShifted = rightShiftCoords + InterpolateValue(function.Coords, rightPointFloat);
 
             var leftPointShifted = GetNearestLeftPoint(function.Coords, leftPointFloatShifted);
-            var rightPointShifted = GetNearestLeftPoint(function.Coords, rightPointFloatShifted);
+            var rightPointShifted = GetNearestRightPoint(function.Coords, rightPointFloatShifted);
 
             return FitPolynomialByPoints(pow, function, leftPointShifted, rightPointShifted);
         }
