@@ -80,11 +80,11 @@ public class CrystalGroupCollectionInfo : BindingList<CrystalGroupInfo>
         // Since && binds tighter than ||, the property-name test applies only to ItemChanged.
         // Edits to other properties, such as PixelsPerCrystal, do not trigger a recount. An
         // ItemChanged with no descriptor, as raised when an item is replaced through the indexer,
-        // does not trigger one either.
+        // does trigger one.
         if (e.ListChangedType == ListChangedType.Reset ||
             e.ListChangedType == ListChangedType.ItemAdded ||
             e.ListChangedType == ListChangedType.ItemDeleted ||
-            e.ListChangedType == ListChangedType.ItemChanged && e.PropertyDescriptor != null && e.PropertyDescriptor.Name == "CrystalsLength")
+            e.ListChangedType == ListChangedType.ItemChanged && (e.PropertyDescriptor == null || e.PropertyDescriptor.Name == "CrystalsLength"))
         {
             // A full re-sum on every qualifying change: an empty list gives 0, and groups of 12
             // and 8 give 20. The event is raised even when the total has not changed.
@@ -270,10 +270,14 @@ public class CrystalGroupInfo : INotifyPropertyChanged
                 throw new Exception(msg);
             }
 
-            // Lowering the length does not re-check StartCrystalIndex, which can end up at or
-            // above the new length. The "CrystalsLength" name raised here is the one
+            // Lowering the length moves StartCrystalIndex to the last crystal if it would end up
+            // at or above the new length. The "CrystalsLength" name raised here is the one
             // CrystalGroupCollectionInfo matches to recompute its total.
             this._crystalsLength = value;
+            if (this._startCrystalIndex >= value)
+            {
+                this.StartCrystalIndex = value - 1;
+            }
             this.OnPropertyChanged(new PropertyChangedEventArgs("CrystalsLength"));
         }
     }
