@@ -69,11 +69,11 @@ public static class CorrelationUtility
                     double* s = sampleptr;
                     for (int sampleIndex = 0; sampleIndex < sampleLength; sampleIndex++)
                     {
-                        // Adding 0.5 and then truncating rounds non-negative quotients to the
+                        // Adding 0.5 and then flooring rounds quotients to the
                         // nearest bin. Example: standard 105.0, shift 0, sample 100.0, delta 0.5
-                        // gives 10.5, so bin 10. Truncation goes toward zero, so quotients down to
-                        // -1.5 still land in bin 0.
-                        int index = (int)(0.5 + ((standardcoord - (*s++)) / correlationDelta));
+                        // gives 10.5, so bin 10. Flooring goes toward negative infinity, so
+                        // quotients below -0.5 land below bin 0.
+                        int index = (int)Math.Floor(0.5 + ((standardcoord - (*s++)) / correlationDelta));
                         // Offsets that fall outside the result array are dropped entirely.
                         if ((0 <= index) && (index < resultLength))
                         {
