@@ -49,7 +49,7 @@ namespace AutoWL
             var count = lastIndex - firstIndex + 1;
             if (maxNumberOfPeaks >= count)
             {
-                return Clone();
+                return SelectWhereValueGreaterThanOrEqualTo(double.MinValue, firstIndex, lastIndex);
             }
             var threshold = ComputeThresholdByMaxNumberOfPeaks(maxNumberOfPeaks, firstIndex, lastIndex);
             return SelectWhereValueGreaterThanOrEqualTo(threshold, firstIndex, lastIndex);
@@ -68,7 +68,7 @@ namespace AutoWL
             }
             if (valuePercentageFromMaximum == 0)
             {
-                return Clone();
+                return SelectWhereValueGreaterThanOrEqualTo(double.MinValue, firstIndex, lastIndex);
             }
             var threshold = ComputeMaxValue(firstIndex, lastIndex) * (valuePercentageFromMaximum / 100.0);
             return SelectWhereValueGreaterThanOrEqualTo(threshold, firstIndex, lastIndex);
