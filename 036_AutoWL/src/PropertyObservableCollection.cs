@@ -75,7 +75,7 @@ public class PropertyObservableCollection<T> : ObservableCollection<T>
         base.OnCollectionChanged(e);
 
         // A Replace change lists both new and old items, so both branches run. Clear raises a
-        // Reset with no OldItems, so items removed that way stay subscribed.
+        // Reset with no OldItems, so ClearItems unsubscribes those items beforehand.
         if (this.IsItemTypeImplementNotifyPropertyChanged)
         {
             // Если коллекция пополняется новыми элементами(NewItems != null), то необходимо подписаться на
@@ -100,6 +100,22 @@ public class PropertyObservableCollection<T> : ObservableCollection<T>
                 }
             }
         }
+    }
+
+    /// <summary>
+    /// Unsubscribes from all items before the collection is cleared.
+    /// </summary>
+    protected override void ClearItems()
+    {
+        if (this.IsItemTypeImplementNotifyPropertyChanged)
+        {
+            foreach (T item in this)
+            {
+                ((INotifyPropertyChanged)item).PropertyChanged -= new PropertyChangedEventHandler(this.Item_ProperytChanged);
+            }
+        }
+
+        base.ClearItems();
     }
 
     #endregion Methods
