@@ -280,6 +280,15 @@ namespace AutoWL
 							+ sectorLengthWL;
 					}
 				}
+				else
+				{
+					int insertIndex = filteredCoords.FindIndex((double x) => x >= curElemLines.Coords[0]);
+					if (insertIndex == -1)
+						insertIndex = filteredCoords.Count;
+					filteredCoords.Insert(insertIndex, curElemLines.Coords[0]);
+					filteredValues.Insert(insertIndex, curElemLines.Values[0]);
+					filteredElems.Insert(insertIndex, curElemLines.Elems[0]);
+				}
 			}
 
 			return new Lines(
@@ -764,7 +773,7 @@ namespace AutoWL
 
 				for (int j = 0; j < matchingPeaks.Count; j++)
 				{
-					if (curCrystal.Peaks.Coords[matchingPeaks[j].SampleIndex] >= left && curCrystal.Peaks.Coords[matchingPeaks[j].SampleIndex] <= right)
+					if (curCrystal.Peaks.Coords[matchingPeaks[j].SampleIndex] >= left && (i == nSectors - 1 || curCrystal.Peaks.Coords[matchingPeaks[j].SampleIndex] < right))
 						foundMatches.Add(matchingPeaks[j]);
 				}
 
@@ -791,7 +800,7 @@ namespace AutoWL
 		private static bool ImproveQualityForDuplicates(List<MatchingPeak> matchingPeaks, Crystal curCrystal)
 		{
 			double dupMin = double.MaxValue;
-			int dupId = 0;
+			int dupId = -1;
 
 			for (int i = 0; i < matchingPeaks.Count; i++)
 			{
@@ -898,10 +907,13 @@ namespace AutoWL
 							// Clear previous points.
 							matchingPeaks.Clear();
 							sortedMatchingPeaks.Clear();
+							testIn.Clear();
+							testPeaks.Clear();
 
 							#region Перенос кристалла в пиксели
 
 							double[] peakCoords = new double[crystal.Peaks.Length];
+							if (crystal.Peaks.Length > 0)
 							fixed (double* pPeakCoords = &peakCoords[0])
 							{
 								fixed (double* pGroupPeaksCoords = &crystal.Peaks.Coords[0])
@@ -1031,6 +1043,7 @@ namespace AutoWL
 
 			int iResult = 0;
 			double pixelSizeForVarOnly = 0;
+			int pixelSizeCount = 0;
 
 			double[] scaledShiftedCoeffs = new double[spe.WLPow + 1];
 
@@ -1046,6 +1059,7 @@ namespace AutoWL
 					{
 						Polynom.LinearTrans(pCoeffs, spe.GetWLCoeffs(groupId), localCoeffLength - 1, shift, scale);
 						pixelSizeForVarOnly += ComputePixelSize(crystal.StartPixel, crystal.GroupInfo.PixelsPerCrystal, pCoeffs, localCoeffLength);
+						pixelSizeCount++;
 
 						double XShift = crystal.StartPixel + spe.GetWLShift(groupId);
 						CoreUtility.TransformPeaks(pCoords, pChannels, crystal.Peaks.Length, pCoeffs, localCoeffLength, XShift);
@@ -1060,7 +1074,7 @@ namespace AutoWL
 				}
 			}
 
-			pixelSize = pixelSizeForVarOnly / groupIndices.Length;
+			pixelSize = pixelSizeCount > 0 ? pixelSizeForVarOnly / pixelSizeCount : 0;
 			return piroPeaks;
 		}
 
@@ -1182,7 +1196,10 @@ namespace AutoWL
 				}
 			}
 
-			return peaks;
+			return new Lines(
+				coords: filteredCoords.ToArray(),
+				values: filteredValues.ToArray(),
+				elems: filteredElems.ToArray());
 		}
 
 		public static Lines GetStandardLines(MiddleMan middleMan, int[] elementIdList, bool diffraction2, bool diffraction3)
@@ -1404,13 +1421,13 @@ namespace AutoWL
 			for (int j = 0; j < sectorsNumber; j++)
 			{
 				int left = (int)(pixelsPerSector * j);
-				int right = (int)(pixelsPerSector * (j + 1)) - 1;
+				int right = (int)(pixelsPerSector * (j + 1));
 
 				while (i < crystal.Peaks.Length)
 				{
 					double value = crystal.Peaks.Coords[i];
 						
-					if (value > right)
+					if (value >= right && j < sectorsNumber - 1)
 						break;
 	
 					if (value >= left)
@@ -1636,19 +1653,20 @@ namespace AutoWL
 
 		private static string GuiGetSaveCalibrationFileName()
 		{
-			System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog();
+			using (System.Windows.Forms.SaveFileDialog sfd = new System.Windows.Forms.SaveFileDialog())
+			{
+				sfd.Title = "Сохранить профилирование...";
+				sfd.RestoreDirectory = true;
+				sfd.Filter = "WL (*.wl)|*.wl";
 
-			sfd.Title = "Сохранить профилирование...";
-			sfd.RestoreDirectory = true;
-			sfd.Filter = "WL (*.wl)|*.wl";
+				// Устанавливаем стандартную папку Output для хранения.
+				sfd.InitialDirectory = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), Settings.Default.ResultsDir);
 
-			// Устанавливаем стандартную папку Output для хранения.
-			sfd.InitialDirectory = System.IO.Path.Combine(System.IO.Directory.GetCurrentDirectory(), Settings.Default.ResultsDir);
+				if (System.Windows.Forms.DialogResult.OK == sfd.ShowDialog())
+					return sfd.FileName;
 
-			if (System.Windows.Forms.DialogResult.OK == sfd.ShowDialog())
-				return sfd.FileName;
-
-			return null;
+				return null;
+			}
 		}
 
 		public static void GuiSaveCalibration(CalibrationResult result)
