@@ -865,7 +865,8 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
                 for (int ind = 0; ind < matchingPeaks.Count; ind++)
                 {
                     if (curCrystal.Peaks.Coords[matchingPeaks[ind].SampleIndex] >= sectorStartPixel &&
-                        curCrystal.Peaks.Coords[matchingPeaks[ind].SampleIndex] <= sectorEndPixel)
+                        (curCrystal.Peaks.Coords[matchingPeaks[ind].SampleIndex] < sectorEndPixel ||
+                         (curSector == sectorsNumber - 1 && curCrystal.Peaks.Coords[matchingPeaks[ind].SampleIndex] == sectorEndPixel)))
                     {
                         curSectorCrystalPeaks.Add(matchingPeaks[ind]);
                     }
@@ -900,7 +901,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
             // peak matched to that line to 0, the best possible, so only one line is promoted per
             // call.
             Double minQualOfDup = Double.MaxValue;
-            int idOfBestPoint = 0;                                      //starting with zero index. Zero for preventing re-improving
+            int idOfBestPoint = -1;                                     //starting with no index. -1 for preventing improving without a duplicate
 
             for (int idMain = 0; idMain < matchingPeaks.Count; idMain++)
             {
@@ -1111,7 +1112,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
         /// in spe. Each crystal's coefficients are first passed through Polynom.LinearTrans with
         /// the given shift and scale. Peaks are concatenated in groupIndices order, keeping
         /// coordinates and values only. pixelSize returns the summed pixel sizes divided by the
-        /// number of listed crystals.
+        /// number of listed crystals that have peaks.
         /// </summary>
         public static unsafe Peaks TransformCrystalGroup(out Double pixelSize, Int32[] groupIndices, Crystal[] crystals, TSPE_Net spe,
             Double shift, Double scale)
@@ -1119,6 +1120,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
             Int32 length = spe.WLPow + 1;
             Double summPeaks = 0;
             Double summ = 0;
+            Int32 crystalsWithPeaks = 0;
             foreach (Int32 ind in groupIndices)
             {
                 summPeaks += crystals[ind].Peaks.Length;
@@ -1144,6 +1146,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
                     Polynom.LinearTrans(pTempArray, spe.GetWLCoeffs(ind), length - 1, shift, scale);
                     // Pixel size over this crystal's global pixel range, added to the running sum.
                     summ += ComputePixelSize(item.StartPixel, item.GroupInfo.PixelsPerCrystal, pTempArray, length);
+                    crystalsWithPeaks++;
                     // The offset passed to TransformPeaks is the crystal's StartPixel plus its
                     // stored shift from spe, because the peak coordinates are crystal-local.
                     Double start = item.StartPixel + (Double)spe.GetWLShift(ind);
@@ -1157,7 +1160,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
                     }
                 }
             }
-            pixelSize = summ / groupIndices.Length;
+            pixelSize = crystalsWithPeaks > 0 ? summ / crystalsWithPeaks : summ / groupIndices.Length;
             return result;
         }
 
@@ -1288,7 +1291,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
                 }
             }
 
-            return peaks;
+            return new Lines(coords.ToArray(), values.ToArray(), elems.ToArray());
         }
 
 
