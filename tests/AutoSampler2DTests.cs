@@ -160,7 +160,12 @@ namespace Tests
                 Thread.Sleep(500);
                 Assert.False(rig.Device.IsCommandQueueEmpty);
 
-                rig.Device.UnPause();
+                error = null;
+                rig.Device.UnPause();   // the refused command is sent again, not dropped unsent
+                Assert.True(Wait(() => error != null));
+                Assert.True(rig.Device.IsQueuePaused);
+                rig.Device.ResetQueue();
+                rig.Device.AddCommand_SetPosition(20, 30);
                 Assert.True(Wait(rig.Idle));
                 Assert.Equal(20, rig.Last.Position.X);
                 Assert.Equal(30, rig.Last.Position.Y);

@@ -156,7 +156,8 @@ namespace AutoSampler2D
         /// <param name="command"></param>
         public void AddCommand (CommandWithParams command)
         {
-            commandsQueue.Add (command);
+            lock (commandsQueue)
+                commandsQueue.Add (command);
         }
         
         public void AddCommand_SetPosition (int x, int y)
@@ -277,6 +278,8 @@ namespace AutoSampler2D
         /// </summary>
         private void ProcessCommands (AutoSampler2DStatus status)
         {
+            lock (commandsQueue)
+            {
             if (IsCommandQueueEmpty)
                 return;
             
@@ -308,8 +311,10 @@ namespace AutoSampler2D
                 }
                 catch (Exception)
                 {
+                    commandWasSent = false;
                     throw;
                 }
+            }
             }
         }
         
@@ -356,7 +361,7 @@ namespace AutoSampler2D
         
         public bool IsCommandQueueEmpty
         {
-            get { return commandsQueue.Count == 0; }
+            get { lock (commandsQueue) return commandsQueue.Count == 0; }
         }
         
         /// <summary>
@@ -364,6 +369,8 @@ namespace AutoSampler2D
         /// </summary>
         public void ResetQueue()
         {
+            lock (commandsQueue)
+            {
             commandWasSent = false;
 
             commandsQueue.Clear ();
@@ -371,6 +378,7 @@ namespace AutoSampler2D
             isExecutingSleepCommand = false;
             sleepCommandTimeStart = DateTime.MinValue;
             sleepCommandTimeLength = TimeSpan.Zero;
+            }
         }
         
         public void UnPause()
