@@ -64,7 +64,7 @@ namespace AutoSampler2D
             {
                 throw new ArgumentOutOfRangeException("starting_address", "Invalid register value");
             }
-            if (registers_count <= 0 || starting_address + registers_count >= State_Registers.Length)
+            if (registers_count <= 0 || starting_address + registers_count > State_Registers.Length)
             {
                 throw new ArgumentOutOfRangeException("registers_count", "Invalid register value");
             }
