@@ -77,11 +77,17 @@ namespace AutoSampler2D
         public void Stop()
         {
             var source = currentWorkState?.CancellationTokenSource;
+            var task = currentTask;
             
             if (source != null)
             {
                 if (!source.IsCancellationRequested)
                     source.Cancel ();
+                
+                if (task != null)
+                    task.ContinueWith (t => source.Dispose ());
+                else
+                    source.Dispose ();
             }
             
             currentTask = null;
