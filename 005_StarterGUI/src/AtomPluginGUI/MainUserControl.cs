@@ -203,6 +203,7 @@ namespace AtomPluginGUI
         public override void ATOM_PluginUnload()
         {
             // this function invoked after atom was closed and unload library
+            Application.ThreadException -= myExceptionManager.OnThreadException;
         }
 
         /// <summary>
@@ -548,7 +549,10 @@ namespace AtomPluginGUI
         {
             AtomAutomationMode_ReturnBack();
 
-            Pause();
+            if (isAutoInProgressAndNotPaused)
+            {
+                Pause();
+            }
         }
 
         /// <summary>
@@ -1835,6 +1839,7 @@ namespace AtomPluginGUI
                 config = settings.Config;
                 Config_OnChanged();
             }
+            settings.Dispose();
             settings = null;
         }
 
