@@ -117,7 +117,7 @@ namespace StarterGUI
 
 		public override void ATOM_PluginUnload()
 		{
-
+			Application.ThreadException -= new ThreadExceptionEventHandler(MyExceptionManager.OnThreadException);
 		}
 
 		
