@@ -97,6 +97,7 @@ namespace SpectrumExportGUI
         {
             // Сохраним конфигурацию
             SaveConfig();
+            Application.ThreadException -= new System.Threading.ThreadExceptionEventHandler(m_MyExceptionManager.OnThreadException);
         }
 
         public override bool ATOM_Event_Window(UInt64 code, IntPtr pv)
