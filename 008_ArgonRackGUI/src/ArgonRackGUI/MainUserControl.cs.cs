@@ -174,6 +174,7 @@ namespace ArgonRackGUI
 
         public override void ATOM_PluginUnload()
         {
+            Application.ThreadException -= new ThreadExceptionEventHandler(MyExceptionManager.OnThreadException);
             ReleaseVacuumDevice();
         }
 
@@ -636,6 +637,7 @@ namespace ArgonRackGUI
                 this.OnConfigChanged();
 
             }
+            frm.Dispose();
             frm = null;
         }
 
@@ -1654,6 +1656,7 @@ namespace ArgonRackGUI
         {
             FormVacuumLog frm = new FormVacuumLog(pumpStatistics.VacuumLog);
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void buttonMultiBlow_Click(object sender, EventArgs e)
