@@ -1181,17 +1181,17 @@ namespace AtomPluginGUI {
 
         private void GUI_UpdatePumpStatistics() {
             // Nothing is shown until the statistics report enough data. Precision depends on the
-            // rounded percentage: 0.123 shows "0.123%", 3.27 shows "3.3%" and 12.6 shows "13%",
+            // percentage: 0.012 shows "0.012%", 0.123 shows "0.12%", 3.27 shows "3.3%" and 12.6 shows "13%",
             // each followed by the total hours with one decimal.
             var show = _PumpStatistics.IsAdequate;
             if (show) {
-                if (Math.Round(_PumpStatistics.OnPercentage) < 0.05) {
+                if (_PumpStatistics.OnPercentage < 0.05) {
                     labelPumpStatistics.Text = string.Format("{0:0.000}% из {1:0.0} час.", _PumpStatistics.OnPercentage, 
                         _PumpStatistics.Total.TotalHours);
-                } else if (Math.Round(_PumpStatistics.OnPercentage) < 0.5) {
+                } else if (_PumpStatistics.OnPercentage < 0.5) {
                     labelPumpStatistics.Text = string.Format("{0:0.00}% из {1:0.0} час.", _PumpStatistics.OnPercentage, 
                         _PumpStatistics.Total.TotalHours);
-                } else if (Math.Round(_PumpStatistics.OnPercentage) < 5) {
+                } else if (_PumpStatistics.OnPercentage < 5) {
                     labelPumpStatistics.Text = string.Format("{0:0.0}% из {1:0.0} час.", _PumpStatistics.OnPercentage, 
                         _PumpStatistics.Total.TotalHours);
                 } else {
@@ -1235,6 +1235,7 @@ namespace AtomPluginGUI {
                 var _lastPressureValueString = string.Format(numberFormat, "{0:0.000}", _LastPressureValue);
                 resultXmlSettings.Set("vacuum/pressure", _lastPressureValueString);
                 var resultXmlString = resultXmlSettings.SaveToString();
+                resultXmlSettings.Destroy();
                 m_pMiddleMan.STORAGE_PutXML_ToCurrentStorage(1329, resultXmlString);
             }
         }
