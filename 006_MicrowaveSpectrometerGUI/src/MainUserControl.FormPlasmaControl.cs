@@ -15,6 +15,8 @@ namespace MicrowaveSpectrometerGUI
 
     public partial class MainUserControl
     {
+        private NativeWindow formPlasmaControlOwnerWindow;
+
         private void buttonPlasmaControl_Click(object sender, EventArgs e)
         {
             this.FormPlasmaControl_Toggle();
@@ -94,7 +96,9 @@ namespace MicrowaveSpectrometerGUI
 
             // Wraps the host window's native handle so that it can act as owner; an owned form
             // stays above its owner and closes with it.
+            this.formPlasmaControlOwnerWindow?.ReleaseHandle();
             var wrp = new NativeWindow();
+            this.formPlasmaControlOwnerWindow = wrp;
             var mypluginhandle = this.atomWindowWrapper.GetHandler();
             wrp.AssignHandle(mypluginhandle);
             var owner_window = wrp as IWin32Window;
