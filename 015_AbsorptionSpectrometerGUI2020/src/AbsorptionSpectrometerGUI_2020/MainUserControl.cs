@@ -48,6 +48,7 @@ namespace AbsorptionSpectrometerGUI_2020
 
         private bool autoSamplerFormOpened = false;
         private AutoSampler autoSamplerForm = null;
+        private NativeWindow autoSamplerFormParentWindow = null;
 
         private AutoWorkingMode autoWorkingMode;
         private bool autoSamplerEmulation;
@@ -3049,7 +3050,9 @@ namespace AbsorptionSpectrometerGUI_2020
                     // Hide instead of destroy (when getting handle to parent)
                     this.autoSamplerForm.FormClosing += new FormClosingEventHandler(this.AutoSampler_FormClosing);
 
+                    this.autoSamplerFormParentWindow?.ReleaseHandle();
                     var parent_window = new NativeWindow();
+                    this.autoSamplerFormParentWindow = parent_window;
                     parent_window.AssignHandle(this.atomWindowWrapper.GetHandler());
                     IWin32Window window_handle = parent_window;
                     this.autoSamplerForm.Show(window_handle);
