@@ -813,6 +813,7 @@ namespace AbsorptionSpectrometerGUI_2020
                 OnConfigChanged();
             }
 
+            dialog_user_interface.Dispose();
             dialog_user_interface = null;
         }
 
