@@ -1882,6 +1882,7 @@ namespace ProbeChangerGUI
                 config = settings.Config;
                 OnConfigChanged();
             }
+            settings.Dispose();
             settings = null;
         }
 
