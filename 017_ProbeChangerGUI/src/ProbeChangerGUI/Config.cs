@@ -58,6 +58,8 @@ namespace ProbeChangerGUI
         public void SaveToFile(string sFilename)
         {
             var xmlwriter = new XmlTextWriter(sFilename, Encoding.UTF8) { Formatting = Formatting.Indented };
+            try
+            {
             xmlwriter.WriteStartDocument();
             xmlwriter.WriteStartElement("root");
             xmlwriter.WriteElementString("version", DecimalToString(FormatVersion));
@@ -78,7 +80,11 @@ namespace ProbeChangerGUI
                     xmlwriter.WriteElementString("analyze_max_grey_signal", Convert.ToString(CameraImage_Analyze_MaxGreySignal));
                 xmlwriter.WriteEndElement();
             xmlwriter.WriteEndElement();
-            xmlwriter.Close();
+            }
+            finally
+            {
+                xmlwriter.Close();
+            }
         }
 
         public void LoadFromFile(string sFilename)
