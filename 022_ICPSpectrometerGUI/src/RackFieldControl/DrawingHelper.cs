@@ -228,8 +228,8 @@ namespace RackFieldControl
             Color br_color = Color.Green;
             Color fill_color = Color.FromArgb(10, br_color);
             float br_width = MmToPx(2);
-            gfx.FillRectangle(new SolidBrush(fill_color), x, y, w, h);
-            gfx.DrawRectangle(new Pen(br_color, br_width), x, y, w - 1f, h - 1f);
+            using (var brush = new SolidBrush(fill_color)) gfx.FillRectangle(brush, x, y, w, h);
+            using (var pen = new Pen(br_color, br_width)) gfx.DrawRectangle(pen, x, y, w - 1f, h - 1f);
         }
 
         private static void DrawRackBase(Graphics gfx, AutoSampler2D.Rack rack)
@@ -250,8 +250,9 @@ namespace RackFieldControl
             PolyPath1.AddArc(x, y + h - d1, d1, d1, 90, 90);
             PolyPath1.AddLine(x, y + h - r1, x, y + r1);
             PolyPath1.AddArc(x, y, d1, d1, 180, 90);
-            gfx.FillPath(new SolidBrush(fill), PolyPath1);
-            gfx.DrawPath(new Pen(Color.Black, MmToPx(1)), PolyPath1);
+            using (var brush = new SolidBrush(fill)) gfx.FillPath(brush, PolyPath1);
+            using (var pen = new Pen(Color.Black, MmToPx(1))) gfx.DrawPath(pen, PolyPath1);
+            PolyPath1.Dispose();
         }
 
         private void DrawRackNotUsedOverlay(Graphics gfx, AutoSampler2D.Rack rack)
@@ -272,7 +273,8 @@ namespace RackFieldControl
             PolyPath1.AddArc(x, y + h - d1, d1, d1, 90, 90);
             PolyPath1.AddLine(x, y + h - r1, x, y + r1);
             PolyPath1.AddArc(x, y, d1, d1, 180, 90);
-            gfx.FillPath(new SolidBrush(fill), PolyPath1);
+            using (var brush = new SolidBrush(fill)) gfx.FillPath(brush, PolyPath1);
+            PolyPath1.Dispose();
         }
 
         private void DrawTube(Graphics gfx, AutoSampler2D.Rack rack, AutoSampler2D.Tube tube, float x, float y, float r, Font cached_font)
@@ -317,7 +319,7 @@ namespace RackFieldControl
             }
 
             float tube_pen_w = tube.IsSelected ? MmToPx(3M) : MmToPx(1.0M);
-            gfx.DrawEllipse(new Pen(Color.FromArgb(alpha, Color.RoyalBlue), tube_pen_w), x - r, y - r, 2 * r, 2 * r);
+            using (var pen = new Pen(Color.FromArgb(alpha, Color.RoyalBlue), tube_pen_w)) gfx.DrawEllipse(pen, x - r, y - r, 2 * r, 2 * r);
 
             if (tube.HasProbeIndex)
             {
@@ -344,6 +346,7 @@ namespace RackFieldControl
             Pen skipPen = new Pen(Color.FromArgb(alpha, Color.Red), MmToPx(3M));
             gfx.DrawLine(skipPen, x1, y1, x2, y2);
             gfx.DrawLine(skipPen, x1, y2, x2, y1);
+            skipPen.Dispose();
         }
 
         private void DrawWashingLogo(Graphics gfx, float x, float y, float r, float thickess, int alpha)
@@ -377,6 +380,7 @@ namespace RackFieldControl
             gfx.DrawCurve(skipPen, points1, 0.5f);
             gfx.DrawCurve(skipPen, points2, 0.5f);
             gfx.DrawCurve(skipPen, points3, 0.5f);
+            skipPen.Dispose();
         }
 
         private static void DrawDevicePosition(Graphics gfx, AutoSampler2D.DecimalPoint pos_mm, bool device_dropped)
@@ -393,6 +397,7 @@ namespace RackFieldControl
             gfx.DrawLine(pen, x, y + w4, x, y + w);
             float d = device_dropped ? (w * 1f / 3f) : (w * 3f / 3f);
             gfx.DrawEllipse(pen, (x - d / 2f), (y - d / 2f), (d), (d));
+            pen.Dispose();
         }
     }
 }
