@@ -330,6 +330,7 @@ namespace OptoSwitchGUI.Logic
                 currentMovingForm = new MovingForm(MovingForm.AnyTargetPosition);
                 currentMovingForm.ShowDialog();
                 MovingFormBackgroundWorkerResult frm_result = currentMovingForm.Result;
+                currentMovingForm.Dispose();
                 currentMovingForm = null;
                 if (frm_result == null || !frm_result.Successful)
                 {
@@ -388,6 +389,7 @@ namespace OptoSwitchGUI.Logic
                     currentMovingForm = new MovingForm(device_new_channel.Value);
                     currentMovingForm.ShowDialog();
                     MovingFormBackgroundWorkerResult frm_result = currentMovingForm.Result;
+                    currentMovingForm.Dispose();
                     currentMovingForm = null;
                     if (frm_result == null || !frm_result.Successful)
                     {
