@@ -398,6 +398,7 @@ namespace AtomPluginGUI
                 var processForm = new ProcessingForm(back.Config.SendingMethod, new PackState(packName, packPath, back.Config.Comment, spdFileName), 
                     back.DataS.Clone(), xmlSystemInfo, spdFilePath, back.Config.SendToDiskLocation, back.Config.ServerUrl);
                 processForm.ShowDialog();
+                processForm.Dispose();
                 AtomReportBackend.TryToRemovePackDirectory(packPath);
             }
             catch (Exception ex)
