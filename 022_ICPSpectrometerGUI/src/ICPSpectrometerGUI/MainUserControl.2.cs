@@ -193,6 +193,7 @@ namespace ICPSpectrometerGUI
                 currentMovingForm = new MovingForm(target_position);
                 currentMovingForm.ShowDialog();
                 MovingFormBackgroundWorkerResult res = currentMovingForm.Result;
+                currentMovingForm.Dispose();
                 currentMovingForm = null;
                 if (res == null || !res.Successful)
                 {
