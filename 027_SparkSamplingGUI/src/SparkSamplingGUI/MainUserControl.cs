@@ -1076,6 +1076,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 			// сохраняем настройки в документе
 			SaveOptionsToCurrentDocument();
 		}
+		frm.Dispose();
 		frm = null;
 	}
 	
