@@ -615,6 +615,7 @@ namespace AbsorptionSpectrometerGUI
                 config = settingsForm.Config;
                 OnConfigChanged();
             }
+            settingsForm.Dispose();
             settingsForm = null;
         }
 
