@@ -225,8 +225,7 @@ namespace AutoWL
                 var sectorsCounter = 0;
                 var index4SectorStart = 0; //starting index of considered sector
                 var index4SectorEnd = 0; //end index of considered sector
-                // An element with a single line never enters this block, so it contributes no line
-                // to the result.
+                // An element with a single line skips this block; its line is added below.
                 if (curElemLines.Length >= 2)
                 {
                     for (var i4S = 1; i4S < curElemLines.Length; i4S++)
@@ -279,6 +278,14 @@ namespace AutoWL
                         endCoord = startCoord + sectorsCounter * sectorLengthWL;
                         endCoordTemp = endCoord + sectorLengthWL;
                     }
+                }
+                else
+                {
+                    var tempIndex = coords.FindIndex(x => x >= curElemLines.Coords[0]);
+                    if (tempIndex == -1) tempIndex = coords.Count;
+                    coords.Insert(tempIndex, curElemLines.Coords[0]);
+                    values.Insert(tempIndex, curElemLines.Values[0]);
+                    elems.Insert(tempIndex, curElemLines.Elems[0]);
                 }
             }
             return new Lines(coords.ToArray(), values.ToArray(), elems.ToArray());
@@ -955,8 +962,8 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
             Crystal crystal;
             TWLPoint twlPoint;
 
-            // These two lists are never cleared, so each crystal's correlation is taken over its
-            // own pairs together with those of every calibrated crystal before it.
+            // These two lists are cleared for each crystal, so its correlation is taken over its
+            // own pairs only.
             List<double> sampleIntensities = new List<double>();
             List<double> standardIntensities = new List<double>();
 
@@ -990,10 +997,13 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
 
                             matchingPeaks.Clear();
                             matchingPeaksTmp1.Clear();
+                            standardIntensities.Clear();
+                            sampleIntensities.Clear();
 
                             Double[] transformedPeaks = new Double[crystal.Peaks.Length];
                             // Fixing on element 0 requires the crystal to have at least one peak;
-                            // an empty peak array throws here.
+                            // a crystal without peaks adds no points.
+                            if (crystal.Peaks.Length > 0)
                             fixed (Double* pTransformedPeaks = &transformedPeaks[0])
                             fixed (Double* pPixelsLine = &crystal.Peaks.Coords[0])
                             {
@@ -1510,7 +1520,7 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
         private static Crystal FilterCrystal(Crystal crystal, Int32 maxPeaksPerSector, int sectorsNumber, double minIntensity)
         {
             // Integer division happens before the conversion: 2048 pixels in 4 sectors gives 512,
-            // so sectors cover 0-511, 512-1023, 1024-1535 and 1536-2047.
+            // so sectors start at 0, 512, 1024 and 1536; the last one also takes any pixels left over.
             Double sectorSize = crystal.GroupInfo.PixelsPerCrystal / sectorsNumber;
 
             var peaksCoords = new List<Double>(crystal.Peaks.Length);
@@ -1538,14 +1548,14 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
             for (Int32 curSectorIndex = 0; curSectorIndex < sectorsNumber; curSectorIndex++)
             {
                 Int32 curSectorStart = (Int32) (sectorSize*curSectorIndex);
-                Int32 curSectorEnd = -1 + (Int32) (sectorSize*(curSectorIndex + 1));
+                Int32 curSectorEnd = (Int32) (sectorSize*(curSectorIndex + 1));
 
                 for (; globalCounter < crystal.Peaks.Length; globalCounter++)
                 {
                     Double curCoord = crystal.Peaks.Coords[globalCounter];
                     // The first peak beyond this sector ends the scan, and the next sector looks
                     // at it again.
-                    if (curCoord > curSectorEnd) break;
+                    if (curCoord >= curSectorEnd && curSectorIndex < sectorsNumber - 1) break;
 
                     if ((curCoord >= curSectorStart) && (crystal.Peaks.Values[globalCounter] >= minIntensity))
                     {
@@ -1743,15 +1753,16 @@ Double minIntensity, List<Double> deviations, List<Double> errors, Double maxErr
         /// </summary>
         private static String GuiGetSaveCalibrationFileName()
         {
-            SaveFileDialog dlg = new SaveFileDialog();
+            using (SaveFileDialog dlg = new SaveFileDialog())
+            {
+                dlg.Title = "Сохранить профилирование...";
+                dlg.RestoreDirectory = true;
+                dlg.Filter = "WL (*.wl)|*.wl";
+                dlg.InitialDirectory = Path.Combine(Directory.GetCurrentDirectory(), AutoWL.Properties.Settings.Default.ResultsDir);
 
-            dlg.Title = "Сохранить профилирование...";
-            dlg.RestoreDirectory = true;
-            dlg.Filter = "WL (*.wl)|*.wl";
-            dlg.InitialDirectory = Path.Combine(Directory.GetCurrentDirectory(), AutoWL.Properties.Settings.Default.ResultsDir);
-
-            if (DialogResult.OK == dlg.ShowDialog()) return dlg.FileName;
-            return null;
+                if (DialogResult.OK == dlg.ShowDialog()) return dlg.FileName;
+                return null;
+            }
         }
 
         /// <summary>
