@@ -743,9 +743,7 @@ namespace AutoWL
                 valueList.Insert(insertIndex, secondCrystal.Peaks.Values[i]);
                 devList.Insert(insertIndex, secondCrystal.Peaks.Deviations[i]);
                 widthList.Insert(insertIndex, secondCrystal.Peaks.Widths[i]);
-                // The compound assignment also writes ColibriLine into the second crystal's own
-                // flags before the value is inserted.
-                flagsList.Insert(insertIndex, secondCrystal.Peaks.Flags[i] |= CrystalPeakFlags.ColibriLine);
+                flagsList.Insert(insertIndex, secondCrystal.Peaks.Flags[i] | CrystalPeakFlags.ColibriLine);
                 avgWidthList.Insert(insertIndex, secondCrystal.Peaks.AverageCrystalPeakWidths[i]);
                 l4.Insert(insertIndex, secondCrystal.Peaks.LeftDiodes[i]);
                 l5.Insert(insertIndex, secondCrystal.Peaks.RightDiodes[i]);
