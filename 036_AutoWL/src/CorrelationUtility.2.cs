@@ -60,7 +60,7 @@ namespace AutoWL
 
                     for (int j = 0; j < sampleCoordsLength; j++)
                     {
-                        n = (int)(0.5 + (d - *pSampleCoordsJ) / correlationDelta);
+                        n = (int)Math.Floor(0.5 + (d - *pSampleCoordsJ) / correlationDelta);
 
                         if (0 <= n && n < resultLength)
                         {
