@@ -81,6 +81,8 @@ namespace AutoWL.Controls
                     FirstCrystalBorder.Visibility = System.Windows.Visibility.Hidden;
                     LastCrystalBorder.Visibility = System.Windows.Visibility.Hidden;
                     StartCrystalBorder.Visibility = System.Windows.Visibility.Visible;
+                    StartCrystalBorder.Margin = new Thickness(0.0);
+                    StartCrystalBorder.HorizontalAlignment = System.Windows.HorizontalAlignment.Left;
                 }
                 else
                 {
