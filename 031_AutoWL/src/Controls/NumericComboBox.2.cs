@@ -19,7 +19,9 @@ namespace AutoWL.Controls
         private void this_Loaded(object sender, EventArgs e)
         {
             TextBox textBox = (TextBox)GetTemplateChild("PART_EditableTextBox");
+            textBox.TextChanged -= Privaren.NumericTextBoxUtility.TextChanged;
             textBox.TextChanged += Privaren.NumericTextBoxUtility.TextChanged;
+            textBox.LostFocus -= EditableTextBox_LostFocus;
             textBox.LostFocus += EditableTextBox_LostFocus;
         }
 
@@ -76,7 +78,8 @@ namespace AutoWL.Controls
             var nc = (NumericComboBox)d;
             var value = (double[])e.NewValue;
             nc.ItemsSource = null;
-            nc.ItemsSource = CreateItemsSource(value);
+            nc.UpdateItemsSource(nc.Value);
+            nc.SelectedItem = nc.Value;
         }
 
         public static readonly DependencyProperty MinValueProperty =
