@@ -364,7 +364,8 @@ namespace AutoWL.Controls
 
       private void SaveChart2DCore(string fileName, double[,] grid, double min, double max)
       {
-         CalibrationStatusDrawer.Draw2D(grid, min, max).Save(fileName);
+         using (var image = CalibrationStatusDrawer.Draw2D(grid, min, max))
+            image.Save(fileName);
       }
 
       private void SaveChart1D(string fileName, double[] xArray, double[] yArray)
