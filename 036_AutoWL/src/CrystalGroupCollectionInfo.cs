@@ -29,8 +29,8 @@ namespace AutoWL
         {
             if (e.ListChangedType == ListChangedType.Reset || e.ListChangedType == ListChangedType.ItemAdded 
                 || e.ListChangedType == ListChangedType.ItemDeleted 
-                || (e.ListChangedType == ListChangedType.ItemChanged && e.PropertyDescriptor != null &&
-                e.PropertyDescriptor.Name == "CrystalsLength"))
+                || (e.ListChangedType == ListChangedType.ItemChanged && (e.PropertyDescriptor == null ||
+                e.PropertyDescriptor.Name == "CrystalsLength")))
             {
                 TotalCrystalsLength = this.Sum(item => item.CrystalsLength);
                 OnCrystalsLengthChanged(EventArgs.Empty);
