@@ -107,8 +107,7 @@ namespace HardwareDevices
 			{
 				num = 0;
 			}
-			int num2 = num;
-			val.Water = num2 != 0;
+			val.Water = num != 0;
             int num3;
 			if ((ushort)(BLOCK_BIT_PRESURE_AR & block_status_bits) != 0)
 			{
@@ -118,8 +117,7 @@ namespace HardwareDevices
 			{
 				num3 = 0;
 			}
-			int num4 = num3;
-			val.PressureAR = num4 != 0;
+			val.PressureAR = num3 != 0;
             int num5;
 			if ((ushort)(BLOCK_BIT_CUVETTE & block_status_bits) != 0)
 			{
@@ -129,8 +127,7 @@ namespace HardwareDevices
 			{
 				num5 = 0;
 			}
-			int num6 = num5;
-			val.Cuvette = num6 != 0;
+			val.Cuvette = num5 != 0;
 			return val;
 		}
 
@@ -207,8 +204,7 @@ namespace HardwareDevices
 			{
 				num = 0;
 			}
-			int num3 = num;
-			array[4] = (byte)num3;
+			array[4] = (byte)num;
 			if (enabled)
 			{
                 num2 = 171;
@@ -217,12 +213,10 @@ namespace HardwareDevices
 			{
 				num2 = 0;
 			}
-			int num4 = num2;
-			array[5] = (byte)num4;
+			array[5] = (byte)num2;
 			array[6] = 0;
 			array[7] = 0;
-			 byte[] array2 = array;
-			ReadWriteCommand(array2, 0);
+			ReadWriteCommand(array, 0);
 		}
 
 		public void SetLamp([MarshalAs(UnmanagedType.U1)]  bool enabled)
@@ -263,8 +257,7 @@ namespace HardwareDevices
 			array[1] = 128;
 			array[2] = 0;
 			array[3] = 0;
-			 byte[] array2 = array;
-			 byte[] array3 = ReadWriteCommand(array2, 1400);
+			 byte[] array3 = ReadWriteCommand(array, 1400);
 		    if (array3 != null)
 		    {
 		        while (true)
@@ -322,8 +315,7 @@ namespace HardwareDevices
 		                    array[1] = 128;
 		                    array[2] = 0;
 		                    array[3] = 0;
-		                    array2 = array;
-		                    array3 = ReadWriteCommand(array2, 1400);
+		                    array3 = ReadWriteCommand(array, 1400);
 		                    if (array3 == null)
 		                    {
 		                        throw new ApplicationException("Failed to read temperature log");
