@@ -1,4 +1,4 @@
-// Missing own code of the plug-in, written from its use in MainUserControl.5.cs: a button that drops
+// Missing own code of the plug-in, written from its use in MainUserControl.Designer.cs: a button that drops
 // its context menu (Menu) below itself when pressed.
 using System;
 using System.Drawing;
