@@ -1,4 +1,4 @@
-// Written from its callers (MainUserControl.7.cs/.8.cs: the probe import button): a button that opens
+// Written from its callers (MainUserControl.InitializeComponent.cs / InitializeComponentPart2.cs: the probe import button): a button that opens
 // its Menu under itself when pressed.
 using System.Drawing;
 using System.Windows.Forms;
