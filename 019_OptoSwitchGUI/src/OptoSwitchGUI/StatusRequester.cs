@@ -24,9 +24,9 @@ namespace OptoSwitchGUI
 
 		public OnStatusReadOnSecondThreadDelegate onStatusReadOnSecondThreadDelegate = null;
 
-		public StatusRequester(OptoSwitchDevice microwave_device)
+		public StatusRequester(OptoSwitchDevice opto_switch_device)
 		{
-			this.optoSwitchDevice = microwave_device;
+			this.optoSwitchDevice = opto_switch_device;
 		}
 
         public bool IsWorking
