@@ -42,8 +42,8 @@ namespace RackFieldControl
 
             float ImgAspect = (float)ImgW / (float)ImgH;
             float PBoxAspect = (float)PBoxW / (float)PBoxH;
-            float control_px_X = (float)(float)control_X;
-            float control_px_Y = (float)(float)control_Y;
+            float control_px_X = (float)control_X;
+            float control_px_Y = (float)control_Y;
 
             if (ImgAspect > PBoxAspect)
             {
@@ -91,8 +91,8 @@ namespace RackFieldControl
 
             float ImgAspect = (float)ImgW / (float)ImgH;
             float PBoxAspect = (float)PBoxW / (float)PBoxH;
-            float control_X = (float)(float)control_px_X;
-            float control_Y = (float)(float)control_px_Y;
+            float control_X = (float)control_px_X;
+            float control_Y = (float)control_px_Y;
 
             if (ImgAspect > PBoxAspect)
             {
@@ -376,11 +376,11 @@ namespace RackFieldControl
             PointF[] points1 = { lp01, lp02, lp03, lp04, lp05 };
             PointF[] points2 = { lp11, lp12, lp13, lp14, lp15 };
             PointF[] points3 = { lp21, lp22, lp23, lp24, lp25 };
-            Pen skipPen = new Pen(Color.FromArgb(alpha, Color.Blue), thickess);
-            gfx.DrawCurve(skipPen, points1, 0.5f);
-            gfx.DrawCurve(skipPen, points2, 0.5f);
-            gfx.DrawCurve(skipPen, points3, 0.5f);
-            skipPen.Dispose();
+            Pen washingPen = new Pen(Color.FromArgb(alpha, Color.Blue), thickess);
+            gfx.DrawCurve(washingPen, points1, 0.5f);
+            gfx.DrawCurve(washingPen, points2, 0.5f);
+            gfx.DrawCurve(washingPen, points3, 0.5f);
+            washingPen.Dispose();
         }
 
         private static void DrawDevicePosition(Graphics gfx, AutoSampler2D.DecimalPoint pos_mm, bool device_dropped)
