@@ -260,7 +260,7 @@ namespace OptoSwitchGUI.Logic
             {
                 throw new ApplicationException("MiddleMan is not initialized");
             }
-            string xml_string = middleMan.STORAGE_GetXML_FromCurrentStorage(1329);
+            string xml_string = middleMan.STORAGE_GetXML_FromCurrentStorage((int)AtomNET.StorageType.Spectr);
             if (string.IsNullOrEmpty(xml_string))
             {
                 throw new ApplicationException("Could not get XML from current storage");
@@ -306,7 +306,7 @@ namespace OptoSwitchGUI.Logic
                 xml.SetRaw("spe/optoswitch/settings/emulation_mode", config.EmulationMode);
 
                 xml_string = xml.SaveToString("spe");
-                if (!middleMan.STORAGE_PutXML_ToCurrentStorage(1329, xml_string))
+                if (!middleMan.STORAGE_PutXML_ToCurrentStorage((int)AtomNET.StorageType.Spectr, xml_string))
                 {
                     throw new ApplicationException("Failed to save modified XMLAdvancedNet to the current storage");
                 }
