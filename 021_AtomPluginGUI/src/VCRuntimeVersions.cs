@@ -55,14 +55,12 @@ namespace AtomPluginGUI
 					{
 					if (main_subkey == null)
 						continue;
-					string tmp = null;
 					var main_subkey_keys_names = main_subkey.GetSubKeyNames();
 					foreach (var item in main_subkey_keys_names)
 					{
-						tmp = item;
 						List<VersionInfo> versions;
-						using (var version_key = main_subkey.OpenSubKey(tmp))
-							versions = GetRuntimeVersions(version_key, tmp);
+						using (var version_key = main_subkey.OpenSubKey(item))
+							versions = GetRuntimeVersions(version_key, item);
 						// Не добавляем повторно, если в системе два раза установлено одной и той же версии.
 						foreach (var new_ver in versions)
 							if (retval.Find(p => p.IsTheSame(new_ver)) == null)
