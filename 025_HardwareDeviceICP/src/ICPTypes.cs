@@ -248,7 +248,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return statusRaw == 0 != false;
+				return statusRaw == 0;
 			}
 		}
 
@@ -257,7 +257,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return (statusRaw == 0) ? false : true;
+				return statusRaw != 0;
 			}
 		}
 
@@ -266,7 +266,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				return ((statusRaw & 1) != 0) ? true : false;
+				return (statusRaw & 1) != 0;
 			}
 		}
 
@@ -275,8 +275,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				byte b = (byte)((statusRaw & 2) >> 1);
-				return b != 0;
+				return (statusRaw & 2) != 0;
 			}
 		}
 
@@ -285,8 +284,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				byte b = (byte)((statusRaw & 4) >> 2);
-				return b != 0;
+				return (statusRaw & 4) != 0;
 			}
 		}
 
@@ -295,8 +293,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				byte b = (byte)((statusRaw & 8) >> 3);
-				return b != 0;
+				return (statusRaw & 8) != 0;
 			}
 		}
 
@@ -305,8 +302,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				byte b = (byte)((statusRaw & 0x10) >> 4);
-				return b != 0;
+				return (statusRaw & 0x10) != 0;
 			}
 		}
 
@@ -315,8 +311,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				byte b = (byte)((statusRaw & 0x20) >> 5);
-				return b != 0;
+				return (statusRaw & 0x20) != 0;
 			}
 		}
 
@@ -325,8 +320,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				byte b = (byte)((statusRaw & 0x40) >> 6);
-				return b != 0;
+				return (statusRaw & 0x40) != 0;
 			}
 		}
 
@@ -335,8 +329,7 @@ namespace HardwareDevice_ICP
 			[return: MarshalAs(UnmanagedType.U1)]
 			get
 			{
-				byte b = (byte)(statusRaw >> 7);
-				return b != 0;
+				return (statusRaw & 0x80) != 0;
 			}
 		}
 
