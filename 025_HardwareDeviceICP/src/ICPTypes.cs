@@ -540,36 +540,36 @@ namespace HardwareDevice_ICP
 			NotUsed_TimeMeasurement = 3m;
 			NotUsed_Power_Measurement = 1250u;
 			Stages = new ICPStageList();
-			ICPStage iCPStage = new ICPStage();
-			iCPStage.FlowPlasma = 5m;
-			iCPStage.FlowAuxiliary = 0.5m;
-			iCPStage.FlowNebulizer = 0.5m;
-			iCPStage.Valves[1] = true;
-			iCPStage.Valves[6] = true;
-			Stages.Add(iCPStage);
-			ICPStage iCPStage2 = new ICPStage();
-			iCPStage2.FlowPlasma = 10m;
-			iCPStage2.FlowAuxiliary = 0.2m;
-			iCPStage2.FlowNebulizer = 0m;
-			iCPStage2.Valves[1] = true;
-			iCPStage2.Valves[6] = true;
-			Stages.Add(iCPStage2);
-			ICPStage iCPStage3 = new ICPStage();
-			iCPStage3.FlowPlasma = 10m;
-			iCPStage3.FlowAuxiliary = 0.5m;
-			iCPStage3.FlowNebulizer = 0.05m;
-			iCPStage3.Valves[0] = true;
-			iCPStage3.Valves[1] = true;
-			iCPStage3.Valves[6] = true;
-			Stages.Add(iCPStage3);
-			ICPStage iCPStage4 = new ICPStage();
-			iCPStage4.FlowPlasma = 13m;
-			iCPStage4.FlowAuxiliary = 0.2m;
-			iCPStage4.FlowNebulizer = 0.35m;
-			iCPStage4.Valves[0] = true;
-			iCPStage4.Valves[1] = true;
-			iCPStage4.Valves[6] = true;
-			Stages.Add(iCPStage4);
+			ICPStage stage1 = new ICPStage();
+			stage1.FlowPlasma = 5m;
+			stage1.FlowAuxiliary = 0.5m;
+			stage1.FlowNebulizer = 0.5m;
+			stage1.Valves[1] = true;
+			stage1.Valves[6] = true;
+			Stages.Add(stage1);
+			ICPStage stage2 = new ICPStage();
+			stage2.FlowPlasma = 10m;
+			stage2.FlowAuxiliary = 0.2m;
+			stage2.FlowNebulizer = 0m;
+			stage2.Valves[1] = true;
+			stage2.Valves[6] = true;
+			Stages.Add(stage2);
+			ICPStage stage3 = new ICPStage();
+			stage3.FlowPlasma = 10m;
+			stage3.FlowAuxiliary = 0.5m;
+			stage3.FlowNebulizer = 0.05m;
+			stage3.Valves[0] = true;
+			stage3.Valves[1] = true;
+			stage3.Valves[6] = true;
+			Stages.Add(stage3);
+			ICPStage stage4 = new ICPStage();
+			stage4.FlowPlasma = 13m;
+			stage4.FlowAuxiliary = 0.2m;
+			stage4.FlowNebulizer = 0.35m;
+			stage4.Valves[0] = true;
+			stage4.Valves[1] = true;
+			stage4.Valves[6] = true;
+			Stages.Add(stage4);
 		}
 
 		public PlasmaWorkSettings Clone()
@@ -593,23 +593,23 @@ namespace HardwareDevice_ICP
 			{
 			case 0:
 			{
-				int num = (!settings.IsTestMode) ? 60000 : 3000;
+				int added_time = (!settings.IsTestMode) ? 60000 : 3000;
 				uint time = (uint)((float)settings.Time1 * 1000.0);
-				return time + (uint)num;
+				return time + (uint)added_time;
 			}
 			case 1:
 			{
-				double num2 = (float)settings.Time3;
-				double num3 = (float)settings.Time2;
-				return (uint)((num3 + num2) * 1000.0);
+				double time3 = (float)settings.Time3;
+				double time2 = (float)settings.Time2;
+				return (uint)((time2 + time3) * 1000.0);
 			}
 			case 2:
 			{
-				double num3 = (float)settings.Time5;
-				double num2 = (float)settings.Time4 + num3;
-				double num3_2 = (float)settings.Time6;
-				double num2_2 = num3_2 + num2;
-				return (uint)(1000.0 * num2_2);
+				double time5 = (float)settings.Time5;
+				double time4_5 = (float)settings.Time4 + time5;
+				double time6 = (float)settings.Time6;
+				double time4_6 = time6 + time4_5;
+				return (uint)(1000.0 * time4_6);
 			}
 			default:
 				return 0u;
@@ -618,68 +618,68 @@ namespace HardwareDevice_ICP
 
 		public static ushort ConvertValves(bool[] Burning_Valves)
 		{
-			ushort num = (ushort)(Burning_Valves[0] ? 1 : 0);
+			ushort valves = (ushort)(Burning_Valves[0] ? 1 : 0);
 			if (Burning_Valves[1])
 			{
-				num |= 2;
+				valves |= 2;
 			}
 			if (Burning_Valves[2])
 			{
-				num |= 4;
+				valves |= 4;
 			}
 			if (Burning_Valves[3])
 			{
-				num |= 8;
+				valves |= 8;
 			}
 			if (Burning_Valves[4])
 			{
-				num |= 0x10;
+				valves |= 0x10;
 			}
 			if (Burning_Valves[5])
 			{
-				num |= 0x20;
+				valves |= 0x20;
 			}
 			if (Burning_Valves[6])
 			{
-				num |= 0x40;
+				valves |= 0x40;
 			}
 			if (Burning_Valves[7])
 			{
-				num |= 0x80;
+				valves |= 0x80;
 			}
-			return num;
+			return valves;
 		}
 
 		public static ushort ConvertFlowChecks([MarshalAs(UnmanagedType.U1)] bool flow_plasma, [MarshalAs(UnmanagedType.U1)] bool flow_NEB, [MarshalAs(UnmanagedType.U1)] bool flow_AUX)
 		{
-			ushort num = (ushort)(flow_plasma ? 1 : 0);
+			ushort checks = (ushort)(flow_plasma ? 1 : 0);
 			if (flow_NEB)
 			{
-				num |= 2;
+				checks |= 2;
 			}
 			if (flow_AUX)
 			{
-				num |= 4;
+				checks |= 4;
 			}
-			return num;
+			return checks;
 		}
 
 		public static ushort ConvertFlowPlasma(decimal decimal_flow)
 		{
-			float num = (float)decimal_flow;
-			if (num == 0f)
+			float flow = (float)decimal_flow;
+			if (flow == 0f)
 			{
 				return 0;
 			}
-			if (num < 0f)
+			if (flow < 0f)
 			{
-				num = 0f;
+				flow = 0f;
 			}
-			else if (num > 25f)
+			else if (flow > 25f)
 			{
-				num = 25f;
+				flow = 25f;
 			}
-			ushort result = (ushort)(uint)(float)((float)(num * 4.0 / 25.0 + 1.0) * 4095.0 / 5.0);
+			ushort result = (ushort)(uint)(float)((float)(flow * 4.0 / 25.0 + 1.0) * 4095.0 / 5.0);
 			if (result < 4095)
 			{
 				result = (ushort)(result + 1);
@@ -693,8 +693,7 @@ namespace HardwareDevice_ICP
 
 		public static ushort ConvertFlowNebAux(decimal decimal_flow)
 		{
-			float num = (float)decimal_flow;
-			return CalcFlow510(num);
+			return CalcFlow510((float)decimal_flow);
 		}
 
 		private static ushort CalcFlow510(float flow)
@@ -711,29 +710,29 @@ namespace HardwareDevice_ICP
 			{
 				flow = 1f;
 			}
-			ushort num = 0;
+			ushort code = 0;
 			while (true)
 			{
-				float num2 = (float)((float)(int)num * 5.0 / 4095.0);
-				if (num2 > 1f && (double)(float)((double)num2 * 0.006000000052154064 * (double)num2 * (double)num2 - (double)num2 * 0.002300000051036477 * (double)num2 + (double)num2 * 0.07569999992847443 - 0.07940000295639038) > (double)flow)
+				float voltage = (float)((float)(int)code * 5.0 / 4095.0);
+				if (voltage > 1f && (double)(float)((double)voltage * 0.006000000052154064 * (double)voltage * (double)voltage - (double)voltage * 0.002300000051036477 * (double)voltage + (double)voltage * 0.07569999992847443 - 0.07940000295639038) > (double)flow)
 				{
 					break;
 				}
-				num = (ushort)(num + 1);
-				if (num >= 4095)
+				code = (ushort)(code + 1);
+				if (code >= 4095)
 				{
 					return 4095;
 				}
 			}
-			if (num < 4095)
+			if (code < 4095)
 			{
-				num = (ushort)(num + 1);
+				code = (ushort)(code + 1);
 			}
 			else
 			{
-				num = 4095;
+				code = 4095;
 			}
-			return num;
+			return code;
 		}
 	}
 }
