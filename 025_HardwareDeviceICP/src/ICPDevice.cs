@@ -323,9 +323,7 @@ namespace HardwareDevice_ICP
 		{
 			if (time_in_seconds == Pumps_InfiniteTimeValue)
 			{
-				decimal dt = SPEEDS_ARE_CONSTANT;
-				decimal dt1 = SPEEDS_ARE_CONSTANT;
-				Pumps_Set_SpeedsAndAccels(pump1_speed_start, pump2_speed_start, dt1, dt, Pumps_InfiniteTimeValue);
+				Pumps_Set_SpeedsAndAccels(pump1_speed_start, pump2_speed_start, SPEEDS_ARE_CONSTANT, SPEEDS_ARE_CONSTANT, Pumps_InfiniteTimeValue);
 			}
 			else
 			{
@@ -349,9 +347,7 @@ namespace HardwareDevice_ICP
 		}
 		else
 		{
-			decimal dt = SPEEDS_ARE_CONSTANT;
-			decimal dt1 = SPEEDS_ARE_CONSTANT;
-			Pumps_Set_SpeedsAndAccels(pump1_speed, pump2_speed, dt1, dt, Pumps_InfiniteTimeValue);
+			Pumps_Set_SpeedsAndAccels(pump1_speed, pump2_speed, SPEEDS_ARE_CONSTANT, SPEEDS_ARE_CONSTANT, Pumps_InfiniteTimeValue);
 		}
 	}
 
@@ -360,25 +356,22 @@ namespace HardwareDevice_ICP
 	public void Pumps_Set_SpeedsToFast()
 	{
 		int SPEED_FAST = 5;
-		decimal speed = SPEED_FAST;
-		Pumps_Set_ConstantSpeeds(speed, speed);
+		Pumps_Set_ConstantSpeeds(SPEED_FAST, SPEED_FAST);
 	}
 
 
 
 	public void Pumps_StopSinglePump()
 	{
-		int SPEED_FAST = 0;
-		Pumps_Set_ConstantSpeeds(SPEED_FAST, SPEED_FAST);
-		GC.KeepAlive(this);
+		int SPEED_OFF = 0;
+		Pumps_Set_ConstantSpeeds(SPEED_OFF, SPEED_OFF);
 		GC.KeepAlive(this);
 	}
 
 	public void Pumps_SetSinglePumpSpeed(decimal speed)
 	{
-		int SPEED_FAST = 0;
-		decimal nospeed = SPEED_FAST;
-		Pumps_Set_ConstantSpeeds(speed, nospeed);
+		int SPEED_OFF = 0;
+		Pumps_Set_ConstantSpeeds(speed, SPEED_OFF);
 		GC.KeepAlive(this);
 	}
 
@@ -386,9 +379,7 @@ namespace HardwareDevice_ICP
 	{
 		int SPEED_FAST = 5;
 		int SPEED_OFF = 0;
-		decimal speed_fast = SPEED_FAST;
-		decimal speed_off = SPEED_OFF;
-		Pumps_Set_ConstantSpeeds(speed_fast, speed_off);
+		Pumps_Set_ConstantSpeeds(SPEED_FAST, SPEED_OFF);
 		GC.KeepAlive(this);
 	}
 
