@@ -85,15 +85,9 @@ namespace HardwareDevice_OptoSwitch {
 				
 			var value = ReadWriteCommand(data, 100);
 
-			decimal res;
-			res = (decimal)(value[1] * 256 + value[0]);
-			status.AMT0 = res;
-
-			res = (decimal)(value[3] * 256 + value[2]);
-			status.AMT1 = res;
-
-			res = (decimal)(value[5] * 256 + value[4]);
-			status.AMT2 = res;
+			status.AMT0 = value[1] * 256 + value[0];
+			status.AMT1 = value[3] * 256 + value[2];
+			status.AMT2 = value[5] * 256 + value[4];
 				
 			if ((value[6] & 0x02) != 0) {
 				if ((value[7] & 0x01) == 0) {
@@ -104,14 +98,11 @@ namespace HardwareDevice_OptoSwitch {
 			} else {
 				status.MovingState = MovingState.Stopped;
 			}
-			int position;
-				
-			var value_position = (byte)value[8];
+			var value_position = value[8];
 			if (value_position == 0xAB) {
 				status.Position = null;
 			} else {
-				position = (int)value_position;
-				status.Position = position;
+				status.Position = value_position;
 			}
 
 			return status;
@@ -119,8 +110,7 @@ namespace HardwareDevice_OptoSwitch {
 
 		private void Emulation_RecalculateState() {
 			if (this.emulationMovingState) {
-				var tn = DateTime.Now;
-				if (this.emulationMovingTimeEnd < tn) {
+				if (this.emulationMovingTimeEnd < DateTime.Now) {
 					this.emulationMovingState = false;
 					this.emulationMovingTimeEnd = DateTime.MinValue;
 				}
@@ -143,16 +133,14 @@ namespace HardwareDevice_OptoSwitch {
 
 			this.emulationMovingPositionStart = endPosition;
 
-			var total1 = this.TotalPositionCount;
-			var steps = (total1 - endPosition + position_index) % total1;
+			var steps = (this.TotalPositionCount - endPosition + position_index) % this.TotalPositionCount;
 
 			this.emulationMovingPositionEnd = position_index;
 
 			this.emulationMovingTimeStart = DateTime.Now;
 
 			var timeSpan = TimeSpan.FromTicks(this.emulationStepMovingTime.Ticks * steps);
-			var dt = this.emulationMovingTimeStart + timeSpan;
-			this.emulationMovingTimeEnd = dt;
+			this.emulationMovingTimeEnd = this.emulationMovingTimeStart + timeSpan;
 
 			this.emulationMovingState = true;
 		}
@@ -162,10 +150,10 @@ namespace HardwareDevice_OptoSwitch {
 			OptoSwitchStatus status = new OptoSwitchStatus();
 
 			if (this.emulationMovingState) {
-				status.Position = (int?)this.emulationMovingPositionEnd;
+				status.Position = this.emulationMovingPositionEnd;
 				status.MovingState = MovingState.Clockwise;
 			} else {
-				status.Position = (int?)this.emulationMovingPositionEnd;
+				status.Position = this.emulationMovingPositionEnd;
 				status.MovingState = MovingState.Stopped;
 			}
 
