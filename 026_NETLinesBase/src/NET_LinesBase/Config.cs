@@ -31,35 +31,30 @@ namespace NET_LinesBase
 		{
 			double c_dVersionAPP = 1.01;
 
-			XmlTextWriter y = new XmlTextWriter(sFilename, Encoding.UTF8);
+			XmlTextWriter writer = new XmlTextWriter(sFilename, Encoding.UTF8);
 
-			y.Formatting = Formatting.Indented;
-			y.WriteStartDocument();
-			y.WriteStartElement("root");
+			writer.Formatting = Formatting.Indented;
+			writer.WriteStartDocument();
+			writer.WriteStartElement("root");
 			{
 				// The double is cast to decimal before formatting, so the file holds the text
 				// 1.01.
-				y.WriteElementString("Version", Convert.ToString((decimal)c_dVersionAPP, m_NumberFormater));
+				writer.WriteElementString("Version", Convert.ToString((decimal)c_dVersionAPP, m_NumberFormater));
 				{											// PLUGIN TOMND
-					y.WriteStartElement("ToMND");
-					y.WriteElementString("LastIntensityShortName", m_sToMND_IntShortName);
-					y.WriteEndElement();
+					writer.WriteStartElement("ToMND");
+					writer.WriteElementString("LastIntensityShortName", m_sToMND_IntShortName);
+					writer.WriteEndElement();
 				}
 
 				{											// PLUGIN CursorPositionLineAdd
-					y.WriteStartElement("CursorPositionLineAdd");
-					y.WriteElementString("Use", m_bUseCursorPosition.ToString());
-					{
-						decimal iPrecision = m_iCursorPositionPrecision;
-						string sPrecision1;
-						sPrecision1 = Convert.ToString(iPrecision, m_NumberFormater);
-						y.WriteElementString("Precision", sPrecision1);
-					}
-					y.WriteEndElement();
+					writer.WriteStartElement("CursorPositionLineAdd");
+					writer.WriteElementString("Use", m_bUseCursorPosition.ToString());
+					writer.WriteElementString("Precision", Convert.ToString(m_iCursorPositionPrecision, m_NumberFormater));
+					writer.WriteEndElement();
 				}
 			}
-			y.WriteEndElement();
-			y.Close();
+			writer.WriteEndElement();
+			writer.Close();
 		}
 
 		public void LoadFromFile(string sFilename)
@@ -75,14 +70,13 @@ namespace NET_LinesBase
 				XmlElement root = doc.DocumentElement;
 				{
 					string str = root.SelectSingleNode("Version").InnerText;
-					dVersion = DecimalToString(str);
+					dVersion = StringToDecimal(str);
 					decimal dVersionAPP = (decimal)c_dVersionAPP;
 					// A file with a version above 1.01 is rejected. A file at or below 1.01 is
 					// read.
 					if (dVersion > dVersionAPP)
 					{
-						decimal dVersionContains = (decimal)c_dVersionAPP;
-						throw new System.Exception("Неверная версия конфигурационного файла: '" + dVersion + "', рабочая версия для плагина: '" + dVersionContains + "'");
+						throw new System.Exception("Неверная версия конфигурационного файла: '" + dVersion + "', рабочая версия для плагина: '" + dVersionAPP + "'");
 					}
 				}
 				m_sToMND_IntShortName = root.SelectSingleNode("ToMND/LastIntensityShortName").InnerText;
@@ -98,10 +92,7 @@ namespace NET_LinesBase
 						// Convert.ToBoolean accepts the True or False text written by
 						// bool.ToString in SaveToFile.
 						m_bUseCursorPosition = Convert.ToBoolean(root.SelectSingleNode("CursorPositionLineAdd/Use").InnerText);
-						{
-							decimal c = DecimalToString(root.SelectSingleNode("CursorPositionLineAdd/Precision").InnerText);
-							m_iCursorPositionPrecision = c;
-						}
+						m_iCursorPositionPrecision = StringToDecimal(root.SelectSingleNode("CursorPositionLineAdd/Precision").InnerText);
 					}
 				}
 			}
@@ -113,10 +104,9 @@ namespace NET_LinesBase
 		}
 
 		/// <summary>
-		/// Despite its name, this overload parses period-separated text into a decimal, so "1.01"
-		/// gives 1.01.
+		/// Parses period-separated text into a decimal, so "1.01" gives 1.01.
 		/// </summary>
-		public decimal DecimalToString(string str)
+		public decimal StringToDecimal(string str)
 		{
 			decimal c = Convert.ToDecimal(str, m_NumberFormater);
 			GC.KeepAlive(this);
@@ -134,7 +124,7 @@ namespace NET_LinesBase
 		{
 			m_sToMND_IntShortName = string.Empty;
 			m_bUseCursorPosition = true;
-			m_iCursorPositionPrecision = (decimal)(5);
+			m_iCursorPositionPrecision = 5;
 		}
 	}
 
