@@ -61,11 +61,9 @@ namespace NET_LinesBase
 
 		private void CleanupComponents()
 		{
-			System.ComponentModel.IContainer container;
-			container = this.components;
-			if (container != null)
+			if (this.components != null)
 			{
-				container.Dispose();
+				this.components.Dispose();
 			}
 			GC.KeepAlive(this);
 		}
@@ -250,11 +248,9 @@ namespace NET_LinesBase
 
 		public void SyncOptions()
 		{
-			UpdatePreviewFunction updatePreview;
-			updatePreview = this.m_UpdatePreviewFunction;
-			if (updatePreview != null && this.m_bFormLoaded)
+			if (this.m_UpdatePreviewFunction != null && this.m_bFormLoaded)
 			{
-				updatePreview.Invoke();
+				this.m_UpdatePreviewFunction.Invoke();
 			}
 			GC.KeepAlive(this);
 		}
