@@ -25,8 +25,7 @@ namespace AutoWL
             set
             {
                 _averageCrystalPeakWidths = value;
-                string text = "AverageCrystalPeakWidths";
-                this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("AverageCrystalPeakWidths"));
             }
         }
         public double[] LeftDiodes
@@ -38,8 +37,7 @@ namespace AutoWL
             set
             {
                 _leftDiodes = value;
-                string text = "LeftDiodes";
-                this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("LeftDiodes"));
             }
         }
         public double[] TopDiodes
@@ -51,8 +49,7 @@ namespace AutoWL
             set
             {
                 _topDiodes = value;
-                string text = "TopDiodes";
-                this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("TopDiodes"));
             }
         }
         public double[] RightDiodes
@@ -64,8 +61,7 @@ namespace AutoWL
             set
             {
                 _rightDiodes = value;
-                string text = "RightDiodes";
-                this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                this.raise_PropertyChanged(this, new PropertyChangedEventArgs("RightDiodes"));
             }
         }
         public int Length
@@ -79,8 +75,7 @@ namespace AutoWL
                 if (this._length != value)
                 {
                     this._length = value;
-                    string text = "Length";
-                    this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                    this.raise_PropertyChanged(this, new PropertyChangedEventArgs("Length"));
                 }
             }
         }
@@ -95,8 +90,7 @@ namespace AutoWL
                 if (this._coords != value)
                 {
                     this._coords = value;
-                    string text = "Coords";
-                    this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                    this.raise_PropertyChanged(this, new PropertyChangedEventArgs("Coords"));
                 }
             }
         }
@@ -111,8 +105,7 @@ namespace AutoWL
                 if (this._widths != value)
                 {
                     this._widths = value;
-                    string text = "Widths";
-                    this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                    this.raise_PropertyChanged(this, new PropertyChangedEventArgs("Widths"));
                 }
             }
         }
@@ -127,8 +120,7 @@ namespace AutoWL
                 if (this._deviations != value)
                 {
                     this._deviations = value;
-                    string text = "Deviations";
-                    this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                    this.raise_PropertyChanged(this, new PropertyChangedEventArgs("Deviations"));
                 }
             }
         }
@@ -143,8 +135,7 @@ namespace AutoWL
                 if (this._values != value)
                 {
                     this._values = value;
-                    string text = "Values";
-                    this.raise_PropertyChanged((object)this, new PropertyChangedEventArgs(text));
+                    this.raise_PropertyChanged(this, new PropertyChangedEventArgs("Values"));
                 }
             }
         }
@@ -206,32 +197,32 @@ namespace AutoWL
             {
                 throw new ArgumentNullException("rightDiodes");
             }
-            int num = values.Length;
-            if (coords.Length != num)
+            int length = values.Length;
+            if (coords.Length != length)
             {
                 throw new ArgumentOutOfRangeException("coords", "Length of array should be same as length of \"values\" array.");
             }
-            if (widths.Length != num)
+            if (widths.Length != length)
             {
                 throw new ArgumentOutOfRangeException("widths", "Length of array should be same as length of \"values\" array.");
             }
-            if (deviations.Length != num)
+            if (deviations.Length != length)
             {
                 throw new ArgumentOutOfRangeException("deviations", "Length of array should be same as length of \"values\" array.");
             }
-            if (averageCrystalPeakWidths.Length != num)
+            if (averageCrystalPeakWidths.Length != length)
             {
                 throw new ArgumentOutOfRangeException("averageCrystalPeakWidths", "Length of array should be same as length of \"values\" array.");
             }
-            if (leftDiodes.Length != num)
+            if (leftDiodes.Length != length)
             {
                 throw new ArgumentOutOfRangeException("leftDiodes", "Length of array should be same as length of \"values\" array.");
             }
-            if (topDiodes.Length != num)
+            if (topDiodes.Length != length)
             {
                 throw new ArgumentOutOfRangeException("topDiodes", "Length of array should be same as length of \"values\" array.");
             }
-            if (rightDiodes.Length != num)
+            if (rightDiodes.Length != length)
             {
                 throw new ArgumentOutOfRangeException("rightDiodes", "Length of array should be same as length of \"values\" array.");
             }
@@ -263,16 +254,16 @@ namespace AutoWL
             {
                 throw new ArgumentNullException("deviations");
             }
-            int num = values.Length;
-            if (coords.Length != num)
+            int length = values.Length;
+            if (coords.Length != length)
             {
                 throw new ArgumentOutOfRangeException("coords", "Length of array should be same as length of \"values\" array.");
             }
-            if (widths.Length != num)
+            if (widths.Length != length)
             {
                 throw new ArgumentOutOfRangeException("widths", "Length of array should be same as length of \"values\" array.");
             }
-            if (deviations.Length != num)
+            if (deviations.Length != length)
             {
                 throw new ArgumentOutOfRangeException("deviations", "Length of array should be same as length of \"values\" array.");
             }
@@ -300,12 +291,12 @@ namespace AutoWL
             {
                 throw new ArgumentNullException("widths");
             }
-            int num = values.Length;
-            if (coords.Length != num)
+            int length = values.Length;
+            if (coords.Length != length)
             {
                 throw new ArgumentOutOfRangeException("coords", "Length of array should be same as length of \"values\" array.");
             }
-            if (widths.Length != num)
+            if (widths.Length != length)
             {
                 throw new ArgumentOutOfRangeException("widths", "Length of array should be same as length of \"values\" array.");
             }
