@@ -403,11 +403,11 @@ namespace AutoWL
         protected abstract unsafe FunctionPoint64F CorrelateTransformedPeaks(double* pSamplePeaks, double* pCorrelationResult);
         protected FunctionPoint64F IterateScanC1(int index, double c1, double c2, double c3, ScanStatus1D status, ScanResult1D result)
         {
-            FunctionPoint64F functionPoint64F = CorrelateWithShift(0.0, c1, c2, c3);
-            functionPoint64F.Value = (functionPoint64F.Value - m_averageCorrelationMaximum) / m_correlationMaximumDeviation;
-            double coord = functionPoint64F.Coord;
+            FunctionPoint64F point = CorrelateWithShift(0.0, c1, c2, c3);
+            point.Value = (point.Value - m_averageCorrelationMaximum) / m_correlationMaximumDeviation;
+            double coord = point.Coord;
             result.Splines[index] = new Spline3(coord, c1, c2, c3);
-            double value = functionPoint64F.Value;
+            double value = point.Value;
             result.Maximums[index] = value;
             status.Values[index] = value;
             if (status.ComputedStartIndex == -1 || status.ComputedStartIndex > index)
@@ -426,7 +426,7 @@ namespace AutoWL
                 result.MaximumSpline = new Spline3(coord, c1, c2, c3);
             }
             GC.KeepAlive(this);
-            return functionPoint64F;
+            return point;
         }
         protected abstract double GetRoughMaximum();
         public BaseCorrelator(Peaks standardPeaks, Peaks samplePeaks, double minValue, double maxValue, double deltaValue)
@@ -479,8 +479,7 @@ namespace AutoWL
             double[] array = new double[values.Count];
             values.CopyTo(array, 0);
             Array.Sort(array);
-            int num = values.Count - maxLength - 1;
-            return array[num];
+            return array[values.Count - maxLength - 1];
         }
         public static double GetMaxThresholdByMaximumLength(System.Collections.Generic.ICollection<double> values, int maxLength)
         {
@@ -500,10 +499,10 @@ namespace AutoWL
         public static double Transform(double @in, Spline3 spline)
         {
             double[] coeffs = spline.Coeffs;
-            double num = coeffs[0];
-            double num2 = coeffs[1];
-            double num3 = coeffs[2];
-            return num3 * @in * @in + (num2 * @in + num);
+            double c0 = coeffs[0];
+            double c1 = coeffs[1];
+            double c2 = coeffs[2];
+            return c2 * @in * @in + (c1 * @in + c0);
         }
         public unsafe static void TransformPeaks(double* pOutPeaks, double* pInPeaks, int length, double* pCoeffs, int coeffsLength, double startPixel)
         {
@@ -512,10 +511,10 @@ namespace AutoWL
         public unsafe static void TransformPeaks(double* pOutPeaks, double* pInPeaks, int length, Spline3 spline, double startPixel)
         {
             double[] coeffs = spline.Coeffs;
-            double num = coeffs[0];
-            double num2 = coeffs[1];
-            double num3 = coeffs[2];
-            AutoWL.Module1.TransformManyLowLevel_(startPixel, pOutPeaks, pInPeaks, length, num, num2, num3);
+            double c0 = coeffs[0];
+            double c1 = coeffs[1];
+            double c2 = coeffs[2];
+            AutoWL.Module1.TransformManyLowLevel_(startPixel, pOutPeaks, pInPeaks, length, c0, c1, c2);
         }
         public static int ComputeNumberOfCounts(double from, double to, double delta)
         {
@@ -530,7 +529,7 @@ namespace AutoWL
             }
             else
             {
-                result = (width - 0.0) / (double)(num - 1);
+                result = width / (double)(num - 1);
             }
             return result;
         }
@@ -549,16 +548,16 @@ namespace AutoWL
         }
         public static double ComputeCount(double from, double to, int num, int count)
         {
-            double num2;
+            double step;
             if (num <= 1)
             {
-                num2 = 0.0;
+                step = 0.0;
             }
             else
             {
-                num2 = (to - from) / (double)(num - 1);
+                step = (to - from) / (double)(num - 1);
             }
-            return (double)count * num2 + from;
+            return (double)count * step + from;
         }
     }
     public partial class PeakCorrelator : BaseCorrelator
