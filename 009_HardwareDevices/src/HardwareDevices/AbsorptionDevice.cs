@@ -362,8 +362,7 @@ namespace HardwareDevices
 		{
 			if (!this.IsEmulatorHWNDCorrect())
 			{
-				bool flag = !this.FindEmulatorHWND();
-				if (flag)
+				if (!this.FindEmulatorHWND())
 				{
 					throw new ApplicationException("AutoSamplerEmulator: Failed find emulator application");
 				}
@@ -610,8 +609,7 @@ namespace HardwareDevices
 		private unsafe void Init(IDevice* device_ptr)
 		{
 			this._Device = null;
-			bool flag = device_ptr == null;
-			if (flag)
+			if (device_ptr == null)
 			{
 				throw new ArgumentNullException("IDevice is null");
 			}
@@ -719,11 +717,9 @@ namespace HardwareDevices
 			else
 			{
 				status = this.AutoSampler_SendCommand(65, 1, 0, 0);
-				bool flag = status != null;
-				if (flag)
+				if (status != null)
 				{
-					bool flag2 = status.Length >= 4;
-					if (flag2)
+					if (status.Length >= 4)
 					{
 						return status[3];
 					}
@@ -735,8 +731,7 @@ namespace HardwareDevices
 
 		public void AutoSampler_MoveUp()
 		{
-			bool flag = this.isAutosamplerEmulated;
-			if (flag)
+			if (this.isAutosamplerEmulated)
 			{
 				this.absorptionAutosamplerEmulator.AutoSampler_MoveUp();
 			}
@@ -748,8 +743,7 @@ namespace HardwareDevices
 
 		public void AutoSampler_MoveDown()
 		{
-			bool flag = this.isAutosamplerEmulated;
-			if (flag)
+			if (this.isAutosamplerEmulated)
 			{
 				this.absorptionAutosamplerEmulator.AutoSampler_MoveDown();
 			}
@@ -761,11 +755,9 @@ namespace HardwareDevices
 
 		public void AutoSampler_SetPosition(byte position)
 		{
-			bool flag = (uint)position <= 35U;
-			if (flag)
+			if ((uint)position <= 35U)
 			{
-				bool flag2 = this.isAutosamplerEmulated;
-				if (flag2)
+				if (this.isAutosamplerEmulated)
 				{
 					this.absorptionAutosamplerEmulator.AutoSampler_SetPosition(position);
 				}
@@ -783,8 +775,7 @@ namespace HardwareDevices
 		public ushort AutoSampler_GetVerticalPosition()
 		{
 			ushort result;
-			bool flag = this.isAutosamplerEmulated;
-			if (flag)
+			if (this.isAutosamplerEmulated)
 			{
 				result = this.absorptionAutosamplerEmulator.AutoSampler_GetVerticalPosition();
 			}
@@ -797,8 +788,7 @@ namespace HardwareDevices
 		
 		public void AutoSampler_SetVerticalPosition(ushort position)
 		{
-			bool flag = this.isAutosamplerEmulated;
-			if (flag)
+			if (this.isAutosamplerEmulated)
 			{
 				this.absorptionAutosamplerEmulator.AutoSampler_SetVerticalPosition(position);
 			}
@@ -810,8 +800,7 @@ namespace HardwareDevices
 
 		public void AutoSampler_SetHorizontalShift(ushort shift)
 		{
-			bool flag = this.isAutosamplerEmulated;
-			if (flag)
+			if (this.isAutosamplerEmulated)
 			{
 				this.absorptionAutosamplerEmulator.AutoSampler_SetHorizontalShift(shift);
 			}
@@ -827,13 +816,11 @@ namespace HardwareDevices
 			checked
 			{
 				amountOfStepsTotal = this.ProbeTaken + (int)amount_steps;
-				bool flag = amountOfStepsTotal > AbsorptionDevice.Dispenser_MaximumStepsToTakeProbe;
-				if (flag)
+				if (amountOfStepsTotal > AbsorptionDevice.Dispenser_MaximumStepsToTakeProbe)
 				{
 					throw new ArgumentOutOfRangeException("amount_steps", string.Format("AutoSampler: Maximum amount of total steps for taking probe {0} is bigger than the limit {1}", amountOfStepsTotal, AbsorptionDevice.Dispenser_MaximumStepsToTakeProbe));
 				}
-				bool flag2 = this.isAutosamplerEmulated;
-				if (flag2)
+				if (this.isAutosamplerEmulated)
 				{
 					this.absorptionAutosamplerEmulator.AutoSampler_TakeProbe(amount_steps);
 				}
@@ -849,8 +836,7 @@ namespace HardwareDevices
 		{
 			checked
 			{
-				bool flag = this.isAutosamplerEmulated;
-				if (flag)
+				if (this.isAutosamplerEmulated)
 				{
 					this.absorptionAutosamplerEmulator.AutoSampler_GiveProbe(amount_steps);
 				}
@@ -864,8 +850,7 @@ namespace HardwareDevices
 
 		public void AutoSampler_PauseExecution(ushort pause_id)
 		{
-			bool flag = this.isAutosamplerEmulated;
-			if (flag)
+			if (this.isAutosamplerEmulated)
 			{
 				this.absorptionAutosamplerEmulator.AutoSampler_PauseExecution(pause_id);
 			}
@@ -873,8 +858,7 @@ namespace HardwareDevices
 
 		public void AutoSampler_Sleep(ushort time_in_ms)
 		{
-			bool flag = this.isAutosamplerEmulated;
-			if (flag)
+			if (this.isAutosamplerEmulated)
 			{
 				this.absorptionAutosamplerEmulator.AutoSampler_Sleep(time_in_ms);
 			}
@@ -894,8 +878,7 @@ namespace HardwareDevices
 				if (statusArr != null)
 				{
 					int status = 5;
-					bool flag2 = statusArr.Length >= status;
-					if (flag2)
+					if (statusArr.Length >= status)
 					{
 						byte[] state = new byte[2];
 						state[(int)((uint)0)] = statusArr[3];
@@ -928,8 +911,7 @@ namespace HardwareDevices
 
 		public unsafe void SetDelayedStart(long read_timeout_sec)
 		{
-			bool flag = this._Device == null;
-			if (flag)
+			if (this._Device == null)
 			{
 				throw new ApplicationException("IDevice is null");
 			}
