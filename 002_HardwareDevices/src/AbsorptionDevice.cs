@@ -98,36 +98,9 @@ namespace HardwareDevices
 		private TBlockStatus ConvertStatus_BlockStatus(ushort block_status_bits)
 		{
             TBlockStatus val = new TBlockStatus();
-            int num;
-			if ((ushort)(BLOCK_BIT_WATER & block_status_bits) != 0)
-			{
-                num = 1;
-			}
-			else
-			{
-				num = 0;
-			}
-			val.Water = num != 0;
-            int num3;
-			if ((ushort)(BLOCK_BIT_PRESURE_AR & block_status_bits) != 0)
-			{
-                num3 = 1;
-			}
-			else
-			{
-				num3 = 0;
-			}
-			val.PressureAR = num3 != 0;
-            int num5;
-			if ((ushort)(BLOCK_BIT_CUVETTE & block_status_bits) != 0)
-			{
-                num5 = 1;
-			}
-			else
-			{
-				num5 = 0;
-			}
-			val.Cuvette = num5 != 0;
+			val.Water = (BLOCK_BIT_WATER & block_status_bits) != 0;
+			val.PressureAR = (BLOCK_BIT_PRESURE_AR & block_status_bits) != 0;
+			val.Cuvette = (BLOCK_BIT_CUVETTE & block_status_bits) != 0;
 			return val;
 		}
 
@@ -164,17 +137,7 @@ namespace HardwareDevices
 
 		public void TestLED([MarshalAs(UnmanagedType.U1)]  bool turn_on)
 		{
-            int num;
-			if (!turn_on)
-			{
-				num = 0;
-			}
-			else
-			{
-				num = 1;
-			}
-            byte outs = (byte)num;
-			RunDeviceExternalCommandEx(DLLCODES_ABSORB_SET_OUTS, outs);
+			RunDeviceExternalCommandEx(DLLCODES_ABSORB_SET_OUTS, turn_on ? 1 : 0);
 		}
 
 		public void SetOuts(byte outs)
@@ -194,26 +157,8 @@ namespace HardwareDevices
 			array[1] = 0;
 			array[2] = 0;
 			array[3] = 0;
-            int num;
-            int num2;
-			if (enabled)
-			{
-                num = 171;
-			}
-			else
-			{
-				num = 0;
-			}
-			array[4] = (byte)num;
-			if (enabled)
-			{
-                num2 = 171;
-			}
-			else
-			{
-				num2 = 0;
-			}
-			array[5] = (byte)num2;
+			array[4] = (byte)(enabled ? 171 : 0);
+			array[5] = (byte)(enabled ? 171 : 0);
 			array[6] = 0;
 			array[7] = 0;
 			ReadWriteCommand(array, 0);
@@ -221,17 +166,7 @@ namespace HardwareDevices
 
 		public void SetLamp([MarshalAs(UnmanagedType.U1)]  bool enabled)
 		{
-            int num;
-			if (enabled)
-			{
-                num = 43947;
-			}
-			else
-			{
-				num = 0;
-			}
-			long param = num;
-			RunDeviceExternalCommandEx(DLLCODES_ABSORB_SET_LAMP, param);
+			RunDeviceExternalCommandEx(DLLCODES_ABSORB_SET_LAMP, enabled ? 43947 : 0);
 		}
 
 		public byte[] GetTemperatureArray()
