@@ -106,21 +106,21 @@ namespace HardwareDevices
 
 		private decimal ConvertStatus_GasFlow(ushort adc_gas_flow)
 		{
-			float num = (float)((double)((uint)adc_gas_flow) * 5.0 / 4095.0);
-            float num2;
-			if ((float)num < 1f)
+			float voltage = (float)((double)adc_gas_flow * 5.0 / 4095.0);
+            float flow;
+			if (voltage < 1f)
 			{
-				num2 = 0f;
+				flow = 0f;
 			}
 			else
 			{
-				num2 = (float)(num * 0.053199999034404755 * num * num - num * 0.24169999361038208 * num + num * 0.5486000180244446 - 0.36090001463890076);
-				if ((float)num2 < 0f)
+				flow = (float)(voltage * 0.053199999034404755 * voltage * voltage - voltage * 0.24169999361038208 * voltage + voltage * 0.5486000180244446 - 0.36090001463890076);
+				if (flow < 0f)
 				{
-					num2 = 0f;
+					flow = 0f;
 				}
 			}
-			decimal result = (decimal)num2;
+			decimal result = (decimal)flow;
 			GC.KeepAlive(this);
 			return result;
 		}
@@ -187,32 +187,31 @@ namespace HardwareDevices
 		public AbsorptionDeviceLogPointList GetTemperatureLog()
 		{
 			AbsorptionDeviceLogPointList result = new AbsorptionDeviceLogPointList();
-			 byte[] array = new byte[24];
-			array[0] = 50;
-			array[1] = 128;
-			array[2] = 0;
-			array[3] = 0;
-			 byte[] array3 = ReadWriteCommand(array, 1400);
-		    if (array3 != null)
+			 byte[] command = new byte[24];
+			command[0] = 50;
+			command[1] = 128;
+			command[2] = 0;
+			command[3] = 0;
+			 byte[] reply = ReadWriteCommand(command, 1400);
+		    if (reply != null)
 		    {
 		        while (true)
 		        {
-		            BinaryReader binaryReader = new BinaryReader(new MemoryStream(array3));
-		            ushort num = binaryReader.ReadUInt16();
-		            switch (num)
+		            BinaryReader binaryReader = new BinaryReader(new MemoryStream(reply));
+		            ushort version = binaryReader.ReadUInt16();
+		            switch (version)
 		            {
 		                default:
 		                    throw new ApplicationException("Unknown version format (maybe hardware is too new and unknown)");
 		                case 1:
 		                {
-		                    ushort num2 = binaryReader.ReadUInt16();
+		                    ushort points_count = binaryReader.ReadUInt16();
 		                    binaryReader.ReadUInt16();
-		                    ushort num3 = binaryReader.ReadUInt16();
+		                    ushort more_points = binaryReader.ReadUInt16();
 		                    binaryReader.ReadUInt16();
-		                    int num4 = (int)num2;
-		                    if (num4 > 0)
+		                    if (points_count > 0)
 		                    {
-		                        uint num5 = (uint)num4;
+		                        uint points_left = points_count;
 		                        do
 		                        {
 		                            AbsorptionDeviceLogPoint item = new AbsorptionDeviceLogPoint
@@ -228,30 +227,26 @@ namespace HardwareDevices
 		                                gas2_raw = binaryReader.ReadUInt16(),
 		                                gas3_raw = binaryReader.ReadUInt16()
 		                            };
-		                            decimal num6 = ConvertStatus_GasFlow(item.gas0_raw);
-		                            item.gas0 = (double)num6;
-		                            decimal num7 = ConvertStatus_GasFlow(item.gas1_raw);
-		                            item.gas1 = (double)num7;
-		                            decimal num8 = ConvertStatus_GasFlow(item.gas2_raw);
-		                            item.gas2 = (double)num8;
-		                            decimal num9 = ConvertStatus_GasFlow(item.gas3_raw);
-		                            item.gas3 = (double)num9;
+		                            item.gas0 = (double)ConvertStatus_GasFlow(item.gas0_raw);
+		                            item.gas1 = (double)ConvertStatus_GasFlow(item.gas1_raw);
+		                            item.gas2 = (double)ConvertStatus_GasFlow(item.gas2_raw);
+		                            item.gas3 = (double)ConvertStatus_GasFlow(item.gas3_raw);
 		                            result.Add(item);
-		                            num5 += uint.MaxValue;
+		                            points_left--;
 		                        }
-		                        while (num5 > 0);
+		                        while (points_left > 0);
 		                    }
-		                    if (num3 == 0)
+		                    if (more_points == 0)
 		                    {
 		                        return result;
 		                    }
-		                    array = new byte[24];
-		                    array[0] = 50;
-		                    array[1] = 128;
-		                    array[2] = 0;
-		                    array[3] = 0;
-		                    array3 = ReadWriteCommand(array, 1400);
-		                    if (array3 == null)
+		                    command = new byte[24];
+		                    command[0] = 50;
+		                    command[1] = 128;
+		                    command[2] = 0;
+		                    command[3] = 0;
+		                    reply = ReadWriteCommand(command, 1400);
+		                    if (reply == null)
 		                    {
 		                        throw new ApplicationException("Failed to read temperature log");
 		                    }
