@@ -264,8 +264,8 @@ namespace HardwareDevices
             {
                 return null;
             }
-            byte[] array = new byte[4] { b0, b1, b2, b3 };
-            byte[] result = AutoSampler_SendCommand(BitConverter.ToInt32(array, 0));
+            byte[] command = new byte[4] { b0, b1, b2, b3 };
+            byte[] result = AutoSampler_SendCommand(BitConverter.ToInt32(command, 0));
             GC.KeepAlive(this);
             return result;
         }
@@ -283,12 +283,12 @@ namespace HardwareDevices
                 GC.KeepAlive(this);
                 return result;
             }
-            byte[] array = new byte[4] { 65, 1, 0, 0 };
-            byte[] array2 = AutoSampler_SendCommand(BitConverter.ToInt32(array, 0));
-            if (array2 != null && array2.Length >= 4)
+            byte[] command = new byte[4] { 65, 1, 0, 0 };
+            byte[] reply = AutoSampler_SendCommand(BitConverter.ToInt32(command, 0));
+            if (reply != null && reply.Length >= 4)
             {
                 GC.KeepAlive(this);
-                return array2[3];
+                return reply[3];
             }
             throw new ApplicationException("AutoSampler: Failed to get status");
         }
@@ -369,11 +369,11 @@ namespace HardwareDevices
 
 		public void AutoSampler_TakeProbe(ushort amount_steps)
 		{
-			int num = ProbeTaken + amount_steps;
+			int total_steps = ProbeTaken + amount_steps;
 
-			if (num > Dispenser_MaximumStepsToTakeProbe)
+			if (total_steps > Dispenser_MaximumStepsToTakeProbe)
 			{
-				throw new ArgumentOutOfRangeException("amount_steps", string.Format("AutoSampler: Maximum amount of total steps for taking probe {0} is bigger than the limit {1}", num, Dispenser_MaximumStepsToTakeProbe));
+				throw new ArgumentOutOfRangeException("amount_steps", string.Format("AutoSampler: Maximum amount of total steps for taking probe {0} is bigger than the limit {1}", total_steps, Dispenser_MaximumStepsToTakeProbe));
 			}
 
 			if (isAutosamplerEmulated)
@@ -422,12 +422,12 @@ namespace HardwareDevices
 
 		private ushort _AutoSampler_ReadUInt16( byte   b0,  byte   b1)
 		{
-			byte[] array = new byte[4] { b0, b1, 0, 0 };
-            byte[] array3 =AutoSampler_SendCommand(BitConverter.ToInt32(array, 0));
-		    if (array3 != null && array3.Length >= 5)
+			byte[] command = new byte[4] { b0, b1, 0, 0 };
+            byte[] reply =AutoSampler_SendCommand(BitConverter.ToInt32(command, 0));
+		    if (reply != null && reply.Length >= 5)
 		    {
-		        byte[] array2 = new byte[2] {array3[3], array3[4]};
-		        ushort result = BitConverter.ToUInt16(array2, 0);
+		        byte[] value_bytes = new byte[2] {reply[3], reply[4]};
+		        ushort result = BitConverter.ToUInt16(value_bytes, 0);
 		        GC.KeepAlive(this);
 		        return result;
 		    }
@@ -436,15 +436,15 @@ namespace HardwareDevices
 
 		private void _AutoSampler_WriteUInt16( byte   b0,  byte   b1, ushort val)
 		{
-			 byte[] array = BitConverter.GetBytes(val);
-			 byte[] array2 = new byte[4]
+			 byte[] value_bytes = BitConverter.GetBytes(val);
+			 byte[] command = new byte[4]
 			{
 				b0,
 				b1,
-				array[0],
-				array[1]
+				value_bytes[0],
+				value_bytes[1]
 			};
-			AutoSampler_SendCommand(BitConverter.ToInt32(array2, 0));
+			AutoSampler_SendCommand(BitConverter.ToInt32(command, 0));
 			GC.KeepAlive(this);
 		}
 
