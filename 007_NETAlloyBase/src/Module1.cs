@@ -1,5 +1,5 @@
-// The native module functions of the panel's lost C++/CLI half, under the names the decompiled code
-// calls: each hands on to the parser (stubs/NET_ATOM_AddInCommon). cu is the node-id counter.
+// The native module functions of the panel's lost C++/CLI half: each hands on to the parser
+// (stubs/NET_ATOM_AddInCommon). LastNodeId is the node-id counter.
 using MSXML2;
 using NET_ATOM_AddInCommon;
 
@@ -7,16 +7,16 @@ namespace NET_AlloyBase
 {
 	internal static unsafe class Module1
 	{
-		public static int cu;
+		public static int LastNodeId;
 
-		public static int sw(ParserXML* p, string xpath) => ParserXML.GetNodeType(p, xpath);
+		public static int GetNodeType(ParserXML* p, string xpath) => ParserXML.GetNodeType(p, xpath);
 
-		public static string so(ParserXML* p, IXMLDOMNode* node, string attr, bool b1, bool b2) => ParserXML.GetAttribute(node, attr);
+		public static string GetAttribute(ParserXML* p, IXMLDOMNode* node, string attr, bool b1, bool b2) => ParserXML.GetAttribute(node, attr);
 
-		public static void sq(ParserXML* p, IXMLDOMNode* node, string attr, string value, bool b) => ParserXML.AddAttribute(node, attr, value);
+		public static void AddAttribute(ParserXML* p, IXMLDOMNode* node, string attr, string value, bool b) => ParserXML.AddAttribute(node, attr, value);
 
-		public static void sr(ParserXML* p, IXMLDOMNode* node, string attr, string value, bool b) => ParserXML.SetAttribute(node, attr, value);
+		public static void SetAttribute(ParserXML* p, IXMLDOMNode* node, string attr, string value, bool b) => ParserXML.SetAttribute(node, attr, value);
 
-		public static void ss(ParserXML* p, IXMLDOMNode** ppNode, string xpath, bool b) { *ppNode = ParserXML.SelectNode(p, xpath); }
+		public static void SelectNode(ParserXML* p, IXMLDOMNode** ppNode, string xpath, bool b) { *ppNode = ParserXML.SelectNode(p, xpath); }
 	}
 }

@@ -1819,8 +1819,8 @@ namespace NET_AlloyBase
 		//--------------------------------------------------------------------------
 		private string GetNewNodeID()
 		{
-			Module1.cu = Module1.cu + 1;
-			string sID = Convert.ToString( Module1.cu );
+			Module1.LastNodeId = Module1.LastNodeId + 1;
+			string sID = Convert.ToString( Module1.LastNodeId );
 			return sID;
 		}
 		//--------------------------------------------------------------------------
@@ -1831,7 +1831,7 @@ namespace NET_AlloyBase
 
 			if (MainTree.SelectedNode != null)
 			{
-				nType = Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(MainTree.SelectedNode));
+				nType = Module1.GetNodeType(m_pParserXML, GetFullXPathFromTreeNode(MainTree.SelectedNode));
 				if (nType==(int)TreeNodeType.FOLDER_TYPE)
 				{
 					node1 = null;
@@ -1869,11 +1869,11 @@ namespace NET_AlloyBase
 			long ctr2 = MyEpoch.Ticks;
 
 			sTime = Convert.ToString( (ctr1-ctr2) / 10000000 );
-			sAttr = Module1.so(m_pParserXML, pNode, "date_changed", false, false);
+			sAttr = Module1.GetAttribute(m_pParserXML, pNode, "date_changed", false, false);
 			if ( sAttr == null )
-				Module1.sq(m_pParserXML, pNode, "date_changed", sTime, false);
+				Module1.AddAttribute(m_pParserXML, pNode, "date_changed", sTime, false);
 			else //modified
-				Module1.sr(m_pParserXML, pNode, "date_changed", sTime , false);
+				Module1.SetAttribute(m_pParserXML, pNode, "date_changed", sTime , false);
 
 			labelAlloyDateСhanged.Text = now.ToString("H:mm:ss dd.MM.yyyy");
 		}
@@ -1919,7 +1919,7 @@ namespace NET_AlloyBase
 				e.Effect = e.AllowedEffect;
 				return;
 			}
-			nType = Module1.sw(m_pParserXML, GetFullXPathFromTreeNode( hoverNode ));
+			nType = Module1.GetNodeType(m_pParserXML, GetFullXPathFromTreeNode( hoverNode ));
 			if (nType==(int)TreeNodeType.FOLDER_TYPE)
 			{
 				if ( ContainsNode(LinkNode, hoverNode) == true ) 
@@ -1991,7 +1991,7 @@ namespace NET_AlloyBase
 				else
 				{
 					MainTree.SelectedNode = hoverNode;
-					if (Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(hoverNode))==(int)TreeNodeType.FOLDER_TYPE)
+					if (Module1.GetNodeType(m_pParserXML, GetFullXPathFromTreeNode(hoverNode))==(int)TreeNodeType.FOLDER_TYPE)
 					{
 						MainTreePopUpItem_CreateAlloy.Visible = true;
 						MainTreePopUpItem_CreateFolder.Visible = true;
@@ -2025,7 +2025,7 @@ namespace NET_AlloyBase
 
 			*ppNode = null;
 			sXPath = GetFullXPathFromTreeNode( treenode);
-			Module1.ss(m_pParserXML, ppNode, sXPath, true );
+			Module1.SelectNode(m_pParserXML, ppNode, sXPath, true );
 		}
 		//--------------------------------------------------------------------------
 		//--------------------------------------------------------------------------
@@ -2590,8 +2590,8 @@ namespace NET_AlloyBase
 			if (m_bSetNewIDs)
 			{
 				foreach (System.Xml.XmlElement el in list.SelectNodes(".//folder|.//alloy"))
-					if (el.HasAttribute("id") && Convert.ToInt32(el.GetAttribute("id")) > Module1.cu)
-						Module1.cu = Convert.ToInt32(el.GetAttribute("id"));
+					if (el.HasAttribute("id") && Convert.ToInt32(el.GetAttribute("id")) > Module1.LastNodeId)
+						Module1.LastNodeId = Convert.ToInt32(el.GetAttribute("id"));
 				foreach (System.Xml.XmlElement el in list.SelectNodes(".//folder[not(@id)]|.//alloy[not(@id)]"))
 					el.SetAttribute("id", GetNewNodeID());
 				m_bSetNewIDs = false;
@@ -2681,7 +2681,7 @@ namespace NET_AlloyBase
 		private unsafe void UpdatePanelsAndButtonsVisibility(bool bButtonsOnly)
 		{
 			TreeNode node = MainTree.SelectedNode;
-			int nType = (node == null) ? (int)TreeNodeType.UNKNOWN_TYPE : Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(node));
+			int nType = (node == null) ? (int)TreeNodeType.UNKNOWN_TYPE : Module1.GetNodeType(m_pParserXML, GetFullXPathFromTreeNode(node));
 			bool bAlloy = nType == (int)TreeNodeType.ALLOY_TYPE;
 			bool bFolder = nType == (int)TreeNodeType.FOLDER_TYPE;
 
@@ -2758,13 +2758,13 @@ namespace NET_AlloyBase
 				return false;
 			MSXML2.IXMLDOMNode* pNode;
 			GetNodeFromTreeNode(MainTree.SelectedNode, &pNode);
-			string sOld = Module1.so(m_pParserXML, pNode, sAttr, false, false);
+			string sOld = Module1.GetAttribute(m_pParserXML, pNode, sAttr, false, false);
 			if (sOld == sValue || (sOld == null && sValue.Length == 0))
 				return false;
 			if (sOld == null)
-				Module1.sq(m_pParserXML, pNode, sAttr, sValue, false);
+				Module1.AddAttribute(m_pParserXML, pNode, sAttr, sValue, false);
 			else
-				Module1.sr(m_pParserXML, pNode, sAttr, sValue, false);
+				Module1.SetAttribute(m_pParserXML, pNode, sAttr, sValue, false);
 			UpdateChangeDataToNow(pNode);
 			SetFlagChangesDone(true);
 			return true;
@@ -2863,7 +2863,7 @@ namespace NET_AlloyBase
 		private unsafe void buttonAddFolder_Click(object sender, EventArgs e)
 		{
 			TreeNode parent = MainTree.SelectedNode;
-			if (parent != null && Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(parent)) != (int)TreeNodeType.FOLDER_TYPE)
+			if (parent != null && Module1.GetNodeType(m_pParserXML, GetFullXPathFromTreeNode(parent)) != (int)TreeNodeType.FOLDER_TYPE)
 				parent = parent.Parent;
 			InsertNode(parent, null, NewNode("folder", "Новая папка")).BeginEdit();
 			SetFlagChangesDone(true);
@@ -2932,7 +2932,7 @@ namespace NET_AlloyBase
 				return;
 			System.Xml.XmlElement el = GetElementFromTreeNode(node);
 			TreeNode parent = target, after = null;
-			if (target != null && Module1.sw(m_pParserXML, GetFullXPathFromTreeNode(target)) == (int)TreeNodeType.ALLOY_TYPE)
+			if (target != null && Module1.GetNodeType(m_pParserXML, GetFullXPathFromTreeNode(target)) == (int)TreeNodeType.ALLOY_TYPE)
 			{
 				parent = target.Parent;
 				after = target;
