@@ -314,9 +314,9 @@ namespace StarterGUI
             {
                 for (int index = probeList.Count; index < new_probes_count; ++index)
                 {
-                    int sample_index = (int)index + 1;
+                    int sample_index = index + 1;
                     string name = string.Format("Проба №{0}", sample_index.ToString());
-                    ProbeForList pfl = new ProbeForList((int)sample_index, name, parallels_count);
+                    ProbeForList pfl = new ProbeForList(sample_index, name, parallels_count);
                     probeList.Add(pfl);
                 }
             }
