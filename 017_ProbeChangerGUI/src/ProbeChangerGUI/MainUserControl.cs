@@ -849,7 +849,7 @@ namespace ProbeChangerGUI
             int top = (testIndex / 3) + 1;
             int bottom = testIndex + 1;
 
-            if (bottom > 36)
+            if (bottom > PositionHelper.POSITION_COUNT_BOTTOM)
             {
                 testIndex = 0;
                 return;
@@ -964,7 +964,7 @@ namespace ProbeChangerGUI
                     dropElectrodeNumber++;
                 }
 
-                if (dropElectrodeNumber > 36)
+                if (dropElectrodeNumber > PositionHelper.POSITION_COUNT_BOTTOM)
                 {
                     dropElectrodeNumber = 1;
                     ChangeProgramState(Types.ProgramState.Default);
@@ -1207,9 +1207,9 @@ namespace ProbeChangerGUI
                 tableProcessPlacingProbesStatus.Visible = false;
                 tableTestResult.Visible = false;
 
-                labelDropState.Text = $"Сброс: {dropElectrodeNumber} из {36}";
+                labelDropState.Text = $"Сброс: {dropElectrodeNumber} из {PositionHelper.POSITION_COUNT_BOTTOM}";
                 progressBarDropProcess.Minimum = 0;
-                progressBarDropProcess.Maximum = 36;
+                progressBarDropProcess.Maximum = PositionHelper.POSITION_COUNT_BOTTOM;
                 progressBarDropProcess.Value = dropElectrodeNumber;
                 tableProcessDropStatus.Visible = true;
             }
@@ -1580,7 +1580,7 @@ namespace ProbeChangerGUI
         private void makeBurningList()
         {
             burningList.Clear();
-            for (int current_bottom = 1; current_bottom <= 36; current_bottom++)
+            for (int current_bottom = 1; current_bottom <= PositionHelper.POSITION_COUNT_BOTTOM; current_bottom++)
             {
                 int current_top = positionHelper.GetTopElectrodeForBottom(current_bottom);
 
