@@ -31,7 +31,7 @@ namespace LaserControlGUI
 		{
 			Calibration calibration = (Calibration) this.MemberwiseClone();
 
-			if ( (object) this.StartPointSupport != null ) {
+			if ( this.StartPointSupport != null ) {
 				calibration.StartPointSupport = this.StartPointSupport.Clone();
 			}
 
@@ -39,7 +39,7 @@ namespace LaserControlGUI
 				calibration.StartPointReal = this.StartPointReal.Clone();
 			}
 
-			if ( (object) this.CurrentPointSupport != null ) {
+			if ( this.CurrentPointSupport != null ) {
 				calibration.CurrentPointSupport = this.CurrentPointSupport.Clone();
 			}
 
@@ -72,8 +72,8 @@ namespace LaserControlGUI
 			float image_proportion = (float) image_width / (float) image_height;
 			float frame_proportion = (float) frame_width / (float) frame_height;
             
-			float fx = (float) (float) x;
-			float fy = (float) (float) y;
+			float fx = (float) x;
+			float fy = (float) y;
 
 			if ( image_proportion > frame_proportion ) 
 			{
@@ -129,8 +129,8 @@ namespace LaserControlGUI
 			float image_proportion = (float) image_width / (float) image_height;
 			float frame_proportion = (float) frame_width / (float) frame_height;
 
-			float fx = (float) (float) x;
-			float fy = (float) (float) y;
+			float fx = (float) x;
+			float fy = (float) y;
 
 			if ( image_proportion > frame_proportion ) 
 			{
@@ -282,7 +282,7 @@ namespace LaserControlGUI
 
 		protected decimal ConvertDivide( decimal v, decimal scale )
 		{
-			if ( (double) scale <= 1.401298464324817E-45 ) {
+			if ( (double) scale <= float.Epsilon ) {
 				return 0m;
 			}
 
@@ -292,7 +292,7 @@ namespace LaserControlGUI
     
 	public class Config
 	{
-		public static readonly decimal FormatVersion = new decimal( 6, 0, 0, false, 2 );
+		public static readonly decimal FormatVersion = 0.06m;
         
         public string m_sCameraName = "";
 
@@ -302,15 +302,15 @@ namespace LaserControlGUI
         
 		public Resolution m_CameraResolution;
         
-        public decimal m_FireSpanTrajectory = new decimal( 5, 0, 0, false, 1 );
+        public decimal m_FireSpanTrajectory = 0.5m;
         
-        public DecimalPoint m_FireSpansZone = new DecimalPoint( new decimal( 5, 0, 0, false, 1 ), new decimal( 5, 0, 0, false, 1 ) );
+        public DecimalPoint m_FireSpansZone = new DecimalPoint( 0.5m, 0.5m );
         
-        public decimal m_FireDelay = new decimal( 5, 0, 0, false, 1 );
+        public decimal m_FireDelay = 0.5m;
 
         public IntRect m_SupportRanges = new IntRect( -200, 200, 200, -200 );
 
-		public NormalizedPoint m_FirePositionInCamera = new NormalizedPoint( new decimal( 5, 0, 0, false, 1 ), new decimal( 5, 0, 0, false, 1 ) );
+		public NormalizedPoint m_FirePositionInCamera = new NormalizedPoint( 0.5m, 0.5m );
         
         public bool m_FirePositionShowCrosshair = true;
         
@@ -397,7 +397,7 @@ namespace LaserControlGUI
 				xmlSFilename.WriteElementString( "y", this.DecimalToString( this.m_Calibration.MotorStepY ) );
                 xmlSFilename.WriteEndElement();
 
-				if ( (object) this.m_Calibration.CurrentPointSupport != null ) 
+				if ( this.m_Calibration.CurrentPointSupport != null ) 
 				{
                     xmlSFilename.WriteStartElement( "last_support_position" );
 					xmlSFilename.WriteElementString( "x", System.Convert.ToString( this.m_Calibration.CurrentPointSupport.X ) );
