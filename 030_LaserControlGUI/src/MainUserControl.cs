@@ -2053,12 +2053,12 @@ namespace LaserControlGUI
             {
                 return null;
             }
-            decimal x_2 = CalibrationMain.PixelToRealX(pImg.x - Shift.x);
-            decimal y_2 = CalibrationMain.PixelToRealY(-(pImg.y - Shift.y));
+            decimal image_x = CalibrationMain.PixelToRealX(pImg.x - Shift.x);
+            decimal image_y = CalibrationMain.PixelToRealY(-(pImg.y - Shift.y));
 
             return new TrajectoryPoint(
-               x_2 + CalibrationMain.CurrentPointReal.x - CalibrationMain.StartPointReal.x,
-               y_2 + CalibrationMain.CurrentPointReal.y - CalibrationMain.StartPointReal.y);
+               image_x + CalibrationMain.CurrentPointReal.x - CalibrationMain.StartPointReal.x,
+               image_y + CalibrationMain.CurrentPointReal.y - CalibrationMain.StartPointReal.y);
         }
 
 
