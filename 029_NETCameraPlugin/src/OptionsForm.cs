@@ -254,17 +254,15 @@ namespace NET_CameraPlugin
         // 'Take snapshots every 1/10 seconds after...' value changed
         private void numericSaveImagesStart_ValueChanged(object sender, EventArgs e)
         {
-            decimal temp = numericSaveImagesStart.Value;
             // The decimal goes straight into the config, tenths included, as soon as the spinner
             // changes.
-            m_pConfig.m_iSaveImages_Start = temp;
+            m_pConfig.m_iSaveImages_Start = numericSaveImagesStart.Value;
         }
 
         // 'Every ... second' value changed
         private void numericSaveImagesInterval_ValueChanged(object sender, EventArgs e)
         {
-            decimal temp = numericSaveImagesInterval.Value;
-            m_pConfig.m_iSaveImages_Interval = temp;
+            m_pConfig.m_iSaveImages_Interval = numericSaveImagesInterval.Value;
         }
 
         // 'Open Window while saving' checkbox changed state
