@@ -1000,7 +1000,7 @@ public class MainUserControl : AtomPluginNetBaseClass {
 	// с учётом загруженных настроек
 	private void _InitDetectorVisualizationHelpersYRanges() {
 		_FlowSpeedHelper.YMin = -0.2;
-		_FlowSpeedHelper.YMax = (double) Math.Round(_DeviceSettings.StrongBlow + ((decimal) 0.3) + ((decimal) 0.29), 1);
+		_FlowSpeedHelper.YMax = (double) Math.Round(_DeviceSettings.StrongBlow + 0.3m + 0.29m, 1);
 		_FlowSpeedHelper.UpdateYScale();
 	}
 	
