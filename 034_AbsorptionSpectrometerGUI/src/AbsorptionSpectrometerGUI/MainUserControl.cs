@@ -1149,7 +1149,7 @@ namespace AbsorptionSpectrometerGUI
             {
                 foreach (Program.PlotsTemperatureLogPoint point in points)
                 {
-                    plot.AddPoint((double)point.TimeIndex / (double)1000.0, (double)point.CurrentTemperature);
+                    plot.AddPoint((double)point.TimeIndex / 1000.0, (double)point.CurrentTemperature);
                 }
             }
         }
