@@ -674,8 +674,7 @@ namespace AtomMediaVisualizer
 
             for (int i = 0; i < list.Count; i++) {
                 if (list[i].Name == pair.Name) {
-                    int t = pair.NumberOf;
-                    list[i].NumberOf += t;
+                    list[i].NumberOf += pair.NumberOf;
                     return true;
                 }
             }
@@ -779,8 +778,7 @@ namespace AtomMediaVisualizer
 
         private void pictureBoxMain_MouseMove(object sender, MouseEventArgs e)
         {
-            Point location = e.Location;
-            UpdatePixelInfoByMousePosition(location);
+            UpdatePixelInfoByMousePosition(e.Location);
         }
 
 
