@@ -2085,14 +2085,13 @@ namespace LaserControlGUI
             DecimalPoint Shift = new DecimalPoint(
                 (decimal)m_pConfig.m_FirePositionInCamera.x * (decimal)cameraControl.Resolution.Width,
                 (decimal)m_pConfig.m_FirePositionInCamera.y * (decimal)cameraControl.Resolution.Height);
-            DecimalPoint point_2 = new DecimalPoint(
+            DecimalPoint diff = new DecimalPoint(
                 trajectory_point.x + CalibrationMain.StartPointReal.x - CalibrationMain.CurrentPointReal.x,
                 trajectory_point.y + CalibrationMain.StartPointReal.y - CalibrationMain.CurrentPointReal.y);
-            DecimalPoint point_3 = CalibrationMain.RealToPixel(point_2);
+            DecimalPoint pixelpoint = CalibrationMain.RealToPixel(diff);
             // y is negated on the way back because stage y grows in the opposite direction to
             // image rows, then the fire position offset is added.
-            DecimalPoint point_4 = new DecimalPoint(point_3.x + Shift.x, -point_3.y + Shift.y);
-            return point_4;
+            return new DecimalPoint(pixelpoint.x + Shift.x, -pixelpoint.y + Shift.y);
         }
 
         /// <summary>
