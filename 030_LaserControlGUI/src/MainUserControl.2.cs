@@ -2372,27 +2372,27 @@ namespace LaserControlGUI
 
             int axis = -1;
             int steps = 0;
-            int v0 = 10000;
+            int move_increment = 10000;
 
             if (senderControl == buttonMoveUp)
             {
                 axis = HardwareDevices.SupportDevice.AxisVertical;
-                steps = v0;
+                steps = move_increment;
             }
             else if (senderControl == buttonMoveDown)
             {
                 axis = HardwareDevices.SupportDevice.AxisVertical;
-                steps = -v0;
+                steps = -move_increment;
             }
             else if (senderControl == buttonMoveLeft)
             {
                 axis = HardwareDevices.SupportDevice.AxisHorizontal;
-                steps = -v0;
+                steps = -move_increment;
             }
             else if (senderControl == buttonMoveRight)
             {
                 axis = HardwareDevices.SupportDevice.AxisHorizontal;
-                steps = v0;
+                steps = move_increment;
             }
 
             if (axis != -1)
@@ -2594,7 +2594,7 @@ namespace LaserControlGUI
             double y = 0.0f;
             _CameraControl_MathCursorPosition(out x, out y);
 
-            int v0 = 5000;
+            int move_increment = 5000;
 	
 	        // шаг влево, вправо, или отсутствие внутри мертвой зоны
 	        int x_step = 0;
@@ -2607,7 +2607,7 @@ namespace LaserControlGUI
 	        {
                 // блокируем движение со снарядом
                 m_ManualMoving = true;
-                m_Support.Move(HardwareDevices.SupportDevice.AxisHorizontal, x_step * v0);
+                m_Support.Move(HardwareDevices.SupportDevice.AxisHorizontal, x_step * move_increment);
 		        
                 m_iPrevDirection_Move_X = x_step;
 	        }
@@ -2616,7 +2616,7 @@ namespace LaserControlGUI
             {
                 // блокируем движение со снарядом
                 m_ManualMoving = true;
-                m_Support.Move(HardwareDevices.SupportDevice.AxisVertical, y_step * v0);
+                m_Support.Move(HardwareDevices.SupportDevice.AxisVertical, y_step * move_increment);
 		        
                 m_iPrevDirection_Move_Y = y_step;
             }
@@ -3350,17 +3350,17 @@ namespace LaserControlGUI
 
             int axis = -1;
             int steps = 0;
-            int v0 = 10000;
+            int move_increment = 10000;
 
             if (senderControl == buttonFocusDown)
             {
                 axis = HardwareDevices.SupportDevice.AxisHorizontal;
-                steps = v0;
+                steps = move_increment;
             }
             else if (senderControl == buttonFocusUp)
             {
                 axis = HardwareDevices.SupportDevice.AxisHorizontal;
-                steps = -v0;
+                steps = -move_increment;
             }
 
             if (axis != -1)
