@@ -185,6 +185,8 @@ namespace Tests
                 Assert.Equal(new[] { "1 из 2", "2 из 2" }, row.Parallels.Select(r => r.Probe.Name));
                 var spe = row.Parallels.Last().Spectrum;
                 Assert.Contains("icp_spectrometer", spe.Storage.GetXml((int)StorageType.Spectr));
+                // the generator reports 220 V present and no external block
+                Assert.Matches(@"<external_block>0</external_block>\s*<has_220v>1</has_220v>", spe.Storage.GetXml((int)StorageType.Spectr));
                 Assert.Contains(spe.Storage.Items.OfType<PlotForStorage_Net>(), plot => plot.Name == "ICP.Flow.Plasma" && plot.Points.Count > 0);
                 Click(p, "buttonAnalysisCommandButton");
                 Assert.True(reached("Stopped"), "finished");

@@ -146,7 +146,7 @@ namespace ICPSpectrometerGUI
 				xml_doc.SetRaw("spe/icp_spectrometer/measurements/generator/lamp_current", vezuvii.LampCurrent.IntRound());
 				xml_doc.SetRaw("spe/icp_spectrometer/measurements/generator/glow_current", vezuvii.GlowCurrent.IntRound());
 				xml_doc.SetRaw("spe/icp_spectrometer/measurements/generator/stage", vezuvii.BurningStage);
-				xml_doc.SetRaw("spe/icp_spectrometer/measurements/generator/blocks/external_block", vezuvii.BlockingRegister_Has220V);
+				xml_doc.SetRaw("spe/icp_spectrometer/measurements/generator/blocks/external_block", vezuvii.BlockingRegister_ExternalBlock);
 				xml_doc.SetRaw("spe/icp_spectrometer/measurements/generator/blocks/has_220v", vezuvii.BlockingRegister_Has220V);
 			}
 
