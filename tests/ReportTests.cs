@@ -182,7 +182,8 @@ namespace Tests
         public void SaveToDiskCopiesThePackWithTheComment()
         {
             string disk = Path.Combine(Work, "flash");
-            if (Directory.Exists(disk)) Directory.Delete(disk, true);
+            foreach (var old in new[] { disk, disk + "2" }.Where(Directory.Exists))
+                Directory.Delete(old, true);
             AtomTree();
             Ui.Run(() =>
             {
@@ -201,8 +202,24 @@ namespace Tests
                         pack.GetFiles().Select(f => f.Name).OrderBy(n => n, StringComparer.Ordinal));
                     Assert.Equal("Для сервиса: прибор №3", File.ReadAllText(Path.Combine(pack.FullName, "comment.txt")));
                     Assert.Empty(PacksInTemp());
+
+                    // Without the HDLL folder the driver's library beside the program still goes into the pack.
+                    Directory.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "HDLL"), true);
+                    File.WriteAllText(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bmkhware.dll"), "library");
+                    Ui.Get<TextBox>(report, "textBoxSendToDiskLocation").Text = disk + "2";
+                    using (var boxes = new MessageBoxes())
+                    {
+                        Assert.Equal("tableResultToDiskSuccess", Send(report));
+                        Assert.Empty(boxes.Texts);
+                    }
+                    using (var zip = ZipFile.OpenRead(new DirectoryInfo(disk + "2").GetDirectories().Single().GetFiles("bmkhware.zip").Single().FullName))
+                        Assert.Equal(new[] { "bmkhware.dll" }, zip.Entries.Select(e => e.FullName));
                 }
-                finally { host.Close(); }
+                finally
+                {
+                    host.Close();
+                    File.Delete(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "bmkhware.dll"));
+                }
             });
         }
 

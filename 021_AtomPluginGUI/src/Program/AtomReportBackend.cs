@@ -527,6 +527,7 @@ namespace AtomPluginGUI.Program
 		private static void CopyFilesUsingList(FileTreeList tree_list, string list_base_path, string dest_path, bool overwrite, bool tolerate_copy_errors, out long files_failed)
 		{
 			// Копируем структуру директорий.
+			Directory.CreateDirectory(dest_path);
 			foreach (string dir in tree_list.Directories)
 			{
 				string relative = PathHelper.GetRelativePath(list_base_path, PathHelper.NormalizePath(dir));
