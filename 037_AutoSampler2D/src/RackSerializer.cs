@@ -221,6 +221,7 @@ namespace AutoSampler2D
 
 
             // MoveOrders
+            rack.MoveOrders = new MoveOrderList();
             string path_xml_MoveOrders = "MoveOrders";
             int count_MoveOrders = x.Array_GetLength(path_xml_MoveOrders, "MoveOrder");
             for (int i = 0; i < count_MoveOrders; i++)
