@@ -217,6 +217,9 @@ namespace Tests
                 Assert.Equal("Основной", r.MoveOrders[1].Name);
 
                 var rackPath = Path.Combine(dir, "rack-washing.xml");
+                // Loaded again into the same rack, it holds the file's move orders once.
+                RackSerializer.LoadFromFile(r, rackPath);
+                Assert.Equal(new[] { "all", "main" }, r.MoveOrders.ConvertAll(m => m.ID));
                 File.WriteAllText(rackPath, File.ReadAllText(rackPath).Replace(">1</version>", ">2</version>"));
                 Assert.Contains("неподдерживаемую версию", Assert.ThrowsAny<Exception>(() => RackSerializer.LoadFromFile(new Rack(), rackPath)).Message);
             }
