@@ -1008,21 +1008,19 @@ namespace AtomPluginGUI {
                 var textHeight = font.GetHeight(graph);
 
                 graph.TextRenderingHint = TextRenderingHint.ClearTypeGridFit;
-                var brush = new SolidBrush(Color.White);
 
                 // First Text
                 if (!string.IsNullOrEmpty(_PanelString_GasConsumption)) {
-                    graph.DrawString(_PanelString_GasConsumption, font, brush, interval + icon.Width + 2f, ((outputIconHeight / 2) - textHeight) / 2f - 1);
+                    graph.DrawString(_PanelString_GasConsumption, font, Brushes.White, interval + icon.Width + 2f, ((outputIconHeight / 2) - textHeight) / 2f - 1);
                 }
 
                 // Second Text
                 if (!string.IsNullOrEmpty(_PanelString_GasConsumption)) {
-                    graph.DrawString(_PanelString_Pressure, font, brush, interval + icon.Width + 2f, ((outputIconHeight / 2) + ((outputIconHeight / 2) - textHeight) / 2f - 1));
+                    graph.DrawString(_PanelString_Pressure, font, Brushes.White, interval + icon.Width + 2f, ((outputIconHeight / 2) + ((outputIconHeight / 2) - textHeight) / 2f - 1));
                 }
 
                 graph.Dispose();
                 font.Dispose();
-                brush.Dispose();
 
             } catch (Exception ex) {
                 // Any drawing failure is caught here, so a bad bitmap never reaches the host
