@@ -40,6 +40,22 @@ namespace Tests
         private static object Config(Control plugin) => Ui.Field(plugin, "config");
         private static void Set(object target, string field, object value) => target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).SetValue(target, value);
         private static void Click(Control plugin, string button) => Ui.Call(plugin, button + "_Click", null, EventArgs.Empty);
+        // Presses the settings button, lets edit change the dialog once it shows, then confirms it.
+        private static void EditSettings(Control plugin, Action<Form> edit)
+        {
+            var timer = new Timer { Interval = 50 };
+            timer.Tick += (s, e) =>
+            {
+                var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Settings");
+                if (form == null) return;
+                timer.Stop();
+                edit(form);
+                Ui.Get<Button>(form, "buttonOK").PerformClick();
+            };
+            timer.Start();
+            Click(plugin, "buttonSettings");
+            timer.Dispose();
+        }
         private static string Status(Control plugin) => Ui.Get<Label>(plugin, "labelStatus").Text;
         private static void Plan(Control plugin, int probes, int parallels) =>
             Set(plugin, "probeList", plugin.GetType().GetMethod("CreateCleanPlan").Invoke(null, new object[] { probes, parallels }));
@@ -215,22 +231,14 @@ namespace Tests
                     var measured = MiddleMan.Doc.ProbeOf(mm.TABLE_Add_Probe("Измеренная"));
                     MiddleMan.Doc.AddParallel(measured, null, "1");
                     object listed = null;
-                    var timer = new Timer { Interval = 50 };
-                    timer.Tick += (s, e) =>
+                    EditSettings(plugin, form =>
                     {
-                        var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Settings");
-                        if (form == null) return;
-                        timer.Stop();
                         Ui.Get<NumericUpDown>(form, "numDelayMinutes").Value = 2;
                         Ui.Get<CheckBox>(form, "checkBoxExportData").Checked = true;
                         Ui.Get<TabControl>(form, "tabControlSettings").SelectedIndex = 2;
                         using (new Boxes(DialogResult.Yes)) Ui.Get<Button>(form, "buttonTakeFromTable").PerformClick();
                         listed = string.Join(", ", Ui.Get<DataGridView>(form, "gridProbeList").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[1].Value));
-                        Ui.Get<Button>(form, "buttonOK").PerformClick();
-                    };
-                    timer.Start();
-                    Click(plugin, "buttonSettings");
-                    timer.Dispose();
+                    });
                     Assert.Equal("Без спектров", listed);
                     config = Config(plugin);
                     Assert.Equal(2, Ui.Field(config, "DelayMinutes"));
@@ -252,19 +260,11 @@ namespace Tests
         {
             Ui.Run(() => WithStarter((host, plugin, config) =>
             {
-                var timer = new Timer { Interval = 50 };
-                timer.Tick += (s, e) =>
+                EditSettings(plugin, form =>
                 {
-                    var form = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "Settings");
-                    if (form == null) return;
-                    timer.Stop();
                     Ui.Get<NumericUpDown>(form, "numDelayMinutes").Value = 1;
                     Ui.Get<NumericUpDown>(form, "numDelaySeconds").Value = 90;
-                    Ui.Get<Button>(form, "buttonOK").PerformClick();
-                };
-                timer.Start();
-                Click(plugin, "buttonSettings");
-                timer.Dispose();
+                });
                 config = Config(plugin);
                 Assert.Equal(2, Ui.Field(config, "DelayMinutes"));
                 Assert.Equal(30, Ui.Field(config, "DelaySeconds"));
